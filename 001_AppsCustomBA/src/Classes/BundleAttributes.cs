@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace AppsCustomBA.Classes
+{
+    public class BundleAttributes
+    {
+        [XmlAttribute("InstalledSize")]
+        public string DisplayName { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Windows.Controls;
+
+
+namespace AppsCustomBA.Views
+{
+    /// <summary>
+    /// Interaction logic for CompletedView.xaml
+    /// </summary>
+    public partial class CompletedView : UserControl
+    {
+        /// <summary>
+        /// The view model is attached by Prism's ViewModelLocator through the AutoWireViewModel
+        /// attribute in the XAML, so no DataContext is set here.
+        /// </summary>
+        public CompletedView()
+        {
+            InitializeComponent();
+        }
+    }
+}

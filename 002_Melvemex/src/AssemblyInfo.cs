@@ -1,0 +1,6 @@
+using System.Reflection;
+
+[assembly: AssemblyTitle("LantaTix.6.0.4")]
+[assembly: AssemblyProduct("LantaTix.6.0.4")]
+[assembly: AssemblyVersion("2.6.0.4")]
+[assembly: AssemblyFileVersion("2.6.0.4")]

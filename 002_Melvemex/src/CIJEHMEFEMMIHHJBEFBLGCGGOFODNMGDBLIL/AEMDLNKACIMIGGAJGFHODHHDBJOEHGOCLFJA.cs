@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Threading;
+using System.Windows;
+using System.Windows.Threading;
+using FMOJMAAEHPNDAKEILGHNOPBNBOIGCIOOGLBD;
+using HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA;
+using Melvemex.NodeSolver.TransferLayer.DTO;
+using Melvemex.PlPlacer.TransferLayer;
+using Melvemex.UIPlPlacer.Client.UL.ViewModels;
+using Window = System.Windows.Window;
+
+namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
+{
+    /// <summary>
+    /// Window manager for the add-in dialogs; each modal view is tracked in _modalWindows only
+    /// while its ShowDialog call runs, so CloseModals can reach it.
+    /// </summary>
+    public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager
+    {
+        #region Fields
+
+        /// <summary>
+        /// Set and cleared on the content browser's own STA thread; touch the window only through
+        /// its Dispatcher from other threads.
+        /// </summary>
+        private AlviNixBrowserUI    _mainWindow;
+
+        #endregion
+
+        #region Constructors
+
+        public
+        AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA(nint mwh) : base(mwh)
+        { }
+
+        #endregion
+
+        /// <summary>
+        ///   Schliesst alle modalen Fenster.
+        /// </summary>
+        public void
+        CloseModals()
+        {
+            // Closing a window here makes its ShowDialog return, and each view's finally block
+            // then removes it from _modalWindows.
+            foreach (var window in _modalWindows)
+            {
+                window.Close();
+            }
+
+            // Cleared afterwards so no closed window stays in the list.
+            _modalWindows.Clear();
+        }
+
+        public void
+        AboutView()
+        {
+            AboutViewModel model    = new();
+            AboutUI        _aboutUI = new() {DataContext = model};
+            CorrectWindowState(_aboutUI);
+            try
+            {
+                // Registered before ShowDialog because the call blocks until the dialog closes.
+                _modalWindows.Add(_aboutUI);
+                _aboutUI.ShowDialog();
+            }
+            finally
+            {
+                // Runs even when ShowDialog throws, so a failed dialog never stays registered.
+                _aboutUI.Close();
+                _modalWindows.Remove(_aboutUI);
+            }
+        }
+
+        public virtual MainFormViewModel
+        ApplicationView()
+        {
+            // Closes an open content browser first, so the main form and the browser are never
+            // shown together.
+            CloseApplicationView();
+            MainFormViewModel model = new();
+            MainFormUI        view = new() {DataContext = model};
+            // The view model needs the view's dispatcher to marshal updates back onto the dialog's
+            // UI thread.
+            model.MainFormDispatcher = view.Dispatcher;
+            CorrectWindowState(view);
+            try
+            {
+                _modalWindows.Add(view);
+                view.ShowDialog();
+            }
+            finally
+            {
+                view.Close();
+                _modalWindows.Remove(view);
+            }
+
+            return model;
+        }
+
+        public SchedulesViewModel
+        SchedulesView(bool newAvailable, List<String> validSchedules)
+        {
+            SchedulesViewModel model = new SchedulesViewModel(newAvailable, validSchedules);
+            SchedulesUI schedulesView = new SchedulesUI()
+            {
+                DataContext = model
+            };
+            CorrectWindowState(schedulesView);
+            try
+            {
+                _modalWindows.Add(schedulesView);
+                schedulesView.ShowDialog();
+            }
+            finally
+            {
+                schedulesView.Close();
+                _modalWindows.Remove(schedulesView);
+            }
+
+            return model;
+        }
+
+        public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.LOIBPILLOOCKGJAFPBKAFALCPGMICFBODAJC
+        ConnectionOptionView()
+        {
+            var model = new ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.LOIBPILLOOCKGJAFPBKAFALCPGMICFBODAJC();
+            var view  = new ConnectionOptionsUI() {DataContext = model};
+            CorrectWindowState(view);
+            try
+            {
+                _modalWindows.Add(view);
+                view.ShowDialog();
+            }
+            finally
+            {
+                view.Close();
+                _modalWindows.Remove(view);
+            }
+
+            return model;
+        }
+
+        public SettingsViewModel SettingsView(IList<DTOLocalizationTranslation> language)
+        {
+            SettingsViewModel model        = new(language);
+            var               settingsView = new SettingsUI() { DataContext = model };
+            CorrectWindowState(settingsView);
+            try
+            {
+                _modalWindows.Add(settingsView);
+                settingsView.ShowDialog();
+            }
+            finally
+            {
+                settingsView.Close();
+                _modalWindows.Remove(settingsView);
+            }
+
+            return model;
+        }
+
+        public TagsViewModel TagsView()
+        {
+            TagsViewModel tagsModel = new TagsViewModel();
+            TagsUI tagsView = new TagsUI()
+            {
+                DataContext = tagsModel
+            };
+            CorrectWindowState(tagsView);
+            try
+            {
+                _modalWindows.Add(tagsView);
+                tagsView.ShowDialog();
+            }
+            finally
+            {
+                tagsView.Close();
+                _modalWindows.Remove(tagsView);
+            }
+
+            return tagsModel;
+        }
+
+        public
+        void ShowContentBrowser()
+        {
+            // True only when the browser window exists and is loaded on its own thread.
+            if (ContentBrowserActive())
+            {
+                // Every access goes through Invoke because the window belongs to the browser
+                // thread, not the caller's.
+                if (_mainWindow.Dispatcher.Invoke(() => _mainWindow.WindowState) == WindowState.Minimized)
+                {
+                    _mainWindow.Dispatcher.Invoke(() => _mainWindow.WindowState = WindowState.Normal);
+                }
+
+                _mainWindow.Dispatcher.Invoke(() => _mainWindow.Activate());
+            }
+            else
+            {
+                AlviNixBrowserViewModel model = new AlviNixBrowserViewModel();
+
+                // The browser runs modeless on a dedicated thread with its own dispatcher loop, so
+                // it stays responsive while the host thread runs modal dialogs.
+                Thread guiThread = new(() =>
+                {
+                    _mainWindow = new AlviNixBrowserUI()
+                    {
+                        DataContext = model,
+                    };
+                    _mainWindow.Closing += new CancelEventHandler(AlviNixBrowserWindow_Closing);
+                    _mainWindow.Show();
+                      _mainWindow.Activate();
+
+                    // Blocks until the dispatcher is shut down from the Closing handler; only then
+                    // is the field reset, so ContentBrowserActive turns false.
+                    Dispatcher.Run();
+                    _mainWindow = null;
+                });
+                // WPF windows require a single-threaded apartment.
+                guiThread.SetApartmentState(ApartmentState.STA);
+                // Background, so an open browser does not keep the process alive on exit.
+                guiThread.IsBackground = true;
+                guiThread.Start();
+            }
+        }
+
+        public
+        void CloseApplicationView()
+        {
+            if (ContentBrowserActive())
+            {
+                _mainWindow.Dispatcher.Invoke(() => _mainWindow.Close());
+            }
+        }
+
+        private
+        bool ContentBrowserActive()
+        {
+            return _mainWindow != null && _mainWindow.Dispatcher.Invoke(() => _mainWindow.IsLoaded);
+        }
+
+        private
+        void AlviNixBrowserWindow_Closing(object? sender, CancelEventArgs e)
+        {
+            // Ends the browser thread's Dispatcher.Run loop, which lets the thread finish and
+            // clear _mainWindow.
+            Dispatcher.FromThread(_mainWindow.Dispatcher.Thread)?.InvokeShutdown();
+        }
+
+        public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.AGOBNIECPIHAEAIKIKJECAFJOCIDPIALBGCM EvalView(
+          DTOVirtualNodeSolution dtoBorderState)
+        {
+            ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.AGOBNIECPIHAEAIKIKJECAFJOCIDPIALBGCM model =
+                new ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.AGOBNIECPIHAEAIKIKJECAFJOCIDPIALBGCM(dtoBorderState);
+
+            // Assumes all screens share the primary screen's width and sit side by side from x =
+            // 0.
+            int width = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
+            var xPosition = System.Windows.Forms.Cursor.Position.X;
+
+
+            // Snaps the dialog to 100 px inside the left edge of the screen under the cursor; with
+            // width 1920 and cursor x 2500, screen 1 gives Left = 2020. A cursor exactly on a
+            // boundary or left of 0 keeps its raw x.
+            for (int i = 0; i < System.Windows.Forms.Screen.AllScreens.Length; i++)
+            {
+                if (xPosition > i * width && xPosition < (i + 1) * width)
+                {
+                    xPosition = i * width + 100;
+                }
+            }
+
+            EvalViewUI evalView = new()
+            {
+                DataContext = model,
+                Left = xPosition,
+                Top = 100
+            };
+            CorrectWindowState(evalView);
+            try
+            {
+                _modalWindows.Add(evalView);
+                evalView.ShowDialog();
+            }
+            finally
+            {
+                evalView.Close();
+                _modalWindows.Remove(evalView);
+            }
+
+            return model;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Constants
+{
+	public static class GeometryTolerances
+	{
+		public static readonly double Tolerance;
+
+		public static readonly double ConvertedTolerance;
+
+		static GeometryTolerances()
+		{
+			// Internal units are feet; 0.0026041666666666665 ft equals 1/32 inch.
+			Tolerance = 0.0026041666666666665;
+			ConvertedTolerance = Units.UnitConverter.FromInternalUnits(0.0026041666666666665);
+		}
+	}
+}

@@ -1,0 +1,101 @@
+namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
+{
+    using System;
+    using System.Collections.Concurrent;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Holds one registered object per type.
+    /// This class has singleton pattern.
+    /// </summary>
+    public class ServiceRegistry
+    {
+        private static ServiceRegistry instance;
+
+        private readonly System.Threading.ReaderWriterLockSlim registryLock;
+
+        private readonly System.Collections.Generic.IDictionary<Type, object> services;
+
+        /// <summary>
+        /// The static constructor creates the instance before first use, so the getter's fallback
+        /// only acts if the field is set to null.
+        /// </summary>
+        static ServiceRegistry()
+        {
+            instance = new ServiceRegistry();
+        }
+
+        private ServiceRegistry()
+        {
+            this.registryLock = new System.Threading.ReaderWriterLockSlim();
+            this.services = new System.Collections.Generic.Dictionary<Type, object>();
+        }
+
+        public static ServiceRegistry Instance
+        {
+            get
+            {
+                // The null check and the store are not locked, so two threads that both see null
+                // could each build their own registry.
+                var current = instance ?? new ServiceRegistry();
+                instance = current;
+                return current;
+            }
+            private set
+            {
+                instance = value;
+            }
+        }
+
+        /// <summary>
+        /// Registering a type again replaces the earlier object.
+        /// </summary>
+        public void Register(System.Type type, object service)
+        {
+            if (null == type)
+            {
+                throw new System.ArgumentNullException(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(16594));
+            }
+            if (service == null)
+            {
+                throw new System.ArgumentNullException(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(16604));
+            }
+            // The write lock keeps readers out while the dictionary changes, since a plain
+            // Dictionary is not safe for concurrent writes.
+            this.registryLock.EnterWriteLock();
+            try
+            {
+                services[type] = service;
+            }
+            finally
+            {
+                this.registryLock.ExitWriteLock();
+            }
+        }
+
+        /// <summary>
+        /// Lookup is by exact type: an object registered under a base type or interface is not
+        /// found by asking for a derived type.
+        /// </summary>
+        public T Resolve<T>()
+        {
+            this.registryLock.EnterReadLock();
+            try
+            {
+                var type = typeof(T);
+                if (!services.ContainsKey(type))
+                {
+                    // Throwing inside the try still releases the read lock through the finally
+                    // block.
+                    throw new System.Collections.Generic.KeyNotFoundException(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(16622));
+                }
+                // The cast throws InvalidCastException if the stored object is not a T.
+                return (T)services[type];
+            }
+            finally
+            {
+                this.registryLock.ExitReadLock();
+            }
+        }
+    }
+}

@@ -1,0 +1,354 @@
+using DFECKEJAEADLGLDIJGBPFDHKGGGJBDGOLCENN;
+using Melvemex.Shared.General.UserinterfaceLayer.General;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Autodesk.Revit.DB;
+
+namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+{
+    public class RoomFailuresPreprocessor : IFailuresPreprocessor
+    {
+        List<string> messages;
+
+        public RoomFailuresPreprocessor(List<string> a) {
+            messages = a;
+        }
+
+        /// <summary>
+        /// Warnings are deleted and logged; for errors, the failing elements are deleted so the
+        /// transaction can commit. With no errors the result stays Continue, and Revit goes on with
+        /// its normal failure handling after the warnings are removed.
+        /// </summary>
+        public FailureProcessingResult PreprocessFailures(FailuresAccessor failuresAccessor) {
+            FailureProcessingResult result = FailureProcessingResult.Continue;
+            try {
+                List<FailureMessageAccessor> failureMessages = failuresAccessor.GetFailureMessages().ToList();
+                List<FailureMessageAccessor> list = new List<FailureMessageAccessor>();
+                List<FailureMessageAccessor> list2 = new List<FailureMessageAccessor>();
+                foreach (FailureMessageAccessor item in failureMessages) {
+                    FailureSeverity failureSeverity = FailureSeverity.None;
+                    // If GetSeverity throws, the item goes into neither list, so it is never
+                    // deleted. The only trace is a hint line, and that is written only if ToString
+                    // also succeeds.
+                    try {
+                        failureSeverity = item.GetSeverity();
+                        switch (failureSeverity) {
+                            case FailureSeverity.Warning:
+                                list.Add(item);
+                                break;
+                            case FailureSeverity.Error:
+                                list2.Add(item);
+                                break;
+                        }
+                        // This skips the catch path for every item whose severity could be read,
+                        // including None and other severities that neither list collects.
+                        continue;
+                    } catch {
+                        try {
+                            string o = item.ToString();
+                            messages.Add("Hints! (SeverityResult: unknow) " + o);
+                        } catch {
+                        }
+                    }
+                }
+                // All warnings are logged before any is deleted. Reading the description after
+                // DeleteWarning could touch an accessor that is no longer valid.
+                list.ForEach(delegate (FailureMessageAccessor item) {
+                    messages.Add("Fehlerhaft, überspringe: " + item.GetDescriptionText());
+                });
+                list.ForEach(delegate (FailureMessageAccessor item) {
+                    failuresAccessor.DeleteWarning(item);
+                });
+                if (list2.Count > 0) {
+                    // Descriptions are read in a separate pass before DeleteElements runs.
+                    // Deleting failing elements for one message can change what the other messages
+                    // refer to.
+                    list2.ForEach(delegate (FailureMessageAccessor item) {
+                        messages.Add("Fehlerhaft, lösche Raum: " + item.GetDescriptionText());
+                    });
+                    list2.ForEach(delegate (FailureMessageAccessor item) {
+                        // The same element id can appear in several error messages, so
+                        // DeleteElements may receive ids that an earlier message already removed.
+                        failuresAccessor.DeleteElements(item.GetFailingElementIds().ToList());
+                    });
+                    // ProceedWithCommit is returned only when at least one error was found. Its
+                    // failing elements were deleted above, so Revit re-checks the transaction and
+                    // commits instead of rolling it back.
+                    result = FailureProcessingResult.ProceedWithCommit;
+                }
+            } catch (Exception ex) {
+                HandleExceptions.HandleException(ex);
+            }
+            return result;
+        }
+    }
+    public class ModelCurveCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<ModelCurve>
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override IEnumerable<ModelCurve> CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA() {
+            // The source query runs only once per instance and is stored in the field. Later calls
+            // reuse that sequence, even if the source document has changed in the meantime.
+            if (EHHLBCGJOHCAENNIHCJMGAEKOECPENDLBDGK == null) {
+                EHHLBCGJOHCAENNIHCJMGAEKOECPENDLBDGK = (from item in JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.FPBMBPPKEEMIFDDEKGNLFFELMBCFFPLMJCLP(HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH(), typeof(CurveElement)).OfType<object>()
+                                                        where item is ModelCurve
+                                                        select (item as ModelCurve));
+            }
+            return EHHLBCGJOHCAENNIHCJMGAEKOECPENDLBDGK;
+        }
+
+        public ModelCurveCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
+        }
+
+        public override List<ModelCurve> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO() {
+            var crvs = new List<ModelCurve>() { };
+            foreach (var item in this.CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA()) {
+                // Only curves in the Lines category are copied. Model curves with no category, or
+                // with any other category, are skipped silently.
+                if (item.Category != null && item.Category.Id.IntegerValue == (int)BuiltInCategory.OST_Lines) {
+                    var newItem = this.CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(item as ModelCurve);
+                    if (newItem != null) {
+                        crvs.Add(newItem);
+                    }
+                }
+            }
+
+            return crvs;
+        }
+
+        public override ModelCurve CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(ModelCurve a) {
+            ModelCurve result = null;
+            try {
+                // The sketch plane is resolved before the transaction starts. If resolving it
+                // throws, that happens outside the try with no transaction open.
+                SketchPlane newSketchPlane = this.INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG().NJIIFJEIMOKEFMEEGBHMGFIILDLABEKEFMBI().BDHPIJPBBNJMHJMJJAHIJBAKBJHLNBAKKLLK(a.SketchPlane);
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Start();
+                result = Create.NewModelCurve(a.GeometryCurve, newSketchPlane);
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Commit();
+            } catch (Exception ex) {
+                // RollBack is called whenever anything inside the try throws. This includes the
+                // case where Start itself failed, so the transaction may not have started at all.
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().RollBack();
+                this.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF().Add(ex.Message);
+            }
+            // The id mapping and the follow-up step run only for a result that passes this check.
+            // Every other outcome returns null, so the caller sees a null and nothing gets added.
+            if (PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.HKMODDJFCMHNINGHKEKAMBICNFABEAIPBIPF(result)) {
+                this.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(a.Id, result.Id);
+                this.PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, result);
+            } else {
+                result = null;
+            }
+            return result;
+        }
+    }
+    public class ReferencePlaneCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<ReferencePlane>
+    {
+        public ReferencePlaneCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
+        }
+
+        public override List<ReferencePlane> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO() {
+            var crvs = new List<ReferencePlane>() { };
+            foreach (var item in CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA()) {
+                var newItem = this.CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(item);
+                if (newItem != null) {
+                    crvs.Add(newItem);
+                }
+            }
+
+            return crvs;
+        }
+
+        public override ReferencePlane CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(ReferencePlane a) {
+            ReferencePlane result = null;
+            try {
+                // The owner view is looked up by id in the document returned by
+                // HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH. An invalid OwnerViewId makes viewSource
+                // null.
+                View viewDest = HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH().GetElement(a.OwnerViewId) as View;
+                View viewSource = a.OwnerViewId != ElementId.InvalidElementId ? viewDest : null;
+                View viewToUse = null;
+                if (viewSource != null) {
+                    // The destination view is the first one with the same runtime type and
+                    // ViewType. If there is no match, viewToUse stays null and the plane is
+                    // created without a view.
+                    viewToUse = (from View item in JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.FPBMBPPKEEMIFDDEKGNLFFELMBCFFPLMJCLP(JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ(), viewSource.GetType())
+                                 where item.ViewType == viewSource.ViewType
+                                 select item).FirstOrDefault();
+                }
+                try {
+                    this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Start();
+                    result = Create.NewReferencePlane(a.BubbleEnd, a.FreeEnd, a.Normal, viewToUse);
+                    // The name is passed through DCDPDNLJEDNNMNPHCFEANGGEFEEEDPBFACEA before it is
+                    // assigned, inside the same transaction. If assigning the name throws, the
+                    // whole plane creation is rolled back.
+                    result.Name = this.DCDPDNLJEDNNMNPHCFEANGGEFEEEDPBFACEA(a.Name);
+                    this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Commit();
+                } catch (Exception ex) {
+
+                    this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().RollBack();
+                    this.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF().Add(ex.Message);
+                }
+                if (PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.HKMODDJFCMHNINGHKEKAMBICNFABEAIPBIPF(result)) {
+                    this.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(a.Id, result.Id);
+                    this.PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, result);
+                } else {
+                    result = null;
+                }
+            } catch (Exception ex) {
+                this.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF().Add(ex.Message);
+            }
+
+            return result;
+        }
+    }
+    public class SketchPlaneCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<SketchPlane>
+    {
+        public SketchPlaneCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
+        }
+
+        public override List<SketchPlane> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO() {
+            throw new NotImplementedException($"{GetType().Name}.{nameof(EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO)} has not been implemented yet.");
+        }
+
+        public override SketchPlane CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(SketchPlane a) {
+            SketchPlane result = null;
+            try {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Start();
+                // Only the plane geometry is copied into the target document. The source sketch
+                // plane's name and host are not carried over.
+                result = SketchPlane.Create(JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ(), a.GetPlane());
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Commit();
+            } catch (Exception ex) {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().RollBack();
+                this.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF().Add(ex.Message);
+            }
+            // In this class and the other sketch plane and symbolic curve methods,
+            // PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI runs before the id mapping is recorded. The
+            // model curve and reference plane copiers do these two steps in the reverse order.
+            if (PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.HKMODDJFCMHNINGHKEKAMBICNFABEAIPBIPF(result)) {
+                this.PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, result);
+                this.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(a.Id, result.Id);
+            } else {
+                result = null;
+            }
+
+            return result;
+        }
+
+        public SketchPlane GetOrCreateOffset(SketchPlane a, XYZ p) {
+            // An existing result from LADAFNEOFKJAHADBCAKOHABKBCCOELJBIEOE for the source plane is
+            // returned without checking it. The offset p is then ignored, so two different offsets
+            // for the same source plane get back the same plane.
+            SketchPlane result = this.LADAFNEOFKJAHADBCAKOHABKBCCOELJBIEOE(a);
+            if (result == null) {
+                result = this.CreateOffset(a, p);
+            }
+            return result;
+        }
+
+        private SketchPlane CreateOffset(SketchPlane a, XYZ p) {
+            SketchPlane result = null;
+            // Only the origin is moved; the normal is kept. For example, an origin at (0,0,10)
+            // with p = (0,0,5) gives a plane at (0,0,15) with the same normal.
+            var a2 = Plane.CreateByNormalAndOrigin(a.GetPlane().Normal, a.GetPlane().Origin + p);
+            try {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Start();
+                result = SketchPlane.Create(JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ(), a2);
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Commit();
+            } catch (Exception ex) {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().RollBack();
+                this.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF().Add(ex.Message);
+            }
+            if (PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.HKMODDJFCMHNINGHKEKAMBICNFABEAIPBIPF(result)) {
+                this.PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, result);
+                // The mapping is stored under the source plane's id. Later lookups for that source
+                // therefore find this offset plane.
+                this.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(a.Id, result.Id);
+            } else {
+                result = null;
+            }
+
+            return result;
+        }
+
+        public SketchPlane GetOrCreateWithNormal(SketchPlane a, XYZ n) {
+            // This works like GetOrCreateOffset: a plane that is already mapped wins, and n is
+            // used only when a new plane is created.
+            SketchPlane result = this.LADAFNEOFKJAHADBCAKOHABKBCCOELJBIEOE(a);
+            if (result == null) {
+                result = this.CreateWithNormal(a, n);
+            }
+            return result;
+        }
+
+        private SketchPlane CreateWithNormal(SketchPlane a, XYZ n) {
+            SketchPlane result = null;
+            // The origin of the source plane is kept and only the normal is replaced.
+            // Plane.CreateByNormalAndOrigin throws for a zero-length n, and that exception escapes
+            // here because the call sits outside the try.
+            var a2 = Plane.CreateByNormalAndOrigin(n, a.GetPlane().Origin);
+            try {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Start();
+                result = SketchPlane.Create(JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ(), a2);
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Commit();
+            } catch (Exception ex) {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().RollBack();
+                this.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF().Add(ex.Message);
+            }
+            if (PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.HKMODDJFCMHNINGHKEKAMBICNFABEAIPBIPF(result)) {
+                this.PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, result);
+                this.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(a.Id, result.Id);
+            } else {
+                result = null;
+            }
+
+            return result;
+        }
+    }
+    public class SymbolicCurveCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<SymbolicCurve>
+    {
+        public SymbolicCurveCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
+        }
+
+        public override List<SymbolicCurve> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO() {
+            throw new NotImplementedException($"{GetType().Name}.{nameof(EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO)} has not been implemented yet.");
+        }
+
+        public override SymbolicCurve CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(SymbolicCurve a) {
+            // The sketch plane is resolved outside the try. Exceptions from resolving it are not
+            // caught or logged in this method.
+            SketchPlane newSketchPlane = this.INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG().NJIIFJEIMOKEFMEEGBHMGFIILDLABEKEFMBI().BDHPIJPBBNJMHJMJJAHIJBAKBJHLNBAKKLLK(a.SketchPlane);
+            SymbolicCurve result = null;
+            try {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Start();
+                result = Create.NewSymbolicCurve(a.GeometryCurve, newSketchPlane);
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Commit();
+            } catch (Exception ex) {
+                this.PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().RollBack();
+                this.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF().Add(ex.Message);
+            }
+            if (PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.HKMODDJFCMHNINGHKEKAMBICNFABEAIPBIPF(result)) {
+                this.PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, result);
+                this.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(a.Id, result.Id);
+            } else {
+                result = null;
+            }
+            return result;
+        }
+    }
+    public class ViewCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<View>
+    {
+        public ViewCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
+        }
+
+        public override List<View> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO() {
+            throw new NotImplementedException($"{GetType().Name}.{nameof(EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO)} has not been implemented yet.");
+        }
+
+        public override View CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(View a) {
+            return null;
+        }
+    }
+}

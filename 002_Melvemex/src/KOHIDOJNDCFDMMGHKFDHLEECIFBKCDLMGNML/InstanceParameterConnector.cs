@@ -1,0 +1,248 @@
+using Autodesk.Revit.DB;
+
+using Melvemex.MiriNor.Shared.Revit.BL.General;
+using Melvemex.MiriNor.Shared.Language.BL;
+
+namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+{
+	/// <summary><para>This class provides a connection between a standard Revit parameter of an instance and an abstract
+	/// geometry dependent parameter</para>
+	/// 
+	/// <para>See <see cref="MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD"/> for more information about these abstract
+	/// geometry dependentant parameters in general</para></summary>
+	public class InstanceParameterConnector
+	{
+		/// <summary>The instance which is used as an access to a standard Revit parameter's value</summary>
+		private FamilyInstance familyInstance;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public InstanceParameterConnector(FamilyInstance instance)
+		{
+			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
+
+			familyInstance = instance;
+
+			LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.OHHBAPBCCDCELAHHDFMCEPAMHFIIPBMOJBLJ(instance.Document.Application);
+		}
+
+		/// <summary>
+		/// Checks are tried in a fixed order: the strict lookup on the expected owner, then the
+		/// strict lookup on the other owner (instance versus type), then the loose lookup on the
+		/// expected owner, then the loose lookup on the other owner. The first hit decides the
+		/// result, so a strict match on the wrong owner wins over a loose match on the right one.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB GetParameterExistence(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter)
+		{
+			EParameterExistence existence = EParameterExistence.Undefined;
+
+			if (abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL())
+			{
+				//
+				// Is an instance parameter
+				//
+
+				Parameter parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(familyInstance);
+				if (parameter != null)
+				{
+					//
+					// An instance parameter already exists with a given name
+					//
+
+					if (parameter.Definition.ParameterType != abstractParameter.BDGOHPFLDBGOGJHJBMFPMIDEFOEPMOKBFJEP())
+					{
+						existence = EParameterExistence.Differs_DataType;
+					}
+					else if (parameter.IsReadOnly != abstractParameter.HDGIMACEJGAFPIOJEBJBFKLJGHNMDJBIGIIN())
+					{
+						existence = EParameterExistence.Differs_IsReadonly;
+					}
+					else
+					{
+						existence = EParameterExistence.Exists;
+					}
+				}
+				else
+				{
+					// No matching instance parameter exists, so look for the same name on the
+					// type. A hit there means the parameter is found, but on the other owner.
+					parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(familyInstance.Symbol);
+					if (parameter != null)
+					{
+						existence = EParameterExistence.Differs_IsInstance;
+					}
+					else
+					{
+						// The loose lookup also finds parameters that the strict lookup rejects,
+						// so a hit here means the name exists but the parameter is not of the
+						// expected kind.
+						parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(familyInstance);
+						if (parameter != null)
+						{
+							// Built-in parameters get their own result so callers can tell them
+							// apart from other mismatches, such as shared parameters.
+							if (DDDKILDHPAIEAMIENDCPADKPDPBPOLEOHLND.BEKHLJBFCCDFIKNINFIBCDJFCNHCHCBMKMOC(parameter.Definition))
+							{
+								existence = EParameterExistence.Differs_IsBuiltInParameter;
+							}
+							else
+							{
+								existence = EParameterExistence.Differs_Identification;
+							}
+						}
+						else
+						{
+							// This is the last fallback: a loose match on the type for an abstract
+							// instance parameter, so both the owner and the kind differ.
+							parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(familyInstance.Symbol);
+							if (parameter != null)
+							{
+								if (DDDKILDHPAIEAMIENDCPADKPDPBPOLEOHLND.BEKHLJBFCCDFIKNINFIBCDJFCNHCHCBMKMOC(parameter.Definition))
+								{
+									existence = EParameterExistence.Differs_IsInstanceAndBuiltInParameter;
+								}
+								else
+								{
+									existence = EParameterExistence.Differs_IsInstanceAndIdentification;
+								}
+							}
+							else
+							{
+								// The name is not found in any of the four lookups.
+								existence = EParameterExistence.DoesNotExist;
+							}
+						}
+					}
+				}
+			}
+			else
+			{
+				//
+				// Is a type parameter
+				//
+
+				Parameter parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(familyInstance.Symbol);
+				if (parameter != null)
+				{
+					//
+					// A type parameter already exists with a given name
+					//
+
+					if (parameter.Definition.ParameterType != abstractParameter.BDGOHPFLDBGOGJHJBMFPMIDEFOEPMOKBFJEP())
+					{
+						existence = EParameterExistence.Differs_DataType;
+					}
+					else if (parameter.IsReadOnly != abstractParameter.HDGIMACEJGAFPIOJEBJBFKLJGHNMDJBIGIIN())
+					{
+						existence = EParameterExistence.Differs_IsReadonly;
+					}
+					else
+					{
+						existence = EParameterExistence.Exists;
+					}
+				}
+				else
+				{
+					parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(familyInstance);
+					if (parameter != null)
+					{
+						existence = EParameterExistence.Differs_IsInstance;
+					}
+					else
+					{
+						parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(familyInstance.Symbol);
+						if (parameter != null)
+						{
+							if (DDDKILDHPAIEAMIENDCPADKPDPBPOLEOHLND.BEKHLJBFCCDFIKNINFIBCDJFCNHCHCBMKMOC(parameter.Definition))
+							{
+								existence = EParameterExistence.Differs_IsBuiltInParameter;
+							}
+							else
+							{
+								existence = EParameterExistence.Differs_Identification;
+							}
+						}
+						else
+						{
+							parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(familyInstance);
+							if (parameter != null)
+							{
+								if (DDDKILDHPAIEAMIENDCPADKPDPBPOLEOHLND.BEKHLJBFCCDFIKNINFIBCDJFCNHCHCBMKMOC(parameter.Definition))
+								{
+									existence = EParameterExistence.Differs_IsInstanceAndBuiltInParameter;
+								}
+								else
+								{
+									existence = EParameterExistence.Differs_IsInstanceAndIdentification;
+								}
+							}
+							else
+							{
+								existence = EParameterExistence.DoesNotExist;
+							}
+						}
+					}
+				}
+			}
+
+			return LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.MEHIHIDICEMJCNPNAFADFFBDOOOPIDAHLPOM(existence);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public object GetParameterValue(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter, LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB existence)
+		{
+			object obj = null;
+			Parameter parameter = null;
+
+			// Callers must only ask for a value after the parameter has been found in some form.
+			// Undefined and DoesNotExist are rejected.
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Undefined));
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.DoesNotExist));
+
+			// Get paramater retrieval mode
+			bool isInstanceParam = abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification) || (!abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && (existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification)));
+
+			// For a broken abstract parameter, the loose lookup is used, because the strict lookup
+			// would reject the very parameter that caused the mismatch.
+			if (existence.KBAJKOCFNKILHBKHFFBENDBMPPCLNMAICFNI())
+			{
+				//
+				// The abstract parameter is broken
+				//
+
+				if (isInstanceParam)
+				{
+					parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(familyInstance);
+				}
+				else
+				{
+					parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(familyInstance.Symbol);
+				}
+			}
+			else
+			{
+				//
+				// The abstract parameter is valid
+				//
+
+				if (isInstanceParam)
+				{
+					parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(familyInstance);
+				}
+				else
+				{
+					parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(familyInstance.Symbol);
+				}
+			}
+
+			// The result stays null when no parameter is found on the chosen owner, even if the
+			// check for whether it exists succeeded earlier.
+			if (parameter != null)
+			{
+				obj = NBPCJNKDOHGAOMCFOGIPABANFALBKAFAPNHM.GHONMMDAKILNFMPDLBBCGLPHPNHKEFKNCBDG(parameter);
+			}
+
+			return obj;
+		}
+	}
+}

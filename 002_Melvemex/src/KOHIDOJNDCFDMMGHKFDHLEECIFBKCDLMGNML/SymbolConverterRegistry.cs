@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+{
+	/// <summary>
+	/// Holds the converters in registration order; the first one that accepts a fitting type does
+	/// the conversion.
+	/// </summary>
+	public class SymbolConverterRegistry : List<DMGFLNNBADNILFNIPIGGNBBGCKCIOHMDNOKJ>
+	{
+		private static SymbolConverterRegistry _instance;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private SymbolConverterRegistry()
+		{
+			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static SymbolConverterRegistry()
+		{
+			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static SymbolConverterRegistry Instance()
+		{
+			// Lazy creation with no lock, so first access is meant for a single thread.
+			if (KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.SymbolConverterRegistry._instance == null)
+			{
+				KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.SymbolConverterRegistry._instance = new KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.SymbolConverterRegistry();
+			}
+			return KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.SymbolConverterRegistry._instance;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void ConvertSymbol(UIApplication application, Document document, ref FamilySymbol symbol)
+		{
+			foreach (DMGFLNNBADNILFNIPIGGNBBGCKCIOHMDNOKJ converter in this)
+			{
+				// Only the first matching converter runs; if none match, the symbol is left
+				// unchanged.
+				if (converter.BAEEPEJMEIMHDMFPLKICFHJDKFCPJKAAAEEF(symbol))
+				{
+					converter.Convert(application, document, ref symbol);
+					return;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Linq;
+
+using Autodesk.Revit.DB;
+
+using Melvemex.MiriNor.Shared.Revit.BL.General;
+using Melvemex.MiriNor.Shared.Language.BL;
+
+namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+{
+	/// <summary><para>This class provides a connection between a standard Revit parameter of an type and an abstract
+	/// geometry dependent parameter</para>
+	/// 
+	/// <para>See <see cref="MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD"/> for more information about these abstract
+	/// geometry dependent parameters in general</para></summary>
+	public class TypeParameterConnector
+	{
+		/// <summary>The type which is used as an access to a standard Revit parameter's value</summary>
+		private FamilySymbol familySymbol;
+		/// <summary>
+		/// This list is filled on first use when the constructor without instances was called, and
+		/// is then reused. A list given to the other constructor is kept as is.
+		/// </summary>
+		private List<FamilyInstance> instances;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		private List<FamilyInstance> GetInstances()
+		{
+			if (instances == null)
+			{
+				// The list is fetched only once and cached, so instances added to the model after
+				// the first call are not seen by this object.
+				instances = JLCOJAOLHFEJDPKMIADMGLDDCIJBMHJNDNIG.NKJEGLLNAFMKOOLIOMOAHJFCDCIOJBPNPJIH(familySymbol).ToList();
+			}
+
+			return instances;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public TypeParameterConnector(FamilySymbol symbol)
+		{
+			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
+
+			familySymbol = symbol;
+
+			LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.OHHBAPBCCDCELAHHDFMCEPAMHFIIPBMOJBLJ(symbol.Document.Application);
+		}
+
+		/// <summary>This overload of the constructor takes the already known instances of the given type</summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public TypeParameterConnector(FamilySymbol symbol, List<FamilyInstance> symbolInstances) : this(symbol)
+		{
+			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
+			// This runs after the chained constructor, so the caller's list replaces the null
+			// field, and the lazy lookup never runs unless the list passed in is null.
+			instances = symbolInstances;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public object GetParameterValue(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter, LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB existence)
+		{
+			object obj = null;
+			Parameter parameter = null;
+
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Undefined));
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.DoesNotExist));
+
+			// Get paramater retrieval mode
+			bool isInstanceParam = abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification) || (!abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && (existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification)));
+
+			FamilyInstance instance = null;
+
+			if (isInstanceParam)
+			{
+				//
+				// Get first instance of type
+				//
+				// The type must have at least 1 instance, because otherwise the instance parameter
+				// cannot be found
+				//
+
+				instance = GetInstances().FirstOrDefault();
+			}
+
+			// This uses the same choice between the loose and strict lookups as
+			// InstanceParameterConnector, with the first instance standing in for the type's
+			// instances.
+			if (existence.KBAJKOCFNKILHBKHFFBENDBMPPCLNMAICFNI())
+			{
+				//
+				// The abstract parameter is broken
+				//
+
+				if (isInstanceParam)
+				{
+					if (instance != null)
+					{
+						parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(instance);
+					}
+				}
+				else
+				{
+					parameter = abstractParameter.PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(familySymbol);
+				}
+			}
+			else
+			{
+				//
+				// The abstract parameter is valid
+				//
+
+				if (isInstanceParam)
+				{
+					if (instance != null)
+					{
+						parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(instance);
+					}
+				}
+				else
+				{
+					parameter = abstractParameter.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(familySymbol);
+				}
+			}
+
+			if (parameter != null)
+			{
+				obj = NBPCJNKDOHGAOMCFOGIPABANFALBKAFAPNHM.GHONMMDAKILNFMPDLBBCGLPHPNHKEFKNCBDG(parameter);
+			}
+
+			return obj;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+namespace LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI
+{
+  using System;
+  
+  /// <summary>Defines ALTL authentication information</summary>
+  public interface IAuthenticationInfo
+  {
+    /// <summary>Gets or sets the account.</summary>
+    /// <value>The account.</value>
+    string Account { get; set; }
+    
+    /// <summary>Gets or sets the client identifier.</summary>
+    /// <value>The client identifier.</value>
+    Guid ClientId { get; set; }
+  }
+}

@@ -1,0 +1,19 @@
+namespace Melvemex.PlPlacer.Interfaces.Browser
+{
+    /// <summary>
+    /// A browser window; Completed is its only event beyond those in WebBrowserEvents.
+    /// </summary>
+    public interface IBrowserWindow
+    {
+        Melvemex.PlPlacer.Interfaces.Windows.IWebBrowserEvents WebBrowserEvents
+        {
+            get;
+        }
+
+        void Close();
+
+        event System.EventHandler Completed;
+
+        void Navigate(string newUrl);
+    }
+}

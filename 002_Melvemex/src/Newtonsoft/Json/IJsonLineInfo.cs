@@ -1,0 +1,12 @@
+namespace Newtonsoft.Json
+{
+	public interface IJsonLineInfo
+	{
+		/// <summary>
+		/// LineNumber and LinePosition are meaningful only when HasLineInfo returns true.
+		/// </summary>
+		bool HasLineInfo();
+		int LineNumber { get; }
+		int LinePosition { get; }
+	}
+}

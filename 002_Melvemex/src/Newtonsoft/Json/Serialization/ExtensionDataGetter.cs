@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Newtonsoft.Json.Serialization
+{
+    /// <summary>
+    /// Gets extension data for an object during serialization.
+    /// </summary>
+    /// <param name="o">The object to set extension data on.</param>
+    /// <returns>The extension data of the object.</returns>
+    public delegate IEnumerable<KeyValuePair<object, object>> ExtensionDataGetter(object o);
+}

@@ -1,0 +1,78 @@
+using System.Runtime.CompilerServices;
+using ResourceStrings;
+using RuntimeSupport;
+
+namespace PlPlacer
+{
+	public class PLPLBackgroundMainEventFunctions : PLPLEventFunctionBase
+	{
+		private string data;
+
+		private static PLPLBackgroundMainEventFunctions instance;
+
+		public static PLPLBackgroundMainEventFunctions Instance
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				if (instance == null)
+				{
+					instance = new PLPLBackgroundMainEventFunctions();
+					string text = StringTable.Get(26978);
+					instance.SetChangedEventName(text + StringTable.Get(27058));
+					instance.SetMutexName(text + StringTable.Get(27138));
+					instance.SetFileMappingName(text + StringTable.Get(27218));
+					instance.SetEnabled(true);
+					instance.DoDataChange();
+				}
+				return instance;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private PLPLBackgroundMainEventFunctions()
+		{
+			RuntimeHelper.Initialize();
+			data = string.Empty;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected override void DoDataChange()
+		{
+			data = ReadData();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool IsFlagSet(string key)
+		{
+			return GetData().GetValue(key) == StringTable.Get(27298);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void SetFlag(string key, bool value)
+		{
+			KeyValueData keyValueData = GetData();
+			if (keyValueData.GetValue(key) == StringTable.Get(27298) != value)
+			{
+				if (value)
+				{
+					keyValueData.SetValue(key, StringTable.Get(27298));
+				}
+				else
+				{
+					keyValueData.SetValue(key, StringTable.Get(27304));
+				}
+				data = keyValueData.ToDataString();
+				WriteData(data);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected KeyValueData GetData()
+		{
+			KeyValueData keyValueData = new KeyValueData();
+			keyValueData.Load(data);
+			return keyValueData;
+		}
+	}
+}

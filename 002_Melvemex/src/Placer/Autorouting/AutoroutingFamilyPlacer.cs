@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF;
+using DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA;
+using FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB;
+using LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA;
+using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
+using Melvemex.Autorouting.TL;
+using Melvemex.Revit.Autorouting.Interfaces;
+
+namespace Placer.Autorouting {
+  /// <summary>
+  /// Places catalogue families and pipe types into a document, then applies any update the placing
+  /// strategy reports as needed.
+  /// </summary>
+  public class AutoroutingFamilyPlacer : LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA {
+    readonly KHDCPMICINLELAKIDPCLEOCFHHNJOPHBFKLN updateActionProvider;
+    readonly MHNHABNMJAALGNKKPIIJDCBIIDKDLHGEIELP placingStrategy;
+    readonly GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ namePatterns;
+    readonly HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA mepConverter;
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public AutoroutingFamilyPlacer(KHDCPMICINLELAKIDPCLEOCFHHNJOPHBFKLN updateActionProvider, GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ namePatterns,
+      GKCOOMOIEEANNPNKFDNBGJJEHIEJJJEOCPDH mepCurvesMap, HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA mepConverter) {
+      // Each dependency is passed to a guard before use; the guard is given a message looked up by
+      // number.
+      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(updateActionProvider, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227178));
+      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(namePatterns, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(225040));
+      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(mepCurvesMap, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227232));
+      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(mepConverter, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(225094));
+
+      this.namePatterns = namePatterns;
+      this.updateActionProvider = updateActionProvider;
+      // The placing strategy is built here from the name patterns and curve map rather than
+      // injected, so it shares the same name patterns instance.
+      placingStrategy = new MHNHABNMJAALGNKKPIIJDCBIIDKDLHGEIELP(this.namePatterns, mepCurvesMap);
+      this.mepConverter = mepConverter;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void CDGBMLAKALEEMBCHGKNDNPDCCHNHODBDIOFF(Autodesk.Revit.DB.Document document, Autodesk.Revit.DB.MEPCurveType mepCurveType, TLOAutoroutingContainer container) {
+      Dictionary<string, bool> changes = new Dictionary<string, bool>();
+      // The strategy fills the changes map; an entry set to true marks something that already
+      // differed in the model.
+      placingStrategy.CDGBMLAKALEEMBCHGKNDNPDCCHNHODBDIOFF(document, mepCurveType, container, changes);
+
+      // Whether an update is due is asked after placing, so it reflects the state the placing just
+      // produced.
+      bool needsUpdate = placingStrategy.EANKPHCDGFLLMBBIEMAHBGODCGNNHDBBLDDB(document, container);
+      if (needsUpdate) {
+        bool anyChanged = changes.Any(kvp => kvp.Value);
+        // The user is asked only when something already changed; otherwise the update runs without
+        // a prompt.
+        AutoRoutingUpdateAction action = anyChanged
+          ? updateActionProvider.EFEIOEAJOONLBMPANMMDMCOKEMIBDIBDJDPN()
+          : AutoRoutingUpdateAction.Yes;
+        switch (action) {
+          case AutoRoutingUpdateAction.No:
+            break;
+          case AutoRoutingUpdateAction.Yes:
+            placingStrategy.CDFBKDELHHADKCAPFBKFNOMINCBFGEJEKHNO(document, mepCurveType, container);
+            break;
+          case AutoRoutingUpdateAction.All:
+            List<Autodesk.Revit.DB.MEPCurveType> mepCurveTypes = null;
+            // The list passed here is null, so the strategy receives no explicit set of curve
+            // types.
+            placingStrategy.FBFDPODBKOOCFNBMCGEOJACHCKIJACHNIOJO(document, mepCurveTypes);
+            break;
+          default:
+            // Guards against action values added to the enum later without a matching case.
+            throw new ArgumentOutOfRangeException();
+        }
+      }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public Autodesk.Revit.DB.FamilySymbol KGACJMLIJEHBIALEMEJLEANKLMANCPECEBIK(Autodesk.Revit.DB.Document document, TLOFamilyContentBase familyContent, string symbolName) {
+      Dictionary<string, bool> changes = new Dictionary<string, bool>();
+      // Changes are collected here but never used to pick the action, so no prompt is shown on
+      // this path.
+      Autodesk.Revit.DB.Family family = placingStrategy.NDPDCIGEKAANLHAPEIOHEKGJBILMCIGHFNML(document, familyContent, changes, false);
+
+      bool needsUpdate = placingStrategy.EANKPHCDGFLLMBBIEMAHBGODCGNNHDBBLDDB(document, familyContent);
+      if (needsUpdate) {
+        bool anyChanged = changes.Any(kvp => kvp.Value);
+        // The action is fixed to Yes, so a needed update always reloads the family.
+        AutoRoutingUpdateActionPlacingFamilySymbol action = AutoRoutingUpdateActionPlacingFamilySymbol.Yes;
+        switch (action) {
+          case AutoRoutingUpdateActionPlacingFamilySymbol.No:
+            break;
+          case AutoRoutingUpdateActionPlacingFamilySymbol.Yes:
+            family = placingStrategy.KJALAKIKCGNOFIFNLDCBGMNPMJFLHLHAAHNH(document, familyContent);
+            break;
+          default:
+            throw new ArgumentOutOfRangeException();
+        }
+      }
+
+      // The symbol is taken from the reloaded family when an update ran, otherwise from the one
+      // placed first.
+      Autodesk.Revit.DB.FamilySymbol symbol = namePatterns.JGILMNFPDPIJGIOBONGINFLHGNCJNOIJIHHC(family, symbolName);
+      return symbol;
+    }
+  }
+}
