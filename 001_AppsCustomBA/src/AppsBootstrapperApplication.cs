@@ -1,6 +1,4 @@
 using AppsCustomBA.Classes;
-using AppsCustomBA.Enums;
-using AppsCustomBA.Events;
 using AppsCustomBA.Models;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using System;
@@ -114,6 +112,10 @@ namespace AppsCustomBA
             switch(command.Action)
             {
                 case LaunchAction.Repair: cmdArguments = "-repair"; break;
+                case LaunchAction.Uninstall: cmdArguments = "-uninstall"; break;
+                case LaunchAction.Modify: cmdArguments = "-modify"; break;
+                case LaunchAction.Layout: cmdArguments = string.IsNullOrEmpty(command.LayoutDirectory) ? "-layout" : string.Format("-layout \"{0}\"", command.LayoutDirectory); break;
+                case LaunchAction.Help: cmdArguments = "-help"; break;
             }
 
             switch (command.Display)

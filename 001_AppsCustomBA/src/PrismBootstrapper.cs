@@ -1,5 +1,5 @@
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using Prism.Logging;
 using Prism.Modularity;
 using Prism.Mvvm;
@@ -9,9 +9,7 @@ using System.Windows;
 using System.Reflection;
 using Prism.Events;
 using AppsCustomBA.Models;
-using AppsCustomBA.Enums;
 using AppsCustomBA.Classes;
-using AppsCustomBA.Events;
 using AppsCustomBA.Modules;
 using AppsCustomBA.Views;
 using AppsCustomBA.ViewModels;

@@ -1,6 +1,6 @@
 using AppsCustomBA.Classes;
 using Microsoft.Deployment.WindowsInstaller;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using Prism.Mvvm;
 using Prism.Regions;
@@ -431,6 +431,7 @@ namespace AppsCustomBA.Models
         private void ApplyComplete(object sender, ApplyCompleteEventArgs e)
         {
             LogMessage("Apply completed.");
+            FinalResult = e.Status;
 
             //Shutdown Dispatcher for silent installation
             if (IsSilentInstallation)
@@ -484,7 +485,7 @@ namespace AppsCustomBA.Models
                     LogMessage($"Detection Status is not 0...Shutting down the Silent Installation");
                     // 1603 is the Windows Installer fatal-error code, so a silent run that fails
                     // detection reports failure to its caller.
-                    AppsBootstrapperApplication.Engine.Quit(1603);
+                    FinalResult = 1603;
                     AppsBootstrapperApplication.Dispatcher.InvokeShutdown();
                 }
             }

@@ -2,7 +2,7 @@ using Prism.Modularity;
 using Prism.Regions;
 using Prism.Unity;
 using AppsCustomBA.Views;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Prism.Events;
 

@@ -51,7 +51,6 @@ namespace AppsCustomBA.ViewModels
             {
                 _model.LogMessage("No running Revit or Autocad processes detected");
                 this.GenericViewModel.NavigateToRegion(navToOnSuccessfullValidation);
-                GenericViewModel.ProcessOperation();
             }
         }
     }

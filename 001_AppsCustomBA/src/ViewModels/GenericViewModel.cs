@@ -68,7 +68,7 @@ namespace AppsCustomBA.ViewModels
 
         public void NavigateToRegion(string navigationDestination)
         {
-            var regionManager = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IRegionManager>();
+            var regionManager = CommonServiceLocator.ServiceLocator.Current.GetInstance<IRegionManager>();
             regionManager.RequestNavigate("AppsRegions", navigationDestination);
         }      
 

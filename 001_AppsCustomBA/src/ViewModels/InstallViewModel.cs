@@ -74,7 +74,7 @@ namespace AppsCustomBA.ViewModels
 
         public InstallViewModel()
         {
-            _ea = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IEventAggregator>();
+            _ea = CommonServiceLocator.ServiceLocator.Current.GetInstance<IEventAggregator>();
 
             _model = AppsBootstrapperApplication.BootstrapperApplicationModel;
 

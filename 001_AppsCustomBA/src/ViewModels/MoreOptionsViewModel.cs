@@ -151,7 +151,7 @@ namespace AppsCustomBA.ViewModels
         {
             _model = AppsBootstrapperApplication.BootstrapperApplicationModel;
 
-            _ea = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IEventAggregator>();
+            _ea = CommonServiceLocator.ServiceLocator.Current.GetInstance<IEventAggregator>();
 
             GenericViewModel = new GenericViewModel(_model);
 

@@ -69,7 +69,7 @@ namespace AppsCustomBA.ViewModels
         {
              _model = AppsBootstrapperApplication.BootstrapperApplicationModel;
 
-            _ea = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IEventAggregator>();
+            _ea = CommonServiceLocator.ServiceLocator.Current.GetInstance<IEventAggregator>();
 
             // Engine handlers are attached before ProcessOperation so that no early event is
             // missed.
@@ -115,7 +115,7 @@ namespace AppsCustomBA.ViewModels
 
         void ApplyBegin(object sender, ApplyBeginEventArgs e)
         {
-            _model.State = InstallState.Applying;
+            if (_model.State != InstallState.Cancelled) _model.State = InstallState.Applying;
             
             switch (_model.Operation.ToLower())
             {

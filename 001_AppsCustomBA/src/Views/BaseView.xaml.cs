@@ -1,6 +1,9 @@
+using System;
 using System.Windows;
 
 using System.Windows.Controls;
+using System.Windows.Input;
+using AppsCustomBA.ViewModels;
 
 namespace AppsCustomBA.Views
 {
@@ -16,6 +19,20 @@ namespace AppsCustomBA.Views
         public BaseView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Closing the window (also through CancelCommand) ends the dispatcher loop via the view
+        /// model, so the run can report its result to the engine.
+        /// </summary>
+        private void BaseView_Closed(object sender, EventArgs e)
+        {
+            ((BaseViewModel)DataContext).OnWindowClosed.Execute(null);
+        }
+
+        private void BaseView_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            ((BaseViewModel)DataContext).OnMouseLeftButtonDown.Execute(null);
         }
     }
 }

@@ -9,8 +9,8 @@ namespace AppsCustomBA.Views
     public partial class InstallView : UserControl
     {
         /// <summary>
-        /// The view model is attached by Prism's ViewModelLocator; the controls here have no
-        /// bindings, so the screen shows no model data.
+        /// The view model is attached by Prism's ViewModelLocator through the AutoWireViewModel
+        /// attribute in the XAML, so no DataContext is set here.
         /// </summary>
         public InstallView()
         {

@@ -10,7 +10,7 @@ namespace AppsCustomBA.Views
     {
         /// <summary>
         /// The view model is attached by Prism's ViewModelLocator; the scope and platform controls
-        /// here are not bound to it.
+        /// are bound to it with explicit updates, which its Apply and Cancel commands drive.
         /// </summary>
         public MoreOptionsView()
         {
