@@ -115,7 +115,6 @@ namespace AppsCustomBA
                 case LaunchAction.Uninstall: cmdArguments = "-uninstall"; break;
                 case LaunchAction.Modify: cmdArguments = "-modify"; break;
                 case LaunchAction.Layout: cmdArguments = string.IsNullOrEmpty(command.LayoutDirectory) ? "-layout" : string.Format("-layout \"{0}\"", command.LayoutDirectory); break;
-                case LaunchAction.Help: cmdArguments = "-help"; break;
             }
 
             switch (command.Display)

@@ -1,5 +1,4 @@
 using Melvemex.Apps.PresentationFramework.Controls;
-using Melvemex.Apps.PresentationFramework.Controls.AvatarControl;
 using Melvemex.Apps.PresentationFramework.MVVM;
 using System.Runtime.CompilerServices;
 using System.Windows;

@@ -1,6 +1,5 @@
 using Melvemex.Apps.PresentationFramework.MVVM;
 using System.Windows;
-using Melvemex.Common.NotificationSystem;
 using Melvemex.Common.Language;
 using System.Runtime.CompilerServices;
 

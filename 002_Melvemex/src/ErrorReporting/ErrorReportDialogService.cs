@@ -3,7 +3,7 @@
 using System;
 using System.Text;
 using DialogCommon;
-using ErrorReportWindows;
+using ErrorReportViews;
 using Melvemex.ErrataGarden.ViewModels;
 
 #endregion

@@ -16,6 +16,8 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
 
         private readonly System.Collections.Generic.IDictionary<Type, object> services;
 
+        private readonly System.Collections.Generic.IDictionary<Tuple<string, Type>, object> keyedServices;
+
         /// <summary>
         /// The static constructor creates the instance before first use, so the getter's fallback
         /// only acts if the field is set to null.
@@ -29,7 +31,10 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
         {
             this.registryLock = new System.Threading.ReaderWriterLockSlim();
             this.services = new System.Collections.Generic.Dictionary<Type, object>();
+            this.keyedServices = new System.Collections.Generic.Dictionary<Tuple<string, Type>, object>();
         }
+
+        public static ServiceRegistry GetInstance() => Instance;
 
         public static ServiceRegistry Instance
         {
@@ -97,5 +102,52 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
                 this.registryLock.ExitReadLock();
             }
         }
+    
+
+        /// <summary>
+        /// Keyed registration: the object is stored under the container key and the type it is
+        /// resolved as. Registering the same key and type again replaces the earlier object.
+        /// </summary>
+        public void Register(string key, System.Type type, object service)
+        {
+            if (null == type)
+            {
+                throw new System.ArgumentNullException(nameof(type));
+            }
+            this.registryLock.EnterWriteLock();
+            try
+            {
+                keyedServices[Tuple.Create(key, type)] = service;
+            }
+            finally
+            {
+                this.registryLock.ExitWriteLock();
+            }
+        }
+
+        /// <summary>
+        /// Keyed lookup by exact type, as for the un-keyed one.
+        /// </summary>
+        public T Resolve<T>(string key)
+        {
+            this.registryLock.EnterReadLock();
+            try
+            {
+                object service;
+                if (!keyedServices.TryGetValue(Tuple.Create(key, typeof(T)), out service))
+                {
+                    throw new System.Collections.Generic.KeyNotFoundException(typeof(T).FullName);
+                }
+                return (T)service;
+            }
+            finally
+            {
+                this.registryLock.ExitReadLock();
+            }
+        }
+
+        public void HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(string key, System.Type type, object service) => Register(key, type, service);
+
+        public T CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<T>(string key) => Resolve<T>(key);
     }
 }

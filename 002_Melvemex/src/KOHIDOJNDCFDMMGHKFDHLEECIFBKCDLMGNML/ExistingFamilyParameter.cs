@@ -4,7 +4,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
 using Melvemex.MiriNor.Shared.Revit.BL.General;
-using Melvemex.MiriNor.Shared.Language.BL;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {

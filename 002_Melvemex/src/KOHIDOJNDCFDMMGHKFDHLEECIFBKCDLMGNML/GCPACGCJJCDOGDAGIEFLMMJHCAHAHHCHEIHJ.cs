@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
     // Floor type floor family that will be used for intersection checking.
-    public class GCPACGCJJCDOGDAGIEFLMMJHCAHAHHCHEIHJ : AIDOJOPMGLNNELBJMMNOGPKEPDEHCNFMPPLC<Floor>
+    public class GCPACGCJJCDOGDAGIEFLMMJHCAHAHHCHEIHJ : HostObjectFinder<Floor>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public GCPACGCJJCDOGDAGIEFLMMJHCAHAHHCHEIHJ(Document doc) : base(doc)
@@ -14,16 +14,16 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override IEnumerable<Floor> MDBAOLFJPKHGPNIKJHBKCODGMALJFCLJFBIP(XYZ point)
+        protected override IEnumerable<Floor> GetCandidateHosts(XYZ point)
         {
             // Same pattern as the ceiling finder: the point is not used here, so any narrowing by
             // location is left to the base class.
-            return BCDGOIEPMMNFJMFFMCMMGBDCPBOOJHLHAKAN();
+            return GetHostsOnGenerationLevel();
         }
 
         // Define the element quick filter class to filter floor family in the link documents.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override ElementQuickFilter PAGIDAGNHJJNDNLLEPCBFADMCHAGMACIHJGA()
+        protected override ElementQuickFilter GetCategoryFilter()
         {
             // Category filter only; any element in the floors category passes, not just instances
             // of the Floor class.
@@ -32,11 +32,11 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
         // Return the first floor found at the point in the link documents.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public HNHNKAHJOMKGNNFGMCBGBIEDCNDINLJNHFDK<Floor> ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(XYZ vtPoint)
+        public HostProjection<Floor> ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(XYZ vtPoint)
         {
             // Only the first match is kept, and the result is null when no floor is found at the
             // point.
-            return base.ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(vtPoint).FirstOrDefault();
+            return base.FindHostProjections(vtPoint).FirstOrDefault();
         }
     }
 }

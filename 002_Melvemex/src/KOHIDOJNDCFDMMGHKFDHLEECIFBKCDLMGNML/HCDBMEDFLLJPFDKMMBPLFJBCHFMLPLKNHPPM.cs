@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
     // Ceiling type floor family that will be used for intersection checking.
-    public class HCDBMEDFLLJPFDKMMBPLFJBCHFMLPLKNHPPM : AIDOJOPMGLNNELBJMMNOGPKEPDEHCNFMPPLC<CeilingAndFloor>
+    public class HCDBMEDFLLJPFDKMMBPLFJBCHFMLPLKNHPPM : HostObjectFinder<CeilingAndFloor>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public HCDBMEDFLLJPFDKMMBPLFJBCHFMLPLKNHPPM(Document doc) : base(doc)
@@ -14,16 +14,16 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override IEnumerable<CeilingAndFloor> MDBAOLFJPKHGPNIKJHBKCODGMALJFCLJFBIP(XYZ point)
+        protected override IEnumerable<CeilingAndFloor> GetCandidateHosts(XYZ point)
         {
             // Ignores the point and returns whatever the base helper yields for this finder's
             // filter, so selection by position happens in the base class, not here.
-            return BCDGOIEPMMNFJMFFMCMMGBDCPBOOJHLHAKAN();
+            return GetHostsOnGenerationLevel();
         }
 
         // Define the element quick filter class to filter ceilings in the link documents.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override ElementQuickFilter PAGIDAGNHJJNDNLLEPCBFADMCHAGMACIHJGA()
+        protected override ElementQuickFilter GetCategoryFilter()
         {
             // Matches by category only, so every ceiling in a linked document passes this quick
             // filter regardless of type.
@@ -32,10 +32,10 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
         // Return the first ceiling found at the point in the link documents.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public HNHNKAHJOMKGNNFGMCBGBIEDCNDINLJNHFDK<CeilingAndFloor> ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(XYZ point)
+        public HostProjection<CeilingAndFloor> ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(XYZ point)
         {
             // Yields null when nothing is found at the point; callers must check before use.
-            return base.ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(point).FirstOrDefault();
+            return base.FindHostProjections(point).FirstOrDefault();
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
     // Wall type family that will be used for intersection checking.
-    public class HEDIFGGFEHPDIEBEIIOGABMNMBEPPJGDNKLM : AIDOJOPMGLNNELBJMMNOGPKEPDEHCNFMPPLC<Wall>
+    public class HEDIFGGFEHPDIEBEIIOGABMNMBEPPJGDNKLM : HostObjectFinder<Wall>
     {
         // Link document element id.
         private ElementId linkDocumentId;
@@ -24,7 +24,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override IEnumerable<Wall> MDBAOLFJPKHGPNIKJHBKCODGMALJFCLJFBIP(XYZ point)
+        protected override IEnumerable<Wall> GetCandidateHosts(XYZ point)
         {
             // Passes the stored link ids and distance so the base search is limited to one linked
             // instance and a range around the point.
@@ -33,14 +33,14 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
         // Define the element quick filter class to filter wall family in the link documents.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override ElementQuickFilter PAGIDAGNHJJNDNLLEPCBFADMCHAGMACIHJGA()
+        protected override ElementQuickFilter GetCategoryFilter()
         {
             return new ElementCategoryFilter(Autodesk.Revit.DB.BuiltInCategory.OST_Walls);
         }
 
         // Return the first wall in the link documents that lies closer than the max distance.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public HNHNKAHJOMKGNNFGMCBGBIEDCNDINLJNHFDK<Wall> ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(XYZ point)
+        public HostProjection<Wall> ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(XYZ point)
         {
             // The stored distance goes through a conversion first, since the comparison below is
             // made in feet, the internal length unit of the API.
@@ -48,7 +48,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             // Only the distance of the first item's first entry is tested, so each candidate must
             // have at least one entry or First throws. The result is null when none is closer than
             // the limit; a distance equal to the limit fails the test.
-            return base.ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(point).FirstOrDefault((HNHNKAHJOMKGNNFGMCBGBIEDCNDINLJNHFDK<Wall> item) => item.AJANGPAHJKPANIGPBBJBJLGDMODBNPCDCJJM().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < maxDistanceFeet);
+            return base.FindHostProjections(point).FirstOrDefault((HostProjection<Wall> item) => item.AJANGPAHJKPANIGPBBJBJLGDMODBNPCDCJJM().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < maxDistanceFeet);
         }
     }
 }

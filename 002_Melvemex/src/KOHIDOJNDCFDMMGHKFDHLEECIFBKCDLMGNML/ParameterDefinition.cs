@@ -8,38 +8,38 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 	/// read-only flag. Subclasses supply the type, name and the lookups in the family and its
 	/// elements.
 	/// </summary>
-	public abstract class ParameterDefinition
+	public abstract class MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD
 	{
 		[System.Runtime.CompilerServices.SpecialName]
-		internal abstract ParameterType GetParameterType();
+		internal abstract ParameterType BDGOHPFLDBGOGJHJBMFPMIDEFOEPMOKBFJEP();
 
 		public abstract string Name
 		{
 			get;
 		}
 
-		public abstract string GetDescription();
+		public abstract string GHOEDCHKLGMNBDPKMHAKMGIIICDGPFJKODMC();
 
-		public abstract FamilyParameter FindFamilyParameter(FamilyManager familyManager);
+		public abstract FamilyParameter DLBMPGDFFGFBCHPKEFHMJEHALIEBAPEMPHJP(FamilyManager familyManager);
 
-		internal abstract FamilyParameter AddFamilyParameter(FamilyManager familyManager);
+		internal abstract FamilyParameter KHHMPOJFFKPOKCOGCPMKIMBHMOFHODICEAFC(FamilyManager familyManager);
 
-		internal abstract FamilyParameter GetFamilyParameter(Document document);
+		internal abstract FamilyParameter BECHPPKBONIJJEGGDKNKAFKLAKFDFOGAJBDA(Document document);
 
-		public abstract Parameter GetInstanceParameter(Element element);
+		public abstract Parameter ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(Element element);
 
-		public abstract Parameter GetTypeParameter(Element element);
+		public abstract Parameter PEDPFPMAFICFDEPBDIONFLFPMAFLABHMGCOA(Element element);
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public MBGOBBBLELKJEMPIGJOAEKDMJGJDEFFBOHPG GetKey()
+		public MBGOBBBLELKJEMPIGJOAEKDMJGJDEFFBOHPG NLILALIEAGICONDHGNJFOLOJHLENJINAFNJM()
 		{
 			return this._key;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public bool IsInstanceParameter()
+		public bool DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL()
 		{
 			return this._isInstanceParameter;
 		}
@@ -48,19 +48,19 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 		[System.Runtime.CompilerServices.SpecialName]
 		public BuiltInParameterGroup GetParameterGroup()
 		{
-			return this._parameterGroup;
+			return this.LFKEILGFALGFCMALFBJIDCJHLKGFDDBCJGFC;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public bool IsReadOnly()
+		public bool HDGIMACEJGAFPIOJEBJBFKLJGHNMDJBIGIIN()
 		{
 			return this._isReadOnly;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public object GetDefaultValue()
+		public object GLNFOFOCIIHNMMEJKLNKKLINEMDGJOLPIPOE()
 		{
 			return this._defaultValue;
 		}
@@ -78,17 +78,17 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected ParameterDefinition(MBGOBBBLELKJEMPIGJOAEKDMJGJDEFFBOHPG key, bool isInstanceParameter, BuiltInParameterGroup parameterGroup, object defaultValue, bool isReadOnly)
+		protected MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD(MBGOBBBLELKJEMPIGJOAEKDMJGJDEFFBOHPG key, bool isInstanceParameter, BuiltInParameterGroup parameterGroup, object defaultValue, bool isReadOnly)
 		{
 			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
 			// These defaults hold only until the check on the key below; if it fails, the
 			// remaining fields are never set.
 			this._isInstanceParameter = true;
-			this._parameterGroup = BuiltInParameterGroup.INVALID;
+			this.LFKEILGFALGFCMALFBJIDCJHLKGFDDBCJGFC = BuiltInParameterGroup.INVALID;
 			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(key.FNBGGJFKFCONMJKEIOAOMBFFDAFLFCHFGOJC());
 			this._key = key;
 			this._isInstanceParameter = isInstanceParameter;
-			this._parameterGroup = parameterGroup;
+			this.LFKEILGFALGFCMALFBJIDCJHLKGFDDBCJGFC = parameterGroup;
 			// Goes through the setter so a default passed to the constructor meets the same type
 			// rule as later changes.
 			this.SetDefaultValue(defaultValue);
@@ -99,7 +99,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
 		private bool _isInstanceParameter;
 
-		protected BuiltInParameterGroup _parameterGroup;
+		protected BuiltInParameterGroup LFKEILGFALGFCMALFBJIDCJHLKGFDDBCJGFC;
 
 		private bool _isReadOnly;
 

@@ -4,7 +4,7 @@ using System.Linq;
 
 using Autodesk.Revit.DB;
 
-using RevitUtilities;
+using TransactionHelper = RevitTransactions.TransactionWrapper;
 
 namespace ParameterMapping
 {

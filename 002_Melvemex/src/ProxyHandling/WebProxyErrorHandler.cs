@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.ServiceModel;
 using System.Web;
+using HttpExceptions = ClientApi.Exceptions;
 
 namespace ProxyHandling
 {

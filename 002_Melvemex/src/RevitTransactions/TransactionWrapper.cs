@@ -20,7 +20,7 @@ namespace RevitTransactions
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void Wrap(Autodesk.Revit.DB.Document document, string strTransactionName, Autodesk.Revit.DB.IFailuresPreprocessor failuresPreprocessor, System.Action actionTry, System.Action actionCatch = null, System.Action actionFinally = null)
 		{
-			RevitTransaction transaction = RevitTransaction.Create(document);
+			Transactions.TransactionManager transaction = Transactions.TransactionManager.GetInstance(document);
 			try
 			{
 				transaction.Start(strTransactionName);
@@ -70,7 +70,7 @@ namespace RevitTransactions
 		public static TResult Wrap<TResult>(Autodesk.Revit.DB.Document document, string strTransactionName, Autodesk.Revit.DB.IFailuresPreprocessor failuresPreprocessor, System.Func<TResult> functionTry, System.Action actionCatch = null, System.Action actionFinally = null)
 		{
 			TResult result = default(TResult);
-			RevitTransaction transaction = RevitTransaction.Create(document);
+			Transactions.TransactionManager transaction = Transactions.TransactionManager.GetInstance(document);
 			try
 			{
 				transaction.Start(strTransactionName);

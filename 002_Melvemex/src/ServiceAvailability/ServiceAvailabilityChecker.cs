@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
+using HttpExceptions = ClientApi.Exceptions;
 
 namespace ServiceAvailability
 {

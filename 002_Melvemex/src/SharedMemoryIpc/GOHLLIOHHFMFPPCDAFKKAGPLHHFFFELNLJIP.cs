@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Melvemex.Shared.General;
+using SharedMemoryView = PlPlacer.SharedFileMappingView;
 
 namespace SharedMemoryIpc
 {

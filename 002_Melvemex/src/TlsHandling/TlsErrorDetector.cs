@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using HttpExceptions = ClientApi.Exceptions;
 
 namespace TlsHandling
 {

@@ -12,7 +12,7 @@ namespace MelvemexALClassLibrary.Logger
     /// </summary>
     [System.Runtime.InteropServices.Guid("4B425605-4382-4D4C-A509-5A47D1E358F0")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    internal class Log4NetLogger : ILogger
+    internal class Log4NetLogger : Melvemex.ILogger
     {
         /// <summary>
         /// Whether log4net has been configured.
@@ -686,6 +686,22 @@ namespace MelvemexALClassLibrary.Logger
                 // With no arguments, Format still parses the value as a format string. Literal
                 // braces must be written doubled, as {{ and }}, or a FormatException is thrown.
                 return string.Format(area);
+        }
+            /// <summary>
+        /// Logs the message with Debug level; the details go to the message text as its second
+        /// parameter, as the four-argument Info does.
+        /// </summary>
+        public void Debug(string a, Melvemex.Logger.LogMessages b, string c, string d)
+        {
+            log.Debug((a + EncryptedStrings.Get(28634)) + GetLogMessage(b, c, d));
+        }
+
+        /// <summary>
+        /// Sets the level; the source only names the caller, all instances share one logger.
+        /// </summary>
+        public void SetLevel(string a, Melvemex.Logger.Level b)
+        {
+            SetLevel(b);
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using PlPlacer.Extensions;
 using PlPlacer.RevitSupport;
-using PlPlacer.Strings;
+using static PlPlacer.Strings;
 using PlPlacer.Transactions;
 
 namespace PlPlacer.Common

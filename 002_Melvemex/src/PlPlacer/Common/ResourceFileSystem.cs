@@ -5,7 +5,7 @@ using PlPlacer.Diagnostics;
 using PlPlacer.Extensions;
 using PlPlacer.Resources;
 using PlPlacer.RevitSupport;
-using PlPlacer.Strings;
+using static PlPlacer.Strings;
 using PlPlacer.Transactions;
 using Path = System.IO.Path;
 

@@ -25,7 +25,7 @@ namespace Melvemex.Core.Runtime {
                 if (instance == null) {
                     lock (SyncRoot) {
                         if (instance == null) {
-                            instance = new Logger();
+                            instance = new MelvemexALClassLibrary.Logger.Log4NetLogger();
                         }
                     }
                 }

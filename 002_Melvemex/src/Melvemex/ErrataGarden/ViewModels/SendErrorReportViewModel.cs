@@ -264,7 +264,7 @@ namespace Melvemex.ErrataGarden.ViewModels
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OpenErrorReport()
 		{
-			ErrorReportService.Instance.OpenErrorReport(this.ApplicationName);
+			ErrorReportDialogService.Instance.ShowErrorReportContent(this.ApplicationName);
 		}
 
 		/// <summary>

@@ -277,7 +277,7 @@ namespace Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar
             // Both arc radii equal the radius, so the segment is circular rather than elliptical.
             var arcSize = new Size(this.Radius, this.Radius);
             // get the coordinate of point on the circular line where the 'circle' should end
-            var desiredEndPoint = MelvemexMathHelper.FindLinePositionOfAngle(this.Angle, this.Radius);
+            var desiredEndPoint = CircularProgressGeometry.GetPointOnCircle(this.Angle, this.Radius);
             // Tolerance used when comparing the rounded end point with the start point.
             var epsilon = 0.01;
             // this if-then statement to prevent a no line rendering that occurs when the progress is at 100% (complete)

@@ -1,0 +1,13 @@
+namespace IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM
+{
+    using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
+
+    /// <summary>
+    /// Entry to the keyed service registry; every caller gets the one registry instance, so what
+    /// one part registers under a key another resolves.
+    /// </summary>
+    public static class JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB
+    {
+        public static ServiceRegistry KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD() => ServiceRegistry.Instance;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace JHJONNDCFNPNFGLPNBCKDJNPGJKGOBCHPLJM
+{
+    /// <summary>
+    /// Arguments of IRibbonManager.CommandRequested.
+    /// </summary>
+    public class DMDCMJOLBCIFKKENDIAKHOOFLPDFHADONPBA : EventArgs
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using Autodesk.Revit.DB;
+
+namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+{
+    /// <summary>A point projected onto one face of a host: the face and the projection result.</summary>
+    public class HHEJNJCGCCJDEBOMLKNADNMADELGKCOGGLAO
+    {
+        private Face face;
+
+        private IntersectionResult projection;
+
+        public void BDGJICMLHNKALNLGABBJOCMMINDGMPNMOODI(Face value)
+        {
+            face = value;
+        }
+
+        public void DEPBCAHGILMGDOCKMHPKAAHPLHHANDHLIPFH(IntersectionResult value)
+        {
+            projection = value;
+        }
+
+        public IntersectionResult HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG() => projection;
+    }
+}

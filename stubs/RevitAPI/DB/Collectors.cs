@@ -1,0 +1,147 @@
+// Plain stand-in for the Revit API (Revit can't be had here): element filters and
+// FilteredElementCollector. The collector enumerates the document's elements that pass every
+// filter applied to it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public abstract class ElementFilter
+    {
+        protected ElementFilter(bool inverted = false)
+        {
+            Inverted = inverted;
+        }
+
+        public bool Inverted { get; }
+
+        protected abstract bool Matches(Element element);
+
+        public bool PassesFilter(Element element) => Matches(element) != Inverted;
+
+        public bool PassesFilter(Document document, ElementId id) => PassesFilter(document.GetElement(id));
+    }
+
+    public abstract class ElementQuickFilter : ElementFilter
+    {
+        protected ElementQuickFilter(bool inverted) : base(inverted) { }
+    }
+
+    public class ElementClassFilter : ElementQuickFilter
+    {
+        private readonly Type type;
+
+        public ElementClassFilter(Type type) : this(type, false) { }
+
+        public ElementClassFilter(Type type, bool inverted) : base(inverted)
+        {
+            this.type = type;
+        }
+
+        protected override bool Matches(Element element) => type.IsInstanceOfType(element);
+    }
+
+    public class ElementCategoryFilter : ElementQuickFilter
+    {
+        private readonly int categoryId;
+
+        public ElementCategoryFilter(BuiltInCategory category) : this(category, false) { }
+        public ElementCategoryFilter(BuiltInCategory category, bool inverted) : base(inverted) { categoryId = (int)category; }
+        public ElementCategoryFilter(ElementId categoryId) : this(categoryId, false) { }
+        public ElementCategoryFilter(ElementId categoryId, bool inverted) : base(inverted) { this.categoryId = categoryId.IntegerValue; }
+
+        protected override bool Matches(Element element) =>
+            element.Category != null && element.Category.Id != null && element.Category.Id.IntegerValue == categoryId;
+    }
+
+    public class ElementIsElementTypeFilter : ElementQuickFilter
+    {
+        public ElementIsElementTypeFilter() : this(false) { }
+        public ElementIsElementTypeFilter(bool inverted) : base(inverted) { }
+
+        protected override bool Matches(Element element) => element is ElementType;
+    }
+
+    public abstract class ElementLogicalFilter : ElementFilter
+    {
+        private readonly List<ElementFilter> filters;
+
+        protected ElementLogicalFilter(IEnumerable<ElementFilter> filters) : base(false)
+        {
+            this.filters = filters.ToList();
+        }
+
+        public IList<ElementFilter> GetFilters() => filters.ToList();
+    }
+
+    public class LogicalOrFilter : ElementLogicalFilter
+    {
+        public LogicalOrFilter(IList<ElementFilter> filters) : base(filters) { }
+        public LogicalOrFilter(ElementFilter filter1, ElementFilter filter2) : base(new[] { filter1, filter2 }) { }
+
+        protected override bool Matches(Element element) => GetFilters().Any(f => f.PassesFilter(element));
+    }
+
+    public class LogicalAndFilter : ElementLogicalFilter
+    {
+        public LogicalAndFilter(IList<ElementFilter> filters) : base(filters) { }
+        public LogicalAndFilter(ElementFilter filter1, ElementFilter filter2) : base(new[] { filter1, filter2 }) { }
+
+        protected override bool Matches(Element element) => GetFilters().All(f => f.PassesFilter(element));
+    }
+
+    public class FilteredElementCollector : IEnumerable<Element>
+    {
+        private readonly Document document;
+        private readonly List<ElementFilter> filters = new List<ElementFilter>();
+
+        public FilteredElementCollector(Document document)
+        {
+            this.document = document;
+        }
+
+        /// <summary>Elements seen in the view: model elements and the view's own view-specific elements.</summary>
+        public FilteredElementCollector(Document document, ElementId viewId) : this(document)
+        {
+            filters.Add(new OwnerViewFilter(viewId));
+        }
+
+        private sealed class OwnerViewFilter : ElementFilter
+        {
+            private readonly ElementId viewId;
+
+            public OwnerViewFilter(ElementId viewId)
+            {
+                this.viewId = viewId;
+            }
+
+            protected override bool Matches(Element element) =>
+                element.OwnerViewId == ElementId.InvalidElementId || element.OwnerViewId == viewId;
+        }
+
+        public FilteredElementCollector WherePasses(ElementFilter filter)
+        {
+            filters.Add(filter);
+            return this;
+        }
+
+        public FilteredElementCollector OfClass(Type type) => WherePasses(new ElementClassFilter(type));
+        public FilteredElementCollector OfCategory(BuiltInCategory category) => WherePasses(new ElementCategoryFilter(category));
+        public FilteredElementCollector OfCategoryId(ElementId categoryId) => WherePasses(new ElementCategoryFilter(categoryId));
+        public FilteredElementCollector WhereElementIsElementType() => WherePasses(new ElementIsElementTypeFilter());
+        public FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new ElementIsElementTypeFilter(true));
+
+        public IList<Element> ToElements() => this.ToList();
+        public ICollection<ElementId> ToElementIds() => this.Select(e => e.Id).ToList();
+        public Element FirstElement() => this.FirstOrDefault();
+        public ElementId FirstElementId() => FirstElement()?.Id ?? ElementId.InvalidElementId;
+        public int GetElementCount() => this.Count();
+
+        public IEnumerator<Element> GetEnumerator() =>
+            document.Elements.Where(e => filters.All(f => f.PassesFilter(e))).ToList().GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}

@@ -1,0 +1,99 @@
+// Plain stand-in for the Revit API (Revit can't be had here): Curve and Line.
+// Line evaluation, projection and transformation written from first principles.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    public abstract class Curve : GeometryObject
+    {
+        public abstract bool IsBound { get; }
+        public virtual bool IsCyclic => false;
+        public abstract double Length { get; }
+        public virtual double ApproximateLength => Length;
+
+        /// <summary>End point 0 or 1 of a bound curve.</summary>
+        public abstract XYZ GetEndPoint(int index);
+
+        /// <summary>Point at <paramref name="parameter"/>; normalized parameters run from 0 to 1 along a bound curve.</summary>
+        public abstract XYZ Evaluate(double parameter, bool normalized);
+
+        public abstract Curve CreateTransformed(Transform transform);
+
+        /// <summary>Nearest point on the curve.</summary>
+        public abstract IntersectionResult Project(XYZ point);
+
+        public double Distance(XYZ point) => Project(point).Distance;
+    }
+
+    public class Line : Curve
+    {
+        private readonly XYZ origin;
+        private readonly XYZ direction;
+        private readonly double length;
+        private readonly bool isBound;
+
+        private Line(XYZ origin, XYZ direction, double length, bool isBound)
+        {
+            this.origin = origin;
+            this.direction = direction;
+            this.length = length;
+            this.isBound = isBound;
+        }
+
+        public static Line CreateBound(XYZ endpoint1, XYZ endpoint2)
+        {
+            double length = endpoint1.DistanceTo(endpoint2);
+            if (length < 1.0e-9)
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentsInconsistentException("The points are too close to make a line.");
+            }
+            return new Line(endpoint1, (endpoint2 - endpoint1) / length, length, true);
+        }
+
+        public static Line CreateUnbound(XYZ origin, XYZ direction) =>
+            new Line(origin, direction.Normalize(), double.PositiveInfinity, false);
+
+        public XYZ Origin => origin;
+        public XYZ Direction => direction;
+
+        public override bool IsBound => isBound;
+        public override double Length => length;
+
+        public override XYZ GetEndPoint(int index)
+        {
+            if (!isBound)
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("An unbound line has no end points.");
+            }
+            switch (index)
+            {
+                case 0: return origin;
+                case 1: return origin + direction * length;
+                default: throw new ArgumentOutOfRangeException(nameof(index));
+            }
+        }
+
+        public override XYZ Evaluate(double parameter, bool normalized) =>
+            origin + direction * (normalized && isBound ? parameter * length : parameter);
+
+        public override Curve CreateTransformed(Transform transform)
+        {
+            if (isBound)
+            {
+                return CreateBound(transform.OfPoint(GetEndPoint(0)), transform.OfPoint(GetEndPoint(1)));
+            }
+            return CreateUnbound(transform.OfPoint(origin), transform.OfVector(direction));
+        }
+
+        public override IntersectionResult Project(XYZ point)
+        {
+            double t = (point - origin).DotProduct(direction);
+            if (isBound)
+            {
+                t = Math.Max(0, Math.Min(length, t));
+            }
+            XYZ nearest = origin + direction * t;
+            return new IntersectionResult { XYZPoint = nearest, Parameter = t, Distance = nearest.DistanceTo(point) };
+        }
+    }
+}

@@ -1,0 +1,67 @@
+// Plain stand-in for the Revit API (Revit can't be had here): Document and ProjectInfo.
+// A document holds the elements made on it (new Element(document)) and tracks its open transaction.
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public class Document
+    {
+        private readonly Dictionary<int, Element> elements = new Dictionary<int, Element>();
+        private int nextId = 100000;
+
+        public string Title { get; set; }
+        public string PathName { get; set; } = string.Empty;
+        public bool IsFamilyDocument { get; set; }
+        public FamilyManager FamilyManager { get; set; }
+        public Autodesk.Revit.Creation.FamilyItemFactory FamilyCreate { get; set; }
+        public bool IsWorkshared { get; set; }
+        public ProjectInfo ProjectInformation { get; set; }
+        public View ActiveView { get; set; }
+
+        /// <summary>True while a transaction is open on the document.</summary>
+        public bool IsModifiable => OpenTransaction != null;
+
+        internal Transaction OpenTransaction { get; set; }
+
+        internal IEnumerable<Element> Elements => elements.Values;
+
+        internal ElementId AddElement(Element element)
+        {
+            ElementId id = new ElementId(nextId++);
+            elements[id.IntegerValue] = element;
+            return id;
+        }
+
+        private readonly WorksetTable worksetTable = new WorksetTable();
+
+        public WorksetTable GetWorksetTable() => worksetTable;
+
+        /// <summary>No central model is reachable here, so the local model counts as current.</summary>
+        public bool HasAllChangesFromCentral() => true;
+
+        /// <summary>No central model is reachable here, so there is no central path.</summary>
+        public ModelPath GetWorksharingCentralModelPath() => null;
+
+        public Element GetElement(ElementId id)
+        {
+            Element element;
+            return id != null && elements.TryGetValue(id.IntegerValue, out element) ? element : null;
+        }
+
+        public ICollection<ElementId> Delete(ElementId elementId)
+        {
+            List<ElementId> deleted = new List<ElementId>();
+            if (elementId != null && elements.Remove(elementId.IntegerValue))
+            {
+                deleted.Add(elementId);
+            }
+            return deleted;
+        }
+    }
+
+    public class ProjectInfo : Element
+    {
+        public ProjectInfo() { }
+        public ProjectInfo(Document document) : base(document) { }
+    }
+}

@@ -1,0 +1,135 @@
+// Plain stand-in for the Revit API (Revit can't be had here): ElementId, Element, ElementType,
+// Category and element locations. Elements keep what is set on them; an element made with a
+// document is held by that document (see Document.GetElement and FilteredElementCollector).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class ElementId : IEquatable<ElementId>, IComparable<ElementId>
+    {
+        public ElementId(int id) { IntegerValue = id; }
+        public ElementId(BuiltInParameter parameterId) { IntegerValue = (int)parameterId; }
+        public ElementId(BuiltInCategory categoryId) { IntegerValue = (int)categoryId; }
+
+        public int IntegerValue { get; }
+
+        public static ElementId InvalidElementId => new ElementId(-1);
+
+        public int Compare(ElementId id) => IntegerValue.CompareTo(id.IntegerValue);
+        public int CompareTo(ElementId other) => Compare(other);
+        public bool Equals(ElementId other) => !ReferenceEquals(other, null) && other.IntegerValue == IntegerValue;
+        public override bool Equals(object obj) => Equals(obj as ElementId);
+        public override int GetHashCode() => IntegerValue;
+        public override string ToString() => IntegerValue.ToString();
+
+        public static bool operator ==(ElementId left, ElementId right) =>
+            ReferenceEquals(left, null) ? ReferenceEquals(right, null) : left.Equals(right);
+        public static bool operator !=(ElementId left, ElementId right) => !(left == right);
+    }
+
+    public class Element
+    {
+        private ParameterSet parameters = new ParameterSet();
+        private readonly Dictionary<Guid, Autodesk.Revit.DB.ExtensibleStorage.Entity> entities = new Dictionary<Guid, Autodesk.Revit.DB.ExtensibleStorage.Entity>();
+
+        internal void CopyParametersFrom(Element source)
+        {
+            parameters = new ParameterSet();
+            foreach (Parameter parameter in source.parameters)
+            {
+                parameters.Insert(parameter.CopyFor(this));
+            }
+        }
+
+        public Element()
+        {
+            Id = ElementId.InvalidElementId;
+        }
+
+        /// <summary>Makes the element and adds it to <paramref name="document"/> under a fresh id.</summary>
+        public Element(Document document)
+        {
+            Document = document;
+            Id = document.AddElement(this);
+        }
+
+        public ElementId Id { get; set; }
+        public Document Document { get; set; }
+        public virtual string Name { get; set; }
+        public Category Category { get; set; }
+        public Location Location { get; set; }
+        public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
+        public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
+        public WorksetId WorksetId { get; set; } = WorksetId.InvalidWorksetId;
+        public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
+        public bool IsValidObject => true;
+
+        /// <summary>The element's parameters; insert into this set to give the element a parameter.</summary>
+        public ParameterSet Parameters => parameters;
+
+        public ElementId GetTypeId() => TypeId;
+
+        /// <summary>The entity of the schema set on the element, or an invalid entity.</summary>
+        public Autodesk.Revit.DB.ExtensibleStorage.Entity GetEntity(Autodesk.Revit.DB.ExtensibleStorage.Schema schema)
+        {
+            Autodesk.Revit.DB.ExtensibleStorage.Entity entity;
+            return entities.TryGetValue(schema.GUID, out entity) ? entity : new Autodesk.Revit.DB.ExtensibleStorage.Entity();
+        }
+
+        public void SetEntity(Autodesk.Revit.DB.ExtensibleStorage.Entity entity)
+        {
+            entities[entity.Schema.GUID] = entity;
+        }
+
+        public Parameter get_Parameter(BuiltInParameter parameterId) =>
+            parameters.Cast<Parameter>().FirstOrDefault(p => p.Id.IntegerValue == (int)parameterId);
+
+        public Parameter get_Parameter(Guid guid) =>
+            parameters.Cast<Parameter>().FirstOrDefault(p => p.IsShared && p.GUID == guid);
+
+        public Parameter get_Parameter(Definition definition) =>
+            parameters.Cast<Parameter>().FirstOrDefault(p => p.Definition == definition);
+
+        public Parameter LookupParameter(string name) =>
+            parameters.Cast<Parameter>().FirstOrDefault(p => p.Definition != null && p.Definition.Name == name);
+    }
+
+    public class ElementType : Element
+    {
+        public ElementType() { }
+        public ElementType(Document document) : base(document) { }
+
+        /// <summary>Copies this type under a new name into the same document.</summary>
+        public virtual ElementType Duplicate(string name)
+        {
+            ElementType copy = (ElementType)MemberwiseClone();
+            copy.Name = name;
+            copy.CopyParametersFrom(this);
+            copy.Id = Document != null ? Document.AddElement(copy) : ElementId.InvalidElementId;
+            return copy;
+        }
+    }
+
+    public class Category
+    {
+        public ElementId Id { get; set; }
+        public string Name { get; set; }
+        public Category Parent { get; set; }
+    }
+
+    public class Location
+    {
+    }
+
+    public class LocationPoint : Location
+    {
+        public XYZ Point { get; set; }
+    }
+
+    public class LocationCurve : Location
+    {
+        public Curve Curve { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+// Plain stand-in for the Revit API (Revit can't be had here): faces, references and link
+// instances. A planar face evaluates its derivatives and normal from first principles.
+namespace Autodesk.Revit.DB
+{
+    public class Reference
+    {
+        public Reference(Element element)
+        {
+            ElementId = element?.Id ?? ElementId.InvalidElementId;
+        }
+
+        public ElementId ElementId { get; }
+        public ElementId LinkedElementId { get; private set; } = ElementId.InvalidElementId;
+
+        /// <summary>A reference to the same thing seen through the link instance.</summary>
+        public Reference CreateLinkReference(RevitLinkInstance revitLinkInstance) =>
+            new Reference(revitLinkInstance) { LinkedElementId = ElementId };
+    }
+
+    public abstract class Face : GeometryObject
+    {
+        public Reference Reference { get; set; }
+
+        /// <summary>Point and first derivatives (BasisX, BasisY) at the surface point, with the normal as BasisZ.</summary>
+        public abstract Transform ComputeDerivatives(UV point);
+
+        public abstract XYZ ComputeNormal(UV point);
+    }
+
+    public class PlanarFace : Face
+    {
+        public XYZ Origin { get; set; } = XYZ.Zero;
+        public XYZ XVector { get; set; } = XYZ.BasisX;
+        public XYZ YVector { get; set; } = XYZ.BasisY;
+        public XYZ FaceNormal => XVector.CrossProduct(YVector).Normalize();
+
+        public override Transform ComputeDerivatives(UV point)
+        {
+            Transform derivatives = Transform.Identity;
+            derivatives.Origin = Origin + XVector * point.U + YVector * point.V;
+            derivatives.BasisX = XVector;
+            derivatives.BasisY = YVector;
+            derivatives.BasisZ = FaceNormal;
+            return derivatives;
+        }
+
+        public override XYZ ComputeNormal(UV point) => FaceNormal;
+    }
+
+    public class Instance : Element
+    {
+        public Instance() { }
+        public Instance(Document document) : base(document) { }
+
+        public Transform Transform { get; set; } = Transform.Identity;
+
+        public Transform GetTransform() => Transform;
+    }
+
+    public class RevitLinkInstance : Instance
+    {
+        public RevitLinkInstance() { }
+        public RevitLinkInstance(Document document) : base(document) { }
+
+        public Document LinkDocument { get; set; }
+
+        public Document GetLinkDocument() => LinkDocument;
+    }
+}

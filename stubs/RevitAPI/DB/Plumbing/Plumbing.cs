@@ -1,0 +1,15 @@
+// Plain stand-in for the Revit API (Revit can't be had here): Autodesk.Revit.DB.Plumbing.
+namespace Autodesk.Revit.DB.Plumbing
+{
+    public enum PipeSystemType
+    {
+        UndefinedSystemType = 0,
+        SupplyHydronic,
+        ReturnHydronic,
+        DomesticHotWater,
+        DomesticColdWater,
+        Sanitary,
+        Vent,
+        OtherPipe
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using DaGeneral;
+using DaGeneral.Exceptions;
+using HmWpfExtensions;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>The exception wrappers of DaGeneral (exception-policy handlers).</summary>
+    public class ExceptionWrapperTests
+    {
+        private sealed class Messages : IMessageHandler
+        {
+            public string Text;
+            public int? Count;
+            public string HandleMessage() { return Text; }
+            public string HandleMessage(int unsavedModifications) { Count = unsavedModifications; return Text; }
+        }
+
+        private sealed class Recorder : IExceptionHandler
+        {
+            public readonly List<Exception> Seen = new List<Exception>();
+            public Exception HandleException(Exception exception, Guid id) { Seen.Add(exception); return new TimeoutException(); }
+        }
+
+        [Fact]
+        public void UnsavedModifications_AreRewrittenWithTheCountMessage_OtherExceptionsPassUnchanged()
+        {
+            var messages = new Messages { Text = "3 changes not saved" };
+            var wrapper = new HmArgumentExceptionWrapper(messages);
+            var other = new InvalidOperationException("x");
+            var unsaved = new HmUnsavedModificationsException(3);
+
+            Assert.Same(other, wrapper.HandleException(other, Guid.NewGuid()));
+
+            Exception result = wrapper.HandleException(unsaved, Guid.NewGuid());
+            Assert.IsType<HmUnsavedModificationsException>(result);
+            Assert.Equal("3 changes not saved", result.Message);
+            Assert.Same(unsaved, result.InnerException);
+            Assert.Equal(3, messages.Count);
+
+            messages.Text = null;
+            Assert.Equal(unsaved.Message, wrapper.HandleException(unsaved, Guid.NewGuid()).Message);
+        }
+
+        [Fact]
+        public void MessageWrappers_CreateTheConfiguredType_WithTheHandlingIdInTheMessage()
+        {
+            var id = Guid.NewGuid();
+            var messages = new Messages { Text = "failed, see {handlingInstanceID}" };
+            var original = new Exception("original");
+
+            Exception replaced = new HmMessageExceptionWrapper(messages, typeof(ApplicationException)).HandleException(original, id);
+            Assert.IsType<ApplicationException>(replaced);
+            Assert.Equal("failed, see " + id.ToString("D"), replaced.Message);
+            Assert.Null(replaced.InnerException);
+
+            Exception wrapped = new HmInvalidOperationExceptionWrapper(messages, typeof(InvalidOperationException)).HandleException(original, id);
+            Assert.IsType<InvalidOperationException>(wrapped);
+            Assert.Same(original, wrapped.InnerException);
+        }
+
+        [Fact]
+        public void DelayedShutdownWrapper_PassesAtMostTheLimitToItsHandler()
+        {
+            var inner = new Recorder();
+            int limit = HmDelayedShutdownExceptionHandlerWrapper.ExceptionLimit;
+            using (var wrapper = new HmDelayedShutdownExceptionHandlerWrapper(inner))
+            {
+                try
+                {
+                    HmDelayedShutdownExceptionHandlerWrapper.ExceptionLimit = 2;
+                    var third = new Exception("third");
+                    Assert.IsType<TimeoutException>(wrapper.HandleException(new Exception("first"), Guid.NewGuid()));
+                    Assert.IsType<TimeoutException>(wrapper.HandleException(new Exception("second"), Guid.NewGuid()));
+                    Assert.Same(third, wrapper.HandleException(third, Guid.NewGuid()));
+                    Assert.Equal(2, inner.Seen.Count);
+                }
+                finally
+                {
+                    HmDelayedShutdownExceptionHandlerWrapper.ExceptionLimit = limit;
+                }
+            }
+        }
+
+        [Fact]
+        public void ExceptionHandlerWrapper_SavesTheExceptionChain_AndASaveFailureIsSwallowed()
+        {
+            string saved = null;
+            var exception = new InvalidOperationException("outer", new ArgumentException("inner"));
+
+            Assert.Same(exception, new HmExceptionHandlerWrapper(text => saved = text).HandleException(exception, Guid.NewGuid()));
+            Assert.StartsWith("# Exception (", saved);
+            Assert.Contains("outer", saved);
+            Assert.Contains("inner", saved);
+
+            var failing = new HmExceptionHandlerWrapper(text => { throw new System.IO.IOException(); });
+            Assert.Same(exception, failing.HandleException(exception, Guid.NewGuid()));
+        }
+
+        [Fact]
+        public void Wrappers_RejectAMissingHandler()
+        {
+            Assert.Throws<ArgumentNullException>(() => new HmArgumentExceptionWrapper(null));
+            Assert.Throws<ArgumentNullException>(() => new HmMessageExceptionWrapper(new Messages(), null));
+            Assert.Throws<ArgumentNullException>(() => new HmDelayedShutdownExceptionHandlerWrapper(null));
+            Assert.Throws<ArgumentNullException>(() => new HmExceptionHandlerWrapper(null));
+        }
+    }
+}
