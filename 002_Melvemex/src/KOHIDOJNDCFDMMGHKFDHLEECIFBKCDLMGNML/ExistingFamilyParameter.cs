@@ -60,7 +60,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 			FamilyParameter familyParameter2 = familyManager.get_Parameter(Name);
 			// A family parameter with the same name that is built-in or shared is treated as not
 			// found, so the method returns null instead of that parameter.
-			if (familyParameter2 != null && !DDDKILDHPAIEAMIENDCPADKPDPBPOLEOHLND.BEKHLJBFCCDFIKNINFIBCDJFCNHCHCBMKMOC(familyParameter2.Definition) && familyParameter2.IsShared == false)
+			if (familyParameter2 != null && !familyParameter2.Definition.IsBuiltInParameter() && familyParameter2.IsShared == false)
 			{
 				familyParameter = familyParameter2;
 			}
@@ -112,7 +112,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 			// This is the strict lookup: a parameter with the same name that is built-in or shared
 			// counts as absent. The connectors tell these cases apart by also calling the loose
 			// lookup.
-			if (parameter2 != null && !DDDKILDHPAIEAMIENDCPADKPDPBPOLEOHLND.BEKHLJBFCCDFIKNINFIBCDJFCNHCHCBMKMOC(parameter2.Definition) && parameter2.IsShared == false)
+			if (parameter2 != null && !parameter2.Definition.IsBuiltInParameter() && parameter2.IsShared == false)
 			{
 				parameter = parameter2;
 			}

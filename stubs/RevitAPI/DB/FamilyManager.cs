@@ -70,5 +70,19 @@ namespace Autodesk.Revit.DB
 
         public FamilyParameter get_Parameter(Definition definition) =>
             All.FirstOrDefault(p => p.Definition == definition);
+
+        /// <summary>Adds a family (non-shared) parameter; its storage follows the parameter type.</summary>
+        public FamilyParameter AddParameter(string parameterName, BuiltInParameterGroup parameterGroup, ParameterType parameterType, bool isInstance)
+        {
+            var definition = new InternalDefinition { Name = parameterName, ParameterGroup = parameterGroup, ParameterType = parameterType };
+            StorageType storageType =
+                parameterType == ParameterType.Text ? StorageType.String :
+                parameterType == ParameterType.Integer || parameterType == ParameterType.YesNo ? StorageType.Integer :
+                parameterType == ParameterType.Material ? StorageType.ElementId :
+                StorageType.Double;
+            var parameter = new FamilyParameter(definition, storageType, isInstance);
+            Parameters.Insert(parameter);
+            return parameter;
+        }
     }
 }
