@@ -12,6 +12,7 @@ using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Melvemex.Core.Runtime;
 using Melvemex.ErrorHandler;
 using Melvemex.ErrorHandler.Utils;
+using Melvemex.Shared.General.BL.ComparerSystem;
 using Xunit;
 using RevitDB = Autodesk.Revit.DB;
 
@@ -21,15 +22,16 @@ namespace Melvemex.Tests
     public class CoreTests
     {
         [Fact]
-        public void RegistrationUnderKeyIsResolvedByTheReadableRegistry()
+        public void RegistrationUnderTheDefaultKeyIsResolvedByTheOtherParts()
         {
-            var key = "CoreTests." + Guid.NewGuid();
             var handler = new MelvemexStandardHandler();
 
-            JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
-                .HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(IExceptionHandler), handler);
+            Melvemex.Platform.Container.ServiceContainer.Instance()
+                .Register(Melvemex.Platform.Container.ContainerKeys.Default, typeof(IExceptionHandler), handler);
 
-            Assert.Same(handler, ServiceRegistry.GetInstance().Resolve<IExceptionHandler>(key));
+            Assert.Same(handler, JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
+                .CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<IExceptionHandler>(Melvemex.Platform.Container.ContainerKeys.Default));
+            Assert.Same(handler, ServiceRegistry.GetInstance().Resolve<IExceptionHandler>(Melvemex.Platform.Container.ContainerKeys.Default));
         }
 
         [Fact]
@@ -147,9 +149,119 @@ namespace Melvemex.Tests
             Assert.True(external.IsExternalDefinition());
         }
 
+        [Fact]
+        public void ExistingFamilyParameterIsFoundOnlyAsTheFamilysOwnParameter()
+        {
+            var width = new ExistingFamilyParameter(new MBGOBBBLELKJEMPIGJOAEKDMJGJDEFFBOHPG("Width"), true,
+                RevitDB.BuiltInParameterGroup.INVALID, RevitDB.ParameterType.Length, null, false);
+            var ownFamily = new RevitDB.FamilyManager();
+            var own = ownFamily.AddParameter("Width", RevitDB.BuiltInParameterGroup.INVALID, RevitDB.ParameterType.Length, true);
+            var sharedFamily = new RevitDB.FamilyManager();
+            sharedFamily.Parameters.Insert(new RevitDB.FamilyParameter(new RevitDB.ExternalDefinition { Name = "Width" }, RevitDB.StorageType.Double, true));
+
+            Assert.Same(own, width.DLBMPGDFFGFBCHPKEFHMJEHALIEBAPEMPHJP(ownFamily));
+            Assert.Null(width.DLBMPGDFFGFBCHPKEFHMJEHALIEBAPEMPHJP(sharedFamily));
+        }
+
+        [Fact]
+        public void DeepComparisonLeavesIgnoredItemsOutAndReportsOnlyRealDifferences()
+        {
+            var comparer = new NameComparer();
+            Func<string, string, ResultLink> compare = (a, b) =>
+                new ResultLink(a + "/" + b, null, a == b ? EVisibility.NotVisible : EVisibility.Visible, 1);
+
+            var equal = comparer.EnumerablesEqual(new[] { "a", "skip", "b" }, new[] { "a", "b" }, compare,
+                new ResultLink("group", null, EVisibility.Collapsed, 0), s => s == "skip", false);
+            var differing = comparer.EnumerablesEqual(new[] { "a", "b" }, new[] { "a", "c" }, compare,
+                new ResultLink("group", null, EVisibility.Collapsed, 0), null, false);
+
+            Assert.False(equal.HasDifferences);
+            Assert.True(differing.HasDifferences);
+        }
+
+        [Fact]
+        public void StandardHandlerInThePolicyLogsTheExceptionAsAnError()
+        {
+            var policy = "CoreTests." + Guid.NewGuid();
+            NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.MNLMFHIFOHLNLMFNPANDKMOFFNHBEKJLJMOL(new FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC(policy, new[]
+            {
+                Entry(typeof(Exception), PostHandlingAction.None, new MelvemexStandardHandler())
+            }));
+            LogManager.Initialize(Path.Combine(Path.GetTempPath(), "Melvemex.Tests", Guid.NewGuid() + ".log"), Melvemex.Logger.Level.Error);
+            var memory = new log4net.Appender.MemoryAppender();
+            ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.AddAppender(memory);
+            try
+            {
+                NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policy, new TimeoutException("no answer"));
+
+                var logged = Assert.Single(memory.GetEvents());
+                Assert.Equal(log4net.Core.Level.Error, logged.Level);
+                Assert.Contains("System.TimeoutException: no answer", logged.RenderedMessage);
+            }
+            finally
+            {
+                ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.RemoveAppender(memory);
+            }
+        }
+
+        [Fact]
+        public void SpaceBottomIsItsLevelElevationPlusBaseOffsetInMillimetres()
+        {
+            var document = new RevitDB.Document();
+            var level = new RevitDB.Level(document) { Elevation = 10 };
+            var space = new RevitDB.Mechanical.Space(document) { LevelId = level.Id, BaseOffset = 0.5 };
+
+            Assert.Equal(3200.4, space.JCLEADOHLICEKDBEFMGGACKHABGEEOFBBPKM(), 6);
+        }
+
+        [Fact]
+        public void TextNoteColourIsStoredAsTheIntegerItIsReadBackFrom()
+        {
+            var textType = new RevitDB.TextNoteType(new RevitDB.Document());
+            textType.Parameters.Insert(new RevitDB.Parameter(
+                new RevitDB.InternalDefinition { BuiltInParameter = unchecked((RevitDB.BuiltInParameter)(-1006304)) }, RevitDB.StorageType.Integer));
+
+            textType.SetColor(new RevitDB.Color(10, 20, 30), Melvemex.MiriNor.Shared.Revit.BL.General.NewTransaction.Yes);
+            var colour = textType.GetColor();
+
+            Assert.Equal(new byte[] { 10, 20, 30 }, new[] { colour.Red, colour.Green, colour.Blue });
+        }
+
+        [Fact]
+        public void BuiltInParameterDifferenceIsAnIdentificationNotADefinitionDifference()
+        {
+            var builtIn = ParameterExistenceItem.FromExistence(Melvemex.MiriNor.Shared.Revit.BL.General.EParameterExistence.Differs_IsBuiltInParameter);
+
+            Assert.True(builtIn.DiffersInIdentification());
+            Assert.True(builtIn.DiffersInBuiltInParameter());
+            Assert.False(builtIn.DiffersInDefinition());
+            Assert.Null(ParameterExistenceItem.FromExistence(Melvemex.MiriNor.Shared.Revit.BL.General.EParameterExistence.None));
+        }
+
+        [Fact]
+        public void SharedParameterDefinitionIsFoundByGuidInAnyGroup()
+        {
+            var wanted = new RevitDB.ExternalDefinition { Name = "Width", GUID = Guid.NewGuid() };
+            var file = new RevitDB.DefinitionFile();
+            file.Groups.Add(new RevitDB.DefinitionGroup { Name = "First" });
+            file.Groups.Add(new RevitDB.DefinitionGroup { Name = "Second" });
+            file.Groups[0].Definitions.Add(new RevitDB.ExternalDefinition { Name = "Height", GUID = Guid.NewGuid() });
+            file.Groups[1].Definitions.Add(wanted);
+
+            Assert.Same(wanted, file.FindDefinitionByGuid(wanted.GUID));
+            Assert.Null(file.FindDefinitionByName("Depth"));
+        }
+
         private static EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA Entry(Type type, PostHandlingAction action, DGBAFPDDFCECEMPOCNGDKFIMPCNJLDELANOC handler)
         {
             return new EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA(type, action, new[] { handler });
+        }
+
+        private sealed class NameComparer : ALDeepComparer
+        {
+            public NameComparer() : base(null, null)
+            {
+            }
         }
 
         private sealed class Replacing : IExceptionHandler

@@ -114,6 +114,10 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
             {
                 throw new System.ArgumentNullException(nameof(type));
             }
+            if (service == null)
+            {
+                throw new System.ArgumentNullException(nameof(service));
+            }
             this.registryLock.EnterWriteLock();
             try
             {

@@ -117,7 +117,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         {
             // The change runs through the given transaction wrapper, so the family's document must
             // be editable at that point.
-            HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(
+            Utilities.TransactionHelper.Execute(
                 family.Document,
                 transaction,
                 () =>
@@ -177,7 +177,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetAlwaysFacingCamera(this Family family, bool bValue, NewTransaction transaction)
         {
-            HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(
+            Utilities.TransactionHelper.Execute(
                 family.Document,
                 transaction,
                 () =>
@@ -289,7 +289,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void SetPartType(this Family family, PartType partType, NewTransaction transaction)
         {
-            HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(
+            Utilities.TransactionHelper.Execute(
                 family.Document,
                 transaction,
                 () =>

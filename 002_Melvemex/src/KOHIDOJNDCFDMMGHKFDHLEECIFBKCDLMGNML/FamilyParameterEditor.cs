@@ -122,7 +122,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                 // Each family type gets its own pass through the transaction helper, and the
                 // current type is switched inside it, because type values are written only to
                 // whichever type is current.
-                HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(familyDocument, transaction, delegate
+                Utilities.TransactionHelper.Execute(familyDocument, transaction, delegate
                 {
                     familyDocument.FamilyManager.CurrentType = familyType;
                     parameterCreationData.ForEach(delegate (MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD item)
@@ -134,7 +134,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
             // This restores the type that was current on entry. If a pass above throws, this line
             // is not reached, and the family stays on the last type visited.
-            HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(familyDocument, transaction, delegate
+            Utilities.TransactionHelper.Execute(familyDocument, transaction, delegate
             {
                 familyDocument.FamilyManager.CurrentType = currentType;
             });

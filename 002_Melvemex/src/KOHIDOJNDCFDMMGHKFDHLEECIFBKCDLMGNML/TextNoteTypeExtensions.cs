@@ -60,7 +60,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF((object) parameter, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252472));
         parameter.Set(strFont);
       };
-      HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(textNoteType.Document, tr, newTransactionDelegateMethod);
+      Utilities.TransactionHelper.Execute(textNoteType.Document, tr, newTransactionDelegateMethod);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -109,9 +109,9 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF((object) parameter, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252502));
         // The colour is converted back into the stored integer form before Set, so GetColor can
         // read it again.
-        parameter.Set(APNKICKPGJPHDBBNHHGLLKCDGHHPLCIOEIFA.AKPGKOIFFNEMJPFMKLAHNPOFHLODJCOFPIJJ(color));
+        parameter.Set(color.ToColorRef());
       };
-      HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(textNoteType.Document, tr, newTransactionDelegateMethod);
+      Utilities.TransactionHelper.Execute(textNoteType.Document, tr, newTransactionDelegateMethod);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -155,7 +155,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         // Stores the flag as 1 for true and 0 for false.
         parameter.Set((int) Convert.ToInt16(bValue));
       };
-      HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(textNoteType.Document, tr, newTransactionDelegateMethod);
+      Utilities.TransactionHelper.Execute(textNoteType.Document, tr, newTransactionDelegateMethod);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,7 +195,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF((object) parameter, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252564));
         parameter.Set((int) Convert.ToInt16(bValue));
       };
-      HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(textNoteType.Document, tr, newTransactionDelegateMethod);
+      Utilities.TransactionHelper.Execute(textNoteType.Document, tr, newTransactionDelegateMethod);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -235,7 +235,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF((object) parameter, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252598));
         parameter.Set((int) Convert.ToInt16(bValue));
       };
-      HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(textNoteType.Document, tr, newTransactionDelegateMethod);
+      Utilities.TransactionHelper.Execute(textNoteType.Document, tr, newTransactionDelegateMethod);
     }
   }
 }

@@ -56,7 +56,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         // Converts the incoming value back to the internal unit before storing it.
         parameter.Set(GLLILDDOEFPGCJLOODOAFPMGCPNLHPNBADIJ.IMFAGOBMJLCKAAOOLMKAHBCNCGBCJEILOELF(dValue));
       };
-      HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(wall.Document, tr, newTransactionDelegateMethod);
+      Utilities.TransactionHelper.Execute(wall.Document, tr, newTransactionDelegateMethod);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

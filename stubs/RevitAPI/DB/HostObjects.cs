@@ -123,9 +123,14 @@ namespace Autodesk.Revit.DB
         public Reference GetEndPointReference(int index) => Reference;
     }
 
+    public class Definitions : List<Definition>
+    {
+    }
+
     public class DefinitionGroup
     {
         public string Name { get; set; }
+        public Definitions Definitions { get; } = new Definitions();
     }
 
     public class DefinitionGroups : List<DefinitionGroup>
