@@ -10,7 +10,7 @@ namespace Constants
 		{
 			// Internal units are feet; 0.0026041666666666665 ft equals 1/32 inch.
 			Tolerance = 0.0026041666666666665;
-			ConvertedTolerance = Units.UnitConverter.FromInternalUnits(0.0026041666666666665);
+			ConvertedTolerance = Melvemex.PlPlacer.Shared.Models.UnitConverter.FeetToMillimeters(0.0026041666666666665);
 		}
 	}
 }

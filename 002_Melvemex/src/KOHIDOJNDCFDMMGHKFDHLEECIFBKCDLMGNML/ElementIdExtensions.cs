@@ -1,12 +1,5 @@
-using Melvemex.MiriNor.Shared.Language;
-using Melvemex.MiriNor.UserManagement.BL;
-using Melvemex.MiriNor.UserManagement.BL.PL;
 
 using Autodesk.Revit.DB;
-using Melvemex.MiriNor.Shared.Revit.BL.ElementParam;
-using Melvemex.MiriNor.Shared.Revit.Controls;
-using Melvemex.MiriNor.Shared.Revit.Controls.UserWindow;
-using Melvemex.MiriNor.Shared.Revit.BL.Common;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {

@@ -2,16 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Melvemex.MiriNor.Shared.Language;
-using Melvemex.MiriNor.UserManagement.BL;
-using Melvemex.MiriNor.UserManagement.BL.PL;
 
 using Autodesk.Revit.DB;
-using Melvemex.MiriNor.Shared.Revit.BL.ElementParam;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
-using Melvemex.MiriNor.Shared.Revit.Controls.UserWindow;
-using Melvemex.MiriNor.Shared.Revit.Controls;
-using Melvemex.MiriNor.Shared.Revit.BL.Common;
 
 using System.Reflection;
 

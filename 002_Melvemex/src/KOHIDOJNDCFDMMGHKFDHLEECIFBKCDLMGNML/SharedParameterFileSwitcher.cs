@@ -1,8 +1,6 @@
 using System;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
-using Melvemex.MiriNor.Shared.BL.ModelSystem.RevitExt.RevitModel;
-using Melvemex.MiriNor.Shared.BL.PortClient.RevitExt;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using Autodesk.Revit.DB;
 
 using Melvemex.Autorouting.TL;
-using Melvemex.RevitDefinitions;
+using Melvemex.Revit.Utils.RevitDefinitions;
 
 namespace ParameterMapping
 {

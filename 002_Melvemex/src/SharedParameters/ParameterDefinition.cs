@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using Melvemex.RevitDefinitions;
+using Melvemex.Revit.Utils.RevitDefinitions;
 
 namespace SharedParameters
 {

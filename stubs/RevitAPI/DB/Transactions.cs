@@ -32,6 +32,31 @@ namespace Autodesk.Revit.DB
 
     public class FailuresAccessor
     {
+        private readonly System.Collections.Generic.List<FailureMessageAccessor> messages =
+            new System.Collections.Generic.List<FailureMessageAccessor>();
+
+        public FailuresAccessor()
+        {
+        }
+
+        /// <summary>The failures the transaction being committed has posted.</summary>
+        public FailuresAccessor(System.Collections.Generic.IEnumerable<FailureMessageAccessor> posted)
+        {
+            messages.AddRange(posted);
+        }
+
+        public System.Collections.Generic.IList<FailureMessageAccessor> GetFailureMessages() =>
+            new System.Collections.Generic.List<FailureMessageAccessor>(messages);
+
+        /// <summary>As in Revit, only a warning can be deleted.</summary>
+        public void DeleteWarning(FailureMessageAccessor failure)
+        {
+            if (failure.GetSeverity() != FailureSeverity.Warning)
+            {
+                throw new Exceptions.ArgumentException("Only warnings can be deleted.");
+            }
+            messages.Remove(failure);
+        }
     }
 
     public class FailureHandlingOptions

@@ -12,7 +12,7 @@ namespace Melvemex.AlviNixBrowser
     public class WebBrowserJS
     {
 
-        internal event EventHandler<BrowserHost.ActionClickEventArgs> OnActionClick;
+        internal event EventHandler<global::PlPlacer.ActionClickEventArgs> OnActionClick;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void LoadAction(string strJson)
@@ -54,7 +54,7 @@ namespace Melvemex.AlviNixBrowser
                     return;
 
                 // With no subscriber the request is dropped.
-                OnActionClick?.Invoke(this, new BrowserHost.ActionClickEventArgs(actionType, model.URLS));
+                OnActionClick?.Invoke(this, new global::PlPlacer.ActionClickEventArgs(actionType, model.URLS));
             }
             catch { }
         }

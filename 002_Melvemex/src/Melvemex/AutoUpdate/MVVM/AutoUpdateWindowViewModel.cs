@@ -3,12 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows;
 using System.Windows.Threading;
-using BrarivoPlacer2019.MVVM.AboutWindow.LicenseLogic.Helper;
 using Melvemex.Apps.PresentationFramework.MVVM;
-using ProductInfo;
-using BrarivoPlacer2019.Models;
 using BuildGrindLibMain.Helper;
-using ProductVersion;
 
 namespace Melvemex.AutoUpdate.MVVM
 {

@@ -1,4 +1,3 @@
-using Melvemex.ID.Planning.Core.Entities;
 using System;
 
 namespace Melvemex.Autorouting.TL

@@ -4,7 +4,7 @@ namespace Melvemex.Autorouting.TL
     using System.Diagnostics;
     using MepSchema.Enums;
     using Newtonsoft.Json;
-    using RevitDefinitions;
+    using Melvemex.Revit.Utils.RevitDefinitions;
 
     /// <summary>
     /// Serializable description of one parameter: its schema property, shared-parameter GUID,

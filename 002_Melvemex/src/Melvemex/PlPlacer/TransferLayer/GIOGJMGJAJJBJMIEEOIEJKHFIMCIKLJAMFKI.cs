@@ -4,12 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Threading;
 using Melvemex.Autorouting.TL;
-using Melvemex.Autorouting.UI;
-using Melvemex.Model.LocationEntities.DAL.TL;
-using Melvemex.PlPlacer.BusinessLayer;
-using Melvemex.PlPlacer.DataAccessLayer;
 using Melvemex.PlPlacer.TransferLayer;
-using Melvemex.Meldania.TL;
 
 namespace Melvemex.PlPlacer.TransferLayer
 {

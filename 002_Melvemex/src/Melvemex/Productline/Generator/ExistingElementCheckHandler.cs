@@ -28,9 +28,9 @@ namespace Melvemex.Productline.Generator
 
     public class ExistingElementCheckStorage : ExistingElementStorage
     {
-        private readonly StorageReader _access;
+        private readonly IExtendedDataStorage _access;
 
-        public ExistingElementCheckStorage(StorageReader a) {
+        public ExistingElementCheckStorage(IExtendedDataStorage a) {
             if (a == null) {
                 throw new ArgumentNullException("access");
             }
@@ -41,7 +41,7 @@ namespace Melvemex.Productline.Generator
             if (a == null) {
                 throw new ArgumentNullException("element");
             }
-            ExtendedData extendedData = this._access.RetrieveExtendedData(a);
+            ExtendedData extendedData = this._access.Read(a);
             // Elements without extended data or without the ID key give an empty string, never
             // null.
             if (extendedData != null && extendedData.ContainsKey(PlacerConstants.IMPORTED_PRODUCTLINE_ID)) {
@@ -58,7 +58,7 @@ namespace Melvemex.Productline.Generator
             // A fresh ExtendedData holds only the product line ID key.
             ExtendedData extendedData = new ExtendedData();
             extendedData.WriteAsString(PlacerConstants.IMPORTED_PRODUCTLINE_ID, b);
-            this._access.WriteExtendedData(a, extendedData);
+            this._access.Write(a, extendedData);
         }
     }
 }

@@ -24,6 +24,9 @@ namespace Melvemex.Apps.PresentationFramework.MVVM
             }
         }
 
+        /// <summary>Set when the view model failed, so its owner can tell a failure from a plain close.</summary>
+        public bool ErrorOccurred { get; set; }
+
         public virtual string WindowTitle
         {
             get => _windowTitle;

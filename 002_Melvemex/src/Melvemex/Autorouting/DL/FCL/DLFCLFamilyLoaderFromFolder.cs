@@ -12,8 +12,8 @@ namespace Melvemex.Autorouting.DL.FCL
         private readonly string filePath;
         public DLFCLFamilyLoaderFromFolder(string templatesFolderPath, string filePath)
         {
-            futureAssert.NotNullOrEmpty(templatesFolderPath);
-            futureAssert.NotNullOrEmpty(filePath);
+            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNullOrEmpty(templatesFolderPath, nameof(templatesFolderPath));
+            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNullOrEmpty(filePath, nameof(filePath));
             this.templatesFolderPath = templatesFolderPath;
             this.filePath = filePath;
         }
@@ -32,7 +32,7 @@ namespace Melvemex.Autorouting.DL.FCL
         {
             var message = "Не загружен {0} {1} в папке {2}";
             // A null shared family is logged as UNDEFINED and does not throw.
-            CLientNResultLogger.logError("loadingFamilyError".LanguageString(), string.Format(message, sharedFamily?.Name ?? "UNDEFINED", this.templatesFolderPath, this.filePath));
+            Melvemex.Core.Runtime.Log.Error("loadingFamilyError".LanguageString(), string.Format(message, sharedFamily?.Name ?? "UNDEFINED", this.templatesFolderPath, this.filePath));
             // Keeps the family already in the project, without overwriting its parameters, and
             // returns true so the load goes on.
             source = FamilySource.Family;

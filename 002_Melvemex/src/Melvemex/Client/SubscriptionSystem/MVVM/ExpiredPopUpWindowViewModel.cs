@@ -3,9 +3,9 @@ namespace Melvemex.Client.SubscriptionSystem.MVVM
     using System;
     using System.Windows;
     using Apps.PresentationFramework.MVVM;
+    using Apps.PresentationFramework.Commands;
     using Helpers;
     using Melvemex.Client.SubscriptionSystem.Helpers;
-    using Melvemex.Client.SubscriptionSystem.Infrastructure;
     using Melvemex.SubscriptionSystem.Enums;
 
     /// <summary>View model for <see cref="ExpiredPopUpWindow"/>.</summary>

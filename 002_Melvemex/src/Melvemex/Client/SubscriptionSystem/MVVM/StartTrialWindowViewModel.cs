@@ -2,8 +2,8 @@ namespace Melvemex.Client.SubscriptionSystem.MVVM
 {
     using System.Windows;
     using Apps.PresentationFramework.MVVM;
+    using Apps.PresentationFramework.Commands;
     using Melvemex.Client.SubscriptionSystem.Helpers;
-    using Melvemex.Client.SubscriptionSystem.Infrastructure;
 
     /// <summary>View model for <see cref="StartTrialWindow"/>.</summary>
     internal class StartTrialWindowViewModel : BaseViewModel

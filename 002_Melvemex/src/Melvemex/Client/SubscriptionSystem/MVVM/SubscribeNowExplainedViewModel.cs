@@ -1,7 +1,7 @@
-using Melvemex.AppsStore.Commands;
 using Melvemex.AppsStore.Interop;
 using Melvemex.AppsStore.Localization;
 using Melvemex.Apps.PresentationFramework.MVVM;
+using Commands;
 using System;
 using System.Windows.Forms;
 

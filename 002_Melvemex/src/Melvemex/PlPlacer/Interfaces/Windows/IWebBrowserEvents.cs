@@ -1,3 +1,5 @@
+using WebBrowsing;
+
 namespace Melvemex.PlPlacer.Interfaces.Windows
 {
     /// <summary>

@@ -1,4 +1,4 @@
-using Melvemex.PlPlacer.Logging.Appender;
+using log4net.Appender;
 namespace Melvemex.PlPlacer.Logging.Repository
 {
     /// <summary>

@@ -1,10 +1,11 @@
-using Melvemex.PlPlacer.Logging.Appender;
+using log4net.Appender;
 
-using Melvemex.PlPlacer.Logging.Core;
+using log4net.Core;
 
-using Melvemex.PlPlacer.Logging.ObjectRenderer;
+using log4net.ObjectRenderer;
 
 using Melvemex.PlPlacer.Logging.Plugin;
+using log4net.Plugin;
 
 using System;
 using System.Collections;

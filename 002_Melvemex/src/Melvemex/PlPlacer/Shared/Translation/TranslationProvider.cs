@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG;
 
 namespace Melvemex.PlPlacer.Shared.Translation {
     /// <summary>
@@ -67,6 +68,12 @@ namespace Melvemex.PlPlacer.Shared.Translation {
             }
             return translation;
         }
+        /// <summary>The text with the given id in the given language, from the language text tables.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language) {
+            return RemoveAmpersand(Melvemex.Shared.General.LanguageSystem.LanguageSingleton.GetInstance().LoadStringByLanguageAndCode(language, id));
+        }
+
         #region Helper methods
         /// <summary>
         /// Gets a custom attribute.

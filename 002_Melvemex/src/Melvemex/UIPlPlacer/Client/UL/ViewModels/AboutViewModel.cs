@@ -2,10 +2,10 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Autodesk.Revit.UI;
-using Melvemex.Apps.PresentationFramework.Command;
 using Melvemex.Apps.PresentationFramework.MVVM;
+using Melvemex.Apps.PresentationFramework.Commands;
+using PlPlacer.Translation;
 using Melvemex.Apps.PresentationFramework.Settings;
-using Melvemex.Apps.PresentationFramework.Translations;
 using Melvemex.ULPlPlacerSystem.Vendor;
 
 namespace Melvemex.UIPlPlacer.Client.UL.ViewModels

@@ -1,4 +1,5 @@
 using Melvemex.Apps.PresentationFramework.MVVM;
+using Commands;
 using Melvemex.Contracts.DL.ExchangeObjects;
 using Melvemex.Contracts.DL.Parameter;
 using Melvemex.AlviNixBrowser;

@@ -1,5 +1,7 @@
 namespace Melvemex.UIPlPlacer.Client.UL.ViewModels {
     using System;
+    using global::Commands;
+    using global::PlPlacer.Settings;
     using System.Collections.Generic;
     using System.Security.Claims;
     using System.Windows;
@@ -11,7 +13,6 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels {
     using Melvemex.UIPlPlacer.Client.BL.Services;
     using Melvemex.UIPlPlacer.Client.BL.Session;
     using Melvemex.UIPlPlacer.Client.BL.Translations;
-    using Melvemex.UIPlPlacer.Client.UL.Commands;
     using Melvemex.UIPlPlacer.Client.UL.Dialogs;
     using Melvemex.UIPlPlacer.Client.UL.Messages;
     using Melvemex.UIPlPlacer.Client.UL.ViewModels.Base;

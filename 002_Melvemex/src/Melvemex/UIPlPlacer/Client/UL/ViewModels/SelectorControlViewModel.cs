@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Melvemex.Apps.PresentationFramework.MVVM;
+using Commands;
 using Melvemex.UIPlPlacer.Shared.UL.Controls.ChildWindows;
 
 #endregion

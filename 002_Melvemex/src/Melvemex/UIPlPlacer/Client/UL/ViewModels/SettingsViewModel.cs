@@ -9,6 +9,8 @@ using Melvemex.Apps.PresentationFramework.MVVM;
 using Melvemex.PlPlacer.BusinessLayer;
 using Melvemex.PlPlacer.BusinessLayer.Interfaces;
 using Melvemex.PlPlacer.TransferLayer;
+using PlPlacer.Settings;
+using PlPlacer.Translation;
 
 namespace Melvemex.UIPlPlacer.Client.UL.ViewModels;
 

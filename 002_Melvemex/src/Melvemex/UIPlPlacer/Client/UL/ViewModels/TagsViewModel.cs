@@ -1,6 +1,5 @@
 using System;
 
-using PlPlacer.Commands;
 using PlPlacer.Dialogs;
 using PlPlacer.Resources;
 using PlPlacer.Runtime;
@@ -9,6 +8,7 @@ using PlPlacer.Settings;
 using PlPlacer.Tags;
 using PlPlacer.Translation;
 using Melvemex.Apps.PresentationFramework.MVVM;
+using Commands;
 
 namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 {

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Reflection;
 using Autodesk.Revit.UI;
-using Melvemex.Shared.General.UserinterfaceLayer.General;
 
 namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
 {

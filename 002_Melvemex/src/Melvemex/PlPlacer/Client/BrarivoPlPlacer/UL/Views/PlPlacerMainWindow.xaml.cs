@@ -1,6 +1,5 @@
 using Melvemex.Logger;
 using Melvemex.AlviNixBrowser;
-using Melvemex.PlPlacer.Client.BrarivoPlPlacer.BL;
 using Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL;
 
 namespace Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Controls;
-using Melvemex.PlPlacer.Client.BrarivoPlPlacer.BL;
 using Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL;
 using System.Runtime.Remoting.Messaging;
 

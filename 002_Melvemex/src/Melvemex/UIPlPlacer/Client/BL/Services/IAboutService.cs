@@ -1,0 +1,8 @@
+namespace Melvemex.UIPlPlacer.Client.BL.Services
+{
+    public interface IAboutService
+    {
+        /// <summary>Shows the about dialog.</summary>
+        void ShowAbout();
+    }
+}

@@ -1,0 +1,12 @@
+using Melvemex.UIPlPlacer.Client.UL.Enums;
+
+namespace OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH
+{
+    /// <summary>Schedule manager: whether a schedule's template exists, and copying it into the document.</summary>
+    public interface NPELADFIDCKCEBJOEBBMOANJBLICPFIPLCMJ
+    {
+        bool KPOHABGNDACFBBMMLKJBGGIHIIECLDHNFFIG(ScheduleType scheduleType);
+
+        void MCIBPHKKOHCDCLOCPFHFEJKCKICGPIDAMDFC(ScheduleType scheduleType, int filterFieldIndex);
+    }
+}

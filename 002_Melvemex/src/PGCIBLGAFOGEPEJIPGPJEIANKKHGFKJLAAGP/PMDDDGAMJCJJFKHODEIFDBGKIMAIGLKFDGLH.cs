@@ -1,0 +1,23 @@
+using System;
+
+namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
+{
+    /// <summary>
+    /// The add-in's shared text settings as the translator reaches them. Only the check the
+    /// translator runs on the text it is given is here (the members the startup, the web client
+    /// and the transition replacer call come with those files).
+    /// </summary>
+    public static class PMDDDGAMJCJJFKHODEIFDBGKIMAIGLKFDGLH
+    {
+        /// <summary>
+        /// Refuses a missing text (null) before any lookup is made with it; an empty text passes.
+        /// </summary>
+        public static void GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(string value)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(nameof(value));
+            }
+        }
+    }
+}

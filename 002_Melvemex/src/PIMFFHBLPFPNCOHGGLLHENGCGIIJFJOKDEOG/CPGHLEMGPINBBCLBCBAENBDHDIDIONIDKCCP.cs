@@ -1,0 +1,12 @@
+namespace PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG
+{
+    /// <summary>
+    /// The translator the commands and view models resolve from the service registry
+    /// (implemented by Melvemex.PlPlacer.Shared.Translation.TranslationProvider).
+    /// </summary>
+    public interface CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP
+    {
+        /// <summary>The text with the given id in the given language.</summary>
+        string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language);
+    }
+}

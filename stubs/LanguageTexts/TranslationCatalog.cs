@@ -1,0 +1,15 @@
+// Stand-in for the store dialogs' translation catalogue behind Melvemex.AppsStore.Localization.TranslationCatalog
+// (the translation tables by group and id are not in the tree). Nothing is decoded: a text asked for by its id is
+// the placeholder built from the id alone (see stubs/HiddenStrings/Placeholder.cs), whatever the group.
+namespace Melvemex.AppsStore.Localization
+{
+    internal static class TranslationCatalog
+    {
+        private const string ViewTranslationsGroup = "Views";
+
+        /// <summary>Name of the group the dialogs' texts are kept under.</summary>
+        public static string GetViewTranslationsGroup() => ViewTranslationsGroup;
+
+        public static string GetTranslation(string group, int id) => HiddenStrings.Placeholder.Text(id);
+    }
+}
