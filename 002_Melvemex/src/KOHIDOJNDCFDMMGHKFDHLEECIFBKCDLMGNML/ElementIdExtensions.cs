@@ -1,5 +1,6 @@
 
 using Autodesk.Revit.DB;
+using BrarivoPlPlacer.Exts;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
@@ -52,7 +53,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                     return null;
                 }
 
-                return ele.JMOKMFDMKJJEMDKPNBEFAEEDHPCDEGNEKCAE();
+                return ele.GetLevel();
             }
             catch
             {

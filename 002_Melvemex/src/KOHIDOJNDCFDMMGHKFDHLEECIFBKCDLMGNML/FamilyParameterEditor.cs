@@ -16,10 +16,10 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         {
             GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(document, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(10660));
             familyDocument = document;
-            LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.OHHBAPBCCDCELAHHDFMCEPAMHFIIPBMOJBLJ(document.Application);
+            ParameterExistenceItem.InitializeRevitVersion(document.Application);
         }
 
-        public LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB GetParameterExistence(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD parameterData)
+        public ParameterExistenceItem GetParameterExistence(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD parameterData)
         {
             EParameterExistence existence = EParameterExistence.Undefined;
 
@@ -58,19 +58,19 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                     existence = EParameterExistence.DoesNotExist;
             }
 
-            return LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.MEHIHIDICEMJCNPNAFADFFBDOOOPIDAHLPOM(existence);
+            return ParameterExistenceItem.FromExistence(existence);
         }
 
         public void AddParameter(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD parameterData)
         {
-            LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB existence = GetParameterExistence(parameterData);
+            ParameterExistenceItem existence = GetParameterExistence(parameterData);
             // Adding is allowed only when the result is the one tested below, or when the
             // parameter already exists. Any other difference fails here, so a mismatched parameter
             // is never created twice or silently kept.
-            GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.True(existence.GBLABIBLDEIFPKMPPOMFPKIIGAJJBMFJDCEE() || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Exists));
+            GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.True(existence.IsMissing() || existence.Is(EParameterExistence.Exists));
             // When the parameter already exists, nothing is created, so calling this again has no
             // effect.
-            if (existence.GBLABIBLDEIFPKMPPOMFPKIIGAJJBMFJDCEE())
+            if (existence.IsMissing())
             {
                 parameterData.BECHPPKBONIJJEGGDKNKAFKLAKFDFOGAJBDA(familyDocument);
             }
@@ -291,13 +291,13 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         }
 
 
-        public void RemoveParameter(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD parameterData, LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB existence)
+        public void RemoveParameter(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD parameterData, ParameterExistenceItem existence)
         {
             FamilyParameter parameter = null;
 
             // The existence result chooses which lookup to use, so the parameter removed matches
             // the one GetParameterExistence found. If neither lookup finds it, nothing is removed.
-            if (existence.KBAJKOCFNKILHBKHFFBENDBMPPCLNMAICFNI())
+            if (existence.DiffersInIdentification())
                 parameter = parameterData.KHHMPOJFFKPOKCOGCPMKIMBHMOFHODICEAFC(familyDocument.FamilyManager);
             else
                 parameter = parameterData.DLBMPGDFFGFBCHPKEFHMJEHALIEBAPEMPHJP(familyDocument.FamilyManager);

@@ -32,7 +32,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
             // Unlike ExistsParem_LockSymetrical, a form without the parameter fails the assertion
             // here.
-            param.MyAssert_IsNotNull( "Parameter is null.");
+            NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(param, "Parameter is null.");
 
             // Any non-zero integer reads as true.
             return Convert.ToBoolean(param.AsInteger());
@@ -42,7 +42,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         public static void SetParemValue_LockSymetrical(this GenericForm genericForm, bool bValue, NewTransaction newTransaction)
         {
             // The set runs inside the given transaction wrapper so the write is allowed.
-            genericForm.Document.RunInTransaction(newTransaction, () =>
+            Utilities.TransactionHelper.Execute(genericForm.Document, newTransaction, () =>
             {
                 Parameter param = genericForm.Parem_LockSymetrical();
                 (param != null &&

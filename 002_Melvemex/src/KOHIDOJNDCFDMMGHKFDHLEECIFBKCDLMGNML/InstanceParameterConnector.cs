@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 
 using Melvemex.MiriNor.Shared.Revit.BL.General;
-using Melvemex.MiriNor.Shared.Language.BL;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
@@ -22,7 +21,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
 			familyInstance = instance;
 
-			LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.OHHBAPBCCDCELAHHDFMCEPAMHFIIPBMOJBLJ(instance.Document.Application);
+			ParameterExistenceItem.InitializeRevitVersion(instance.Document.Application);
 		}
 
 		/// <summary>
@@ -32,7 +31,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 		/// result, so a strict match on the wrong owner wins over a loose match on the right one.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB GetParameterExistence(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter)
+		public ParameterExistenceItem GetParameterExistence(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter)
 		{
 			EParameterExistence existence = EParameterExistence.Undefined;
 
@@ -185,26 +184,26 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 				}
 			}
 
-			return LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.MEHIHIDICEMJCNPNAFADFFBDOOOPIDAHLPOM(existence);
+			return ParameterExistenceItem.FromExistence(existence);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public object GetParameterValue(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter, LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB existence)
+		public object GetParameterValue(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter, ParameterExistenceItem existence)
 		{
 			object obj = null;
 			Parameter parameter = null;
 
 			// Callers must only ask for a value after the parameter has been found in some form.
 			// Undefined and DoesNotExist are rejected.
-			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Undefined));
-			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.DoesNotExist));
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.Is(EParameterExistence.Undefined));
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.Is(EParameterExistence.DoesNotExist));
 
 			// Get paramater retrieval mode
-			bool isInstanceParam = abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification) || (!abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && (existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification)));
+			bool isInstanceParam = abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && !existence.Is(EParameterExistence.Differs_IsInstance) && !existence.Is(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) && !existence.Is(EParameterExistence.Differs_IsInstanceAndIdentification) || (!abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && (existence.Is(EParameterExistence.Differs_IsInstance) || existence.Is(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) || existence.Is(EParameterExistence.Differs_IsInstanceAndIdentification)));
 
 			// For a broken abstract parameter, the loose lookup is used, because the strict lookup
 			// would reject the very parameter that caused the mismatch.
-			if (existence.KBAJKOCFNKILHBKHFFBENDBMPPCLNMAICFNI())
+			if (existence.DiffersInIdentification())
 			{
 				//
 				// The abstract parameter is broken

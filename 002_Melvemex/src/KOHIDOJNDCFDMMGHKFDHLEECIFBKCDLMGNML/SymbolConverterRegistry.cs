@@ -10,7 +10,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 	/// Holds the converters in registration order; the first one that accepts a fitting type does
 	/// the conversion.
 	/// </summary>
-	public class SymbolConverterRegistry : List<DMGFLNNBADNILFNIPIGGNBBGCKCIOHMDNOKJ>
+	public class SymbolConverterRegistry : List<IFamilyConverter>
 	{
 		private static SymbolConverterRegistry _instance;
 
@@ -40,11 +40,11 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ConvertSymbol(UIApplication application, Document document, ref FamilySymbol symbol)
 		{
-			foreach (DMGFLNNBADNILFNIPIGGNBBGCKCIOHMDNOKJ converter in this)
+			foreach (IFamilyConverter converter in this)
 			{
 				// Only the first matching converter runs; if none match, the symbol is left
 				// unchanged.
-				if (converter.BAEEPEJMEIMHDMFPLKICFHJDKFCPJKAAAEEF(symbol))
+				if (converter.CanConvert(symbol))
 				{
 					converter.Convert(application, document, ref symbol);
 					return;

@@ -4,7 +4,6 @@ using System.Linq;
 using Autodesk.Revit.DB;
 
 using Melvemex.MiriNor.Shared.Revit.BL.General;
-using Melvemex.MiriNor.Shared.Language.BL;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
@@ -44,7 +43,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
 			familySymbol = symbol;
 
-			LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB.OHHBAPBCCDCELAHHDFMCEPAMHFIIPBMOJBLJ(symbol.Document.Application);
+			ParameterExistenceItem.InitializeRevitVersion(symbol.Document.Application);
 		}
 
 		/// <summary>This overload of the constructor takes the already known instances of the given type</summary>
@@ -58,16 +57,16 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public object GetParameterValue(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter, LJFCMDFIEHMFBDPAGOHLCELEBIFIBCIILHEB existence)
+		public object GetParameterValue(MLNHCAJKNEINMLAMGNJBPKCBHBFCDEFJJGDD abstractParameter, ParameterExistenceItem existence)
 		{
 			object obj = null;
 			Parameter parameter = null;
 
-			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Undefined));
-			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.DoesNotExist));
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.Is(EParameterExistence.Undefined));
+			GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.False(existence.Is(EParameterExistence.DoesNotExist));
 
 			// Get paramater retrieval mode
-			bool isInstanceParam = abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) && !existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification) || (!abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && (existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstance) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) || existence.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(EParameterExistence.Differs_IsInstanceAndIdentification)));
+			bool isInstanceParam = abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && !existence.Is(EParameterExistence.Differs_IsInstance) && !existence.Is(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) && !existence.Is(EParameterExistence.Differs_IsInstanceAndIdentification) || (!abstractParameter.DOKFNDMAKALACBMCPEOIOCMAKMPBAONHMDBL() && (existence.Is(EParameterExistence.Differs_IsInstance) || existence.Is(EParameterExistence.Differs_IsInstanceAndBuiltInParameter) || existence.Is(EParameterExistence.Differs_IsInstanceAndIdentification)));
 
 			FamilyInstance instance = null;
 
@@ -86,7 +85,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 			// This uses the same choice between the loose and strict lookups as
 			// InstanceParameterConnector, with the first instance standing in for the type's
 			// instances.
-			if (existence.KBAJKOCFNKILHBKHFFBENDBMPPCLNMAICFNI())
+			if (existence.DiffersInIdentification())
 			{
 				//
 				// The abstract parameter is broken

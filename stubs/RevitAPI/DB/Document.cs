@@ -17,6 +17,7 @@ namespace Autodesk.Revit.DB
         public bool IsWorkshared { get; set; }
         public ProjectInfo ProjectInformation { get; set; }
         public View ActiveView { get; set; }
+        public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
 
         /// <summary>True while a transaction is open on the document.</summary>
         public bool IsModifiable => OpenTransaction != null;

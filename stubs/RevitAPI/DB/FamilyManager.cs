@@ -31,6 +31,7 @@ namespace Autodesk.Revit.DB
         public bool IsShared { get; }
         public Guid GUID { get; }
         public bool IsDeterminedByFormula { get; set; }
+        public string Formula { get; set; }
     }
 
     public class FamilyParameterSet : IEnumerable
@@ -51,11 +52,62 @@ namespace Autodesk.Revit.DB
         }
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
+
+        internal bool Remove(FamilyParameter item) => items.Remove(item);
     }
 
     public class FamilyManager
     {
         public FamilyParameterSet Parameters { get; } = new FamilyParameterSet();
+
+        private readonly List<FamilyType> types = new List<FamilyType>();
+
+        /// <summary>The family's types; a type added to it becomes current when none is.</summary>
+        public IEnumerable<FamilyType> Types => types;
+
+        /// <summary>The type the values are read from and written to.</summary>
+        public FamilyType CurrentType { get; set; }
+
+        public FamilyType NewType(string typeName)
+        {
+            var type = new FamilyType { Name = typeName };
+            types.Add(type);
+            CurrentType = CurrentType ?? type;
+            return type;
+        }
+
+        public void Set(FamilyParameter familyParameter, string value) => SetCurrent(familyParameter, value);
+
+        public void Set(FamilyParameter familyParameter, double value) => SetCurrent(familyParameter, value);
+
+        public void Set(FamilyParameter familyParameter, int value) => SetCurrent(familyParameter, value);
+
+        public void Set(FamilyParameter familyParameter, ElementId value) => SetCurrent(familyParameter, value);
+
+        /// <summary>Gives the parameter a formula (null or empty removes it).</summary>
+        public void SetFormula(FamilyParameter familyParameter, string formula)
+        {
+            familyParameter.Formula = string.IsNullOrEmpty(formula) ? null : formula;
+            familyParameter.IsDeterminedByFormula = familyParameter.Formula != null;
+        }
+
+        public void RemoveParameter(FamilyParameter familyParameter)
+        {
+            if (!Parameters.Remove(familyParameter))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The parameter is not a parameter of this family.");
+            }
+        }
+
+        /// <summary>A value is set on the current type; there must be one, as in Revit.</summary>
+        private void SetCurrent(FamilyParameter familyParameter, object value)
+        {
+            if (CurrentType == null)
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("The family has no current type.");
+            }
+            CurrentType.SetValue(familyParameter, value);
+        }
 
         private IEnumerable<FamilyParameter> All => Parameters.Cast<FamilyParameter>();
 

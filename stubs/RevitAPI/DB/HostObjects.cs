@@ -145,7 +145,24 @@ namespace Autodesk.Revit.DB
 
     public class FamilyType
     {
+        private readonly Dictionary<FamilyParameter, object> values = new Dictionary<FamilyParameter, object>();
+
         public string Name { get; set; }
+
+        /// <summary>Whether the type has a value for the parameter.</summary>
+        public bool HasValue(FamilyParameter familyParameter) => values.ContainsKey(familyParameter);
+
+        public string AsString(FamilyParameter familyParameter) => Value(familyParameter) as string;
+
+        public double? AsDouble(FamilyParameter familyParameter) => Value(familyParameter) as double?;
+
+        public int? AsInteger(FamilyParameter familyParameter) => Value(familyParameter) as int?;
+
+        public ElementId AsElementId(FamilyParameter familyParameter) => Value(familyParameter) as ElementId;
+
+        internal void SetValue(FamilyParameter familyParameter, object value) => values[familyParameter] = value;
+
+        private object Value(FamilyParameter familyParameter) => values.TryGetValue(familyParameter, out object value) ? value : null;
     }
 
     public enum FailureSeverity

@@ -26,6 +26,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Melvemex.Apps.PresentationFramework.MVVM;
+using PlPlacer.Translation;
 using Melvemex.PlPlacer.Client.BL.Managers.Settings;
 using Melvemex.PlPlacer.Client.Initialization;
 using Melvemex.SubscriptionSystem.Enums;

@@ -1,0 +1,33 @@
+using System;
+using Melvemex.PlPlacer.Shared.Enums;
+using Melvemex.PlPlacer.Shared.Translation;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>Rules of the placer's own pieces (src/Melvemex/PlPlacer, Productline).</summary>
+    public class PlacerTests
+    {
+        [Fact]
+        public void Translator_FallsBackForUnknownKeysAndDropsOnlyTheFirstAmpersand()
+        {
+            var translator = new TranslationProvider();
+
+            // No text is known by this key, so the fallback comes back, without its first '&'.
+            Assert.Equal("Open & Close", translator.Translate("NoSuchKey", "&Open & Close"));
+            Assert.Throws<ArgumentNullException>(() => translator.Translate(" ", "x"));
+            Assert.Throws<ArgumentOutOfRangeException>(() => translator.Translate(0, "x"));
+            Assert.Throws<ArgumentNullException>(() => translator.Translate(5, "x", null));
+        }
+
+        [Fact]
+        public void Translator_TranslatesEnumMembersByTheirAttributeKey()
+        {
+            var translator = new TranslationProvider();
+
+            // A member without a TranslateAttribute keeps its name; one with it is the text of its key.
+            Assert.Equal("DM_ARTICLE_SADDLE", translator.TranslateEnum(ArticleCategoryEnum.DM_ARTICLE_SADDLE, "en"));
+            Assert.Equal(translator.Translate(1347420173, "en"), translator.TranslateEnum(ArticleCategoryEnum.DM_ARTICLE_TEE, "en"));
+        }
+    }
+}
