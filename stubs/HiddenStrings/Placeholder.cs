@@ -32,6 +32,14 @@ namespace HiddenStrings
         public string GetText(int id) { return Placeholder.Text(id); }
     }
 
+    /// <summary>Object behind the <c>X.Values[id]</c> shape: the placeholder of the id.</summary>
+    internal sealed class IndexedLookup
+    {
+        internal static readonly IndexedLookup Shared = new IndexedLookup();
+
+        public string this[int id] { get { return Placeholder.Text(id); } }
+    }
+
     /// <summary>Object behind the <c>X.Instance</c>/<c>X.Current</c>/<c>X.Default</c> shapes of the guards; every call does nothing.</summary>
     internal sealed class NoOpGuard
     {

@@ -201,3 +201,13 @@ namespace Melvemex.Core.Revit.Api.Functions
         public static readonly string PIPETYPE_MATERIAL_SEPARATOR = Placeholder.Key("StringLibrary.PIPETYPE_MATERIAL_SEPARATOR");
     }
 }
+
+// ---- StringConstants -----------------------------------------------------------------------------------------
+namespace Melvemex.MiriNor.Shared.Revit.BL.General
+{
+    /// <summary>StringConstants: Table.Values[int].</summary>
+    internal static class StringConstants
+    {
+        internal static class Table { public static IndexedLookup Values { get { return IndexedLookup.Shared; } } }
+    }
+}

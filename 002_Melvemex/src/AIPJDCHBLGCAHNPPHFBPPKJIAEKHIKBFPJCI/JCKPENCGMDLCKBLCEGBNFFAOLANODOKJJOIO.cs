@@ -173,11 +173,11 @@
 
 						if (otherConnectorOnPipe != null)
 						{
-							FindClosestUnconnectedConnector(MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(mepcurve).Connectors, otherConnectorOnPipe.Origin, 0.001)
+							FindClosestUnconnectedConnector(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(mepcurve).Connectors, otherConnectorOnPipe.Origin, 0.001)
 								?.ConnectTo(otherConnectorOnPipe);
 						}
 
-						FindClosestUnconnectedConnector(MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(mepcurve).Connectors, Connector1.Origin, 0.001)
+						FindClosestUnconnectedConnector(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(mepcurve).Connectors, Connector1.Origin, 0.001)
 								?.ConnectTo(Connector1);
 					}
 				}
@@ -194,7 +194,7 @@
 					{
 						MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, "Remove replaced element", () =>
 						{
-							foreach (Autodesk.Revit.DB.Connector originalConnector in MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(originalElement).Connectors)
+							foreach (Autodesk.Revit.DB.Connector originalConnector in KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(originalElement).Connectors)
 							{
 								if (originalConnector.IsConnected)
 								{
@@ -237,7 +237,7 @@
 				if (elem == null)
 					return null;
 
-				return MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.KGGAFNAJNOFIJHCLOEMODGAJEEEOLAGFMFOH(elem, xyz);
+				return KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.KGGAFNAJNOFIJHCLOEMODGAJEEEOLAGFMFOH(elem, xyz);
 			}
 
 			/// <summary>
@@ -381,7 +381,7 @@
 
 			private Autodesk.Revit.DB.Connector GetOtherPipeConnector(Autodesk.Revit.DB.MEPCurve pipe, Autodesk.Revit.DB.Connector firstConnector)
 			{
-				return MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(pipe).Connectors.Cast<Autodesk.Revit.DB.Connector>().FirstOrDefault(connector => connector.Origin.IsAlmostEqualTo(firstConnector.Origin) == false);
+				return KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(pipe).Connectors.Cast<Autodesk.Revit.DB.Connector>().FirstOrDefault(connector => connector.Origin.IsAlmostEqualTo(firstConnector.Origin) == false);
 			}
 
 			private Autodesk.Revit.DB.XYZ IntersectConnectorDirections(Autodesk.Revit.DB.Connector Curve1Connector, Autodesk.Revit.DB.Connector Curve2Connector, bool bIsInputConnector = false)
@@ -428,7 +428,7 @@
 			{
 				var response = new AJILLJJGGJFAHCFGGEPDNHENLFHNMBJKAHDC(elemId);
 
-				var connectors = MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(document.GetElement(elemId)).Connectors;
+				var connectors = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(document.GetElement(elemId)).Connectors;
 
 				if (connectors == null) return response;
 

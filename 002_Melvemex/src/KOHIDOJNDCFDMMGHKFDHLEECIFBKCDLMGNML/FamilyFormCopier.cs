@@ -224,7 +224,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
                     // This preprocessor receives the Errors list, so warnings raised at commit can
                     // be recorded there and not shown in dialogs.
-                    IDDBGBBHEGOOADAGLPDAHCMDJDMLGPMJBJJJ executorFailureHandlerOptionsForFloor = new IDDBGBBHEGOOADAGLPDAHCMDJDMLGPMJBJJJ(this.Errors);
+                    RoomFailuresPreprocessor executorFailureHandlerOptionsForFloor = new RoomFailuresPreprocessor(this.Errors);
                     operationSilent.SetFailuresPreprocessor(executorFailureHandlerOptionsForFloor);
                     // After a rollback, failures are cleared and not reported again to the caller.
                     operationSilent.SetClearAfterRollback(true);

@@ -16,18 +16,14 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
     using Autodesk.Revit.DB.ExtensibleStorage;
     using Autodesk.Revit.UI;
     using Autodesk.Revit.UI.Selection;
-    using ALCOAPALGOCAFCCGEDCOILJMBDNANCBIINNM;
     using ALDLExchangeSystem;
     using ALDLXMLSystem;
     using ALGeometrySystem;
     using ALLanguageSystem;
     using ALTL;
     using ALTLGenericDTOSystem;
-    using DADGDFJDNIPEEEBDKCCFCBBOKKEJIBLDOMPE;
     using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
-    using NALKJDONKFNMCMMKCNLLKHIELLOGIDECOJOC;
     using SCTLUserManagementSystem;
-    using PNNCKOLKFOIBBIIBFEDBKFONGOCLPIDAGPAI;
     using Rectangle = System.Drawing.Rectangle;
     using FontStyle = System.Drawing.FontStyle;
 
@@ -194,7 +190,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                 }
                 try
                 {
-                    Autodesk.Revit.DB.SketchPlane skTeltevexSketchPlane = INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG().NJIIFJEIMOKEFMEEGBHMGFIILDLABEKEFMBI().OIICMOPPKDFEKIPGAAMJINOIOBJDBANEFNKE(sketchPlane, normal);
+                    Autodesk.Revit.DB.SketchPlane skTeltevexSketchPlane = INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG().NJIIFJEIMOKEFMEEGBHMGFIILDLABEKEFMBI().GetOrCreateWithNormal(sketchPlane, normal);
                     PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ().Start();
                     revitExtrusion = Create.NewExtrusion(isSolid, curveArrArray, skTeltevexSketchPlane, distance);
                     revitExtrusion.StartOffset = teltevexExtrusion.StartOffset;

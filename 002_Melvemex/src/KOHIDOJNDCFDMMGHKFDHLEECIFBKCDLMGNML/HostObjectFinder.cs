@@ -78,7 +78,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         /// <summary>
         /// When the view id check passes, the whole document is searched rather than the view.
         /// </summary>
-        protected IEnumerable<THost> GetHostsNearPoint(ElementId viewId, ElementId levelId, XYZ point, double radius) => from THost e in ((JCCENCFBJFCKAEGJCKIAHLCEELOAEMAFDAEI.BDNHKNCPAOABGEHEMDFFGOGEJICJGNGCBCGB(viewId) ? new FilteredElementCollector(document) : new FilteredElementCollector(document, viewId)).WherePasses(GetCategoryFilter()).OfClass(typeof(THost)).WherePasses(new ElementLevelFilter(levelId)).WherePasses(CreateBoundingBoxFilter(point, radius)))
+        protected IEnumerable<THost> GetHostsNearPoint(ElementId viewId, ElementId levelId, XYZ point, double radius) => from THost e in ((ElementIdExtensions.IsNullOrInvalid(viewId) ? new FilteredElementCollector(document) : new FilteredElementCollector(document, viewId)).WherePasses(GetCategoryFilter()).OfClass(typeof(THost)).WherePasses(new ElementLevelFilter(levelId)).WherePasses(CreateBoundingBoxFilter(point, radius)))
                                    select e;
 
         public IEnumerable<HostProjection<THost>> FindHostProjections(XYZ point)

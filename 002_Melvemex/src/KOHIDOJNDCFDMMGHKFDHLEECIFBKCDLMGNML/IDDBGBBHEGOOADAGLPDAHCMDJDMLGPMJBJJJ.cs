@@ -1,4 +1,3 @@
-using DFECKEJAEADLGLDIJGBPFDHKGGGJBDGOLCENN;
 using Melvemex.Shared.General.UserinterfaceLayer.General;
 using System;
 using System.Collections.Generic;

@@ -273,7 +273,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                 ElementId destinationId = DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(sourceElement.Id);
                 // Target ids the call rejects, including the null returned for an unmapped source,
                 // are not passed to GetElement, so an unmapped element yields null.
-                if (!JCCENCFBJFCKAEGJCKIAHLCEELOAEMAFDAEI.BDNHKNCPAOABGEHEMDFFGOGEJICJGNGCBCGB(destinationId))
+                if (!ElementIdExtensions.IsNullOrInvalid(destinationId))
                 {
                     destinationElement = JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ().GetElement(destinationId);
                 }

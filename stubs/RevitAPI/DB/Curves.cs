@@ -23,6 +23,22 @@ namespace Autodesk.Revit.DB
         public abstract IntersectionResult Project(XYZ point);
 
         public double Distance(XYZ point) => Project(point).Distance;
+
+        /// <summary>
+        /// Point (Origin), first derivative (BasisX), second derivative (BasisY) and their cross
+        /// product (BasisZ) at <paramref name="parameter"/>.
+        /// </summary>
+        public abstract Transform ComputeDerivatives(double parameter, bool normalized);
+
+        internal static Transform Frame(XYZ point, XYZ first, XYZ second)
+        {
+            Transform frame = new Transform(Transform.Identity);
+            frame.Origin = point;
+            frame.BasisX = first;
+            frame.BasisY = second;
+            frame.BasisZ = first.CrossProduct(second);
+            return frame;
+        }
     }
 
     public class Line : Curve
@@ -84,6 +100,9 @@ namespace Autodesk.Revit.DB
             }
             return CreateUnbound(transform.OfPoint(origin), transform.OfVector(direction));
         }
+
+        public override Transform ComputeDerivatives(double parameter, bool normalized) =>
+            Frame(Evaluate(parameter, normalized), normalized && isBound ? direction * length : direction, XYZ.Zero);
 
         public override IntersectionResult Project(XYZ point)
         {

@@ -14,6 +14,8 @@ namespace Autodesk.Revit.DB
         public bool IsFamilyDocument { get; set; }
         public FamilyManager FamilyManager { get; set; }
         public Autodesk.Revit.Creation.FamilyItemFactory FamilyCreate { get; set; }
+        /// <summary>The family a family document defines; null for a project.</summary>
+        public Family OwnerFamily { get; set; }
         public bool IsWorkshared { get; set; }
         public ProjectInfo ProjectInformation { get; set; }
         public View ActiveView { get; set; }
@@ -47,6 +49,45 @@ namespace Autodesk.Revit.DB
         {
             Element element;
             return id != null && elements.TryGetValue(id.IntegerValue, out element) ? element : null;
+        }
+
+        /// <summary>Joins the forms into one combination; a modification, so only inside a transaction.</summary>
+        public GeomCombination CombineElements(CombinableElementArray members)
+        {
+            if (!IsModifiable)
+            {
+                throw new Autodesk.Revit.Exceptions.ModificationOutsideTransactionException("The document is not modifiable.");
+            }
+            List<CombinableElement> list = new List<CombinableElement>();
+            foreach (CombinableElement member in members)
+            {
+                list.Add(member);
+            }
+            return new GeomCombination(this, list);
+        }
+
+        /// <summary>True once the document was closed; nothing is saved here either way.</summary>
+        public bool IsClosed { get; private set; }
+
+        public bool Close(bool saveModified)
+        {
+            IsClosed = true;
+            return true;
+        }
+
+        public void Dispose()
+        {
+            IsClosed = true;
+        }
+
+        public ICollection<ElementId> Delete(ICollection<ElementId> elementIds)
+        {
+            List<ElementId> deleted = new List<ElementId>();
+            foreach (ElementId elementId in elementIds)
+            {
+                deleted.AddRange(Delete(elementId));
+            }
+            return deleted;
         }
 
         public ICollection<ElementId> Delete(ElementId elementId)

@@ -92,6 +92,23 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(Definition definition) =>
             parameters.Cast<Parameter>().FirstOrDefault(p => p.Definition == definition);
 
+        /// <summary>The parameters by definition name (the first of a name wins).</summary>
+        public ParameterMap ParametersMap
+        {
+            get
+            {
+                ParameterMap map = new ParameterMap();
+                foreach (Parameter parameter in parameters)
+                {
+                    if (parameter.Definition != null && !map.Contains(parameter.Definition.Name))
+                    {
+                        map.Insert(parameter.Definition.Name, parameter);
+                    }
+                }
+                return map;
+            }
+        }
+
         public Parameter LookupParameter(string name) =>
             parameters.Cast<Parameter>().FirstOrDefault(p => p.Definition != null && p.Definition.Name == name);
     }

@@ -51,6 +51,9 @@ namespace Autodesk.Revit.DB
         public static SketchPlane Create(Document document, Plane plane) => new SketchPlane(document, plane);
 
         public Plane GetPlane() => plane;
+
+        /// <summary>False for planes only annotation may be drawn on (e.g. of a view).</summary>
+        public bool IsSuitableForModelElements { get; set; } = true;
     }
 
     public class Sketch : Element
@@ -80,7 +83,49 @@ namespace Autodesk.Revit.DB
     {
     }
 
-    public class GenericForm : Element
+    /// <summary>Elements that can be joined into one geometry combination.</summary>
+    public class CombinableElement : Element
+    {
+        public CombinableElement() { }
+        public CombinableElement(Document document) : base(document) { }
+    }
+
+    public class CombinableElementArray : IEnumerable
+    {
+        private readonly List<CombinableElement> items = new List<CombinableElement>();
+
+        public int Size => items.Count;
+        public CombinableElement this[int index] => items[index];
+
+        public void Append(CombinableElement item) => items.Add(item);
+
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    /// <summary>Solids and voids joined: the voids cut the solids.</summary>
+    public class GeomCombination : Element
+    {
+        public GeomCombination(Document document, IEnumerable<CombinableElement> members) : base(document)
+        {
+            AllMembers = new List<CombinableElement>(members);
+        }
+
+        public IList<CombinableElement> AllMembers { get; }
+    }
+
+    public class ModelCurveArray : IEnumerable
+    {
+        private readonly List<ModelCurve> items = new List<ModelCurve>();
+
+        public int Size => items.Count;
+        public ModelCurve this[int index] => items[index];
+
+        public void Append(ModelCurve item) => items.Add(item);
+
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
+
+    public class GenericForm : CombinableElement
     {
         public GenericForm() { }
         public GenericForm(Document document) : base(document) { }
@@ -91,6 +136,9 @@ namespace Autodesk.Revit.DB
 
     public class Extrusion : GenericForm
     {
+        public Extrusion() { }
+        public Extrusion(Document document) : base(document) { }
+
         public Sketch Sketch { get; set; }
         public double StartOffset { get; set; }
         public double EndOffset { get; set; }
@@ -98,16 +146,22 @@ namespace Autodesk.Revit.DB
 
     public class Blend : GenericForm
     {
+        public Blend() { }
+        public Blend(Document document) : base(document) { }
+
         public Sketch BottomSketch { get; set; }
         public Sketch TopSketch { get; set; }
-        public CurveArray BottomProfile { get; set; } = new CurveArray();
-        public CurveArray TopProfile { get; set; } = new CurveArray();
+        public CurveArrArray BottomProfile { get; set; } = new CurveArrArray();
+        public CurveArrArray TopProfile { get; set; } = new CurveArrArray();
         public double BottomOffset { get; set; }
         public double TopOffset { get; set; }
     }
 
     public class Sweep : GenericForm
     {
+        public Sweep() { }
+        public Sweep(Document document) : base(document) { }
+
         public Sketch PathSketch { get; set; }
         public Sketch ProfileSketch { get; set; }
     }
@@ -121,6 +175,9 @@ namespace Autodesk.Revit.DB
 
     public class Revolution : GenericForm
     {
+        public Revolution() { }
+        public Revolution(Document document) : base(document) { }
+
         public Sketch Sketch { get; set; }
         public ModelCurve Axis { get; set; }
         public double StartAngle { get; set; }
@@ -143,10 +200,14 @@ namespace Autodesk.Revit.DB
 
     public class ModelCurve : CurveElement
     {
+        public ModelCurve() { }
+        public ModelCurve(Document document) : base(document) { }
     }
 
     public class SymbolicCurve : CurveElement
     {
+        public SymbolicCurve() { }
+        public SymbolicCurve(Document document) : base(document) { }
     }
 
     public class DetailCurve : CurveElement

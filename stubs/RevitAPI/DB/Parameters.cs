@@ -110,4 +110,27 @@ namespace Autodesk.Revit.DB
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
+
+    public class ParameterMap : IEnumerable
+    {
+        private readonly Dictionary<string, Parameter> items = new Dictionary<string, Parameter>();
+
+        public int Size => items.Count;
+        public bool IsEmpty => items.Count == 0;
+        public Parameter this[string key] => items[key];
+
+        public bool Contains(string key) => items.ContainsKey(key);
+
+        public bool Insert(string key, Parameter item)
+        {
+            if (items.ContainsKey(key))
+            {
+                return false;
+            }
+            items.Add(key, item);
+            return true;
+        }
+
+        public IEnumerator GetEnumerator() => items.Values.GetEnumerator();
+    }
 }

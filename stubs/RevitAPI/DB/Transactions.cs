@@ -45,6 +45,25 @@ namespace Autodesk.Revit.DB
             messages.AddRange(posted);
         }
 
+        /// <summary>The failures posted on <paramref name="document"/>, whose elements it may delete.</summary>
+        public FailuresAccessor(Document document, System.Collections.Generic.IEnumerable<FailureMessageAccessor> posted) : this(posted)
+        {
+            this.document = document;
+        }
+
+        private readonly Document document;
+
+        public Document GetDocument() => document;
+
+        /// <summary>Deletes the elements from the document the failures were posted on.</summary>
+        public void DeleteElements(System.Collections.Generic.IList<ElementId> idsToDelete)
+        {
+            foreach (ElementId id in idsToDelete)
+            {
+                document.Delete(id);
+            }
+        }
+
         public System.Collections.Generic.IList<FailureMessageAccessor> GetFailureMessages() =>
             new System.Collections.Generic.List<FailureMessageAccessor>(messages);
 

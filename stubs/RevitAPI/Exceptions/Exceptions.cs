@@ -24,4 +24,9 @@ namespace Autodesk.Revit.Exceptions
         public InvalidOperationException() { }
         public InvalidOperationException(string message) : base(message) { }
     }
+
+    public class ModificationOutsideTransactionException : InvalidOperationException
+    {
+        public ModificationOutsideTransactionException(string message) : base(message) { }
+    }
 }

@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK;
+
+namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+{
+    /// <summary>
+    /// Context of one family copy: the source and target family documents with their family
+    /// descriptions, and what all copiers of the run share (the id map, the error list and the
+    /// sketch plane copier other copiers resolve sketch planes through).
+    /// </summary>
+    public class KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB
+    {
+        private readonly Document source;
+        private readonly Document destination;
+        private readonly FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ sourceFamily;
+        private readonly FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ destinationFamily;
+        private readonly List<string> errors = new List<string>();
+        private NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG idMap;
+        private SketchPlaneCopier sketchPlaneCopier;
+
+        public KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB(Document a, Document b, FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ c, FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ d)
+        {
+            source = a;
+            destination = b;
+            sourceFamily = c;
+            destinationFamily = d;
+        }
+
+        public Document HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH()
+        {
+            return source;
+        }
+
+        public Document JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ()
+        {
+            return destination;
+        }
+
+        public FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO()
+        {
+            return sourceFamily;
+        }
+
+        public FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ IKCHPEOEFEFDBBLIKFBIPHFIMMEOMGBPMADL()
+        {
+            return destinationFamily;
+        }
+
+        /// <summary>
+        /// The id map, built by matching on first use; copiers then register what they create.
+        /// </summary>
+        public NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN()
+        {
+            if (idMap == null)
+            {
+                idMap = new NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG(this);
+                idMap.IJIAOHKMKFKMCNKIGHMHGOKBFPJJEHHCGJLO();
+            }
+            return idMap;
+        }
+
+        public List<string> OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF()
+        {
+            return errors;
+        }
+
+        public SketchPlaneCopier NJIIFJEIMOKEFMEEGBHMGFIILDLABEKEFMBI()
+        {
+            if (sketchPlaneCopier == null)
+            {
+                sketchPlaneCopier = new SketchPlaneCopier(this);
+            }
+            return sketchPlaneCopier;
+        }
+    }
+}

@@ -1,0 +1,168 @@
+using System.Collections.Generic;
+using ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK;
+using Autodesk.Revit.DB;
+using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    public class FamilyCopierTests
+    {
+        private static Document FamilyDocument()
+        {
+            Document document = new Document { IsFamilyDocument = true };
+            document.FamilyCreate = new Autodesk.Revit.Creation.FamilyItemFactory(document);
+            document.OwnerFamily = new Family(document) { FamilyCategory = new Category { Id = new ElementId(-2000151) } };
+            return document;
+        }
+
+        private static KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB Context(Document source, Document target)
+        {
+            return new KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB(source, target,
+                new FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ(source, new FamilyReferences(new ReferencePlane(source))),
+                new FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ(target, new FamilyReferences(new ReferencePlane(target))));
+        }
+
+        [Fact]
+        public void ReferencePlaneCopier_CreatesPlaneInTargetUnderFreeNameAndMapsIt()
+        {
+            Document source = FamilyDocument();
+            Document target = FamilyDocument();
+            ReferencePlane plane = new ReferencePlane(source) { Name = "Left", BubbleEnd = new XYZ(1, 0, 0), FreeEnd = new XYZ(1, 5, 0) };
+            new ReferencePlane(target) { Name = "Left" };
+            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
+
+            ReferencePlane copy = new ReferencePlaneCopier(context).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(plane);
+
+            Assert.Same(target, copy.Document);
+            Assert.Equal("Left（2）", copy.Name);
+            Assert.Same(copy, context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(plane));
+            Assert.False(target.IsModifiable);
+        }
+
+        [Fact]
+        public void ModelCurveCopier_CopiesLineCurvesOnlyOntoTheirCopiedSketchPlane()
+        {
+            Document source = FamilyDocument();
+            Document target = FamilyDocument();
+            SketchPlane sketchPlane = SketchPlane.Create(source, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, XYZ.Zero));
+            ModelCurve line = new ModelCurve(source) { GeometryCurve = Line.CreateBound(XYZ.Zero, XYZ.BasisX), SketchPlane = sketchPlane };
+            line.Category = new Category { Id = new ElementId(BuiltInCategory.OST_Lines) };
+            new ModelCurve(source) { GeometryCurve = Line.CreateBound(XYZ.Zero, XYZ.BasisY), SketchPlane = sketchPlane };
+            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
+
+            ModelCurve copy = Assert.Single(new ModelCurveCopier(context).EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO());
+
+            Assert.Same(target, copy.Document);
+            Assert.Same(line.GeometryCurve, copy.GeometryCurve);
+            Assert.Same(target, copy.SketchPlane.Document);
+            Assert.Same(copy.SketchPlane, context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(sketchPlane));
+            Assert.Empty(context.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF());
+        }
+
+        [Fact]
+        public void Copier_CopiesParameterValuesByNameAndElementIdsThroughTheIdMap()
+        {
+            Document source = FamilyDocument();
+            Document target = FamilyDocument();
+            ModelCurve curve = new ModelCurve(source);
+            Element linked = new Element(source);
+            Element linkedCopy = new Element(target);
+            AddParameter(curve, "Comment", StorageType.String, "kept");
+            AddParameter(curve, "Mapped", StorageType.ElementId, linked.Id);
+            AddParameter(curve, "Unmapped", StorageType.ElementId, new ElementId(4711));
+            AddParameter(curve, "Locked", StorageType.String, "new");
+            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
+            context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(linked.Id, linkedCopy.Id);
+
+            ModelCurve copy = new CopierWithParameters(context).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(curve);
+
+            Assert.Equal("kept", copy.LookupParameter("Comment").AsString());
+            Assert.Equal(linkedCopy.Id, copy.LookupParameter("Mapped").AsElementId());
+            Assert.Equal(ElementId.InvalidElementId, copy.LookupParameter("Unmapped").AsElementId());
+            Assert.Equal("old", copy.LookupParameter("Locked").AsString());
+        }
+
+        private static void AddParameter(Element element, string name, StorageType type, object value)
+        {
+            Parameter parameter = new Parameter(new Definition { Name = name }, type);
+            if (value is string text) parameter.Set(text);
+            if (value is ElementId id) parameter.Set(id);
+            element.Parameters.Insert(parameter);
+        }
+
+        /// <summary>
+        /// A copier whose copies carry the same parameters as their source, as Revit's elements
+        /// of one class do; "Locked" is read-only on the copy.
+        /// </summary>
+        private sealed class CopierWithParameters : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<ModelCurve>
+        {
+            public CopierWithParameters(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) { }
+
+            public override List<ModelCurve> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO() => new List<ModelCurve>();
+
+            public override ModelCurve CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(ModelCurve a)
+            {
+                ModelCurve b = new ModelCurve(JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ());
+                foreach (Parameter parameter in a.Parameters)
+                {
+                    Parameter copy = new Parameter(new Definition { Name = parameter.Definition.Name }, parameter.StorageType);
+                    if (parameter.Definition.Name == "Locked")
+                    {
+                        copy.Set("old");
+                        copy.IsReadOnly = true;
+                    }
+                    b.Parameters.Insert(copy);
+                }
+                PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, b);
+                return b;
+            }
+        }
+
+        [Fact]
+        public void IdMap_PairsLoneLevelsWhateverTheirNamesAndOtherwiseByExactName()
+        {
+            Document source = FamilyDocument();
+            Document target = FamilyDocument();
+            Level lone = new Level(source) { Name = "Ref. Level" };
+            Level other = new Level(target) { Name = "Level 0" };
+            Assert.Same(other, Context(source, target).IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(lone));
+
+            Level upper = new Level(source) { Name = "Upper" };
+            Level targetUpper = new Level(target) { Name = "Upper" };
+            new Level(target) { Name = "upper" };
+            NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG map = Context(source, target).IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN();
+            Assert.Same(targetUpper, map.GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(upper));
+            Assert.Null(map.GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(lone));
+        }
+
+        [Fact]
+        public void IdMap_KeepsAbsentLinksAbsent()
+        {
+            NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG map = Context(FamilyDocument(), FamilyDocument()).IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN();
+
+            Assert.Null(map.DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(null));
+            Assert.Equal(ElementId.InvalidElementId, map.DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(ElementId.InvalidElementId));
+            Assert.Null(map.DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(new ElementId(12345)));
+        }
+
+        [Fact]
+        public void RoomFailuresPreprocessor_DeletesWarningsAndFailingElementsThenCommits()
+        {
+            Document document = new Document();
+            Element failing = new Element(document);
+            FailureMessageAccessor warning = new FailureMessageAccessor { Severity = FailureSeverity.Warning, DescriptionText = "w" };
+            FailureMessageAccessor error = new FailureMessageAccessor { Severity = FailureSeverity.Error, DescriptionText = "e", FailingElementIds = new List<ElementId> { failing.Id } };
+            FailuresAccessor accessor = new FailuresAccessor(document, new[] { warning, error });
+            List<string> messages = new List<string>();
+
+            FailureProcessingResult result = new RoomFailuresPreprocessor(messages).PreprocessFailures(accessor);
+
+            Assert.Equal(FailureProcessingResult.ProceedWithCommit, result);
+            Assert.Null(document.GetElement(failing.Id));
+            Assert.DoesNotContain(warning, accessor.GetFailureMessages());
+            Assert.Equal(2, messages.Count);
+        }
+
+    }
+}
