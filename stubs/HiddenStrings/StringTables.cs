@@ -211,3 +211,31 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
         internal static class Table { public static IndexedLookup Values { get { return IndexedLookup.Shared; } } }
     }
 }
+
+// ---- Resources_en (named resource strings of the MiriNor platform layer; their resource file is not in the tree,
+//      so each is a placeholder built from its name) ---------------------------------------------------------------
+namespace Melvemex.MiriNor.Shared.Revit.BL.Platform.Resources
+{
+    internal static class Resources_en
+    {
+        public static readonly string AnalyticsWorkspace = Placeholder.Key("Resources_en.AnalyticsWorkspace");
+        public static readonly string COMMENT = Placeholder.Key("Resources_en.COMMENT");
+        public static readonly string CloseFontColorTag = Placeholder.Key("Resources_en.CloseFontColorTag");
+        public static readonly string ColonedSpace = Placeholder.Key("Resources_en.ColonedSpace");
+        public static readonly string ERROR = Placeholder.Key("Resources_en.ERROR");
+        public static readonly string FormatFontColor = Placeholder.Key("Resources_en.FormatFontColor");
+        public static readonly string Log_End = Placeholder.Key("Resources_en.Log_End");
+        public static readonly string Log_Header_Part1 = Placeholder.Key("Resources_en.Log_Header_Part1");
+        public static readonly string Log_Header_Part2 = Placeholder.Key("Resources_en.Log_Header_Part2");
+        public static readonly string Log_Header_Part3 = Placeholder.Key("Resources_en.Log_Header_Part3");
+        public static readonly string Log_Standard_Close = Placeholder.Key("Resources_en.Log_Standard_Close");
+        public static readonly string Log_Standard_End = Placeholder.Key("Resources_en.Log_Standard_End");
+        public static readonly string Log_Standard_Start = Placeholder.Key("Resources_en.Log_Standard_Start");
+        public static readonly string QuestionMark = Placeholder.Key("Resources_en.QuestionMark");
+        public static readonly string Seperator = Placeholder.Key("Resources_en.Seperator");
+        public static readonly string SessionEnd = Placeholder.Key("Resources_en.SessionEnd");
+        public static readonly string SessionStart = Placeholder.Key("Resources_en.SessionStart");
+        public static readonly string WARNING = Placeholder.Key("Resources_en.WARNING");
+        public static readonly string WindowsNewLine = Placeholder.Key("Resources_en.WindowsNewLine");
+    }
+}

@@ -119,6 +119,49 @@ namespace Melvemex.Tests
             }
         }
 
+        private static Extrusion DownwardExtrusion(Document source)
+        {
+            CurveArray loop = new CurveArray();
+            loop.Append(Line.CreateBound(XYZ.Zero, XYZ.BasisX));
+            loop.Append(Arc.Create(XYZ.BasisX, XYZ.Zero, new XYZ(0.5, 0.5, 0)));
+            CurveArrArray profile = new CurveArrArray();
+            profile.Append(loop);
+            SketchPlane down = SketchPlane.Create(source, Plane.CreateByNormalAndOrigin(XYZ.BasisZ.Negate(), XYZ.Zero));
+            return new Extrusion(source) { Sketch = new Sketch { Profile = profile, SketchPlane = down }, StartOffset = 1, EndOffset = 4 };
+        }
+
+        [Fact]
+        public void GenericFormCopier_RebuildsExtrusionOnUpwardPlaneKeepingItsOffsets()
+        {
+            Document source = FamilyDocument();
+            Document target = FamilyDocument();
+            Extrusion extrusion = DownwardExtrusion(source);
+            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
+
+            Extrusion copy = (Extrusion)new HJKPONCNCKLOEMHAPPLLJAFINGDMKFINOMHJ(context).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(extrusion);
+
+            Assert.Same(target, copy.Document);
+            Assert.Equal(1, copy.StartOffset);
+            Assert.Equal(4, copy.EndOffset);
+            Assert.True(copy.Sketch.SketchPlane.GetPlane().Normal.IsAlmostEqualTo(XYZ.BasisZ));
+            Assert.Same(copy, context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(extrusion));
+        }
+
+        [Fact]
+        public void GenericFormCopier_SkipsExtrusionWhoseStartOffsetIsDrivenByAFamilyParameter()
+        {
+            Document source = FamilyDocument();
+            Document target = FamilyDocument();
+            Extrusion extrusion = DownwardExtrusion(source);
+            Parameter start = new Parameter(new InternalDefinition { Name = "Start", BuiltInParameter = BuiltInParameter.EXTRUSION_START_PARAM }, StorageType.Double);
+            extrusion.Parameters.Insert(start);
+            source.FamilyManager = new FamilyManager();
+            source.FamilyManager.AssociateElementParameterToFamilyParameter(start, new FamilyParameter(new Definition { Name = "Depth" }, StorageType.Double, false));
+
+            Assert.Null(new HJKPONCNCKLOEMHAPPLLJAFINGDMKFINOMHJ(Context(source, target)).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(extrusion));
+            Assert.Empty(JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<Extrusion>(target));
+        }
+
         [Fact]
         public void IdMap_PairsLoneLevelsWhateverTheirNamesAndOtherwiseByExactName()
         {

@@ -138,7 +138,7 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
                 // A family already in the composite document with the same name, ignoring case, is
                 // reused rather than loaded again, so fittings that share a family load it only
                 // once. SingleOrDefault throws if more than one family matches the name.
-                Autodesk.Revit.DB.Family nestedFamily = System.Linq.Enumerable.SingleOrDefault<Autodesk.Revit.DB.Family>(NANIBANNHBDMCJCHIJHIGNNLLAKEBCAMHLAE.JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.OOIAHELOICNIJLKFEGFEMLGHHPIJJKPMJDPB<Autodesk.Revit.DB.Family>(compositeFamilyDocument,nestedFitting.GetFittingSymbol().Family.Name, System.StringComparison.OrdinalIgnoreCase));
+                Autodesk.Revit.DB.Family nestedFamily = System.Linq.Enumerable.SingleOrDefault<Autodesk.Revit.DB.Family>(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.OOIAHELOICNIJLKFEGFEMLGHHPIJJKPMJDPB<Autodesk.Revit.DB.Family>(compositeFamilyDocument,nestedFitting.GetFittingSymbol().Family.Name, System.StringComparison.OrdinalIgnoreCase));
 
                 bool familyMissing =((object)nestedFamily==null);
                 if(familyMissing)
@@ -175,7 +175,7 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
         {
             // First throws InvalidOperationException when no symbol in the fitting document
             // carries the looked-up parameter.
-            Autodesk.Revit.DB.FamilySymbol scheduleFamilySymbol = System.Linq.Enumerable.First<Autodesk.Revit.DB.FamilySymbol>(MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<Autodesk.Revit.DB.FamilySymbol>(nestedFittingDocument),(item)=> (object)KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.IPEAILCDBCPIJPFCAHCCPGMEDFHBMOMALIEN(item, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227118)) != null);
+            Autodesk.Revit.DB.FamilySymbol scheduleFamilySymbol = System.Linq.Enumerable.First<Autodesk.Revit.DB.FamilySymbol>(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<Autodesk.Revit.DB.FamilySymbol>(nestedFittingDocument),(item)=> (object)KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.IPEAILCDBCPIJPFCAHCCPGMEDFHBMOMALIEN(item, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227118)) != null);
             // The new type name is the document title without its extension, e.g. "Elbow.rfa"
             // becomes "Elbow".
             MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(nestedFittingDocument,MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(224848),() => scheduleFamilySymbol.Name = System.IO.Path.GetFileNameWithoutExtension(nestedFittingDocument.Title));

@@ -89,6 +89,14 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         }
 
         /// <summary>
+        /// The Revit application the documents are open in.
+        /// </summary>
+        protected Autodesk.Revit.ApplicationServices.Application Application
+        {
+            get { return JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ().Application; }
+        }
+
+        /// <summary>
         /// Factory of the target family, so created elements land there and never in the source.
         /// </summary>
         protected Autodesk.Revit.Creation.FamilyItemFactory Create

@@ -2,7 +2,7 @@ using Autodesk.Revit.DB;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
-    /// <summary>Element helpers: a built-in parameter, the validity check and the connectors of an element.</summary>
+    /// <summary>Element helpers: a parameter, the validity check and the connectors of an element.</summary>
     public static class PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP
     {
         /// <summary>The element's built-in parameter; null when the element has none.</summary>
@@ -24,6 +24,30 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                 return curve.ConnectorManager;
             }
             return (element as FamilyInstance)?.MEPModel?.ConnectorManager;
+        }
+
+        /// <summary>The element's parameter of this name; null when the element has none.</summary>
+        public static Parameter IPEAILCDBCPIJPFCAHCCPGMEDFHBMOMALIEN(Element element, string name) =>
+            element.LookupParameter(name);
+
+        /// <summary>
+        /// The element's connector whose origin is at <paramref name="point"/> (within Revit's
+        /// almost-equal tolerance); null when there is none or the element has no connectors.
+        /// </summary>
+        public static Connector KGGAFNAJNOFIJHCLOEMODGAJEEEOLAGFMFOH(Element element, XYZ point)
+        {
+            ConnectorManager manager = BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(element);
+            if (manager != null)
+            {
+                foreach (Connector connector in manager.Connectors)
+                {
+                    if (connector.Origin.IsAlmostEqualTo(point))
+                    {
+                        return connector;
+                    }
+                }
+            }
+            return null;
         }
     }
 }

@@ -43,7 +43,10 @@ namespace Autodesk.Revit.DB
         public bool HasAllChangesFromCentral() => true;
 
         /// <summary>No central model is reachable here, so there is no central path.</summary>
-        public ModelPath GetWorksharingCentralModelPath() => null;
+        /// <summary>Path of the central model of a workshared document (null when not workshared).</summary>
+        public ModelPath CentralModelPath { get; set; }
+
+        public ModelPath GetWorksharingCentralModelPath() => CentralModelPath;
 
         public Element GetElement(ElementId id)
         {

@@ -43,7 +43,7 @@ namespace Autodesk.Revit.DB
         public ModelPath(string userVisiblePath) { UserVisiblePath = userVisiblePath; }
         internal string UserVisiblePath { get; }
         public bool ServerPath { get; set; }
-        public bool CentralServerPath { get; set; }
+        public string CentralServerPath { get; set; }
     }
 
     public static class ModelPathUtils

@@ -15,7 +15,7 @@ namespace BrarivoPlPlacer.Extensions
         {
             // The name comparison uses the given comparison rule; any number of matches, including
             // none, may be returned.
-            return MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<T>(document).Where(item => item.Name.Equals(strName, stringComparison));
+            return KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<T>(document).Where(item => item.Name.Equals(strName, stringComparison));
         }
 
     }

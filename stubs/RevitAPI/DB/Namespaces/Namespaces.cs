@@ -13,3 +13,10 @@ namespace Autodesk.Revit.DB.Architecture
     {
     }
 }
+
+namespace Autodesk.Revit.DB.Visual
+{
+    public class Asset
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using Autodesk.Revit.DB;
+
+namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+{
+    /// <summary>
+    /// Family queries (the same reading as PlPlacer's FamilyReferenceManager.GetHostingBehavior).
+    /// </summary>
+    public static class GALDIDEMFFCHHLAAPLOHPIFCPNHPPOACDNIL
+    {
+        /// <summary>
+        /// The family's hosting behaviour; null when the family has no such integer parameter,
+        /// which tells "unknown" apart from None.
+        /// </summary>
+        public static FamilyHostingBehavior? LPPDLEEHEEJPBOJANACLLHBCPHJEMGEBKBMC(Family family)
+        {
+            Parameter parameter = family.get_Parameter(BuiltInParameter.FAMILY_HOSTING_BEHAVIOR);
+            if (parameter != null && parameter.StorageType == StorageType.Integer)
+            {
+                return (FamilyHostingBehavior)parameter.AsInteger();
+            }
+            return null;
+        }
+    }
+}
