@@ -9,7 +9,7 @@ using System.Linq;
 /// </summary>
 internal class BrowserAuthorizer : IBrowserAuthorizer
 {
-    private readonly Tokens.AccessTokenStore tokenStore;
+    private readonly PlPlacer.Authentication.IAccessTokenSource tokenStore;
     /// <summary>
     /// Maps each attached browser to whether its next navigation is the reissued one that already
     /// carries the header.
@@ -17,7 +17,7 @@ internal class BrowserAuthorizer : IBrowserAuthorizer
     private readonly System.Collections.Generic.IDictionary<System.Windows.Forms.WebBrowser, bool> headerAdded;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal BrowserAuthorizer(Tokens.AccessTokenStore a)
+    internal BrowserAuthorizer(PlPlacer.Authentication.IAccessTokenSource a)
     {
         Protection.Runtime.Initialize();
         headerAdded = new System.Collections.Generic.Dictionary<System.Windows.Forms.WebBrowser, bool>();

@@ -1,0 +1,10 @@
+namespace JCHNEBKEFLLDKHPCPNEBMIBCCNKOIDIMOLNK
+{
+    /// <summary>
+    /// The converter type named on IRawLayout; no member of it is called by the code in the tree
+    /// yet.
+    /// </summary>
+    public class HBIKDCOICLCPHIPAPMCCEFFKEBGLLGABCBKO
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE
+{
+    /// <summary>
+    /// The model ConflictResponseHandler tells when the service answers 409 Conflict.
+    /// </summary>
+    internal interface DNNCIDPMHJIECHIPMEGEGDOJCLPOJLHONKKN
+    {
+        void MNKIDMGJKLIABDGFMEIMGCFCOKCLOLINFJDN();
+    }
+}

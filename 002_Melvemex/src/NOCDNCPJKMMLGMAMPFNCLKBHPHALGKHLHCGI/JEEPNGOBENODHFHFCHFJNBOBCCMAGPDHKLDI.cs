@@ -1,0 +1,10 @@
+namespace NOCDNCPJKMMLGMAMPFNCLKBHPHALGKHLHCGI
+{
+	/// <summary>
+	/// The notification a NotificationEventHandler receives; no member of it is read by the code
+	/// in the tree yet.
+	/// </summary>
+	public class JEEPNGOBENODHFHFCHFJNBOBCCMAGPDHKLDI : System.EventArgs
+	{
+	}
+}
