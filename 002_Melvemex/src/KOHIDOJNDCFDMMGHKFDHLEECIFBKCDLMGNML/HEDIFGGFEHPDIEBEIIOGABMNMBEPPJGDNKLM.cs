@@ -28,7 +28,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         {
             // Passes the stored link ids and distance so the base search is limited to one linked
             // instance and a range around the point.
-            return GNECLANBBLCIIGCPBBGELLIEPGLKNMOKEHFM(this.linkDocumentId, this.linkElementId, point, this.maxDistance);
+            return GetHostsNearPoint(this.linkDocumentId, this.linkElementId, point, this.maxDistance);
         }
 
         // Define the element quick filter class to filter wall family in the link documents.
@@ -48,7 +48,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             // Only the distance of the first item's first entry is tested, so each candidate must
             // have at least one entry or First throws. The result is null when none is closer than
             // the limit; a distance equal to the limit fails the test.
-            return base.FindHostProjections(point).FirstOrDefault((HostProjection<Wall> item) => item.AJANGPAHJKPANIGPBBJBJLGDMODBNPCDCJJM().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < maxDistanceFeet);
+            return base.FindHostProjections(point).FirstOrDefault((HostProjection<Wall> item) => item.GetFaceProjections().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < maxDistanceFeet);
         }
     }
 }

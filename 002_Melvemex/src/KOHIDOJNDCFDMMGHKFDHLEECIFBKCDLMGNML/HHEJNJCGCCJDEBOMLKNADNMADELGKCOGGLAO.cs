@@ -9,6 +9,8 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
         private IntersectionResult projection;
 
+        private RevitLinkInstance linkInstance;
+
         public void BDGJICMLHNKALNLGABBJOCMMINDGMPNMOODI(Face value)
         {
             face = value;
@@ -20,5 +22,11 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         }
 
         public IntersectionResult HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG() => projection;
+
+        /// <summary>The link instance whose document the face belongs to (the projection is in its coordinates).</summary>
+        public void ELHNEGHICANDKBAIJLPEIAFKFJDNBLNGALIL(RevitLinkInstance value)
+        {
+            linkInstance = value;
+        }
     }
 }

@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
-	public class TagsOfTypeInView : IIHHMHNBMEBFGPGIMENCEMAHPNEAGPMKNPLN
+	public class TagsOfTypeInView : ElementTagIndex
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TagsOfTypeInView(Document document, View view, ElementId tagTypeId)
@@ -16,7 +16,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 			FilterNumericRuleEvaluator evaluator = new FilterNumericEquals();
 			ElementParameterFilter typeFilter = new ElementParameterFilter(new FilterElementIdRule(typeIdProvider, evaluator, tagTypeId));
 			FilteredElementCollector filteredElementCollector = tagCollector.WherePasses(typeFilter);
-			MIJIMKOONHJDAPPPIFNIMLPBNAMLCFKEGOJB(filteredElementCollector, new IIHHMHNBMEBFGPGIMENCEMAHPNEAGPMKNPLN.GAHJBDAKCKEPGODPPADPICDPIFFAGOODDMGK());
+			Build(filteredElementCollector, new ElementTagIndex.IndependentTagHostResolver());
 		}
 	}
 }

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using LanguageContracts;
+using TextEntry = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ;
 
 namespace Localization {
 
@@ -35,14 +37,14 @@ namespace Localization {
         public static string LanguageCode {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get {
-                return CurrentLanguage.LanguageCode;
+                return CurrentLanguage.CurrentLanguage;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 // This changes the code on the current language object itself. If no language has
                 // been set, that object is the shared default, so the change stays in effect after
                 // a later SetLanguage(null).
-                CurrentLanguage.LanguageCode = value;
+                CurrentLanguage.CurrentLanguage = value;
             }
         }
 
@@ -76,19 +78,19 @@ namespace Localization {
             // members are marked NoInlining. If a member were inlined, the reported caller would
             // shift by one frame and the wrong module's texts would be used.
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetTextId(key);
+            return CurrentLanguage.GetLanguageId(key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static TextEntry GetEntry(string key) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetEntry(key);
+            return CurrentLanguage.GetLanguage(key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TryGetTextId(string key, ref int id) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.TryGetTextId(key, ref id);
+            return CurrentLanguage.TryGetLanguageId(key, ref id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,7 +98,7 @@ namespace Localization {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
             // The plain GetText overloads always pass true for the option. The LookupText
             // overloads let the caller choose it.
-            return CurrentLanguage.LookupText(id, true);
+            return CurrentLanguage.LocalizeIdentifier(id, true);
         }
 
         /// <summary>
@@ -106,159 +108,159 @@ namespace Localization {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetText(int id, params object[] parameters) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, true, parameters);
+            return CurrentLanguage.LocalizeIdentifier(id, true, parameters);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetText(int id, object arg1) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, true, arg1);
+            return CurrentLanguage.LocalizeIdentifier(id, true, arg1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetText(int id, object arg1, object arg2) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, true, arg1, arg2);
+            return CurrentLanguage.LocalizeIdentifier(id, true, arg1, arg2);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetText(int id, object arg1, object arg2, object arg3) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, true, arg1, arg2, arg3);
+            return CurrentLanguage.LocalizeIdentifier(id, true, arg1, arg2, arg3);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetText(int id, object arg1, object arg2, object arg3, object arg4) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, true, arg1, arg2, arg3, arg4);
+            return CurrentLanguage.LocalizeIdentifier(id, true, arg1, arg2, arg3, arg4);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetText(int id, object arg1, object arg2, object arg3, object arg4,
             object arg5) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, true, arg1, arg2, arg3, arg4, arg5);
+            return CurrentLanguage.LocalizeIdentifier(id, true, arg1, arg2, arg3, arg4, arg5);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TryGetText(int id, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.TryGetText(id, ref text);
+            return CurrentLanguage.LocalizeIdentifier(id, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TryGetText(int id, bool option, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.TryGetText(id, option, ref text);
+            return CurrentLanguage.LocalizeIdentifier(id, option, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TranslateKey(string key, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.TranslateKey(key, ref text);
+            return CurrentLanguage.LocalizeText(key, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool TranslateKey(string key, bool option, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.TranslateKey(key, option, ref text);
+            return CurrentLanguage.LocalizeText(key, option, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string TranslateKey(string key) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.TranslateKey(key);
+            return CurrentLanguage.LocalizeText(key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetModuleText(string module, int id, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleText(module, id, ref text);
+            return CurrentLanguage.Localize(module, id, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetModuleText(string module, int id, bool option, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleText(module, id, option, ref text);
+            return CurrentLanguage.Localize(module, id, option, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetModuleText(string module, int id) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleText(module, id);
+            return CurrentLanguage.Localize(module, id);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetModuleText(string module, int id, params object[] parameters) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleText(module, id, parameters);
+            return CurrentLanguage.Localize(module, id, parameters);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetModuleTextWithOption(string module, int id, bool option) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleTextWithOption(module, id, option);
+            return CurrentLanguage.LocalizeIdentifierWithParameters(module, id, option);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetModuleTextWithOption(string module, int id, bool option, params object[] parameters) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleTextWithOption(module, id, option, parameters);
+            return CurrentLanguage.LocalizeIdentifierWithParameters(module, id, option, parameters);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetModuleTextByKey(string module, string key, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleTextByKey(module, key, ref text);
+            return CurrentLanguage.LocalizeText(module, key, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool GetModuleTextByKey(string module, string key, bool option, ref string text) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleTextByKey(module, key, option, ref text);
+            return CurrentLanguage.LocalizeText(module, key, option, ref text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetModuleTextByKey(string module, string key) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleTextByKey(module, key);
+            return CurrentLanguage.LocalizeText(module, key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetModuleTextByKeyWithOption(string module, string key, bool option) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.GetModuleTextByKeyWithOption(module, key, option);
+            return CurrentLanguage.LocalizeTextSafe(module, key, option);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string LookupText(int id, bool option) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, option);
+            return CurrentLanguage.LocalizeIdentifier(id, option);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string LookupText(int id, bool option, object arg1) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, option, arg1);
+            return CurrentLanguage.LocalizeIdentifier(id, option, arg1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string LookupText(int id, bool option, object arg1, object arg2) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, option, arg1, arg2);
+            return CurrentLanguage.LocalizeIdentifier(id, option, arg1, arg2);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string LookupText(int id, bool option, object arg1, object arg2, object arg3) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, option, arg1, arg2, arg3);
+            return CurrentLanguage.LocalizeIdentifier(id, option, arg1, arg2, arg3);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string LookupText(int id, bool option, object arg1, object arg2, object arg3,
             object arg4) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, option, arg1, arg2, arg3, arg4);
+            return CurrentLanguage.LocalizeIdentifier(id, option, arg1, arg2, arg3, arg4);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -266,7 +268,7 @@ namespace Localization {
             object
                 arg5) {
             CallingSource = ResolveSource (Assembly.GetCallingAssembly ()); 
-            return CurrentLanguage.LookupText(id, option, arg1, arg2, arg3, arg4, arg5);
+            return CurrentLanguage.LocalizeIdentifier(id, option, arg1, arg2, arg3, arg4, arg5);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

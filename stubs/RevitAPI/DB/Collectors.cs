@@ -64,6 +64,21 @@ namespace Autodesk.Revit.DB
         protected override bool Matches(Element element) => element is ElementType;
     }
 
+    /// <summary>Passes elements whose level is the given level.</summary>
+    public class ElementLevelFilter : ElementFilter
+    {
+        private readonly ElementId levelId;
+
+        public ElementLevelFilter(ElementId levelId) : this(levelId, false) { }
+
+        public ElementLevelFilter(ElementId levelId, bool inverted) : base(inverted)
+        {
+            this.levelId = levelId;
+        }
+
+        protected override bool Matches(Element element) => levelId.Equals(element.LevelId);
+    }
+
     public abstract class ElementLogicalFilter : ElementFilter
     {
         private readonly List<ElementFilter> filters;

@@ -83,6 +83,13 @@ namespace Autodesk.Revit.DB
             entities[entity.Schema.GUID] = entity;
         }
 
+        internal bool HasEntity(Guid schemaGuid) => entities.ContainsKey(schemaGuid);
+
+        /// <summary>The element's geometry as set; the options are not used by the stand-in.</summary>
+        public GeometryElement Geometry { get; set; }
+
+        public GeometryElement get_Geometry(Options options) => Geometry;
+
         public Parameter get_Parameter(BuiltInParameter parameterId) =>
             parameters.Cast<Parameter>().FirstOrDefault(p => p.Id.IntegerValue == (int)parameterId);
 

@@ -25,6 +25,9 @@ namespace Autodesk.Revit.DB
         public abstract Transform ComputeDerivatives(UV point);
 
         public abstract XYZ ComputeNormal(UV point);
+
+        /// <summary>Projection of the point onto the face, or null when it falls outside the face.</summary>
+        public abstract IntersectionResult Project(XYZ point);
     }
 
     public class PlanarFace : Face
@@ -45,6 +48,16 @@ namespace Autodesk.Revit.DB
         }
 
         public override XYZ ComputeNormal(UV point) => FaceNormal;
+
+        /// <summary>Foot of the perpendicular from the point (the stand-in's planar face is unbounded).</summary>
+        public override IntersectionResult Project(XYZ point)
+        {
+            XYZ offset = point - Origin;
+            double u = offset.DotProduct(XVector) / XVector.DotProduct(XVector);
+            double v = offset.DotProduct(YVector) / YVector.DotProduct(YVector);
+            XYZ foot = Origin + XVector * u + YVector * v;
+            return new IntersectionResult { XYZPoint = foot, UVPoint = new UV(u, v), Distance = point.DistanceTo(foot) };
+        }
     }
 
     public class Instance : Element
@@ -55,6 +68,12 @@ namespace Autodesk.Revit.DB
         public Transform Transform { get; set; } = Transform.Identity;
 
         public Transform GetTransform() => Transform;
+    }
+
+    public class RevitLinkType : ElementType
+    {
+        public RevitLinkType() { }
+        public RevitLinkType(Document document) : base(document) { }
     }
 
     public class RevitLinkInstance : Instance

@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using LanguageStrings;
 using LanguageContracts;
 using LanguageServices;
+using LanguageInfo = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ;
 
 namespace Melvemex.LanguageSystem
 {

@@ -110,4 +110,19 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             return values.TryGetValue(fieldName, out value) ? (FieldType)value : default(FieldType);
         }
     }
+
+    /// <summary>Passes elements that carry an entity of the schema with the given GUID.</summary>
+    public class ExtensibleStorageFilter : ElementQuickFilter
+    {
+        private readonly Guid schemaGuid;
+
+        public ExtensibleStorageFilter(Guid schemaGuid) : this(schemaGuid, false) { }
+
+        public ExtensibleStorageFilter(Guid schemaGuid, bool inverted) : base(inverted)
+        {
+            this.schemaGuid = schemaGuid;
+        }
+
+        protected override bool Matches(Element element) => element.HasEntity(schemaGuid);
+    }
 }
