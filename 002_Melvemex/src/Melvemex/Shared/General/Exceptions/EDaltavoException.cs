@@ -279,6 +279,19 @@ namespace Melvemex.Shared.General.Exceptions
             DetermineCallerDetails();
         }
 
+        /// <summary>Wraps a caught exception as InnerException (Managers/WorksharingManager).</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EDaltavoException(Exception innerException, int iErrorCode, params object[] parameterList)
+            : base(null, innerException)
+        {
+            _parameterList = parameterList;
+            _iErrorCode = iErrorCode;
+            _iErrorSeverity = (int)XSeverity.XERROR;
+            _iILOffSet = 0;
+            Serialize();
+            DetermineCallerDetails();
+        }
+
         /// <summary>
         /// Leaves _parameterList null, so the message contains only the code and the severity
         /// parts.
