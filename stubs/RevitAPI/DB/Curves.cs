@@ -1,5 +1,5 @@
 // Plain stand-in for the Revit API (Revit can't be had here): Curve and Line.
-// Line evaluation, projection and transformation written from first principles.
+// Line evaluation, projection, line-line intersection and transformation written from first principles.
 using System;
 
 namespace Autodesk.Revit.DB
@@ -23,6 +23,50 @@ namespace Autodesk.Revit.DB
         public abstract IntersectionResult Project(XYZ point);
 
         public double Distance(XYZ point) => Project(point).Distance;
+
+        /// <summary>
+        /// Lines only: one result where the lines meet at a point (Overlap); collinear lines that
+        /// share a stretch give Overlap with no results; otherwise Disjoint.
+        /// </summary>
+        public SetComparisonResult Intersect(Curve curve, out IntersectionResultArray resultArray)
+        {
+            resultArray = null;
+            Line a = this as Line;
+            Line b = curve as Line;
+            if (a == null || b == null)
+            {
+                throw new NotSupportedException("The stand-in intersects lines only.");
+            }
+            const double tol = 1.0e-9;
+            XYZ w0 = a.Origin - b.Origin;
+            double cos = a.Direction.DotProduct(b.Direction);
+            double denom = 1 - cos * cos;
+            if (denom < tol)
+            {
+                // Parallel: only collinear lines whose parameter ranges meet overlap.
+                XYZ offset = b.Origin - a.Origin;
+                if ((offset - a.Direction * offset.DotProduct(a.Direction)).GetLength() > tol)
+                {
+                    return SetComparisonResult.Disjoint;
+                }
+                double p0 = (b.Origin - a.Origin).DotProduct(a.Direction);
+                double p1 = p0 + cos * b.Length;
+                double lo = Math.Min(p0, p1), hi = Math.Max(p0, p1);
+                return hi >= -tol && lo <= a.Length + tol ? SetComparisonResult.Overlap : SetComparisonResult.Disjoint;
+            }
+            double d = a.Direction.DotProduct(w0);
+            double e = b.Direction.DotProduct(w0);
+            double s = (cos * e - d) / denom;
+            double t = (e - cos * d) / denom;
+            XYZ pa = a.Evaluate(s, false);
+            if (pa.DistanceTo(b.Evaluate(t, false)) > 1.0e-6 || s < -tol || s > a.Length + tol || t < -tol || t > b.Length + tol)
+            {
+                return SetComparisonResult.Disjoint;
+            }
+            resultArray = new IntersectionResultArray();
+            resultArray.Append(new IntersectionResult { XYZPoint = pa, Parameter = s });
+            return SetComparisonResult.Overlap;
+        }
 
         /// <summary>
         /// Point (Origin), first derivative (BasisX), second derivative (BasisY) and their cross

@@ -145,15 +145,44 @@ namespace Autodesk.Revit.DB
 
     public class Location
     {
+        /// <summary>Moves the element by <paramref name="translation"/>; false when it has no point or curve.</summary>
+        public virtual bool Move(XYZ translation) => false;
+
+        /// <summary>Rotates the element about <paramref name="axis"/>; false when it has no point or curve.</summary>
+        public virtual bool Rotate(Line axis, double angle) => false;
     }
 
     public class LocationPoint : Location
     {
         public XYZ Point { get; set; }
+
+        public override bool Move(XYZ translation)
+        {
+            Point = Point + translation;
+            return true;
+        }
+
+        public override bool Rotate(Line axis, double angle)
+        {
+            Point = Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin).OfPoint(Point);
+            return true;
+        }
     }
 
     public class LocationCurve : Location
     {
         public Curve Curve { get; set; }
+
+        public override bool Move(XYZ translation)
+        {
+            Curve = Curve.CreateTransformed(Transform.CreateTranslation(translation));
+            return true;
+        }
+
+        public override bool Rotate(Line axis, double angle)
+        {
+            Curve = Curve.CreateTransformed(Transform.CreateRotationAtPoint(axis.Direction, angle, axis.Origin));
+            return true;
+        }
     }
 }

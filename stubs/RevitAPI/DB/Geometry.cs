@@ -1,5 +1,5 @@
 // Plain stand-in for the Revit API (Revit can't be had here): geometry base types, Plane and
-// IntersectionResult. Plane arithmetic written from first principles.
+// IntersectionResult(Array). Plane arithmetic written from first principles.
 using System;
 
 namespace Autodesk.Revit.DB
@@ -47,5 +47,22 @@ namespace Autodesk.Revit.DB
         public UV UVPoint { get; set; }
         public double Parameter { get; set; }
         public double Distance { get; set; }
+    }
+
+    public class IntersectionResultArray
+    {
+        private readonly System.Collections.Generic.List<IntersectionResult> results = new System.Collections.Generic.List<IntersectionResult>();
+
+        public int Size => results.Count;
+
+        public IntersectionResult get_Item(int index) => results[index];
+
+        public void Append(IntersectionResult result) => results.Add(result);
+    }
+
+    public enum SetComparisonResult
+    {
+        Overlap,
+        Disjoint,
     }
 }
