@@ -20,6 +20,11 @@ namespace Autodesk.Revit.UI
     public class UIControlledApplication
     {
         public ControlledApplication ControlledApplication { get; set; }
+
+        public event System.EventHandler<Autodesk.Revit.UI.Events.ViewActivatedEventArgs> ViewActivated;
+
+        /// <summary>Raises ViewActivated as Revit does when the user activates a view.</summary>
+        public void RaiseViewActivated(Autodesk.Revit.UI.Events.ViewActivatedEventArgs args) => ViewActivated?.Invoke(this, args);
     }
 
     public interface IExternalCommand
@@ -37,5 +42,14 @@ namespace Autodesk.Revit.UI
     {
         void Execute(UIApplication app);
         string GetName();
+    }
+}
+
+namespace Autodesk.Revit.UI.Events
+{
+    public class ViewActivatedEventArgs : System.EventArgs
+    {
+        public Document Document { get; set; }
+        public View CurrentActiveView { get; set; }
     }
 }

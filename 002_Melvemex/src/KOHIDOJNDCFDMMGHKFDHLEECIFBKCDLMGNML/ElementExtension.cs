@@ -31,7 +31,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 			}
 			// Ids that ElementIdHelper rejects are reported as null instead of returned.
 			ElementId elementId = new ElementId(iModelPart.Id.InternalId);
-			if (ElementIdHelper.IsInvalid(elementId))
+			if (ALDLXMLSystem.ALR.ALElementId.IsInvalid(elementId))
 			{
 				return null;
 			}

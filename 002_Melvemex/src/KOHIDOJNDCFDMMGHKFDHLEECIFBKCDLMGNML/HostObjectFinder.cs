@@ -28,7 +28,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
         protected IEnumerable<THost> GetHostsOnGenerationLevel()
         {
-            ElementId levelId = IGINGMMNJNGFONHCKJALEHLGIPCIMANDLLLN.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().NAHOGHILNMCPKHKMNAHEPBEOBEJMGDOOINDJ(GetDocument()).GenLevel.Id;
+            ElementId levelId = PlPlacer.ViewHistoryTracker.Instance.GetLastSupportedView(GetDocument()).GenLevel.Id;
             return GetHostsOnLevel(levelId);
         }
 

@@ -582,8 +582,8 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
         public Melvemex.Shared.General.BL.ComparerSystem.ResultLink CompareExtendedData(DB.Element elem1, DB.Element elem2)
         {
-            Melvemex.MiriNor.Shared.Revit.BL.General.ExtendedData extData1 = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.KHGGHBLCHICONIBOCKEHNJJEOJNKGPBMMODB(elem1);
-            Melvemex.MiriNor.Shared.Revit.BL.General.ExtendedData extData2 = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.KHGGHBLCHICONIBOCKEHNJJEOJNKGPBMMODB(elem2);
+            Melvemex.MiriNor.Shared.Revit.BL.General.ExtendedData extData1 = new ExtendedDataStorage().GetExtendedData(elem1);
+            Melvemex.MiriNor.Shared.Revit.BL.General.ExtendedData extData2 = new ExtendedDataStorage().GetExtendedData(elem2);
             // Missing extended data on both sides counts as equal. Missing data on one side is a
             // difference.
             if (extData1 == null && extData2 != null)

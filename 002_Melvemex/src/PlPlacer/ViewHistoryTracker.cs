@@ -118,7 +118,7 @@ namespace PlPlacer
         {
             // Searches from the end, so the most recently activated supported view wins; returns
             // null if none.
-            return GetOpenViews(document).LastOrDefault(item => ViewTypeHelper.IsSupported(item.ViewType));
+            return GetOpenViews(document).LastOrDefault(item => TempSolution.ViewTypeExtensions.IsPlanView(item.ViewType));
         }
     }
 }

@@ -10,6 +10,8 @@ using Autodesk.Revit.ApplicationServices;
 
 using Melvemex.MiriNor.Shared.Revit.BL.General;
 using Melvemex.MiriNor.Shared.Revit.BL.Platform;
+using Melvemex.RevitAPI.Platform;
+using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 
 namespace TempSolution
 {
@@ -45,7 +47,7 @@ namespace TempSolution
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetFlag(this TextElementType a, Int32 b, NewTransaction c)
         {
-            HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(a.Document, c, () =>
+            Utilities.TransactionHelper.Execute(a.Document, c, () =>
             {
                 Parameter p = GetFlagParameter(a);
                 GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252104));
@@ -81,7 +83,7 @@ namespace TempSolution
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetLength(this TextElementType a, Double b, NewTransaction c)
         {
-            HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(a.Document, c, () =>
+            Utilities.TransactionHelper.Execute(a.Document, c, () =>
             {
                 Parameter p = GetLengthParameter(a);
                 GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252146));
@@ -115,7 +117,7 @@ namespace TempSolution
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetSize(this TextElementType a, Double b, NewTransaction c)
         {
-            HJOMPHDLOMIMFJIKKPMJPGGABOHIFKIIBNKB.BDCLMLCAOECJAFGDBMKFDMDMDHKBMHNILJDL(a.Document, c, () =>
+            Utilities.TransactionHelper.Execute(a.Document, c, () =>
             {
                 Parameter p = GetSizeParameter(a);
                 GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252192));

@@ -15,6 +15,22 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get; set; }
         public string VersionName { get; set; }
         public string VersionBuild { get; set; }
+
+        /// <summary>The documents open in this session.</summary>
+        public Autodesk.Revit.DB.DocumentSet Documents { get; } = new Autodesk.Revit.DB.DocumentSet();
+
+        /// <summary>Path of the shared-parameter file in use.</summary>
+        public string SharedParametersFilename { get; set; }
+
+        /// <summary>The shared-parameter file named by SharedParametersFilename; null when none is set or the file doesn't exist.</summary>
+        public Autodesk.Revit.DB.DefinitionFile OpenSharedParameterFile()
+        {
+            if (string.IsNullOrEmpty(SharedParametersFilename) || !System.IO.File.Exists(SharedParametersFilename))
+            {
+                return null;
+            }
+            return new Autodesk.Revit.DB.DefinitionFile { Filename = SharedParametersFilename };
+        }
     }
 
     public class ControlledApplication
@@ -22,5 +38,14 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get; set; }
         public string VersionName { get; set; }
         public string VersionBuild { get; set; }
+
+        public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentClosedEventArgs> DocumentClosed;
+        public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs> DocumentSavedAs;
+
+        /// <summary>Raises DocumentClosed as Revit does when a document is closed (sender: the session's application).</summary>
+        public void RaiseDocumentClosed(Application sender, Autodesk.Revit.DB.Events.DocumentClosedEventArgs args) => DocumentClosed?.Invoke(sender, args);
+
+        /// <summary>Raises DocumentSavedAs as Revit does after a save-as (sender: the session's application).</summary>
+        public void RaiseDocumentSavedAs(Application sender, Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs args) => DocumentSavedAs?.Invoke(sender, args);
     }
 }

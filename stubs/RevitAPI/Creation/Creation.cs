@@ -7,6 +7,12 @@ namespace Autodesk.Revit.Creation
             new Autodesk.Revit.DB.CurveLoopsProfile { Profile = profile };
     }
 
+    /// <summary>The project document's factory; it makes what a family factory makes, on its document.</summary>
+    public class Document : FamilyItemFactory
+    {
+        public Document(Autodesk.Revit.DB.Document document) : base(document) { }
+    }
+
     public class FamilyItemFactory
     {
         private readonly Autodesk.Revit.DB.Document document;

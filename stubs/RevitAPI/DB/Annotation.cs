@@ -41,7 +41,13 @@ namespace Autodesk.Revit.DB
         Bottom = 2
     }
 
-    public class TextNoteType : ElementType
+    public class TextElementType : ElementType
+    {
+        public TextElementType() { }
+        public TextElementType(Document document) : base(document) { }
+    }
+
+    public class TextNoteType : TextElementType
     {
         public TextNoteType() { }
         public TextNoteType(Document document) : base(document) { }

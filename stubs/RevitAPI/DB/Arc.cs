@@ -74,6 +74,8 @@ namespace Autodesk.Revit.DB
         public XYZ YDirection { get; }
 
         public override bool IsBound => true;
+        public override bool IsCyclic => true;
+        public override double Period => 2 * Math.PI;
         public override double Length => Radius * (endAngle - startAngle);
 
         public override XYZ GetEndPoint(int index)

@@ -8,6 +8,9 @@ namespace Autodesk.Revit.DB
     {
         public abstract bool IsBound { get; }
         public virtual bool IsCyclic => false;
+
+        /// <summary>The parameter period of a cyclic curve.</summary>
+        public virtual double Period => throw new Autodesk.Revit.Exceptions.InvalidOperationException("The curve is not cyclic.");
         public abstract double Length { get; }
         public virtual double ApproximateLength => Length;
 

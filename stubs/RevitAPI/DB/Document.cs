@@ -10,6 +10,8 @@ namespace Autodesk.Revit.DB
         private int nextId = 100000;
 
         public string Title { get; set; }
+        /// <summary>True for a document opened detached from its central model.</summary>
+        public bool IsDetached { get; set; }
         public string PathName { get; set; } = string.Empty;
         public bool IsFamilyDocument { get; set; }
         public FamilyManager FamilyManager { get; set; }
@@ -20,6 +22,8 @@ namespace Autodesk.Revit.DB
         public ProjectInfo ProjectInformation { get; set; }
         public View ActiveView { get; set; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
+        private Autodesk.Revit.Creation.Document create;
+        public Autodesk.Revit.Creation.Document Create => create ?? (create = new Autodesk.Revit.Creation.Document(this));
 
         /// <summary>True while a transaction is open on the document.</summary>
         public bool IsModifiable => OpenTransaction != null;
@@ -108,5 +112,27 @@ namespace Autodesk.Revit.DB
     {
         public ProjectInfo() { }
         public ProjectInfo(Document document) : base(document) { }
+    }
+}
+
+namespace Autodesk.Revit.DB
+{
+    /// <summary>The documents of a session; enumerates what was inserted.</summary>
+    public class DocumentSet : System.Collections.IEnumerable
+    {
+        private readonly List<Document> documents = new List<Document>();
+
+        public bool Insert(Document document)
+        {
+            if (documents.Contains(document)) return false;
+            documents.Add(document);
+            return true;
+        }
+
+        public bool Erase(Document document) => documents.Remove(document);
+
+        public int Size => documents.Count;
+
+        public System.Collections.IEnumerator GetEnumerator() => documents.GetEnumerator();
     }
 }

@@ -141,6 +141,7 @@ namespace Autodesk.Revit.DB
         public ElementId Id { get; set; }
         public string Name { get; set; }
         public Category Parent { get; set; }
+        public Color LineColor { get; set; } = new Color(0, 0, 0);
     }
 
     public class Location

@@ -12,6 +12,9 @@ namespace Autodesk.Revit.DB
         public ElementId ElementId { get; }
         public ElementId LinkedElementId { get; private set; } = ElementId.InvalidElementId;
 
+        /// <summary>Where the reference was hit, in model coordinates; null unless set (as for a picked reference).</summary>
+        public XYZ GlobalPoint { get; set; }
+
         /// <summary>A reference to the same thing seen through the link instance.</summary>
         public Reference CreateLinkReference(RevitLinkInstance revitLinkInstance) =>
             new Reference(revitLinkInstance) { LinkedElementId = ElementId };
@@ -20,6 +23,7 @@ namespace Autodesk.Revit.DB
     public abstract class Face : GeometryObject
     {
         public Reference Reference { get; set; }
+        public double Area { get; set; }
 
         /// <summary>Point and first derivatives (BasisX, BasisY) at the surface point, with the normal as BasisZ.</summary>
         public abstract Transform ComputeDerivatives(UV point);

@@ -270,5 +270,11 @@ namespace Autodesk.Revit.DB
 
     public class FamilySizeTableErrorInfo
     {
+        public FamilySizeTableErrorType FamilySizeTableErrorType { get; set; }
+    }
+
+    public enum FamilySizeTableErrorType
+    {
+        Undefined = 0
     }
 }

@@ -15,5 +15,6 @@ namespace Autodesk.Revit.DB
 
         public ConnectorManager ConnectorManager { get; }
         public double Diameter { get; set; }
+        public Level ReferenceLevel { get; set; }
     }
 }

@@ -1,6 +1,10 @@
 // Plain stand-in for the Revit API (Revit can't be had here): Autodesk.Revit.DB.Plumbing.
 namespace Autodesk.Revit.DB.Plumbing
 {
+    public class FlexPipe : MEPCurve
+    {
+    }
+
     public enum PipeSystemType
     {
         UndefinedSystemType = 0,

@@ -4,12 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Diagnostics;
 using Autodesk.Revit.DB;
-using Checks;
+using Guard = DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard;
 using Protection;
 using Melvemex.Autorouting.TL;
 using Melvemex.MepSchema.Enums;
 using Melvemex.RevitAPI.Platform;
-using UnitConversion;
+using UnitConverter = BrarivoPlPlacer.CoreExtensions.RevitUnitConverter;
 
 namespace Melvemex.Placer.Revit.Business
 {
@@ -96,7 +96,7 @@ namespace Melvemex.Placer.Revit.Business
             object                                  value
         )
         {
-            var parameterType = parameter.GetDefinition().ParameterType;
+            var parameterType = (ParameterType)parameter.GetDefinition().ParameterType;
             switch (parameter.GetStorageType())
             {
                 case StorageType.Integer:
@@ -280,7 +280,7 @@ namespace Melvemex.Placer.Revit.Business
                     var color = ParseColor(colorName);
                     // The colour is applied through the platform-specific implementation for the
                     // running application.
-                    IMaterial materialExtensionImplementation = PlatformClassLoader<IMaterial>.GetInstance(parameter.GetDocument().Application);
+                    IMaterial materialExtensionImplementation = Melvemex.MiriNor.Shared.Revit.BL.Platform.PlatformClassLoader<IMaterial>.LoadImplementor(parameter.GetDocument().Application);
                     materialExtensionImplementation.SetColor(newMaterial, color);
                     parameter.Set(newMaterial.Id);
                 }
