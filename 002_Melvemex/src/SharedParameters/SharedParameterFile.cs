@@ -25,7 +25,7 @@ namespace SharedParameters
         {
             // Recreates the file if it was never written or was deleted, so callers always receive
             // an existing file.
-            if (file == null || !file.Exists)
+            if (file == null || !System.IO.File.Exists(file.FullName))
             {
                 file = CreateFile();
             }

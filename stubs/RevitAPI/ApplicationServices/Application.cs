@@ -18,19 +18,6 @@ namespace Autodesk.Revit.ApplicationServices
 
         /// <summary>The documents open in this session.</summary>
         public Autodesk.Revit.DB.DocumentSet Documents { get; } = new Autodesk.Revit.DB.DocumentSet();
-
-        /// <summary>Path of the shared-parameter file in use.</summary>
-        public string SharedParametersFilename { get; set; }
-
-        /// <summary>The shared-parameter file named by SharedParametersFilename; null when none is set or the file doesn't exist.</summary>
-        public Autodesk.Revit.DB.DefinitionFile OpenSharedParameterFile()
-        {
-            if (string.IsNullOrEmpty(SharedParametersFilename) || !System.IO.File.Exists(SharedParametersFilename))
-            {
-                return null;
-            }
-            return new Autodesk.Revit.DB.DefinitionFile { Filename = SharedParametersFilename };
-        }
     }
 
     public class ControlledApplication

@@ -38,6 +38,12 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General.Properties
             }
         }
 
+        /// <summary>The text of the shared-parameter file the add-in writes out (Resources.resx).</summary>
+        internal static string SharedParameterFileContent()
+        {
+            return ResourceManager.GetString(@"SharedParameterFileContent", resourceCulture);
+        }
+
         internal static string CreateIfc2x3FamilyInstance
         {
             get
