@@ -7,6 +7,11 @@ namespace Autodesk.Revit.UI
     {
         public UIDocument ActiveUIDocument { get; set; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; set; }
+
+        public event System.EventHandler<Autodesk.Revit.UI.Events.IdlingEventArgs> Idling;
+
+        /// <summary>Raises Idling as Revit does when it has nothing else to do.</summary>
+        public void RaiseIdling(Autodesk.Revit.UI.Events.IdlingEventArgs args) => Idling?.Invoke(this, args);
     }
 
     public class UIDocument
@@ -18,5 +23,21 @@ namespace Autodesk.Revit.UI
 
         public Document Document { get; }
         public Autodesk.Revit.UI.Selection.Selection Selection { get; } = new Autodesk.Revit.UI.Selection.Selection();
+
+        private readonly System.Collections.Generic.List<UIView> openUIViews = new System.Collections.Generic.List<UIView>();
+
+        /// <summary>The views of this document open in the UI (none unless the stand-in is given some).</summary>
+        public System.Collections.Generic.IList<UIView> GetOpenUIViews() => openUIViews;
+    }
+
+    /// <summary>A view window open in the UI; it keeps the rectangle it was last zoomed to.</summary>
+    public class UIView
+    {
+        private XYZ[] zoomCorners;
+
+        public void ZoomAndCenterRectangle(XYZ viewCorner1, XYZ viewCorner2)
+        {
+            zoomCorners = new[] { viewCorner1, viewCorner2 };
+        }
     }
 }

@@ -16,4 +16,11 @@ namespace Autodesk.Revit.UI.Selection
             ids = new List<ElementId>(elementIds);
         }
     }
+
+    /// <summary>The box the user dragged: its two corners as picked (not sorted).</summary>
+    public class PickedBox
+    {
+        public XYZ Min { get; set; }
+        public XYZ Max { get; set; }
+    }
 }

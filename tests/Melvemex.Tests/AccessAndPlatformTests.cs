@@ -62,5 +62,21 @@ namespace Melvemex.Tests
             Assert.True(File.Exists(parameterFile.GetFile().FullName));
             parameterFile.Cleanup();
         }
+
+        [Fact]
+        public void SwitcherPointsRevitAtTheGeneratedFileOnceAndRestoresThePreviousOne()
+        {
+            var app = new Autodesk.Revit.ApplicationServices.Application { SharedParametersFilename = "user.txt" };
+            var switcher = new KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.SharedParameterFileSwitcher(app);
+            switcher.SetDaltavoSharedParameterFile();
+
+            Assert.Equal(SharedParameters.SharedParameterFile.GetInstance().GetFile().FullName, app.SharedParametersFilename);
+            Assert.NotNull(switcher.DaltavoSharedParameterFile);
+            // a second switch before Dispose is refused, so the saved name can't be overwritten
+            Assert.Throws<Melvemex.Shared.General.Exceptions.EDaltavoException>(() => switcher.SetDaltavoSharedParameterFile());
+
+            switcher.Dispose();
+            Assert.Equal("user.txt", app.SharedParametersFilename);
+        }
     }
 }

@@ -6,9 +6,6 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
     using System.Runtime.CompilerServices;
     using Autodesk.Revit.DB;
     using Melvemex.Autorouting.TL;
-    using Melvemex.IF;
-    using Melvemex.PlPlacer.BL;
-    using Melvemex.PlPlacer.DL.RC.Placer.FittingPlacer;
 
     /// <summary>
     /// Checks that the given elements can be edited before placement in a workshared model.
@@ -44,12 +41,12 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
                 checkedOutElementIds.Add(new ElementId(item));
             }
 
-            FHDAMBPDEBJOMLDPJBJENAKNHKDDNOLMFDAF.BFBBOHNOJOCNOIBBGPFJCNKMMMFBCNKEPCCG optimizationInfo = new FHDAMBPDEBJOMLDPJBJENAKNHKDDNOLMFDAF.BFBBOHNOJOCNOIBBGPFJCNKMMMFBCNKEPCCG();
+            PlPlacer.Worksharing.CheckoutMessages optimizationInfo = new PlPlacer.Worksharing.CheckoutMessages();
             // The option is turned on before the bulk check; its effect lies inside the filter
             // helper.
-            optimizationInfo.DDCMAKBEHICPIIGPHNNNDCOHANIFPHBKEFBC(true);
+            optimizationInfo.ShowOwnerInMessage = true;
 
-            if (m_FilterHelper.POHICICOPBCHAAMCINGAEFLEOEKELMFBHPOP(document, checkedOutElementIds, optimizationInfo))
+            if (m_FilterHelper.CheckoutElements(document, checkedOutElementIds, optimizationInfo))
             {
                 return true;
             }
@@ -59,7 +56,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
             foreach (ElementId elementId in checkedOutElementIds)
             {
                 string error;
-                m_FilterHelper.AGJPCAPHBBBFHAKEMHFENHDJAAOCIFEBOEHP(document, elementId, out error);
+                m_FilterHelper.IsOwnedByOtherUser(document, elementId, out error);
                 if (!string.IsNullOrWhiteSpace(error) && !errors.Contains(error))
                 {
                     errors.Add(error);

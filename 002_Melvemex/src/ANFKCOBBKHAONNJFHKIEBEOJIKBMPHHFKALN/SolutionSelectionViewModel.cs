@@ -24,6 +24,8 @@ namespace ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN
 
 		private string okButtonText;
 
+		private NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD NJKAHPAMJNDMADJGHPDIAOLKEFJOKOAEGNDE;
+
 		public List<DTOSolutionFamilyInfo>				SelectedSolution;
 		private string reasonOfNotSolution;
 
@@ -56,7 +58,7 @@ namespace ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN
 			// A denied node and an accessible node with zero combinations both end here; the list
 			// stays null and the reason text is shown instead, so the window must bind to
 			// BReasonOfNotSolution rather than to list emptiness.
-			if (accessFlag != NodeSolverAccessFlagEnum.Accessible || solution.Solutions.Count == 0)
+			if (accessFlag != NodeSolverAccessFlagEnum.OK || solution.Solutions.Count == 0)
 			{
 				ReasonOfNotSolution = solution.NodeSolverAccessFlag.Reason;
 				BReasonOfNotSolution = true;

@@ -4,6 +4,7 @@ using Melvemex.NodeSolver.TransferLayer.DTO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RevitTransactions;
 
 namespace BrarivoPlPlacer
 {
@@ -181,7 +182,7 @@ namespace BrarivoPlPlacer
             {
                 // From here on endConnector is the neighbour's connector, not the pipe's own, so
                 // the copy can be joined to it later.
-                endConnector = ConnectorTools.GetConnectedConnector(endConnector, ConnectorType.AllModes, false);
+                endConnector = MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB.ConnectorUtils.FindConnectedConnectorOfOtherType(endConnector, ConnectorType.AllModes);
             }
 
             // Both steps run inside one group so the shortening and the copy are undone together
@@ -255,7 +256,7 @@ namespace BrarivoPlPlacer
             try
             {
                 List<Connector> usedConnectors = new List<Connector>();
-                ConnectorManager mepConnectorManager = MepModelStructureTools.GetConnectorManager(mepElement);
+                ConnectorManager mepConnectorManager = MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB.ConnectorUtils.GetConnectorManager(mepElement);
                 if (mepConnectorManager == null || mepConnectorManager.Connectors == null)
                 {
                     return usedConnectors;

@@ -118,7 +118,7 @@ namespace BrarivoPlPlacer
             // The write goes through TransactionRunner against the parameter's own document, so
             // the NewTransaction argument decides how the transaction is handled.
             bool success =
-            TransactionRunner.Run<bool>(parameter.Element.Document, transaction, () => parameter.SetValue(value));
+            global::Utilities.TransactionHelper.Execute<bool>(parameter.Element.Document, transaction, () => parameter.SetValue(value));
             return success;
         }
 

@@ -42,9 +42,9 @@ namespace BrarivoPlPlacer
             if (element is CeilingAndFloor)
             {
                 CeilingAndFloor detailCover = element as CeilingAndFloor;
-                if (CompoundStructureHelper.HasCompoundStructure(detailCover))
+                if (global::PlPlacer.Revit.CeilingAndFloorExtensions.GetStructure(detailCover) != null)
                 {
-                    int detailCoverLayerIndex = CompoundStructureHelper.GetLayerIndex(detailCover, MaterialFunctionAssignment.Finish2);
+                    int detailCoverLayerIndex = global::PlPlacer.Revit.CeilingAndFloorExtensions.FindLayerIndex(detailCover, MaterialFunctionAssignment.Finish2);
                     ReferenceInfo refRohLatInfo = GetReferenceInfo(reference, document);
                     // The parsed element id and unique id must both belong to the element the
                     // reference resolves to; references to other or linked elements fall through
@@ -75,9 +75,9 @@ namespace BrarivoPlPlacer
             if (element is CeilingAndFloor)
             {
                 CeilingAndFloor detailCover = (element as CeilingAndFloor);
-                if (CompoundStructureHelper.HasCompoundStructure(detailCover))
+                if (global::PlPlacer.Revit.CeilingAndFloorExtensions.GetStructure(detailCover) != null)
                 {
-                    int detailCoverLayerIndex = CompoundStructureHelper.GetLayerIndex(detailCover, MaterialFunctionAssignment.Structure);
+                    int detailCoverLayerIndex = global::PlPlacer.Revit.CeilingAndFloorExtensions.FindLayerIndex(detailCover, MaterialFunctionAssignment.Structure);
                     ReferenceInfo refRohLatInfo = GetReferenceInfo(reference, document);
                     if (refRohLatInfo != null && refRohLatInfo.GetElementInfo().ElementId.Equals(detailCover.Id) && refRohLatInfo.GetElementInfo().String.Equals(detailCover.UniqueId))
                     {

@@ -31,7 +31,7 @@ namespace JKMIHECPPGALCBPJICCNPNFFCJKEENFLNBEN
         /// and severity. A null argument clears any pending error.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual void MPDEDEPCMECHBELNLCIOPCNJODMPOHHCKNCE(KHMLMMAKAPFMMDJMOJMMNMGDECDPOEJAGBGP orignalExceptionEx)
+        public virtual void MPDEDEPCMECHBELNLCIOPCNJODMPOHHCKNCE(IErrorInfo orignalExceptionEx)
         {
             if ( orignalExceptionEx != null )
             {
@@ -49,7 +49,7 @@ namespace JKMIHECPPGALCBPJICCNPNFFCJKEENFLNBEN
         /// Take-and-clear: a second call returns null until a new error is reported.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual KHMLMMAKAPFMMDJMOJMMNMGDECDPOEJAGBGP FELNEJOELNNOHBHDPPFIODPHDLIDKPCGPCLI()
+        public virtual IErrorInfo FELNEJOELNNOHBHDPPFIODPHDLIDKPCGPCLI()
         {
             EDaltavoException orignalEDaltavoException = storedException;
             storedException = null;
@@ -110,7 +110,7 @@ namespace JKMIHECPPGALCBPJICCNPNFFCJKEENFLNBEN
         /// Only parameters 0 through 4 are carried over into the new exception.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private EDaltavoException CreateException(KHMLMMAKAPFMMDJMOJMMNMGDECDPOEJAGBGP orignalExceptionEx)
+        private EDaltavoException CreateException(IErrorInfo orignalExceptionEx)
         {
             object p1 = orignalExceptionEx.Parameter(0);
             object p2 = orignalExceptionEx.Parameter(1);

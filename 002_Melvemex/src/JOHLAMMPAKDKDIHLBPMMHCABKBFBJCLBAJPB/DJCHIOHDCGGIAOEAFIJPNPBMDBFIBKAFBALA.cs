@@ -95,7 +95,7 @@ namespace JOHLAMMPAKDKDIHLBPMMHCABKBFBJCLBAJPB {
                         // colinear before it is read; a pair qualifies when that call returns true
                         // or reports the two as colinear. Pairs with the same owner or equal
                         // directions are never joined.
-                        if (secondNsDisconnectedConnector.JIJKMHBCPCONDDKABKBJKJLJGPKMDPAOOLHM () != disconnectedConnector.JIJKMHBCPCONDDKABKBJKJLJGPKMDPAOOLHM () && !PMOKMEHEDAEKEGIPIGLPLBNPPPDCDOFEDPLC.DGLOANHOEGGLDNNLHOIHPPNMPBIKEBFBOHKC.OFOGBNIJIBMOPOILGCDPBPMHEKJBCGIIOLEH (secondNsDisconnectedConnector.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO (), disconnectedConnector.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO ()) && PMOKMEHEDAEKEGIPIGLPLBNPPPDCDOFEDPLC.CPDHJOJEKEHDBLGNAANGOGKKDFPDBBJGMEED.KLDIOFOKCPHAFEFCGCGDICHOGCGPMIDLJHKA (disconnectedConnector, secondNsDisconnectedConnector, out bool colinear) | colinear) {
+                        if (secondNsDisconnectedConnector.JIJKMHBCPCONDDKABKBJKJLJGPKMDPAOOLHM () != disconnectedConnector.JIJKMHBCPCONDDKABKBJKJLJGPKMDPAOOLHM () && !PMOKMEHEDAEKEGIPIGLPLBNPPPDCDOFEDPLC.DGLOANHOEGGLDNNLHOIHPPNMPBIKEBFBOHKC.OFOGBNIJIBMOPOILGCDPBPMHEKJBCGIIOLEH (secondNsDisconnectedConnector.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO (), disconnectedConnector.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO ()) && PlPlacer.Geometry.LineExtension.IsNotAlignedWith (disconnectedConnector, secondNsDisconnectedConnector, out bool colinear) | colinear) {
                             // Too far apart: only the connect-node flag is set; the connector is
                             // not added to this path. The flag is never reset in this class, so it
                             // stays true for later calls until set again.

@@ -6,7 +6,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
     public static class JILCIKEHAEGACGBHEEOPHLFLPMKPBDBJONCD
     {
         /// <summary>True when the category is the given built-in category; false for no category.</summary>
-        public static bool CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(Category category, BuiltInCategory builtInCategory) =>
+        public static bool CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(this Category category, BuiltInCategory builtInCategory) =>
             category?.Id != null && category.Id.IntegerValue == (int)builtInCategory;
     }
 }

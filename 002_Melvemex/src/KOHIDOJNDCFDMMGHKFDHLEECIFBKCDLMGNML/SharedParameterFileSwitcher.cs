@@ -1,6 +1,7 @@
 using System;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
+using ContractCheck = BrarivoPlPlacer.Validation.Validations;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 {
@@ -54,7 +55,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 			ContractCheck.IsNull(this.activeFileName);
 			// The current file name is saved before switching so Dispose can restore it.
 			activeFileName = appCon.SharedParametersFilename;
-			generatedFileName = InitializerPortProxy.GetInstance().GetSharedParameterLib().FullName;
+			generatedFileName = SharedParameters.SharedParameterFile.GetInstance().GetSharedParameterFile().FullName;
 			appCon.SharedParametersFilename = generatedFileName;
 		}
 

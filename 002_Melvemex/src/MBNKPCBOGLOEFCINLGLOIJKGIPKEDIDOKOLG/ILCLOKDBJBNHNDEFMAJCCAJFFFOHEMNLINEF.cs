@@ -179,7 +179,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
             {
                 // The same handler type is also used as the failures preprocessor in
                 // SetFailureHandling.
-                IDuplicateTypeNamesHandler handler = new DMKJIPDLEBMCNMFOGAPGEAJDOKHHHMAEBBPO();
+                IDuplicateTypeNamesHandler handler = new Melvemex.Productline.Generator.ExistingElementCheckHandler();
 
                 CopyPasteOptions options = new CopyPasteOptions();
                 options.SetDuplicateTypeNamesHandler(handler);
@@ -264,7 +264,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
         private static void SetFailureHandling(Transaction transaction)
         {
             FailureHandlingOptions options = transaction.GetFailureHandlingOptions();
-            DMKJIPDLEBMCNMFOGAPGEAJDOKHHHMAEBBPO preprocessor = new DMKJIPDLEBMCNMFOGAPGEAJDOKHHHMAEBBPO();
+            Melvemex.Productline.Generator.ExistingElementCheckHandler preprocessor = new Melvemex.Productline.Generator.ExistingElementCheckHandler();
 
             options.SetFailuresPreprocessor(preprocessor);
             // Failure messages are cleared when the transaction rolls back, so they do not linger

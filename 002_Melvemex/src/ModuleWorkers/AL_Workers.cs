@@ -98,7 +98,7 @@ namespace ModuleWorkers
             {
                 // The delete runs inside the wrapper, which receives the document and a label. An
                 // empty id list skips this, so no wrapped call is made just to delete nothing.
-                MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(12724), () => document.Delete(elementIds));
+                RevitTransactions.TransactionWrapper.Wrap(document, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(12724), () => document.Delete(elementIds));
             }
         }
 

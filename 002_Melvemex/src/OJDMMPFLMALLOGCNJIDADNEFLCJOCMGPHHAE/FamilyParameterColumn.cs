@@ -34,7 +34,7 @@ namespace OJDMMPFLMALLOGCNJIDADNEFLCJOCMGPHHAE
 			_document = familyDocument;
 
 			// Parameter setzen
-			_familyParameter = GPMECENAHLDHCMOEMJBCMBHNBFDENKKJKDHP.FNAJACOHIGCBDFJLEGLGKEMGMJLEANJHJGGH.DLBMPGDFFGFBCHPKEFHMJEHALIEBAPEMPHJP(parameterDefinition, familyDocument);
+			_familyParameter = ParameterMapping.ParameterDefinitionExtensions.GetFamilyParameter(parameterDefinition, familyDocument);
 			// A definition with no matching family parameter is rejected at once, so no later call
 			// runs against a null parameter.
 			if (_familyParameter == null)

@@ -40,7 +40,7 @@ namespace OJDMMPFLMALLOGCNJIDADNEFLCJOCMGPHHAE
 			_document = familySymbol.Family.Document;
 
 			// Parameter setzen
-			_parameter = GPMECENAHLDHCMOEMJBCMBHNBFDENKKJKDHP.FNAJACOHIGCBDFJLEGLGKEMGMJLEANJHJGGH.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(parameterDefinition, familySymbol);
+			_parameter = ParameterMapping.ParameterDefinitionExtensions.GetParameter(parameterDefinition, familySymbol);
 			// The lookup can return null. Failing here names the definition and its GUID instead
 			// of failing later on the first read or write.
 			if (_parameter == null)

@@ -413,7 +413,7 @@ namespace ParameterManagement
             // The original name is saved before switching so Dispose can put it back.
             temporaryFileName
              =
-              AddinSettings.Instance.GetSharedParameterFile().FullName;
+              SharedParameters.SharedParameterFile.GetInstance().GetSharedParameterFile().FullName;
 
             application.SharedParametersFilename
              =

@@ -1,6 +1,8 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
+using ViewTransforms = BrarivoPlPlacer.Exts.DocumentExts;
+using BoundingBoxes = BrarivoPlPlacer.Exts.BoundingBoxXYZExts;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

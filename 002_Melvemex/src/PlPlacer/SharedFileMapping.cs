@@ -36,7 +36,7 @@ namespace PlPlacer
 			{
 				throw new ArgumentException(StringTable.Get(26708), StringTable.Get(26762));
 			}
-			nint handle = WinApi.CreateFileMapping(uint.MaxValue, IntPtr.Zero, access, 0, size, name);
+			nint handle = WinApi.CreateFileMapping(uint.MaxValue, IntPtr.Zero, (WinApi.FileMapProtection)access, 0, size, name);
 			if (handle == IntPtr.Zero)
 			{
 				throw new MemoryMappingFailedException();
@@ -59,7 +59,7 @@ namespace PlPlacer
 			{
 				throw new ArgumentException(StringTable.Get(26708), StringTable.Get(26762));
 			}
-			return new SharedFileMappingView(WinApi.MapViewOfFile(mappingHandle, viewAccess, 0, offset, size), size, viewAccess);
+			return new SharedFileMappingView(WinApi.MapViewOfFile(mappingHandle, (WinApi.FileMapAccess)viewAccess, 0, (uint)offset, size), size, viewAccess);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

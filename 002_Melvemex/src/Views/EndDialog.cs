@@ -30,7 +30,7 @@ namespace Views
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void EndDialog_ContentRendered(object sender, EventArgs e)
         {
-            BGNECBBHPCHLFNPPKCCOLADDNCOLNLJJLCKD.DGMMIOFPCOMIOJMIBCNDHIGOPINMJKEOHMND.EAMFFMKGDHCELHNMKGHIIFMOPCDFKOOMLFAG(this);
+            Melvemex.AppsStore.Interop.HwndSourceHelper.RemoveIcon(this);
         }
     }
 }

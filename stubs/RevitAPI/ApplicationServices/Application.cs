@@ -12,22 +12,83 @@ namespace Autodesk.Revit.ApplicationServices
             throw new Autodesk.Revit.Exceptions.InvalidOperationException("The Revit file '" + modelPath + "' can't be opened here.");
         }
 
+        /// <summary>Family files can't be read here, so extracting their part atom is refused.</summary>
+        public void ExtractPartAtomFromFamilyFile(string familyFilePath, string xmlFilePath)
+        {
+            throw new Autodesk.Revit.Exceptions.InvalidOperationException("The family file '" + familyFilePath + "' can't be read here.");
+        }
+
         public string VersionNumber { get; set; }
         public string VersionName { get; set; }
         public string VersionBuild { get; set; }
 
+        /// <summary>The shortest curve length Revit accepts (feet); Revit's value unless set.</summary>
+        public double ShortCurveTolerance { get; set; } = 0.00256026455729167;
+
+        /// <summary>The path of the shared-parameter file the session uses.</summary>
+        public string SharedParametersFilename { get; set; }
+
+        /// <summary>The file named by SharedParametersFilename; null when none is set or it does not exist.</summary>
+        public Autodesk.Revit.DB.DefinitionFile OpenSharedParameterFile() => ReadSharedParameterFile(SharedParametersFilename);
+
+        /// <summary>
+        /// Reads a shared-parameter file in Revit's shared-parameter text format
+        /// (tab-separated GROUP lines: id, name; PARAM lines: guid, name, data type, data category, group id, ...):
+        /// each PARAM becomes an ExternalDefinition in its group. Null when no file is set or it does not exist.
+        /// </summary>
+        internal static Autodesk.Revit.DB.DefinitionFile ReadSharedParameterFile(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !System.IO.File.Exists(path))
+            {
+                return null;
+            }
+            var file = new Autodesk.Revit.DB.DefinitionFile { Filename = path };
+            var groups = new System.Collections.Generic.Dictionary<string, Autodesk.Revit.DB.DefinitionGroup>();
+            foreach (string line in System.IO.File.ReadAllLines(path))
+            {
+                string[] fields = line.Split('\t');
+                if (fields.Length >= 3 && fields[0] == "GROUP")
+                {
+                    var group = new Autodesk.Revit.DB.DefinitionGroup { Name = fields[2] };
+                    groups[fields[1]] = group;
+                    file.Groups.Add(group);
+                }
+                else if (fields.Length >= 6 && fields[0] == "PARAM" && groups.TryGetValue(fields[5], out Autodesk.Revit.DB.DefinitionGroup owner))
+                {
+                    owner.Definitions.Add(new Autodesk.Revit.DB.ExternalDefinition { GUID = new System.Guid(fields[1]), Name = fields[2] });
+                }
+            }
+            return file;
+        }
+
         /// <summary>The documents open in this session.</summary>
         public Autodesk.Revit.DB.DocumentSet Documents { get; } = new Autodesk.Revit.DB.DocumentSet();
+
+        public event System.EventHandler<Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs> ApplicationInitialized;
+
+        /// <summary>Raises ApplicationInitialized as Revit does once it has started (sender: this application).</summary>
+        public void RaiseApplicationInitialized(Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs args) => ApplicationInitialized?.Invoke(this, args);
     }
 
     public class ControlledApplication
     {
         public string VersionNumber { get; set; }
+
+        /// <summary>The path of the shared-parameter file the session uses.</summary>
+        public string SharedParametersFilename { get; set; }
+
+        /// <summary>The file named by SharedParametersFilename, read as Application.ReadSharedParameterFile reads it.</summary>
+        public Autodesk.Revit.DB.DefinitionFile OpenSharedParameterFile() => Application.ReadSharedParameterFile(SharedParametersFilename);
         public string VersionName { get; set; }
         public string VersionBuild { get; set; }
 
         public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentClosedEventArgs> DocumentClosed;
         public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs> DocumentSavedAs;
+
+        /// <summary>Raised once Revit has finished starting; Revit raises it with the session's Application as sender.</summary>
+        public event System.EventHandler<Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs> ApplicationInitialized;
+
+        public void RaiseApplicationInitialized(Application sender, Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs args) => ApplicationInitialized?.Invoke(sender, args);
 
         /// <summary>Raises DocumentClosed as Revit does when a document is closed (sender: the session's application).</summary>
         public void RaiseDocumentClosed(Application sender, Autodesk.Revit.DB.Events.DocumentClosedEventArgs args) => DocumentClosed?.Invoke(sender, args);

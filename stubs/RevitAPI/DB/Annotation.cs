@@ -115,6 +115,26 @@ namespace Autodesk.Revit.DB
         Vertical = 1
     }
 
+    public class Dimension : Element
+    {
+        public Dimension() { }
+        public Dimension(Document document) : base(document) { }
+
+        /// <summary>The references the dimension measures between (as appended).</summary>
+        public ReferenceArray References { get; } = new ReferenceArray();
+    }
+
+    public class ReferenceArray : System.Collections.IEnumerable
+    {
+        private readonly System.Collections.Generic.List<Reference> references = new System.Collections.Generic.List<Reference>();
+
+        public int Size => references.Count;
+
+        public void Append(Reference reference) => references.Add(reference);
+
+        public System.Collections.IEnumerator GetEnumerator() => references.GetEnumerator();
+    }
+
     public class IndependentTag : Element
     {
         public ElementId TaggedLocalElementId { get; set; } = ElementId.InvalidElementId;

@@ -56,6 +56,20 @@ namespace Autodesk.Revit.DB
             element.Category != null && element.Category.Id != null && element.Category.Id.IntegerValue == categoryId;
     }
 
+    /// <summary>Passes family instances of the given family symbol.</summary>
+    public class FamilyInstanceFilter : ElementFilter
+    {
+        private readonly ElementId familySymbolId;
+
+        public FamilyInstanceFilter(Document document, ElementId familySymbolId) : base(false)
+        {
+            this.familySymbolId = familySymbolId;
+        }
+
+        protected override bool Matches(Element element) =>
+            element is FamilyInstance instance && instance.Symbol != null && familySymbolId.Equals(instance.Symbol.Id);
+    }
+
     public class ElementIsElementTypeFilter : ElementQuickFilter
     {
         public ElementIsElementTypeFilter() : this(false) { }
@@ -117,6 +131,24 @@ namespace Autodesk.Revit.DB
             this.document = document;
         }
 
+        /// <summary>Only the elements of the given ids.</summary>
+        public FilteredElementCollector(Document document, ICollection<ElementId> elementIds) : this(document)
+        {
+            filters.Add(new IdSetFilter(elementIds));
+        }
+
+        private sealed class IdSetFilter : ElementFilter
+        {
+            private readonly HashSet<ElementId> ids;
+
+            public IdSetFilter(ICollection<ElementId> ids) : base(false)
+            {
+                this.ids = new HashSet<ElementId>(ids);
+            }
+
+            protected override bool Matches(Element element) => element != null && ids.Contains(element.Id);
+        }
+
         /// <summary>Elements seen in the view: model elements and the view's own view-specific elements.</summary>
         public FilteredElementCollector(Document document, ElementId viewId) : this(document)
         {
@@ -143,6 +175,21 @@ namespace Autodesk.Revit.DB
         }
 
         public FilteredElementCollector OfClass(Type type) => WherePasses(new ElementClassFilter(type));
+
+        /// <summary>Only the elements owned by the view (view-specific elements such as annotations).</summary>
+        public FilteredElementCollector OwnedByView(ElementId viewId) => WherePasses(new OwnedByViewFilter(viewId));
+
+        private sealed class OwnedByViewFilter : ElementFilter
+        {
+            private readonly ElementId viewId;
+
+            public OwnedByViewFilter(ElementId viewId)
+            {
+                this.viewId = viewId;
+            }
+
+            protected override bool Matches(Element element) => element.OwnerViewId == viewId;
+        }
         public FilteredElementCollector OfCategory(BuiltInCategory category) => WherePasses(new ElementCategoryFilter(category));
         public FilteredElementCollector OfCategoryId(ElementId categoryId) => WherePasses(new ElementCategoryFilter(categoryId));
         public FilteredElementCollector WhereElementIsElementType() => WherePasses(new ElementIsElementTypeFilter());

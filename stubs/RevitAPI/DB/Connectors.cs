@@ -12,7 +12,8 @@ namespace Autodesk.Revit.DB
         Curve = 2,
         Physical = End | Curve,
         Reference = 4,
-        Logical = 8
+        Logical = 8,
+        AllModes = 16777215
     }
 
     public enum ConnectorProfileType

@@ -21,6 +21,8 @@ namespace Autodesk.Revit.DB
         public bool IsWorkshared { get; set; }
         public ProjectInfo ProjectInformation { get; set; }
         public View ActiveView { get; set; }
+        /// <summary>Document-wide settings: the categories of the document.</summary>
+        public Settings Settings { get; } = new Settings();
         public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
         private Autodesk.Revit.Creation.Document create;
         public Autodesk.Revit.Creation.Document Create => create ?? (create = new Autodesk.Revit.Creation.Document(this));
@@ -51,6 +53,19 @@ namespace Autodesk.Revit.DB
         public ModelPath CentralModelPath { get; set; }
 
         public ModelPath GetWorksharingCentralModelPath() => CentralModelPath;
+
+        /// <summary>Nothing is computed lazily here, so there is nothing to bring up to date.</summary>
+        public void Regenerate()
+        {
+        }
+
+        /// <summary>Family files can't be read here, so loading one is refused.</summary>
+        public bool LoadFamily(string filename)
+        {
+            throw new Autodesk.Revit.Exceptions.InvalidOperationException("The family file '" + filename + "' can't be read here.");
+        }
+
+        public Element GetElement(Reference reference) => reference == null ? null : GetElement(reference.ElementId);
 
         public Element GetElement(ElementId id)
         {
@@ -106,6 +121,23 @@ namespace Autodesk.Revit.DB
             }
             return deleted;
         }
+    }
+
+    public class Settings
+    {
+        public Categories Categories { get; } = new Categories();
+    }
+
+    /// <summary>The document's categories; insert into it to give the document a category.</summary>
+    public class Categories : System.Collections.IEnumerable
+    {
+        private readonly List<Category> categories = new List<Category>();
+
+        public int Size => categories.Count;
+
+        public void Insert(Category category) => categories.Add(category);
+
+        public System.Collections.IEnumerator GetEnumerator() => categories.GetEnumerator();
     }
 
     public class ProjectInfo : Element

@@ -34,6 +34,16 @@ namespace Autodesk.Revit.DB
         private ParameterSet parameters = new ParameterSet();
         private readonly Dictionary<Guid, Autodesk.Revit.DB.ExtensibleStorage.Entity> entities = new Dictionary<Guid, Autodesk.Revit.DB.ExtensibleStorage.Entity>();
 
+        /// <summary>A copy of this element added to <paramref name="destination"/> under a fresh id (ElementTransformUtils.CopyElements).</summary>
+        internal Element CopyTo(Document destination)
+        {
+            Element copy = (Element)MemberwiseClone();
+            copy.Document = destination;
+            copy.Id = destination.AddElement(copy);
+            copy.CopyParametersFrom(this);
+            return copy;
+        }
+
         internal void CopyParametersFrom(Element source)
         {
             parameters = new ParameterSet();
@@ -56,6 +66,16 @@ namespace Autodesk.Revit.DB
         }
 
         public ElementId Id { get; set; }
+
+        private string uniqueId;
+
+        /// <summary>Stable text id of the element (as set; otherwise made once, like Revit's, from a GUID and the element id).</summary>
+        public string UniqueId
+        {
+            get { return uniqueId ?? (uniqueId = Guid.NewGuid().ToString() + "-" + Id.IntegerValue.ToString("x8")); }
+            set { uniqueId = value; }
+        }
+
         public Document Document { get; set; }
         public virtual string Name { get; set; }
         public Category Category { get; set; }
@@ -64,6 +84,8 @@ namespace Autodesk.Revit.DB
         public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
         public WorksetId WorksetId { get; set; } = WorksetId.InvalidWorksetId;
         public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
+        /// <summary>The phase the element was created in (as set).</summary>
+        public ElementId CreatedPhaseId { get; set; } = ElementId.InvalidElementId;
         public bool IsValidObject => true;
 
         /// <summary>The element's parameters; insert into this set to give the element a parameter.</summary>
@@ -89,6 +111,10 @@ namespace Autodesk.Revit.DB
         public GeometryElement Geometry { get; set; }
 
         public GeometryElement get_Geometry(Options options) => Geometry;
+
+        /// <summary>The geometry the reference points to, when the reference is to this element.</summary>
+        public GeometryObject GetGeometryObjectFromReference(Reference reference) =>
+            reference != null && Id.Equals(reference.ElementId) ? reference.GeometryObject : null;
 
         public Parameter get_Parameter(BuiltInParameter parameterId) =>
             parameters.Cast<Parameter>().FirstOrDefault(p => p.Id.IntegerValue == (int)parameterId);
@@ -118,6 +144,18 @@ namespace Autodesk.Revit.DB
 
         public Parameter LookupParameter(string name) =>
             parameters.Cast<Parameter>().FirstOrDefault(p => p.Definition != null && p.Definition.Name == name);
+
+        public static ChangeType GetChangeTypeAny() => ChangeType.GetChangeTypeAny();
+        public static ChangeType GetChangeTypeElementAddition() => ChangeType.GetChangeTypeElementAddition();
+        public static ChangeType GetChangeTypeElementDeletion() => ChangeType.GetChangeTypeElementDeletion();
+        public static ChangeType GetChangeTypeGeometry() => ChangeType.GetChangeTypeGeometry();
+    }
+
+    /// <summary>A project phase.</summary>
+    public class Phase : Element
+    {
+        public Phase() { }
+        public Phase(Document document) : base(document) { }
     }
 
     public class ElementType : Element
@@ -142,6 +180,16 @@ namespace Autodesk.Revit.DB
         public string Name { get; set; }
         public Category Parent { get; set; }
         public Color LineColor { get; set; } = new Color(0, 0, 0);
+
+        /// <summary>Whether the category's visibility can be switched in views (as set; true by default).</summary>
+        public bool AllowsVisibilityControl { get; set; } = true;
+
+        public bool get_AllowsVisibilityControl(View view) => AllowsVisibilityControl;
+
+        /// <summary>Visible in the view unless the view hides it (View.SetCategoryHidden).</summary>
+        public bool get_Visible(View view) => !view.GetCategoryHidden(Id);
+
+        public void set_Visible(View view, bool visible) => view.SetCategoryHidden(Id, !visible);
     }
 
     public class Location

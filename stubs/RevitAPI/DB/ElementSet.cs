@@ -26,4 +26,27 @@ namespace Autodesk.Revit.DB
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
+
+    /// <summary>A set of categories (as for a parameter binding); holds the categories inserted.</summary>
+    public class CategorySet : IEnumerable
+    {
+        private readonly List<Category> items = new List<Category>();
+
+        public int Size => items.Count;
+        public bool IsEmpty => items.Count == 0;
+
+        public bool Insert(Category item)
+        {
+            if (items.Contains(item))
+            {
+                return false;
+            }
+            items.Add(item);
+            return true;
+        }
+
+        public bool Contains(Category item) => items.Contains(item);
+
+        public IEnumerator GetEnumerator() => items.GetEnumerator();
+    }
 }

@@ -22,4 +22,9 @@ namespace Autodesk.Revit.DB.Events
     {
         public Document Document { get; set; }
     }
+
+    /// <summary>Arguments of ApplicationInitialized (raised once Revit has finished starting).</summary>
+    public class ApplicationInitializedEventArgs : EventArgs
+    {
+    }
 }

@@ -18,6 +18,15 @@ namespace Autodesk.Revit.DB
         /// <summary>A reference to the same thing seen through the link instance.</summary>
         public Reference CreateLinkReference(RevitLinkInstance revitLinkInstance) =>
             new Reference(revitLinkInstance) { LinkedElementId = ElementId };
+
+        /// <summary>The geometry (face, edge...) of the element the reference points to; null unless set.</summary>
+        public GeometryObject GeometryObject { get; set; }
+
+        /// <summary>Revit's stable text form ("uniqueId:index:TYPE/surface") as set; unset, the element's unique id.</summary>
+        public string StableRepresentation { get; set; }
+
+        public string ConvertToStableRepresentation(Document document) =>
+            StableRepresentation ?? document.GetElement(ElementId)?.UniqueId ?? string.Empty;
     }
 
     public abstract class Face : GeometryObject
@@ -78,6 +87,24 @@ namespace Autodesk.Revit.DB
     {
         public RevitLinkType() { }
         public RevitLinkType(Document document) : base(document) { }
+
+        /// <summary>Where the linked model is read from (as set).</summary>
+        public ExternalFileReference ExternalFileReference { get; set; }
+
+        public ExternalFileReference GetExternalFileReference() => ExternalFileReference;
+    }
+
+    /// <summary>A reference to a file outside the document (a linked model); keeps its path.</summary>
+    public class ExternalFileReference
+    {
+        public ExternalFileReference(ModelPath path)
+        {
+            Path = path;
+        }
+
+        public ModelPath Path { get; }
+
+        public ModelPath GetAbsolutePath() => Path;
     }
 
     public class RevitLinkInstance : Instance

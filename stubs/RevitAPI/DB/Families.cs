@@ -32,6 +32,31 @@ namespace Autodesk.Revit.DB
         }
     }
 
+    public enum FamilyElementVisibilityType
+    {
+        Model = 0,
+        ViewSpecific = 1
+    }
+
+    /// <summary>In which views and detail levels a family element shows (as set; shown everywhere by default).</summary>
+    public class FamilyElementVisibility
+    {
+        public FamilyElementVisibility(FamilyElementVisibilityType type)
+        {
+            VisibilityType = type;
+        }
+
+        public FamilyElementVisibilityType VisibilityType { get; }
+        public bool IsShownInCoarse { get; set; } = true;
+        public bool IsShownInMedium { get; set; } = true;
+        public bool IsShownInFine { get; set; } = true;
+        public bool IsShownInFrontBack { get; set; } = true;
+        public bool IsShownInLeftRight { get; set; } = true;
+        public bool IsShownInPlanRCPCut { get; set; } = true;
+        public bool IsShownInTopBottom { get; set; } = true;
+        public bool IsShownOnlyWhenCut { get; set; }
+    }
+
     public class FamilyInstance : Instance
     {
         public FamilyInstance() { }

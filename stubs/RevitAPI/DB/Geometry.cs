@@ -55,7 +55,13 @@ namespace Autodesk.Revit.DB
 
         public int Size => results.Count;
 
+        public bool IsEmpty => results.Count == 0;
+
         public IntersectionResult get_Item(int index) => results[index];
+
+        /// <summary>Same as get_Item (named apart so that the two can stand side by side, as in Revit).</summary>
+        [System.Runtime.CompilerServices.IndexerName("Item_")]
+        public IntersectionResult this[int index] => results[index];
 
         public void Append(IntersectionResult result) => results.Add(result);
     }
@@ -64,5 +70,6 @@ namespace Autodesk.Revit.DB
     {
         Overlap,
         Disjoint,
+        BothEmpty,
     }
 }

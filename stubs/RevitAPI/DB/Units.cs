@@ -5,6 +5,17 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
+    /// <summary>The disciplines units are grouped by.</summary>
+    public enum UnitGroup
+    {
+        Common = 0,
+        Structural = 1,
+        HVAC = 2,
+        Electrical = 3,
+        Piping = 4,
+        Energy = 5
+    }
+
     public enum DisplayUnitType
     {
         DUT_UNDEFINED = -2,

@@ -52,6 +52,59 @@ namespace Autodesk.Revit.DB
         public ICollection<ElementId> GetDeletedElementIds() => deleted;
     }
 
+    /// <summary>
+    /// The registry of dynamic model updaters: keeps the registered updaters and the triggers added
+    /// for them. Registering twice or adding a trigger for an unregistered updater throws, as in Revit.
+    /// </summary>
+    public static class UpdaterRegistry
+    {
+        private static readonly Dictionary<Guid, IUpdater> updaters = new Dictionary<Guid, IUpdater>();
+        private static readonly Dictionary<Guid, List<KeyValuePair<ElementFilter, ChangeType>>> triggers = new Dictionary<Guid, List<KeyValuePair<ElementFilter, ChangeType>>>();
+
+        public static void RegisterUpdater(IUpdater updater) => RegisterUpdater(updater, false);
+
+        public static void RegisterUpdater(IUpdater updater, bool isOptional)
+        {
+            Guid id = updater.GetUpdaterId().Guid;
+            if (updaters.ContainsKey(id))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The updater is already registered.");
+            }
+            updaters[id] = updater;
+            triggers[id] = new List<KeyValuePair<ElementFilter, ChangeType>>();
+        }
+
+        public static bool IsUpdaterRegistered(UpdaterId id) => updaters.ContainsKey(id.Guid);
+
+        public static void UnregisterUpdater(UpdaterId id)
+        {
+            if (!updaters.Remove(id.Guid))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The updater is not registered.");
+            }
+            triggers.Remove(id.Guid);
+        }
+
+        public static void AddTrigger(UpdaterId id, ElementFilter filter, ChangeType change)
+        {
+            List<KeyValuePair<ElementFilter, ChangeType>> list;
+            if (!triggers.TryGetValue(id.Guid, out list))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The updater is not registered.");
+            }
+            list.Add(new KeyValuePair<ElementFilter, ChangeType>(filter, change));
+        }
+
+        public static void RemoveAllTriggers(UpdaterId id)
+        {
+            List<KeyValuePair<ElementFilter, ChangeType>> list;
+            if (triggers.TryGetValue(id.Guid, out list))
+            {
+                list.Clear();
+            }
+        }
+    }
+
     public interface IUpdater
     {
         void Execute(UpdaterData data);

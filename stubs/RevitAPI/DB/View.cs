@@ -10,6 +10,46 @@ namespace Autodesk.Revit.DB
 
         /// <summary>The level a plan view is associated with; null for other views.</summary>
         public Level GenLevel { get; set; }
+
+        /// <summary>The view's orientation in model coordinates, as set (plan view looking down by default).</summary>
+        public XYZ RightDirection { get; set; } = XYZ.BasisX;
+        public XYZ UpDirection { get; set; } = XYZ.BasisY;
+        public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
+        public XYZ Origin { get; set; } = XYZ.Zero;
+
+        /// <summary>The crop box (in the view's frame) and whether it crops, as set (none and off by default).</summary>
+        public BoundingBoxXYZ CropBox { get; set; }
+        public bool CropBoxActive { get; set; }
+
+        private readonly System.Collections.Generic.HashSet<ElementId> hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
+
+        /// <summary>Categories whose visibility this view can't change (as set; none by default).</summary>
+        public System.Collections.Generic.HashSet<ElementId> LockedCategories { get; } = new System.Collections.Generic.HashSet<ElementId>();
+
+        public bool GetCategoryHidden(ElementId categoryId) => hiddenCategories.Contains(categoryId);
+
+        public bool CanCategoryBeHidden(ElementId categoryId) => !LockedCategories.Contains(categoryId);
+
+        public void SetCategoryHidden(ElementId categoryId, bool hide)
+        {
+            if (!CanCategoryBeHidden(categoryId))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The category can't be hidden in this view.");
+            }
+            if (hide) hiddenCategories.Add(categoryId); else hiddenCategories.Remove(categoryId);
+        }
+    }
+
+    public class ViewPlan : View
+    {
+        public ViewPlan() { ViewType = ViewType.FloorPlan; }
+        public ViewPlan(Document document) : base(document) { ViewType = ViewType.FloorPlan; }
+    }
+
+    public class ViewSection : View
+    {
+        public ViewSection() { }
+        public ViewSection(Document document) : base(document) { }
     }
 
     public class View3D : View

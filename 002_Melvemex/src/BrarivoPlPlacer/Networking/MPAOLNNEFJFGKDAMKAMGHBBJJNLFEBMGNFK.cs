@@ -3,7 +3,7 @@ namespace BrarivoPlPlacer.Networking
     public class ProxyException : System.Exception
     {
         // Fields
-        private readonly Melvemex.WebProxySystem.ProxyErrorKind errorKind;
+        private readonly Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType errorKind;
 
         // Constructors
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -25,11 +25,11 @@ namespace BrarivoPlPlacer.Networking
                 // case.
                 switch (ErrorKind)
                 {
-                    case Melvemex.WebProxySystem.ProxyErrorKind.ConnectionRefused:
+                    case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ConnectionRefused:
                         return ResourceStrings.Provider.GetString(1464860675);
-                    case Melvemex.WebProxySystem.ProxyErrorKind.NetworkUnreachable:
+                    case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.NetworkUnreachable:
                         return ResourceStrings.Provider.GetString(1464860677);
-                    case Melvemex.WebProxySystem.ProxyErrorKind.ProxyAuthentication:
+                    case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ProxyAuthentication:
                         return ResourceStrings.Provider.GetString(1464860673);
                     default:
                         return EncodedStrings.Provider.GetString(206066);
@@ -37,21 +37,21 @@ namespace BrarivoPlPlacer.Networking
             }
         }
 
-        public Melvemex.WebProxySystem.ProxyErrorKind ErrorKind { get { return errorKind; } }
+        public Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType ErrorKind { get { return errorKind; } }
 
         // Methods
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static string GetErrorDescription(Melvemex.WebProxySystem.ProxyErrorKind kind)
+        private static string GetErrorDescription(Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType kind)
         {
             // This mirrors the UserMessage switch but takes its strings from different ids. Keep
             // the two lists in step when adding a kind.
             switch (kind)
             {
-                case Melvemex.WebProxySystem.ProxyErrorKind.ConnectionRefused:
+                case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ConnectionRefused:
                     return ResourceStrings.Provider.GetString(1464860676);
-                case Melvemex.WebProxySystem.ProxyErrorKind.NetworkUnreachable:
+                case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.NetworkUnreachable:
                     return ResourceStrings.Provider.GetString(1464860678);
-                case Melvemex.WebProxySystem.ProxyErrorKind.ProxyAuthentication:
+                case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ProxyAuthentication:
                     return ResourceStrings.Provider.GetString(1464860674);
                 default:
                     return EncodedStrings.Provider.GetString(206138);

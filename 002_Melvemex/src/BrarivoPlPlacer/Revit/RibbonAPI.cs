@@ -98,6 +98,7 @@ namespace BrarivoPlPlacer.Revit
         /// Returns the panel on the requested tab, or on the default tab if the requested one
         /// cannot be used; returns null only when neither placement works, after telling the user.
         /// </summary>
+        RibbonPanel DDMEPFLDOKIFIBLEOOLEPMGKCANMPOIKEIIG.MBKFLEJAEMONGFBPHONAGEPOHCPDHMLKEGIK(string tabText, string panelText) => GetOrCreateRibbonPanel(tabText, panelText);
         public RibbonPanel GetOrCreateRibbonPanel(string tabText, string panelText)
         {
             if (string.IsNullOrWhiteSpace(tabText))

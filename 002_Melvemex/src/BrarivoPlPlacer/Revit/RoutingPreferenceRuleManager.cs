@@ -25,7 +25,7 @@ namespace BrarivoPlPlacer.Revit
 
             foreach (TLOFittingType numFittingType in Enum.GetValues(typeof(TLOFittingType)))
             {
-                var eRoutingGroup = PLJELALNAGEPJPJBBPGDKLPOKAPAFIGAHKDH.NONLAAKAIOIFLNFIDNMAEEHAPNOGPEHJPILL.OABNMLAEELNNPNEMKCKGKELFNJJNGBNAKIPI(numFittingType);
+                var eRoutingGroup = global::Placer.Routing.RoutingPreferenceConverter.ToRuleGroupType(numFittingType);
                 var iCount = mepCurveType.RoutingPreferenceManager.GetNumberOfRules(eRoutingGroup);
                 if (iCount > 0)
                     for (var i = iCount - 1; i >= 0; i--)
@@ -53,7 +53,7 @@ namespace BrarivoPlPlacer.Revit
 
             foreach (TLOFittingType numFittingType in Enum.GetValues(typeof(TLOFittingType)))
             {
-                var eRoutingGroup = PLJELALNAGEPJPJBBPGDKLPOKAPAFIGAHKDH.NONLAAKAIOIFLNFIDNMAEEHAPNOGPEHJPILL.OABNMLAEELNNPNEMKCKGKELFNJJNGBNAKIPI(numFittingType);
+                var eRoutingGroup = global::Placer.Routing.RoutingPreferenceConverter.ToRuleGroupType(numFittingType);
                 var iCount = mepCurveType.RoutingPreferenceManager.GetNumberOfRules(eRoutingGroup);
                 if (iCount > 0)
                     for (var i = iCount - 1; i >= 0; i--)
@@ -80,13 +80,13 @@ namespace BrarivoPlPlacer.Revit
                 var preferenceRuleConditions = rule.PreferenceRuleConditions;
                 // Only the primary size criterion is restored; any other criteria the original
                 // rule held are not rebuilt here.
-                var primarySizeCriterion = PLJELALNAGEPJPJBBPGDKLPOKAPAFIGAHKDH.NONLAAKAIOIFLNFIDNMAEEHAPNOGPEHJPILL.KIOAAKGPMMONPIEFGNFOGFBOMBEGFHMDJIAI(preferenceRuleConditions);
+                var primarySizeCriterion = global::Placer.Routing.RoutingPreferenceConverter.ToPrimarySizeCriterion(preferenceRuleConditions);
                 var tuple = kvp.Value;
                 // The rule is restored with the new family (Item1), never with the old one
                 // (Item2).
                 var fsNew = tuple.Item1;
                 var eFittingType = rule.PreferenceRuleConditions.FittingType;
-                var eRoutingGroup = PLJELALNAGEPJPJBBPGDKLPOKAPAFIGAHKDH.NONLAAKAIOIFLNFIDNMAEEHAPNOGPEHJPILL.OABNMLAEELNNPNEMKCKGKELFNJJNGBNAKIPI(eFittingType);
+                var eRoutingGroup = global::Placer.Routing.RoutingPreferenceConverter.ToRuleGroupType(eFittingType);
                 PlaceRuleFamilyAndPrimarySizeCriterion(mepCurveType, eRoutingGroup, fsNew, primarySizeCriterion);
             }
         }
@@ -124,7 +124,7 @@ namespace BrarivoPlPlacer.Revit
         /// </summary>
         private void DeleteRulePreference(MEPCurveType mepCurveType, RoutingPreferenceRuleGroupType routingPreferenceRuleGroupType, int iRule)
         {
-            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(mepCurveType.Document,
+            global::RevitTransactions.TransactionWrapper.Wrap(mepCurveType.Document,
                 EDPIAANPEMFHHCGOFEEMEPONKEOLKMPOFBOD.GCGFNKPHEODDFJJMABLGOFNMIAKCFIDJNFJ("_1080"),
                 () => mepCurveType.RoutingPreferenceManager.RemoveRule(routingPreferenceRuleGroupType, iRule));
         }
@@ -137,7 +137,7 @@ namespace BrarivoPlPlacer.Revit
             var routingPreferenceRule = new RoutingPreferenceRule(fsNew.Id, $"{mepCurveType.Name}{DCJBCGAMBMIGBGADPABPFMOBCOPEIALFANE.ODJMMHElements("")}");
             routingPreferenceRule.AddCriterion(primarySizeCriterion);
 
-            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(mepCurveType.Document,
+            global::RevitTransactions.TransactionWrapper.Wrap(mepCurveType.Document,
                 EDPIAANPEMFHHCGOFEEMEPONKEOLKMPOFBOD.GCGFNKPHEODDFJJMABLGOFNMIAKCFIDJNFJ("_985"),
                 () => mepCurveType.RoutingPreferenceManager.AddRule(routingPreferenceRuleGroupType, routingPreferenceRule, 0));
         }
@@ -156,7 +156,7 @@ namespace BrarivoPlPlacer.Revit
                 routingPreferenceRule.AddCriterion(criterion);
             }
 
-            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(mepCurveType.Document,
+            global::RevitTransactions.TransactionWrapper.Wrap(mepCurveType.Document,
                 EDPIAANPEMFHHCGOFEEMEPONKEOLKMPOFBOD.GCGFNKPHEODDFJJMABLGOFNMIAKCFIDJNFJ("_985"),
                 () => mepCurveType.RoutingPreferenceManager.AddRule(routingPreferenceRuleGroupType, routingPreferenceRule, iRule));
         }
@@ -166,9 +166,9 @@ namespace BrarivoPlPlacer.Revit
         public void UpdateJunctionType(MEPCurveType mepCurveType,
             TLOBranchType branchType)
         {
-            var preferredJunctionType = PLJELALNAGEPJPJBBPGDKLPOKAPAFIGAHKDH.NONLAAKAIOIFLNFIDNMAEEHAPNOGPEHJPILL.OHFGAGGACEJOHMHMBNINDFCKLALFIDMOKMOC(branchType);
+            var preferredJunctionType = global::Placer.Routing.RoutingPreferenceConverter.ToPreferredJunctionType(branchType);
 
-            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(mepCurveType.Document,
+            global::RevitTransactions.TransactionWrapper.Wrap(mepCurveType.Document,
                 EDPIAANPEMFHHCGOFEEMEPONKEOLKMPOFBOD.GCGFNKPHEODDFJJMABLGOFNMIAKCFIDJNFJ("_26"),
                 () => mepCurveType.RoutingPreferenceManager.PreferredJunctionType = preferredJunctionType);
         }
@@ -206,7 +206,7 @@ namespace BrarivoPlPlacer.Revit
                 foreach (TLOFittingType numFittingType in Enum.GetValues(typeof(TLOFittingType)))
                 {
                     // Get the RoutingPreferenceRuleGroupType of the current fitting type
-                    var eRoutingGroup = PLJELALNAGEPJPJBBPGDKLPOKAPAFIGAHKDH.NONLAAKAIOIFLNFIDNMAEEHAPNOGPEHJPILL.OABNMLAEELNNPNEMKCKGKELFNJJNGBNAKIPI(numFittingType);
+                    var eRoutingGroup = global::Placer.Routing.RoutingPreferenceConverter.ToRuleGroupType(numFittingType);
 
                     // Get the number of rules of this type
                     var iCount = mepCurveType.RoutingPreferenceManager.GetNumberOfRules(eRoutingGroup);

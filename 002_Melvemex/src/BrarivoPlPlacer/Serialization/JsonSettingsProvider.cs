@@ -1,7 +1,7 @@
 using System.Runtime.Serialization.Formatters;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
-using BrarivoPlPlacer.SerializationBinding;
+using SerializationBinding;
 using Melvemex.CustomSerializationBinding;
 namespace BrarivoPlPlacer.Serialization
 {
@@ -13,7 +13,7 @@ namespace BrarivoPlPlacer.Serialization
         private static readonly JsonSerializerSettings settings;
         static JsonSettingsProvider()
         {
-            settings = new JsonSerializerSettings { Formatting = Formatting.None, ContractResolver = new CamelCasePropertyNamesContractResolver(), TypeNameHandling = TypeNameHandling.Auto, TypeNameAssemblyFormat = FormatterAssemblyStyle.Full, PreserveReferencesHandling = PreserveReferencesHandling.Objects, Binder = new CustomTypeNameBinder(BindToNameFormat.WithoutAssembly) };
+            settings = new JsonSerializerSettings { Formatting = Formatting.None, ContractResolver = new CamelCasePropertyNamesContractResolver(), TypeNameHandling = TypeNameHandling.Auto, TypeNameAssemblyFormat = FormatterAssemblyStyle.Full, PreserveReferencesHandling = PreserveReferencesHandling.Objects, Binder = new CustomSerializationBinder(BindToNameFormat.WithoutAssembly) };
         }
 
         /// <summary>

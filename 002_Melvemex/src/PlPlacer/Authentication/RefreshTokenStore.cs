@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using PlPlacer.Runtime;
-using PlPlacer.Text;
+using PlPlacer.Authentication.Storage;
 namespace PlPlacer.Authentication
 {
     /// <summary>

@@ -5,9 +5,9 @@ using System.Net;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using PlPlacer.Text;
+using PlPlacer.Authentication;
 using PlPlacer.Exceptions;
-using PlPlacer.Authorization;
+using IAuthorizationProvider = PlPlacer.Authentication.IAccessTokenSource;
 using PlPlacer.Localization;
 using PlPlacer.Runtime;
 namespace PlPlacer.Http
@@ -52,7 +52,7 @@ namespace PlPlacer.Http
                 {
                     // The token is cleared before throwing, so the next request starts without the
                     // token the server rejected.
-                    _authorizationProvider.ClearToken();
+                    _authorizationProvider.ClearTokens();
                     throw new UnauthorizedException(LanguageText.Get(LanguageText.GetCurrentLanguage(), 1397948419));
                 }
             }

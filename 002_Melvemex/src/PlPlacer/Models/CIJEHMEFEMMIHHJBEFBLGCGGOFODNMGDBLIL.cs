@@ -184,7 +184,7 @@ namespace PlPlacer.Models
         /// </summary>
         public string ResourceKey
         {
-            get { return Localization.TextStore.Get(7964); }
+            get { return global::Localization.TextStore.Get(7964); }
         }
 
         public bool IsBeta

@@ -13,6 +13,7 @@ using System.Net.Sockets;
 using System.Net.Http;
 using System.ServiceModel;
 using System.Web;
+using PlPlacer.WebProxy;
 
 #endregion
 
@@ -75,7 +76,7 @@ public sealed class WebProxyHelper
 
         // When no proxy cause is recognised the method returns normally, and the caller keeps
         // handling the original exception.
-        if(proxyError != Melvemex.WebProxySystem.ProxyErrorType.None)
+        if(proxyError != Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.None)
         {
             throw new WebProxyException(proxyError, exception);
         }
@@ -140,10 +141,10 @@ public sealed class WebProxyHelper
     /// </summary>
     /// ****************************************************************
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static Melvemex.WebProxySystem.ProxyErrorType GetProxyErrorType(Exception ex)
+    private static Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType GetProxyErrorType(Exception ex)
     {
 
-        var errorType = Melvemex.WebProxySystem.ProxyErrorType.None;
+        var errorType = Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.None;
 
         if(ex != null)
         {
@@ -169,15 +170,15 @@ public sealed class WebProxyHelper
             if(IsProxyAuthenticationError(innerException))
             {
 
-                errorType = Melvemex.WebProxySystem.ProxyErrorType.ProxyAuthentication;
+                errorType = Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ProxyAuthentication;
             }
             else if(IsConnectionRefused(innerException))
             {
-                errorType = Melvemex.WebProxySystem.ProxyErrorType.ConnectionRefused;
+                errorType = Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ConnectionRefused;
             }
             else if(IsNetworkUnreachable(innerException))
             {
-                errorType = Melvemex.WebProxySystem.ProxyErrorType.NetworkUnreachable;
+                errorType = Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.NetworkUnreachable;
             }
         }
 

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Runtime.CompilerServices;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 using PlPlacer.Common;
+using PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG;
 
 namespace PlPlacer.Parsing
 {
@@ -52,9 +53,9 @@ namespace PlPlacer.Parsing
             var num = text.IndexOf(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(81894));
             if (num > -1)
             {
-                var parser = new OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF.PPHBGEPEFIOLKNCCFDDOBLCFBJGKEFMHMPDH();
+                var parser = new OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF.NaturalStringComparer();
                 var i = 0;
-                var number = parser.JJGLKDMLMONFJEIBMENEFKMCFJMCDIBGFCOO(text.Substring(0, num), ref i);
+                var number = parser.ParseFollowingNumber(text.Substring(0, num), ref i);
                 // 25.4 mm per inch, e.g. 1.5 becomes 38.1 after rounding to one decimal.
                 number *= 25.4;
                 diameter = Math.Round(number, 1);

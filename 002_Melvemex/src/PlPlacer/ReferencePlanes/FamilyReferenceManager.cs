@@ -75,15 +75,15 @@ namespace PlPlacer.ReferencePlanes
             ReferencePlaneConfig result = null;
             // Each list is ordered by element id so that "first" picks the lowest id, the same
             // element on every run.
-            List<Level> list = JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<Level>(_document).OrderBy((Level item) => item.Id.IntegerValue).ToList();
-            List<GenericForm> list2 = JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<GenericForm>(_document).OrderBy((GenericForm item) => item.Id.IntegerValue).ToList();
+            List<Level> list = ALDLXMLSystem.ALR.CollectorHelper.GetElements<Level>(_document).OrderBy((Level item) => item.Id.IntegerValue).ToList();
+            List<GenericForm> list2 = ALDLXMLSystem.ALR.CollectorHelper.GetElements<GenericForm>(_document).OrderBy((GenericForm item) => item.Id.IntegerValue).ToList();
             // Only planes whose normal is within 0.001 of the Z axis count, i.e. horizontal
             // planes.
-            List<ReferencePlane> list3 = (from item in JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<ReferencePlane>(_document)
+            List<ReferencePlane> list3 = (from item in ALDLXMLSystem.ALR.CollectorHelper.GetElements<ReferencePlane>(_document)
                                           where item.Normal.IsAlmostEqualTo(XYZ.BasisZ, 0.001)
                                           orderby item.Id.IntegerValue
                                           select item).ToList();
-            List<Dimension> list4 = JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<Dimension>(_document).OrderBy((Dimension item) => item.Id.IntegerValue).ToList();
+            List<Dimension> list4 = ALDLXMLSystem.ALR.CollectorHelper.GetElements<Dimension>(_document).OrderBy((Dimension item) => item.Id.IntegerValue).ToList();
             FamilyHostingBehavior? behavior = GetHostingBehavior(_document.OwnerFamily);
             if (behavior.HasValue)
             {

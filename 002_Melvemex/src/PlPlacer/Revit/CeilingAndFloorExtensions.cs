@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
+using ElementIdUtils = ALDLXMLSystem.ALR.ALElementId;
 
 namespace PlPlacer.Revit
 {

@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using PlPlacer.Resources;
+using XyzExtensions = Utilities.XyzStringConverter;
 
 namespace PlPlacer.Revit
 {

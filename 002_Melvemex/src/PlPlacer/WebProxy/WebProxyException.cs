@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using Melvemex.WebProxySystem;
+using Melvemex.Apps.HttpCommunication.WebProxy;
 
 namespace PlPlacer.WebProxy
 {
@@ -33,11 +33,11 @@ namespace PlPlacer.WebProxy
             {
                 switch (ErrorType)
                 {
-                    case Melvemex.WebProxySystem.WebProxyErrorType.ConnectionRefused:
+                    case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ConnectionRefused:
                         return global::Localization.Resources.WebProxyErrorType_ConnectionRefused;
-                    case Melvemex.WebProxySystem.WebProxyErrorType.NetworkUnreachable:
+                    case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.NetworkUnreachable:
                         return global::Localization.Resources.WebProxyErrorType_NetworkUnreachable;
-                    case Melvemex.WebProxySystem.WebProxyErrorType.ProxyAuthentication:
+                    case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ProxyAuthentication:
                         return global::Localization.Resources.WebProxyErrorType_ProxyAuthenticationRequired;
                     default:
                         return "UnhandledError";
@@ -63,11 +63,11 @@ namespace PlPlacer.WebProxy
         {
             switch (errorType)
             {
-                case Melvemex.WebProxySystem.WebProxyErrorType.ConnectionRefused:
+                case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ConnectionRefused:
                     return global::Localization.Resources.WebProxyErrorType_ConnectionRefused_Detailed;
-                case Melvemex.WebProxySystem.WebProxyErrorType.NetworkUnreachable:
+                case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.NetworkUnreachable:
                     return global::Localization.Resources.WebProxyErrorType_NetworkUnreachable_Detailed;
-                case Melvemex.WebProxySystem.WebProxyErrorType.ProxyAuthentication:
+                case Melvemex.Apps.HttpCommunication.WebProxy.WebProxyErrorType.ProxyAuthentication:
                     return global::Localization.Resources.WebProxyErrorType_ProxyAuthenticationRequired_Detailed;
                 default:
                     return "UnhandledError";

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.ServiceModel;
 using System.Web;
-using Melvemex.WebProxySystem;
+using Melvemex.Apps.HttpCommunication.WebProxy;
 
 namespace PlPlacer.WebProxy
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Melvemex.Revit.Worksharing;
+using FHDAMBPDEBJOMLDPJBJENAKNHKDDNOLMFDAF;
 using System.Runtime.CompilerServices;
 
 namespace PlPlacer.Worksharing

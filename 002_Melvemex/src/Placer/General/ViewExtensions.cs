@@ -8,6 +8,7 @@ using Autodesk.Revit.DB;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 using Melvemex.Shared.General.LanguageSystem;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
+using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 
 namespace Placer.General
 {

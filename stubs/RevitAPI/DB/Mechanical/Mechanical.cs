@@ -26,7 +26,7 @@ namespace Autodesk.Revit.DB.Mechanical
     {
     }
 
-    public class MechanicalSystemType : ElementType
+    public class MechanicalSystemType : MEPSystemType
     {
     }
 }

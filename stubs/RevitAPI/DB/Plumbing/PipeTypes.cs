@@ -41,6 +41,28 @@ namespace Autodesk.Revit.DB
         public int NumberOfCriteria => criteria.Count;
 
         public void AddCriterion(object criterion) => criteria.Add(criterion);
+
+        public RoutingCriterionBase GetCriterion(int index) => (RoutingCriterionBase)criteria[index];
+    }
+
+    public abstract class RoutingCriterionBase
+    {
+    }
+
+    /// <summary>A size range a routing rule applies to (feet).</summary>
+    public class PrimarySizeCriterion : RoutingCriterionBase
+    {
+        public PrimarySizeCriterion(double minimumSize, double maximumSize)
+        {
+            MinimumSize = minimumSize;
+            MaximumSize = maximumSize;
+        }
+
+        public double MinimumSize { get; set; }
+        public double MaximumSize { get; set; }
+
+        /// <summary>Every size: from 0 to the largest value.</summary>
+        public static PrimarySizeCriterion All() => new PrimarySizeCriterion(0.0, double.MaxValue);
     }
 
     public class RoutingPreferenceManager

@@ -5,6 +5,10 @@ namespace Autodesk.Revit.DB.Plumbing
     {
     }
 
+    public class Pipe : MEPCurve
+    {
+    }
+
     public enum PipeSystemType
     {
         UndefinedSystemType = 0,

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using PlPlacer.General.Attributes;
+using Annotations;
 
 namespace PlPlacer.General.Extensions
 {

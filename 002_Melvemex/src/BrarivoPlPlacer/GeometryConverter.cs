@@ -1,0 +1,17 @@
+using Autodesk.Revit.DB;
+using System.Windows.Media.Media3D;
+
+namespace BrarivoPlPlacer
+{
+    /// <summary>
+    /// Converts the node solver's points (DTO) into Revit points. The DTO keeps Revit's internal
+    /// units, so the coordinates are copied as they are (as the solver's bounding-box code does).
+    /// </summary>
+    internal static class GeometryConverter
+    {
+        public static XYZ ToXyz(Point3D point)
+        {
+            return new XYZ(point.X, point.Y, point.Z);
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace FHEMDNOEAIIGCBIJGEGAOEAPJDPOJHJLGAAH
+{
+    /// <summary>
+    /// The exception the licence check (JHJJLENG….HKCNBGDK…) raises when the use is refused; the
+    /// command base (PLBMCBPI…) catches it, shows the licence notice and stops the command.
+    /// </summary>
+    public class FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN : Exception
+    {
+        public FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN()
+        {
+        }
+
+        public FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Net.Http;
+
+namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
+{
+    /// <summary>
+    /// The add-in's subscription/licence check (implemented by PAFGLBDL… and DBGNLPEP…, registered
+    /// by the loader under key 1718). The members its callers use.
+    /// </summary>
+    public interface JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM
+    {
+        /// <summary>Fetches the subscription token and takes the licence lock.</summary>
+        void GKJIPKLEMHCHBONAPBFKGACAEIMLBBJLBPCK();
+
+        /// <summary>The licence check: throws a licence exception (FHEMDNOE…) when the use is not allowed.</summary>
+        void HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH();
+
+        /// <summary>The current subscription token.</summary>
+        string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF();
+
+        /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
+        DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
+    }
+}

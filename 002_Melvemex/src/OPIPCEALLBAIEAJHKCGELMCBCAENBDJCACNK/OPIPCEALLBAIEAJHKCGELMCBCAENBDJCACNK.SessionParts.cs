@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Security.Claims;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using IdentityModel.OidcClient;
+using IdentityModel.OidcClient.Results;
+
+namespace OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK
+{
+    /// <summary>
+    /// The sign-in settings the loader fills in (ClientId, Scope, ClientSecret, ServiceUrl): the
+    /// OAuth client settings of Authentication/OAuthClientSettings under the name the session and the
+    /// authenticator use.
+    /// </summary>
+    public class PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH : Authentication.OAuthClientSettings
+    {
+    }
+
+    /// <summary>
+    /// The session's access-token source as the browser session and the HTTP handler see it
+    /// (declared by FNFIEBLO…): the same two members as PlPlacer.Authentication.IAccessTokenSource.
+    /// </summary>
+    public interface HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ
+    {
+        /// <summary>Clears the session's tokens (as IAccessTokenSource.ClearTokens).</summary>
+        void CKLCGNICLIJPCDBIAPAAFJBKOGJEDGCJBDEH();
+
+        /// <summary>The current access token (as IAccessTokenSource.GetAccessToken).</summary>
+        string ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH();
+    }
+
+    /// <summary>Lets the tree's access-token consumers (AuthorizationHandler, BrowserAuthorizer) read a session's tokens.</summary>
+    internal sealed class AccessTokenSourceAdapter : PlPlacer.Authentication.IAccessTokenSource
+    {
+        private readonly HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ source;
+
+        internal AccessTokenSourceAdapter(HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ source)
+        {
+            this.source = source ?? throw new ArgumentNullException(nameof(source));
+        }
+
+        public void ClearTokens() => source.CKLCGNICLIJPCDBIAPAAFJBKOGJEDGCJBDEH();
+
+        public string GetAccessToken() => source.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH();
+    }
+}
+
+namespace BRARENO
+{
+    /// <summary>
+    /// The OpenID Connect client the sign-in session (FNFIEBLO…) drives: interactive login, token
+    /// refresh, logout and the user's claims, each synchronous and asynchronous as the session calls
+    /// them (the authenticator OidcAuthenticator in this folder is the one written for it).
+    /// </summary>
+    public interface BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB
+    {
+        /// <summary>Interactive login.</summary>
+        LoginResult DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF();
+
+        Task<LoginResult> NODGHNIBAAJJKIKJGDFGMNIGJLHABKJFFMMF();
+
+        /// <summary>Logs out the session of the refresh token.</summary>
+        void PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(string refreshToken);
+
+        Task BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(string refreshToken);
+
+        /// <summary>New tokens for the refresh token.</summary>
+        RefreshTokenResult AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(string refreshToken);
+
+        Task<RefreshTokenResult> KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(string refreshToken);
+
+        /// <summary>The user's claims for the access token.</summary>
+        IList<Claim> CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(string accessToken);
+
+        Task<IList<Claim>> BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken);
+    }
+}
+
+namespace OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK
+{
+    /// <summary>
+    /// Where the sign-in session keeps the refresh token between sessions (the same member as
+    /// PlPlacer.Authentication.Storage.IRefreshTokenStore, implemented by RefreshTokenStore).
+    /// </summary>
+    public interface FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK
+    {
+        string RefreshToken { get; set; }
+    }
+}
+
+namespace BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO
+{
+    /// <summary>
+    /// Puts the session's access token on a browser control's navigations (the session's browser
+    /// session; IBrowserAuthorizer's role).
+    /// </summary>
+    public interface NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP
+    {
+        /// <summary>Attaches the browser.</summary>
+        void HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(WebBrowser browser);
+
+        /// <summary>Detaches the browser.</summary>
+        void IGHENCDCDHGCFKIGMOIGPKNJMAAEFPFDIDMA(WebBrowser browser);
+    }
+
+    /// <summary>
+    /// The default browser session the sign-in session builds around itself: WebBrowsing's
+    /// BrowserAuthorizer over the session's access token.
+    /// </summary>
+    public class GKLDOCJEJCNHAOJAPMCBMIDEPOGHPHNHGNJK : NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP
+    {
+        private readonly WebBrowsing.BrowserAuthorizer authorizer;
+
+        public GKLDOCJEJCNHAOJAPMCBMIDEPOGHPHNHGNJK(OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ tokenSource)
+        {
+            authorizer = new WebBrowsing.BrowserAuthorizer(new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.AccessTokenSourceAdapter(tokenSource));
+        }
+
+        public void HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(WebBrowser browser) => authorizer.Attach(browser);
+
+        public void IGHENCDCDHGCFKIGMOIGPKNJMAAEFPFDIDMA(WebBrowser browser) => authorizer.Detach(browser);
+    }
+}
+
+namespace EANEJGPKFNFMEMHPPKCELBDCDLGBLLBLANHL
+{
+    /// <summary>
+    /// The HTTP handler that authorizes each request with the session's access token: the tree's
+    /// PlPlacer.Http.AuthorizationHandler over the session.
+    /// </summary>
+    public class APBBKMKEFMBOAGBGFOIMPOBMNMEILKHAGDJP : PlPlacer.Http.AuthorizationHandler
+    {
+        public APBBKMKEFMBOAGBGFOIMPOBMNMEILKHAGDJP(OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ tokenSource, HttpMessageHandler innerHandler)
+            : base(new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.AccessTokenSourceAdapter(tokenSource), innerHandler)
+        {
+        }
+    }
+}
+
+namespace HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL
+{
+    /// <summary>A sign-in failure the session passes on unchanged.</summary>
+    public class NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG : Exception
+    {
+        public NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG() { }
+        public NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG(string message) : base(message) { }
+        public NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG(string message, Exception innerException) : base(message, innerException) { }
+    }
+
+    /// <summary>A sign-in failure wrapping its cause; the session rethrows the cause.</summary>
+    public class FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI : Exception
+    {
+        public FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI(string message, Exception innerException) : base(message, innerException) { }
+    }
+}
+
+namespace CNFCMFEDEKLKCACOPIGKBBPGMBHJEPDMNNEB
+{
+    /// <summary>The add-in's log as the sign-in session and the family loader (OHKMDMCF…) write errors to it: Melvemex.Core.Runtime.Log.</summary>
+    public static class PBNAMHPNLGMLKOPBNGDLPCKHLPMMJMGKABNP
+    {
+        public static void IEHPJNMODEHINLGPAFLMFLODJIFCLDHFCCED(string source, Melvemex.Logger.LogMessages messageId, string message)
+        {
+            Melvemex.Core.Runtime.Log.Error(source, messageId, message);
+        }
+
+        public static void IEHPJNMODEHINLGPAFLMFLODJIFCLDHFCCED(string source, string message)
+        {
+            Melvemex.Core.Runtime.Log.Error(source, message);
+        }
+    }
+}
