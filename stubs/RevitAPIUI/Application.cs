@@ -5,6 +5,27 @@ namespace Autodesk.Revit.UI
 {
     public class UIApplication
     {
+        public UIApplication()
+        {
+        }
+
+        public UIApplication(Autodesk.Revit.ApplicationServices.Application application)
+        {
+            Application = application;
+        }
+
+        /// <summary>The commands posted so far, oldest first (Revit runs them after the current command ends).</summary>
+        public System.Collections.Generic.List<RevitCommandId> PostedCommands { get; } = new System.Collections.Generic.List<RevitCommandId>();
+
+        public void PostCommand(RevitCommandId commandId)
+        {
+            if (commandId == null)
+            {
+                throw new System.ArgumentNullException(nameof(commandId));
+            }
+            PostedCommands.Add(commandId);
+        }
+
         public UIDocument ActiveUIDocument { get; set; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; set; }
 
@@ -39,5 +60,19 @@ namespace Autodesk.Revit.UI
         {
             zoomCorners = new[] { viewCorner1, viewCorner2 };
         }
+    }
+
+    /// <summary>Identifies a Revit command by its name (e.g. "ID_OBJECTS_PIPE").</summary>
+    public class RevitCommandId
+    {
+        private RevitCommandId(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        /// <summary>Looks a command up by name; null for an empty name.</summary>
+        public static RevitCommandId LookupCommandId(string name) => string.IsNullOrEmpty(name) ? null : new RevitCommandId(name);
     }
 }

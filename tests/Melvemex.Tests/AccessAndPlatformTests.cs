@@ -20,6 +20,8 @@ namespace Melvemex.Tests
         [Fact]
         public void AccessMenuShowsItsOwnTextsWhenTheLanguageHasNoneAndTheHintCommandHidesTheHint()
         {
+            // the add-in sets the user's language at startup; the language has no text for these keys
+            Localization.LanguageManager.LanguageCode = "DE_DE";
             var menu = new AccessMenu { IsFirstApplicationRun = true };
             var changed = new List<string>();
             menu.PropertyChanged += (s, e) => changed.Add(e.PropertyName);

@@ -106,6 +106,10 @@ namespace AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK
 
         public void SaveSettings() => Save();
 
+        public Melvemex.PlPlacer.Client.BL.ProductLinePlacer.ProductLinePlacer ReadProductlinePlacer() => settings.ProductLinePlacer;
+
+        public void SaveProductlinePlacer(Melvemex.PlPlacer.Client.BL.ProductLinePlacer.ProductLinePlacer productLinePlacer) => settings.ProductLinePlacer = productLinePlacer;
+
         public void Save()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(filePath));

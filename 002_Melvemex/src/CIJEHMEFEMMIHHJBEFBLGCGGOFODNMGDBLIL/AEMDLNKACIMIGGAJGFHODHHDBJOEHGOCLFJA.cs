@@ -58,7 +58,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         AboutView()
         {
             AboutViewModel model    = new();
-            AboutUI        _aboutUI = new() {DataContext = model};
+            Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views.AboutWindow _aboutUI = new() {DataContext = model};
             CorrectWindowState(_aboutUI);
             try
             {
@@ -251,11 +251,11 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
             Dispatcher.FromThread(_mainWindow.Dispatcher.Thread)?.InvokeShutdown();
         }
 
-        public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.AGOBNIECPIHAEAIKIKJECAFJOCIDPIALBGCM EvalView(
+        public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(
           DTOVirtualNodeSolution dtoBorderState)
         {
-            ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.AGOBNIECPIHAEAIKIKJECAFJOCIDPIALBGCM model =
-                new ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.AGOBNIECPIHAEAIKIKJECAFJOCIDPIALBGCM(dtoBorderState);
+            ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel model =
+                new ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel(dtoBorderState);
 
             // Assumes all screens share the primary screen's width and sit side by side from x =
             // 0.
@@ -274,7 +274,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                 }
             }
 
-            EvalViewUI evalView = new()
+            Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views.ResultSearchWindow evalView = new()
             {
                 DataContext = model,
                 Left = xPosition,

@@ -12,5 +12,17 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     {
         /// <summary>Shows the settings dialog modally over the given localizations and returns its view model.</summary>
         SettingsViewModel SettingsView(IList<DTOLocalizationTranslation> language);
+
+        /// <summary>Shows the main form modally (DialogBase) and returns its view model; DialogResult tells whether it was confirmed.</summary>
+        MainFormViewModel ApplicationView();
+
+        /// <summary>Shows the schedules dialog modally (main form) for the trial flag and the usable manufacturers.</summary>
+        SchedulesViewModel SchedulesView(bool newAvailable, List<string> validSchedules);
+
+        /// <summary>Shows the tags dialog modally (main form) and returns its view model.</summary>
+        TagsViewModel TagsView();
+
+        /// <summary>Closes the content browser window if it is open (the browser view model's closing command).</summary>
+        void CloseApplicationView();
     }
 }

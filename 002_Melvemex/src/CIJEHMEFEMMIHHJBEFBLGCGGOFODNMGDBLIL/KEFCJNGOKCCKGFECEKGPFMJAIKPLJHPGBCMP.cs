@@ -18,5 +18,20 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>The text the node-solver solution window shows as its title.</summary>
         string CHIMJMEOPGNKMAPCFDCKABLPMOJLINODPMKL();
+
+        /// <summary>The product's name (log and settings folder, error reports, update client, message-box captions).</summary>
+        string AppName { get; }
+
+        /// <summary>The crash reporter's endpoint argument (ErrataGardenClientHandler; its base takes it as the report's application name).</summary>
+        string KKINPLDMPOLDHFKCHPJGBFCKPNKAOLNAIPDG();
+
+        /// <summary>The client id the main form sends with content requests (the manufacturer it shows).</summary>
+        string ClientId { get; }
+
+        /// <summary>The product logo the main form shows.</summary>
+        System.Windows.Media.ImageSource Logo { get; }
+
+        /// <summary>Sets the client id when the main form switches to another manufacturer.</summary>
+        void SetClientId(string clientId);
     }
 }

@@ -35,6 +35,15 @@ namespace HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA
             get { return ownerHandle; }
         }
 
+        /// <summary>The dialogs this owner has open (the subscription dialogs add and remove theirs).</summary>
+        protected readonly System.Collections.Generic.List<Window> DMPDDJFMKNJAABMBEPCELPLMFLJMAELPPEGC = new System.Collections.Generic.List<Window>();
+
+        /// <summary>Makes the owner window the native owner of a WPF dialog.</summary>
+        protected void JHNJHGNPAAPLGEMPHKBJHJLLKCCICKEGHDDM(Window window)
+        {
+            new System.Windows.Interop.WindowInteropHelper(window).Owner = ownerHandle;
+        }
+
         public virtual MessageBoxResult LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(string text, string caption, MessageBoxButton buttons, MessageBoxImage image)
         {
             return (MessageBoxResult)MessageBox(ownerHandle, text, caption, (uint)buttons | (uint)image);

@@ -44,7 +44,7 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
             {
                 throw new ArgumentNullException(DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(209290));
             }
-            Initialize(new MALJBNLAEFEIDAAADILABAJHOMDENKGPNDBJ(this, ownerHandle), baseUrl, productId, expiryWarningDays, stateStorage, autoStartTrial);
+            Initialize(new SubscriptionWindowConnector(this, ownerHandle), baseUrl, productId, expiryWarningDays, stateStorage, autoStartTrial);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -102,6 +102,11 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
             string url = string.Format(DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(209406), baseUrl, string.Format(DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(209524), productId), HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB());
             OpenUrl(url);
         }
+
+        void Melvemex.Client.SubscriptionSystem.AppsStoreHelper.Trial() => ((NOPELDJEKGCBNJGIGHLHNDMAPKHBFPLCPHNB.LNLIFGMBILHMPHLBOMBMALHHOEBGFHPDAGCP)this).ILCOPMAFDFPOACLEBFGFJJPPJNFMBLPGDKPD();
+        void Melvemex.Client.SubscriptionSystem.AppsStoreHelper.Upgrade() => FANMKBMEGIBBECHGFGOAIAMLAHDGHOCHGNJJ();
+        void Melvemex.Client.SubscriptionSystem.AppsStoreHelper.RenewLicense() => FIDNEBIMICCLIGBBCELOCIMKCMCJCBACKNKC();
+        void Melvemex.Client.SubscriptionSystem.AppsStoreHelper.OpenSubscribePage() => LPKEKBBALAFEMALDMAOIDJJFFIOBAIOBJHAM();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void NOPELDJEKGCBNJGIGHLHNDMAPKHBFPLCPHNB.LNLIFGMBILHMPHLBOMBMALHHOEBGFHPDAGCP.ILCOPMAFDFPOACLEBFGFJJPPJNFMBLPGDKPD()

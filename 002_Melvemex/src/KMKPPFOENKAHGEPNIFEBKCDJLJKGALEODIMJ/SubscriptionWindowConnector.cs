@@ -36,6 +36,13 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
             _subscriptionService = subscriptionService;
         }
 
+        void DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK.IJGJGPCHPDMEKNNFNNPMIANPLMGPIPDOBEMP() => ShowStartTrial();
+        void DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK.JGMNJGFADHPAICMFKEBHBLHAFPHKPOOCGLOI(SubscriptionType subscriptionType) => ShowExpiredPopUp(subscriptionType);
+        void DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK.NCAANMCAPPBMGAFNLGLPGGJCJLBCHKMBHLHJ(int daysLeft, SubscriptionType subscriptionType) => ShowExpiredPopUp(daysLeft, subscriptionType);
+        void DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK.AHIFGFEEHGFNHHOGDLCNNHONOGOGLFFBDHIH(string name, string url, int height) => ShowSubscribeNowForApplication(name, url, height);
+        void DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK.DIPIMIMGDMDCMKCCOJDENPDBDKOBPPOABBBA(string name, string url, int height) => ShowSubscribeNowForFunctionality(name, url, height);
+        void DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK.FBHEKHIEMMMNFMOLBLCFHOIGBLJCMMDKCDHJ(string name, string url, int height) => ShowSubscribeNowForManufacturer(name, url, height);
+
         public void ShowStartTrial()
         {
             StartTrialWindow window = new StartTrialWindow

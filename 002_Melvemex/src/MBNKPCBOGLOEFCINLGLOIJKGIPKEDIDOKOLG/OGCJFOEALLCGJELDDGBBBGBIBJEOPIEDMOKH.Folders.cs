@@ -23,9 +23,10 @@ namespace OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH
 
     /// <summary>
     /// Lists the document's MEP system types for a module (implemented by MACCBMNJ…, registered by the
-    /// command setup LLALAFMO…). None of its members is called through the interface in the tree.
+    /// command setup LLALAFMO…); the main form reads the system types of a product line's module.
     /// </summary>
     public interface KFIBILMEHKGJMDOMPMKHAAAGCPDLODGKIAJA
     {
+        System.Collections.Generic.List<Melvemex.PlPlacer.TransferLayer.DTOSystemType> JNPIHEADMLJMKIFNJMBNMPBKFOFOEEFDLLJO(Melvemex.PlPlacer.Shared.Enums.ModuleEnum moduleEnum);
     }
 }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using SCBLFolderSystem;
 using Melvemex.AutoUpdate.MVVM;
-using PlacerViews;
+using Melvemex.Applications.AutoUpdate;
 using PlacerCore;
 using RuntimeSupport;
 
@@ -24,14 +24,14 @@ namespace PlacerServices
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		void IUpdateDialogService.ShowUpdateDialog(string a, string b, Version c, Version d)
 		{
-			AutoUpdateWindow autoUpdateWindow = new AutoUpdateWindow
+			UpdateWindow autoUpdateWindow = new UpdateWindow
 			{
 				DataContext = new AutoUpdateWindowViewModel(d.ToString(), c.ToString())
 				{
 					AppName = b
 				}
 			};
-			autoUpdateWindow.Browser.Navigate(new Uri(a));
+			autoUpdateWindow.webBrowser.Navigate(new Uri(a));
 			this.ShowOwnedDialog(autoUpdateWindow);
 		}
 

@@ -53,7 +53,7 @@ namespace PlPlacer.Services
         public async Task<IDictionary<string, IEnumerable<DTOProperty>>> GetOptifit10StandardMapAsync(
             int productLineId, string productGroupCode, string type, string diameterIn, string diameterOut)
         {
-            string url = $"api/v2/ProductLine/{productLineId}/ProductGroup/{productGroupCode}/Optifit10StandardMap&type={type}&diameterIn={diameterIn}&diameterOut={diameterOut}";
+            string url = $"api/v2/ProductLine/{productLineId}/ProductGroup/{productGroupCode}/Optifit10StandardMap?type={type}&diameterIn={diameterIn}&diameterOut={diameterOut}";
 
             var queryString = new Dictionary<string, string>
             {
@@ -72,7 +72,7 @@ namespace PlPlacer.Services
         public async Task<IDictionary<string, IEnumerable<DTOProperty>>> GetPipeBendStandardMapAsync(
             int productLineId, string productGroupCode, string type, string diameterIn, string diameterOut, string diameterBranch, string diameterSecBranch)
         {
-            string url = $"api/v2/ProductLine/{productLineId}/ProductGroup/{productGroupCode}/PipeBendStandardMap&type={type}&diameterIn={diameterIn}&diameterOut={diameterOut}&diameterBranch={diameterBranch}&diameterSecBranch={diameterSecBranch}";
+            string url = $"api/v2/ProductLine/{productLineId}/ProductGroup/{productGroupCode}/PipeBendStandardMap?type={type}&diameterIn={diameterIn}&diameterOut={diameterOut}&diameterBranch={diameterBranch}&diameterSecBranch={diameterSecBranch}";
 
             var queryString = new Dictionary<string, string>
             {

@@ -15,5 +15,7 @@ namespace Melvemex.PlPlacer.Client.BL.Attributes
             Key = key;
             Value = value;
         }
+
+        public static explicit operator System.Collections.Generic.KeyValuePair<string, string>(AttributeSet set) => new System.Collections.Generic.KeyValuePair<string, string>(set.Key, set.Value);
     }
 }

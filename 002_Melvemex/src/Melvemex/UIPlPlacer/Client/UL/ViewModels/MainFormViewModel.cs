@@ -1,6 +1,6 @@
 using Melvemex.PlPlacer.Client.BL;
 using Melvemex.PlPlacer.Client.BL.ProductLinePlacer;
-using Melvemex.PlPlacer.Client.DTO.DataRest;
+using Commands;
 using Melvemex.PlPlacer.Shared;
 using Melvemex.PlPlacer.Shared.Enums;
 using Melvemex.PlPlacer.TransferLayer;
@@ -27,12 +27,12 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Melvemex.Apps.PresentationFramework.MVVM;
 using PlPlacer.Translation;
-using Melvemex.PlPlacer.Client.BL.Managers.Settings;
+using Melvemex.PlPlacer.Client.BL.Attributes;
 using Melvemex.PlPlacer.Client.Initialization;
 using Melvemex.SubscriptionSystem.Enums;
 using Application = System.Windows.Application;
 using Size = System.Windows.Size;
-using Melvemex.UIPlPlacer.Client.UL.ViewModels.HamburgerModules.Tag;
+using Melvemex.UIPlPlacer.Shared.UL.Controls.ChildWindows;
 using ToolTip = System.Windows.Controls.ToolTip;
 
 namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
@@ -42,17 +42,17 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         private const string DEFAULT_BASE_URL = "https://www.contentportal.example/";
         private const string MC_REQUEST_CONTENT_URL = "contact/requestappcontent?appId=";
 
-        private readonly BrandingModel _brandingModel;
+        private readonly CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP _brandingModel;
         private readonly ClientSubscriptionService _clientSubscriptionService;
         private readonly SettingsManager _settingsManager;
         private readonly SubscriptionService _subscriptionService;
         private readonly string _handledClientExceptionHandling;
-        private readonly PlatformService _platformService;
+        private readonly CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.EJGDPMBKBCEBHPGAOJHMLBKCPMPJAEBEBKBK _platformService;
         private readonly TranslationManager _translationManager;
         private readonly WebApiClient _webApiClient;
 
         private readonly ProductLinePlacer _productLinePlacient;
-        private readonly Placer _placer;
+        private readonly OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE _placer;
         private ObservableCollection<DTOArticleProvider> _articleProviders;
         private bool _bManufacturerCanBeUsed;
         private bool _bWasShown;
@@ -88,14 +88,14 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
         public MainFormViewModel()
         {
-            _brandingModel = ViewModelLocator.Instance.Resolve<BrandingModel>();
+            _brandingModel = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>();
             _clientSubscriptionService = ViewModelLocator.Instance.Resolve<ClientSubscriptionService>();
             _settingsManager = ViewModelLocator.Instance.Resolve<SettingsManager>();
             _subscriptionService = ViewModelLocator.Instance.Resolve<SubscriptionService>();
-            _placer = ViewModelLocator.Instance.Resolve<Placer>();
+            _placer = ViewModelLocator.Instance.Resolve<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE>();
             // This string is later used as the target of ExceptionToFile for selection errors.
             _handledClientExceptionHandling = ViewModelLocator.Instance.Resolve<ExceptionHandler>().HandleExceptionsWithoutWindows(new ClientException());
-            _platformService = ViewModelLocator.Instance.Resolve<PlatformService>();
+            _platformService = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.EJGDPMBKBCEBHPGAOJHMLBKCPMPJAEBEBKBK>();
             _translationManager = ViewModelLocator.Instance.Resolve<TranslationManager>();
             _webApiClient = ViewModelLocator.Instance.Resolve<WebApiClient>();
 
@@ -137,7 +137,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             HamburgerViewModel.SignOut += OnSignOut;
             HamburgerViewModel.LanguageLocalizationChanged += OnLanguageLocalizationChanged;            
 
-            ProgressBarViewModel = (Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar.ExtendedCircularProgressBarViewModel)ViewModelLocator.Instance.Resolve<Controls.CircularProgressBar.ExtendedCircularProgressBarViewModel>();
+            ProgressBarViewModel = (Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar.ExtendedCircularProgressBarViewModel)ViewModelLocator.Instance.Resolve<Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar.ExtendedCircularProgressBarViewModel>();
         }
 
         public ObservableCollection<DTOArticleProvider> ArticleProviders
@@ -221,7 +221,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             }
         }
 
-        public bool IsGeneric => ViewModelLocator.Instance.Resolve<BrandingModel>().IsGeneric;
+        public bool IsGeneric => ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>().IsGeneric;
 
         /// <summary>
         /// Help is offered only with generic branding, when nothing is left to unlock and the user
@@ -251,7 +251,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
         public ICommand LoadedCommand { get; private set; }
 
-        public ImageSource Logo => ViewModelLocator.Instance.Resolve<BrandingModel>().Logo;
+        public ImageSource Logo => ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>().Logo;
 
         public ImageSource WarningSymbol => GetImageFromXaml();
 
@@ -692,7 +692,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         /// <summary>
         /// This mirrors GetSelectedProperty but returns the item instead of its string value.
         /// </summary>
-        public DataItemJsonModel GetSelectedPropertyItem(SelectableProperty property, bool readSelectedValues = true, bool useSingleSelectionValue = false)
+        public SelectorItemViewModel GetSelectedPropertyItem(SelectableProperty property, bool readSelectedValues = true, bool useSingleSelectionValue = false)
         {
             if (!Enum.IsDefined(typeof(SelectableProperty), property))
             {
@@ -830,14 +830,14 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         /// Null and whitespace values are left out. A half-filled selection such as Type = null,
         /// Diameter = "50" is stored as one DataItem, not two.
         /// </summary>
-        private List<DataItem> ConvertSelectablePropertyDictionaryToDataItem(IDictionary<SelectableProperty, string> properties)
+        private List<AttributeSet> ConvertSelectablePropertyDictionaryToDataItem(IDictionary<SelectableProperty, string> properties)
         {
             if (properties == null)
             {
                 return null;
             }
 
-            List<DataItem> lstDataItemJsonModel = new List<DataItem>(properties.Count);
+            List<AttributeSet> lstDataItemJsonModel = new List<AttributeSet>(properties.Count);
 
             foreach (SelectableProperty key in properties.Keys)
             {
@@ -845,7 +845,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
                 if (!String.IsNullOrWhiteSpace(value))
                 {
-                  lstDataItemJsonModel.Add(new DataItem(key.ToString(), value));   
+                  lstDataItemJsonModel.Add(new AttributeSet(key.ToString(), value));   
                 }
                 
             }
@@ -880,7 +880,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                 }
 
                 IDictionary<SelectableProperty, IEnumerable<DTOProperty>> dicSelectableProperties = null;
-                ArticleCategoryEnum category = ArticleCategoryHelper.ParseArticleCategoryString(SelectedProductGroupCode);
+                ArticleCategoryEnum category = BJOBCGCGOHLHHOCIHIDDOAGKOFLIIOFKFOKB.ArticleCategoryParser.ParseArticleCategory(SelectedProductGroupCode);
                 // readSelectableProperties false skips the server call, since only the chosen
                 // values are needed for saving.
                 IDictionary<SelectableProperty, string> dicSelectedValues = GetSelectedValues(true, category, ref dicSelectableProperties, false);
@@ -1771,7 +1771,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             }
 
             IDictionary<SelectableProperty, IEnumerable<DTOProperty>> dicSelectableProperties = null;
-            ArticleCategoryEnum category = ArticleCategoryHelper.ParseArticleCategoryString(SelectedProductGroupCode);
+            ArticleCategoryEnum category = BJOBCGCGOHLHHOCIHIDDOAGKOFLIIOFKFOKB.ArticleCategoryParser.ParseArticleCategory(SelectedProductGroupCode);
             IDictionary<SelectableProperty, string> dicSelectedValues = GetSelectedValues(readSelectedValues, category, ref dicSelectableProperties);
             SetSelectorControlViewModels(dicSelectableProperties, dicSelectedValues);
         }
@@ -1780,7 +1780,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         {
             string strLanguage = _settingsManager.Language;
 
-            WindowTitle = ViewModelLocator.Instance.Resolve<BrandingModel>().AppName;
+            WindowTitle = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>().AppName;
 
             CreateMenuItemText = _translationManager.GetStringFromDictionary(Constants.LANGUAGE_CREATE, strLanguage);
             SchedulesMenuItemChildText = _translationManager.GetStringFromDictionary(Constants.LANGUAGE_SCHEDULES, strLanguage);
@@ -1925,14 +1925,14 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             }
         }
 
-        private void OnHeaderSizeChanged(HamburgerView.OpenHamburgerEventArgs e)
+        private void OnHeaderSizeChanged(SelectorControlHeaderSizeEventArgs e)
         {
-            double? height = e?.GetGridSize().Height;
+            double? height = e?.Size.Height;
             // The height only ever grows, so all headers take the tallest one. A null event gives
             // a null height, which the comparison treats as false.
             if (height > _selectorHeaderHeight)
             {
-                _selectorHeaderHeight = e.GetGridSize().Height;
+                _selectorHeaderHeight = e.Size.Height;
                 NotifySelectorControlsForHeightChanged();
             }
         }
@@ -1975,7 +1975,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                     // FirstOrDefault returns null when the selected id is not in ProductLines, and
                     // the Module access then throws into the setter's catch.
                     ModuleEnum module = ModulesHelper.ParseModuleString(ProductLines.FirstOrDefault(pl => pl.Id == SelectedProductLineId).Module.Name);
-                    IList<DTOSystemType> systemTypes = ViewModelLocator.Instance.Resolve<DataProvider>().GetSystemTypes(module);
+                    IList<DTOSystemType> systemTypes = ViewModelLocator.Instance.Resolve<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.KFIBILMEHKGJMDOMPMKHAAAGCPDLODGKIAJA>().JNPIHEADMLJMKIFNJMBNMPBKFOFOEEFDLLJO(module);
                     SystemTypes = new ObservableCollection<DTOSystemType>(systemTypes);
                     SelectedSystemTypeName = SystemTypes.SingleOrDefault(item => item.Name == selectedSystemType)?.Name ?? SystemTypes[0].Name;
                 }
@@ -2098,8 +2098,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
             bool isTrial = _clientSubscriptionService.GetRole() == SubscriptionType.Trial;
 
-            SchedulesViewModel schedulesViewModel = ViewModelLocator.Instance.Resolve<SchedulesViewModel>();
-            schedulesViewModel?.SetViewModel(isTrial, manufacturerList);
+            SchedulesViewModel schedulesViewModel = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI>().SchedulesView(isTrial, manufacturerList);
 
             if (schedulesViewModel?.DialogResult == true)
             {
@@ -2130,7 +2129,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                 _clientSubscriptionService.OnStoreEvent -= StoreAction;
             }
 
-            TagsViewModel tagsViewModel = ViewModelLocator.Instance.Resolve<WindowService>().ShowTagsWindow();
+            TagsViewModel tagsViewModel = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI>().TagsView();
 
             if (tagsViewModel != null && tagsViewModel.DialogResult == true)
             {
@@ -2179,7 +2178,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                 // _placer receives this view model and reads the selection through
                 // GetSelectedProperty and GetSelectedPropertyItem, so the selector controls must
                 // still hold their values here.
-                _placer.PlaceArticle(this);
+                _placer.KOHDIADFJPBOGEPDNGPIAGAMAILJCJGJIJIB(this);
             }
             finally
             {

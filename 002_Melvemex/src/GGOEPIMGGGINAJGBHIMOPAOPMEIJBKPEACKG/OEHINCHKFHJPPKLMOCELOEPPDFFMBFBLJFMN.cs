@@ -1,0 +1,39 @@
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+
+namespace OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN
+{
+    /// <summary>
+    /// The add-in's HTTP handler chain, always built as KCHBJECO…(EGDDHEIA…(IAHDCLKM…())) (loader,
+    /// exception policy, web API client): outermost the proxy-error translation
+    /// (PlPlacer.WebProxy.WebProxyHandler).
+    /// </summary>
+    public class KCHBJECOEDPKHLMJCDCLJNHFJLMEDBIGKOOM : global::PlPlacer.WebProxy.WebProxyHandler
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public KCHBJECOEDPKHLMJCDCLJNHFJLMEDBIGKOOM(HttpMessageHandler innerHandler) : base(innerHandler)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The two handlers of MessageHandlers/EGDDHEIA….cs in file order: a 503 becomes
+    /// ServiceUnavailableException, a connection reset without TLS 1.2 becomes Tls12RequiredException.
+    /// </summary>
+    public class EGDDHEIABFNIEJCPJEOKECKDOCKFFMICJECO : global::MessageHandlers.ServiceUnavailableHandler
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EGDDHEIABFNIEJCPJEOKECKDOCKFFMICJECO(HttpMessageHandler innerHandler) : base(new global::MessageHandlers.TlsErrorHandler(innerHandler))
+        {
+        }
+    }
+
+    /// <summary>The innermost handler: the framework's HTTP client handler (system proxy settings).</summary>
+    public class IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG : HttpClientHandler
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG()
+        {
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows;
+using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
+using Melvemex.PlPlacer.Client.BL.ProductLinePlacer;
+using Melvemex.PlPlacer.Client.Initialization;
+using Melvemex.SubscriptionSystem.Enums;
+using PlPlacer.Common;
+using PlPlacer.Translation;
+
+namespace Melvemex.PlPlacer.UIClient.BL
+{
+    /// <summary>
+    /// The user settings as the main form reads and writes them: the store the loader registered
+    /// (AOBIHEEB…, implemented by HOIAJBLC…) for language, localization and the saved selection,
+    /// and the add-in's key/value settings file for AppSettings.
+    /// </summary>
+    public class SettingsManager
+    {
+        private readonly AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO _store = ViewModelLocator.Instance.Resolve<AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO>();
+
+        public string Language => _store.Language;
+
+        public string Localization => _store.Localization;
+
+        public KeyValueSettings AppSettings => KeyValueSettings.GetInstance();
+
+        public void SetLocalization(string localization) => _store.CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM(localization);
+
+        /// <summary>The selection saved when the main form last closed cleanly; null when none was saved.</summary>
+        public ProductLinePlacer ReadProductlinePlacer() => ((HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF)_store).ReadProductlinePlacer();
+
+        public void SaveProductlinePlacer(ProductLinePlacer productLinePlacer) => ((HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF)_store).SaveProductlinePlacer(productLinePlacer);
+
+        public void SaveAppSettings() => _store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
+
+        /// <summary>
+        /// Whether manufacturers granted to the user are waiting to be authorised. The grants come
+        /// from the subscription server, which is not in the tree: no grant is known, so false.
+        /// </summary>
+        public bool CanIncomingManufacturerBeAuthorized() => false;
+
+        /// <summary>Whether granted manufacturers were authorised; false for the same reason.</summary>
+        public bool AreIncomingManufacturersAuthorized() => false;
+    }
+
+    /// <summary>Raised when the user goes to the store from a subscription prompt.</summary>
+    public class StoreEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>The subscription check was stopped because the sign-in certificate was refused.</summary>
+    public class OwinOnStopCertificateException : Exception
+    {
+        public OwinOnStopCertificateException() { }
+
+        public OwinOnStopCertificateException(string message) : base(message) { }
+    }
+
+    /// <summary>The subscription check was stopped because the user is not authorised.</summary>
+    public class OwinOnStopAuthorizationException : Exception
+    {
+        public OwinOnStopAuthorizationException() { }
+
+        public OwinOnStopAuthorizationException(string message) : base(message) { }
+    }
+
+    /// <summary>The subscription check was stopped because the subscription time ran out.</summary>
+    public class OwinOnStopSubscriptionTimeExpiredException : Exception
+    {
+        public OwinOnStopSubscriptionTimeExpiredException() { }
+
+        public OwinOnStopSubscriptionTimeExpiredException(string message) : base(message) { }
+    }
+
+    /// <summary>
+    /// The subscription state as the main form asks for it. Its answers come from the subscription
+    /// server (token and machine lock), whose client is not in the tree, so every check refuses:
+    /// the generic lock is not held, the role is None, and the check on window load stops with an
+    /// authorisation exception.
+    /// </summary>
+    public class ClientSubscriptionService
+    {
+        public event EventHandler<StoreEventArgs> OnStoreEvent;
+
+        /// <summary>True only while the licence lock for the generic product is held; never here.</summary>
+        public bool IsGenericLocked() => false;
+
+        public SubscriptionType GetRole() => SubscriptionType.None;
+
+        public void OnWindowLoaded()
+        {
+            throw new OwinOnStopAuthorizationException();
+        }
+
+        /// <summary>
+        /// Points the store at the current order. The order and the store address come from the
+        /// subscription server, so nothing is sent to the store and no store event is raised.
+        /// </summary>
+        public void UpdateOrderStoreUrl()
+        {
+        }
+
+        /// <summary>Tells the listeners that the user went to the store.</summary>
+        protected void RaiseStoreEvent() => OnStoreEvent?.Invoke(this, new StoreEventArgs());
+    }
+
+    /// <summary>
+    /// The subscription prompts of the main form, shown as message boxes over Revit's window (the
+    /// message-box service the loader registered).
+    /// </summary>
+    public class SubscriptionService
+    {
+        /// <summary>Tells a user of the generic product that the function is not open to them.</summary>
+        public void ShowMessagesToGeneric(string sentence, string role)
+        {
+            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG>()
+                .LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(sentence, string.Empty, MessageBoxButton.OK, MessageBoxImage.Information);
+        }
+
+        /// <summary>Tells the user that the manufacturer needs a subscription (the subscribe-now text).</summary>
+        public void ShowMessagesCanAuthorize(string manufacturer, string role)
+        {
+            string language = ViewModelLocator.Instance.Resolve<SettingsManager>().Language;
+            string text = ViewModelLocator.Instance.Resolve<TranslationManager>()
+                .GetStringFromDictionary(PPStrings.PP_SUBSCRIPTION_PAGE_ACCESS_TO_MANUFACTURERS_MAIN_MESSAGE, language);
+            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG>()
+                .LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(text, manufacturer, MessageBoxButton.OK, MessageBoxImage.Information);
+        }
+    }
+
+    /// <summary>
+    /// Where the tag families are installed. The package folder is not named anywhere in the tree,
+    /// so no path is known and the tags menu stays unavailable.
+    /// </summary>
+    public class PackageService
+    {
+        public string GetTagPackagePath() => null;
+    }
+
+    /// <summary>Marks errors of the client layer (the main form's selections).</summary>
+    public class ClientException : Exception
+    {
+        public ClientException() { }
+
+        public ClientException(string message) : base(message) { }
+    }
+
+    /// <summary>
+    /// Decides where errors handled without a window go: each kind of exception is written to a log
+    /// file named after it, e.g. ClientException.log.
+    /// </summary>
+    public class ExceptionHandler
+    {
+        public string HandleExceptionsWithoutWindows(Exception kind) => kind.GetType().Name + ".log";
+    }
+}

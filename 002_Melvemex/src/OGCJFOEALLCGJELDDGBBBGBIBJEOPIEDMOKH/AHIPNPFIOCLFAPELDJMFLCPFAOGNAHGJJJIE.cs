@@ -1,0 +1,12 @@
+namespace OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH
+{
+    /// <summary>
+    /// The placer (implemented by the partial class DGNEODMH… with FamilyInstancePlacer). Only the
+    /// member the main form calls is declared here: placing the article chosen in the main form.
+    /// </summary>
+    public partial interface AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE
+    {
+        /// <summary>Fetches the chosen article's content for its category and inserts it in the active model.</summary>
+        void KOHDIADFJPBOGEPDNGPIAGAMAILJCJGJIJIB(Melvemex.UIPlPlacer.Client.UL.ViewModels.MainFormViewModel viewModel);
+    }
+}

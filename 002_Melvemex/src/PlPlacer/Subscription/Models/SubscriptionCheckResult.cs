@@ -1,0 +1,9 @@
+namespace PlPlacer.Subscription.Models
+{
+    /// <summary>
+    /// Result of ISubscriptionClient.CheckSubscriptionAsync; no caller reads a member of it.
+    /// </summary>
+    public class SubscriptionCheckResult
+    {
+    }
+}
