@@ -71,6 +71,6 @@ namespace Melvemex.PlPlacer.UIClient.UL.Util
         /// Decodes an image stream (png, jpg, bmp, ico) into a frozen bitmap that any thread may
         /// use; the stream is read completely here.
         /// </summary>
-        public static ImageSource ToImageSource(this Stream stream) => PlPlacer.Imaging.ImageHelper.LoadImage(stream);
+        public static ImageSource ToImageSource(this Stream stream) => global::PlPlacer.Imaging.ImageHelper.LoadImage(stream);
     }
 }
