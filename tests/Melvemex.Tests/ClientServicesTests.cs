@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BrarivoPlPlacer.ChangeTracking;
+using BrarivoPlPlacer.DocumentEvents;
+using CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL;
+using DFIAHOECOFLNIKNAEANCFMIMOONCNIGLJJIO;
+using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
+using LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC;
+using MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG;
+using Melvemex.Autorouting.TL;
+using Melvemex.MiriNor.Shared.Revit.BL.General.SafeDocument;
+using Melvemex.Platform.Container;
+using Melvemex.PlPlacer.TransferLayer;
+using Melvemex.UIPlPlacer.Client.UL.ViewModels;
+using Placer.Updaters;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>Client-side services around the commands: settings refresher (J8), change tracking and save watching (J17), select-and-post (J3).</summary>
+    public class ClientServicesTests : IDisposable
+    {
+        private readonly string appName = "MelvemexTests-" + Guid.NewGuid().ToString("N");
+
+        public void Dispose()
+        {
+            var folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appName);
+            if (System.IO.Directory.Exists(folder)) System.IO.Directory.Delete(folder, true);
+        }
+
+        private class WindowManager : DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI
+        {
+            public readonly List<IList<DTOLocalizationTranslation>> Opened = new List<IList<DTOLocalizationTranslation>>();
+            public bool Fails;
+
+            public SettingsViewModel SettingsView(IList<DTOLocalizationTranslation> language)
+            {
+                Opened.Add(language);
+                if (Fails) throw new InvalidOperationException("settings view failed");
+                return null;
+            }
+
+            public MainFormViewModel ApplicationView() => throw new NotSupportedException();
+            public SchedulesViewModel SchedulesView(bool newAvailable, List<string> validSchedules) => throw new NotSupportedException();
+            public TagsViewModel TagsView() => throw new NotSupportedException();
+            public void CloseApplicationView() { }
+        }
+
+        private class WebApi : AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME
+        {
+            public readonly IList<DTOLocalizationTranslation> Translations = new List<DTOLocalizationTranslation>();
+            public IList<DTOLocalizationTranslation> NKBFJOGLPANGCCBCAFDOPGGKEAAIIGMKJLFH() => Translations;
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> JBGOMHGNOPMMNPKELCIMCLFJLJOHBDHHACMK(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> IJOOBMMANFIHFDOPHIDPOMLMNMHIOILBNLKC(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> MMJKHPJBFPFHLOLIKHAOAAGNNFBDDFKOGCAN(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> LMDBHELHBLNEKFACHPABFGBEEMPFLBBHNPBP(int p, string t, string a) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> NGCNHDIKGJBBEEBFDJKLDKCBDAJGPFMMKODM(int p, string t, string a, string b, string s) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> NFEOMLBKDOMAHLFMPEDIDBEOLNIAAHMINAAB(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GEGGFGFHDELHCJLLLOGNAHLJPCKGHELOKDDK(int p, string t, string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> FEPIHDAAGOIBHLMIODPNHCNHHBPAPOAMMFFD(int p, string t, string a, string b, string c, string d) => throw new NotSupportedException();
+        }
+
+        private class Handler : IChangeHandler
+        {
+            public bool Enabled;
+            public readonly List<ICollection<ElementId>> Handled = new List<ICollection<ElementId>>();
+            public Guid UpdaterGuid { get; } = Guid.NewGuid();
+            public string GetName() => "handler";
+            public bool IsEnabled(Document document) => Enabled;
+            public ElementFilter GetElementFilter() => new ElementCategoryFilter(BuiltInCategory.OST_PipeCurves);
+            public ChangeType GetChangeType() => Element.GetChangeTypeElementAddition();
+            public void HandleAddedElements(Document document, ICollection<ElementId> addedElementIds) => Handled.Add(addedElementIds);
+        }
+
+        private (WindowManager, WebApi) RegisterDoubles()
+        {
+            var windows = new WindowManager();
+            var api = new WebApi();
+            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
+            registry.Register(ContainerKeys.Default, typeof(DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI), windows);
+            registry.Register(ContainerKeys.Default, typeof(AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME), api);
+            return (windows, api);
+        }
+
+        private AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO CompleteSavedStore()
+        {
+            var store = new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(appName, true);
+            store.Language = "en";
+            store.CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM("GB");
+            store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
+            return store;
+        }
+
+        [Fact]
+        public void SettingsViewOpensOnlyWhenDue_AndTheAskedForFlagIsThenClearedAndSaved()
+        {
+            var (windows, api) = RegisterDoubles();
+            var store = CompleteSavedStore();
+            var refresher = new GBOGOEACDACCKKMPDBKMOMBBEEAMGCPLBMPH(store);
+
+            refresher.ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI();
+            Assert.Empty(windows.Opened);
+
+            store.ENCNOAAOLJGKKDBBBMLEOBHGANEFEFEJNCBL(true);
+            store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
+            refresher.ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI();
+
+            Assert.Same(api.Translations, Assert.Single(windows.Opened));
+            Assert.False(new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(appName, true).FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK());
+        }
+
+        [Fact]
+        public void AskedForFlagStaysSetWhenTheSettingsViewFails()
+        {
+            var (windows, _) = RegisterDoubles();
+            windows.Fails = true;
+            var store = CompleteSavedStore();
+            store.ENCNOAAOLJGKKDBBBMLEOBHGANEFEFEJNCBL(true);
+
+            Assert.Throws<InvalidOperationException>(() => new GBOGOEACDACCKKMPDBKMOMBBEEAMGCPLBMPH(store).ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI());
+            Assert.Single(windows.Opened);
+            Assert.True(store.FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK());
+        }
+
+        [Fact]
+        public void ChangeHandlersGetUpdatersOnlyWhenEnabled_AndRunOnlyWhenRevitIsIdle()
+        {
+            var application = new UIControlledApplication { ActiveAddInId = new AddInId(Guid.NewGuid()) };
+            var enabled = new Handler { Enabled = true };
+            var disabled = new Handler { Enabled = false };
+            var manager = new ChangeUpdaterManager(application, new List<IChangeHandler> { enabled, disabled });
+            var document = new Document();
+
+            manager.RegisterUpdaters(document);
+            var enabledId = new UpdaterId(application.ActiveAddInId, enabled.UpdaterGuid);
+            Assert.True(UpdaterRegistry.IsUpdaterRegistered(enabledId));
+            Assert.False(UpdaterRegistry.IsUpdaterRegistered(new UpdaterId(application.ActiveAddInId, disabled.UpdaterGuid)));
+
+            // Revit calls the registered updater during a commit; the stand-in has no commit, so it is taken from the registry.
+            var updaters = (System.Collections.IDictionary)typeof(UpdaterRegistry)
+                .GetField("updaters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            var updater = (IUpdater)updaters[enabled.UpdaterGuid];
+            var added = new List<ElementId> { new ElementId(7) };
+            updater.Execute(new UpdaterData(document, added, new List<ElementId>(), new List<ElementId>()));
+            Assert.Empty(enabled.Handled);
+
+            application.RaiseIdling(new Autodesk.Revit.UI.Events.IdlingEventArgs());
+            Assert.Same(added, Assert.Single(enabled.Handled));
+
+            manager.UnregisterUpdaters();
+            Assert.False(UpdaterRegistry.IsUpdaterRegistered(enabledId));
+        }
+
+        [Fact]
+        public void ElementChangesAreRecordedPerKind_AndClearedWhenRegisteredAgain()
+        {
+            var updater = new ElementChangesUpdater(new AddInId(Guid.NewGuid()));
+            updater.Register();
+            Assert.True(updater.AddTrigger(new ElementCategoryFilter(BuiltInCategory.OST_PipeCurves),
+                ElementChangesUpdater.ChangeTypeFlags.AddChange | ElementChangesUpdater.ChangeTypeFlags.GeomChange));
+
+            updater.Execute(new UpdaterData(new Document(),
+                new List<ElementId> { new ElementId(1) }, new List<ElementId> { new ElementId(2) }, new List<ElementId> { new ElementId(3) }));
+
+            Assert.Equal(new[] { new ElementId(1) }, updater.AddedElementIds);
+            Assert.Equal(new[] { new ElementId(2) }, updater.ModifiedElementIds);
+            Assert.Equal(new[] { new ElementId(3) }, updater.DeletedElementIds);
+
+            updater.Unregister();
+            Assert.False(UpdaterRegistry.IsUpdaterRegistered(updater.GetUpdaterId()));
+            updater.Register();
+            Assert.Empty(updater.AddedElementIds);
+            Assert.Empty(updater.ModifiedElementIds);
+            Assert.Empty(updater.DeletedElementIds);
+            updater.Unregister();
+        }
+
+        [Fact]
+        public void OnlyAPlainSaveOfTheWatchedFileDropsTheDocument()
+        {
+            var watched = new UIDocument(new Document { PathName = @"C:\models\" + Guid.NewGuid() + ".rvt" });
+            var watcher = new DocumentSaveWatcher(watched);
+
+            SaveAsNotifier.GetInstance().RaiseAfterSaveAs(new Document { PathName = watched.Document.PathName }, DocumentAction.SaveAs);
+            SaveAsNotifier.GetInstance().RaiseAfterSaveAs(new Document { PathName = @"C:\models\other.rvt" }, DocumentAction.Save);
+            Assert.Same(watched, watcher.ActiveUiDocument);
+
+            SaveAsNotifier.GetInstance().RaiseAfterSaveAs(new Document { PathName = watched.Document.PathName }, DocumentAction.Save);
+            Assert.Null(watcher.ActiveUiDocument);
+
+            // Unsubscribed: a later save (which would dereference the dropped document) reaches it no more.
+            SaveAsNotifier.GetInstance().RaiseAfterSaveAs(new Document { PathName = watched.Document.PathName }, DocumentAction.Save);
+        }
+
+        [Fact]
+        public void PlacedElementIsSelectedForThePostedCommands()
+        {
+            var document = new Document();
+            var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application()) { ActiveUIDocument = new UIDocument(document) };
+            var element = new Element(document) { Id = new ElementId(42) };
+
+            new LLLMGOPNHGBDACBPOLIKNOIDLKIMDJAMOGLC(uiApplication).NDOEJDPPKNDGICBGINDLJGDMHCDHBKEEFCHA<Element>(element);
+
+            Assert.Equal(new[] { new ElementId(42) }, uiApplication.ActiveUIDocument.Selection.GetElementIds());
+        }
+    }
+}

@@ -1,0 +1,377 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Security.Claims;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using BFKHGDAKCMOBGHIOFDMJFFFAGMJAAJGFJEHH;
+using FHEMDNOEAIIGCBIJGEGAOEAPJDPOJHJLGAAH;
+using IdentityModel.OidcClient;
+using IdentityModel.OidcClient.Results;
+using KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ;
+using Melvemex.SubscriptionSystem.Enums;
+using Melvemex.SubscriptionSystem.Models;
+using OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK;
+using PEMDCNFGPCFABMIDCNNFCNKJDGLAKDHLBAJD;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>The licence lock and trial/expiry gate (J10) and the sign-in order cached → refresh → interactive (J9).</summary>
+    public class SubscriptionAndSignInTests
+    {
+        // ---- J10 doubles: the subscription API client, the notice-state store and a recording presenter ----
+
+        private sealed class FakeSubscriptionClient : ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN
+        {
+            public int TokenRequests;
+            public int TrialStarts;
+            public readonly List<string> LockedWith = new List<string>();
+            public Func<NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB> Lock = () => LockFor(SubscriptionType.Trial, 30, Active(true));
+            public Exception LockError;
+
+            public Task<string> JAEJMEPDFEIECHHLPLFLLECCPIJAKAPCADNA() => Task.FromResult("token-" + (++TokenRequests));
+            public Task<string> LFLNDPBEGKCNGFMNAAJOPFPDIICBAACEEMFH() => Task.FromResult("trial-" + (++TrialStarts));
+
+            public Task<NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB> NFKGGEOPFJFCPMEPEFDDNGNDANFIOBENIGCB(string token)
+            {
+                LockedWith.Add(token);
+                if (LockError != null)
+                {
+                    throw LockError;
+                }
+                return Task.FromResult(Lock());
+            }
+
+            public Task<UnlockResult> DCFNBMBNHEOHKFKFLIHPKKKKOFODBIAOBICH() => Task.FromResult(default(UnlockResult));
+        }
+
+        private sealed class MemoryStateStore : JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP
+        {
+            public string Text;
+            public string FMNILJPKFACACJONHABGPIEGGAGDEELIHJEN() => Text;
+            public void KOHFGHKBJEBFGIKMAODCAGKGJDAPILGCHDOL(string state) => Text = state;
+        }
+
+        /// <summary>Base of the presenter double; the internal presenter interface is implemented on it at run time.</summary>
+        public abstract class RecordingPresenter
+        {
+            public readonly List<string> Calls = new List<string>();
+            public Action<string> OnCall = name => { };
+
+            protected void Record(string name, object[] args)
+            {
+                Calls.Add(name + "(" + string.Join(",", args) + ")");
+                OnCall(name);
+            }
+        }
+
+        private static readonly Type PresenterInterface =
+            typeof(PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB).Assembly.GetType("KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK", true);
+
+        private static readonly Lazy<Type> PresenterType = new Lazy<Type>(BuildPresenterType);
+
+        // The presenter interface is internal: a run-time type that may ignore access checks to the add-in implements it
+        // by forwarding every call (member name from the readable summary, arguments) to RecordingPresenter.Record.
+        private static Type BuildPresenterType()
+        {
+            var names = new Dictionary<string, string>
+            {
+                { "IJGJGPCHPDMEKNNFNNPMIANPLMGPIPDOBEMP", "ShowStartTrial" },
+                { "JGMNJGFADHPAICMFKEBHBLHAFPHKPOOCGLOI", "ShowExpired" },
+                { "NCAANMCAPPBMGAFNLGLPGGJCJLBCHKMBHLHJ", "ShowExpiryWarning" },
+                { "AHIFGFEEHGFNHHOGDLCNNHONOGOGLFFBDHIH", "SubscribeNowForApplication" },
+                { "DIPIMIMGDMDCMKCCOJDENPDBDKOBPPOABBBA", "SubscribeNowForFunctionality" },
+                { "FBHEKHIEMMMNFMOLBLCFHOIGBLJCMMDKCDHJ", "SubscribeNowForManufacturer" },
+            };
+            var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SubscriptionPresenterDouble"), AssemblyBuilderAccess.Run);
+            Type ignoresAccessChecks = typeof(System.Runtime.CompilerServices.IgnoresAccessChecksToAttribute);
+            assembly.SetCustomAttribute(new CustomAttributeBuilder(ignoresAccessChecks.GetConstructor(new[] { typeof(string) }),
+                new object[] { PresenterInterface.Assembly.GetName().Name }));
+            var module = assembly.DefineDynamicModule("SubscriptionPresenterDouble");
+            var type = module.DefineType("PresenterDouble", TypeAttributes.Public | TypeAttributes.Class, typeof(RecordingPresenter), new[] { PresenterInterface });
+            type.DefineDefaultConstructor(MethodAttributes.Public);
+            MethodInfo record = typeof(RecordingPresenter).GetMethod("Record", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (MethodInfo member in PresenterInterface.GetMethods())
+            {
+                ParameterInfo[] parameters = member.GetParameters();
+                var method = type.DefineMethod(member.Name, MethodAttributes.Public | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.NewSlot | MethodAttributes.Final,
+                    member.ReturnType, Array.ConvertAll(parameters, p => p.ParameterType));
+                ILGenerator il = method.GetILGenerator();
+                il.Emit(OpCodes.Ldarg_0);
+                il.Emit(OpCodes.Ldstr, names[member.Name]);
+                il.Emit(OpCodes.Ldc_I4, parameters.Length);
+                il.Emit(OpCodes.Newarr, typeof(object));
+                for (int i = 0; i < parameters.Length; i++)
+                {
+                    il.Emit(OpCodes.Dup);
+                    il.Emit(OpCodes.Ldc_I4, i);
+                    il.Emit(OpCodes.Ldarg, i + 1);
+                    if (parameters[i].ParameterType.IsValueType)
+                    {
+                        il.Emit(OpCodes.Box, parameters[i].ParameterType);
+                    }
+                    il.Emit(OpCodes.Stelem_Ref);
+                }
+                il.Emit(OpCodes.Call, record);
+                il.Emit(OpCodes.Ret);
+                type.DefineMethodOverride(method, member);
+            }
+            return type.CreateType();
+        }
+
+        private static RecordingPresenter NewPresenter() => (RecordingPresenter)Activator.CreateInstance(PresenterType.Value);
+
+        /// <summary>The generic subscription service over the presenter double (its internal constructor, as the loader's public one minus the windows).</summary>
+        private static PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB NewService(RecordingPresenter presenter, FakeSubscriptionClient client, MemoryStateStore store, bool autoStartTrial, int warningDays = 7)
+        {
+            ConstructorInfo ctor = typeof(PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { PresenterInterface, typeof(ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN), typeof(string), typeof(string), typeof(int), typeof(JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP), typeof(bool) }, null);
+            return (PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB)ctor.Invoke(new object[] { presenter, client, "https://store.test", "product-1", warningDays, store, autoStartTrial });
+        }
+
+        private static Subscription Active(bool trial) => new Subscription { IsActive = true, IsTrial = trial };
+
+        private static Subscription Expired(bool trial) => new Subscription { IsActive = false, IsTrial = trial };
+
+        private static NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB LockFor(SubscriptionType type, int daysRemaining, params Subscription[] subscriptions)
+        {
+            return new NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB
+            {
+                Locked = LockResult.Locked,
+                ExpirationDate = DateTime.UtcNow.AddHours(1),
+                SubscriptionType = type,
+                DaysRemaining = daysRemaining,
+                Subscriptions = subscriptions,
+            };
+        }
+
+        // ---- J10: token + machine lock ----
+
+        [Fact]
+        public void LicenceToken_IsRenewedWithTheLockOnlyWhenUnderTwoMinutesRemain()
+        {
+            var client = new FakeSubscriptionClient();
+            client.Lock = () => new NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB { Locked = LockResult.Locked, ExpirationDate = DateTime.UtcNow.AddSeconds(90) };
+            var service = new DBGNLPEPALCNIBKAHPOMFKLHHDGOLBFAHHJL(client);
+
+            // No lock held yet: the token is fetched and the lock taken with that token.
+            Assert.Equal("token-1", service.AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF());
+            Assert.Equal(new[] { "token-1" }, client.LockedWith);
+
+            // 90 seconds left: both are fetched again.
+            client.Lock = () => new NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB { Locked = LockResult.Locked, ExpirationDate = DateTime.UtcNow.AddMinutes(10) };
+            Assert.Equal("token-2", service.AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF());
+
+            // Ten minutes left: the cached token is kept.
+            Assert.Equal("token-2", service.AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF());
+            Assert.Equal(2, client.TokenRequests);
+            Assert.Equal(new[] { "token-1", "token-2" }, client.LockedWith);
+        }
+
+        [Fact]
+        public void LicenceLock_RefusedByAnotherMachine_ThrowsAndDropsTheToken_AndAnUnreachableServiceIsAConnectionError()
+        {
+            var client = new FakeSubscriptionClient();
+            client.Lock = () => new NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB { Locked = LockResult.AlreadyLockedByOtherMachine, ExpirationDate = DateTime.UtcNow.AddHours(1) };
+            var service = new DBGNLPEPALCNIBKAHPOMFKLHHDGOLBFAHHJL(client);
+
+            Assert.Throws<FDGOLPNEGKFCJAGCLGOHIJFPLIBGODLACMJK>(() => service.GKJIPKLEMHCHBONAPBFKGACAEIMLBBJLBPCK());
+
+            // The refused lock (valid for an hour) was not kept: the next token request starts from nothing.
+            client.Lock = () => new NFJBIODOPHONFAKFJAMCEAOPBHGEENDOHJKB { Locked = LockResult.Locked, ExpirationDate = DateTime.UtcNow.AddHours(1) };
+            Assert.Equal("token-2", service.AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF());
+
+            var unreachable = new ACDLNHBIMCKDBEFPHJNPNKHPHBLAEBEHKCCI.CBHMAELNCBKDCAFCMKDMFOHHBJNOEAACFCBC("no route");
+            client.LockError = unreachable;
+            var ex = Assert.Throws<JJDLBPFHONPCJIEEBFMFCHHNPLALFEADBJPG>(() => service.GKJIPKLEMHCHBONAPBFKGACAEIMLBBJLBPCK());
+            Assert.Same(unreachable, ex.InnerException);
+        }
+
+        // ---- J10: pre-trial / expired / expiry warning ----
+
+        [Fact]
+        public void PreTrial_IsRefused_UnlessTheStartTrialDialogStartsATrial()
+        {
+            var client = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.PreTrial, 0) };
+            var presenter = NewPresenter();
+            var service = NewService(presenter, client, new MemoryStateStore(), autoStartTrial: false);
+
+            Assert.Throws<DIKPPIJIEMFDNKBOALPJCLGNGOAGMFDKHGJB>(() => service.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH());
+            Assert.Empty(presenter.Calls);
+
+            // With auto-start the start-trial dialog is shown; the user starts the trial there (trial token + lock)
+            // and the check then lets the use through.
+            var autoClient = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.PreTrial, 0) };
+            var autoPresenter = NewPresenter();
+            var autoService = NewService(autoPresenter, autoClient, new MemoryStateStore(), autoStartTrial: true, warningDays: 0);
+            autoPresenter.OnCall = name =>
+            {
+                autoClient.Lock = () => LockFor(SubscriptionType.Trial, 14, Active(true));
+                ((Melvemex.Client.SubscriptionSystem.AppsStoreHelper)autoService).Trial();
+            };
+
+            autoService.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH();
+
+            Assert.Equal(new[] { "ShowStartTrial()" }, autoPresenter.Calls);
+            Assert.Equal(1, autoClient.TrialStarts);
+            Assert.Equal("trial-1", autoClient.LockedWith[autoClient.LockedWith.Count - 1]);
+        }
+
+        [Fact]
+        public void ExpiredTrial_ShowsTheExpiredNoticeOnce_AndIsRefusedEveryTime()
+        {
+            var client = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.Trial, 0, Expired(true)) };
+            var store = new MemoryStateStore();
+            var presenter = NewPresenter();
+            var service = NewService(presenter, client, store, autoStartTrial: true);
+
+            Assert.Throws<EOHJAIEHEFMMLIHLIINEMNIHOFAKEGIFNCEK>(() => service.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH());
+            Assert.Equal(new[] { "ShowExpired(Trial)" }, presenter.Calls);
+            Assert.Contains("\"ExpiredNoticeShown\":true", store.Text);
+
+            Assert.Throws<EOHJAIEHEFMMLIHLIINEMNIHOFAKEGIFNCEK>(() => service.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH());
+
+            // The saved state keeps the notice suppressed after a restart too.
+            var restartedPresenter = NewPresenter();
+            var restarted = NewService(restartedPresenter, client, store, autoStartTrial: true);
+            Assert.Throws<EOHJAIEHEFMMLIHLIINEMNIHOFAKEGIFNCEK>(() => restarted.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH());
+            Assert.Equal(new[] { "ShowExpired(Trial)" }, presenter.Calls);
+            Assert.Empty(restartedPresenter.Calls);
+        }
+
+        [Fact]
+        public void ExpiryWarning_IsShownOncePerDay_WhenFewerThanTheWarningDaysRemain()
+        {
+            var client = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.Trial, 3, Active(true)) };
+            var presenter = NewPresenter();
+            var service = NewService(presenter, client, new MemoryStateStore(), autoStartTrial: true, warningDays: 7);
+
+            service.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH();
+            service.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH();
+            Assert.Equal(new[] { "ShowExpiryWarning(3,Trial)" }, presenter.Calls);
+
+            var sevenLeft = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.Trial, 7, Active(true)) };
+            var quietPresenter = NewPresenter();
+            NewService(quietPresenter, sevenLeft, new MemoryStateStore(), autoStartTrial: true, warningDays: 7).HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH();
+            Assert.Empty(quietPresenter.Calls);
+        }
+
+        // ---- J9 doubles: the OIDC client, refresh-token store and browser session ----
+
+        private sealed class FakeLoginResult : LoginResult
+        {
+            private readonly string accessToken;
+            private readonly string refreshToken;
+            public FakeLoginResult(string accessToken, string refreshToken) { this.accessToken = accessToken; this.refreshToken = refreshToken; }
+            public override string AccessToken => accessToken;
+            public override string RefreshToken => refreshToken;
+            public override DateTime AccessTokenExpiration => DateTime.Now.AddHours(1);
+            public override ClaimsPrincipal User => new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim("Email", "user@test") }));
+        }
+
+        private sealed class FakeRefreshResult : RefreshTokenResult
+        {
+            private readonly string accessToken;
+            private readonly string refreshToken;
+            public FakeRefreshResult(string accessToken, string refreshToken) { this.accessToken = accessToken; this.refreshToken = refreshToken; }
+            public override string AccessToken => accessToken;
+            public override string RefreshToken => refreshToken;
+            public override int ExpiresIn => 3600;
+        }
+
+        private sealed class FakeOidcClient : BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB
+        {
+            public int Logins;
+            public readonly List<string> Refreshes = new List<string>();
+            public Func<string, RefreshTokenResult> Refresh = token => new FakeRefreshResult("refreshed-access", "refresh-2");
+
+            public LoginResult DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF() => new FakeLoginResult("login-access-" + (++Logins), "login-refresh");
+            public Task<LoginResult> NODGHNIBAAJJKIKJGDFGMNIGJLHABKJFFMMF() => Task.FromResult(DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            public void PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(string refreshToken) { }
+            public Task BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(string refreshToken) => Task.FromResult(0);
+
+            public RefreshTokenResult AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(string refreshToken)
+            {
+                Refreshes.Add(refreshToken);
+                return Refresh(refreshToken);
+            }
+
+            public Task<RefreshTokenResult> KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(string refreshToken) => Task.FromResult(AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(refreshToken));
+            public IList<Claim> CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(string accessToken) => new List<Claim> { new Claim("Email", "user@test") };
+            public Task<IList<Claim>> BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken) => Task.FromResult(CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(accessToken));
+        }
+
+        private sealed class MemoryRefreshTokenStore : OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK
+        {
+            public string RefreshToken { get; set; }
+        }
+
+        private sealed class NoBrowserSession : BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO.NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP
+        {
+            public void HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(WebBrowser browser) { }
+            public void IGHENCDCDHGCFKIGMOIGPKNJMAAEFPFDIDMA(WebBrowser browser) { }
+        }
+
+        private static FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC NewSession(FakeOidcClient client, MemoryRefreshTokenStore store)
+        {
+            ConstructorInfo ctor = typeof(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { typeof(PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH), typeof(BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB), typeof(OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK), typeof(BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO.NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP) }, null);
+            return (FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC)ctor.Invoke(new object[] { new PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH(), client, store, new NoBrowserSession() });
+        }
+
+        // ---- J9: sign-in order ----
+
+        [Fact]
+        public void SignIn_TriesTheCachedToken_ThenTheStoredRefreshToken_ThenInteractiveLogin()
+        {
+            var client = new FakeOidcClient();
+            var store = new MemoryRefreshTokenStore();
+            var session = NewSession(client, store);
+
+            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            Assert.Equal(1, client.Logins);
+            Assert.Equal("login-refresh", store.RefreshToken);
+
+            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            Assert.Equal("login-access-1", session.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
+            Assert.Equal(1, client.Logins);
+            Assert.Empty(client.Refreshes);
+            Assert.Equal("user@test", Assert.Single(session.MCAMPBABFPHBLMFHAFIJMFOLCAMHHCDELFIB("email")).Value);
+
+            // A stored refresh token is used before any interactive login.
+            var refreshing = new FakeOidcClient();
+            var refreshStore = new MemoryRefreshTokenStore { RefreshToken = "stored-refresh" };
+            var refreshSession = NewSession(refreshing, refreshStore);
+
+            Assert.True(refreshSession.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            Assert.Equal(new[] { "stored-refresh" }, refreshing.Refreshes);
+            Assert.Equal(0, refreshing.Logins);
+            Assert.Equal("refresh-2", refreshStore.RefreshToken);
+            Assert.Equal("refreshed-access", refreshSession.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
+
+            var failing = new FakeOidcClient { Refresh = token => throw new InvalidOperationException("invalid_grant") };
+            var failingStore = new MemoryRefreshTokenStore { RefreshToken = "revoked-refresh" };
+            var failingSession = NewSession(failing, failingStore);
+
+            Assert.True(failingSession.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            Assert.Equal(new[] { "revoked-refresh" }, failing.Refreshes);
+            Assert.Equal(1, failing.Logins);
+            Assert.Equal("login-refresh", failingStore.RefreshToken);
+            Assert.Equal("login-access-1", failingSession.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
+        }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>Lets the run-time presenter double of SubscriptionAndSignInTests implement the add-in's internal presenter interface.</summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public class IgnoresAccessChecksToAttribute : Attribute
+    {
+        public IgnoresAccessChecksToAttribute(string assemblyName) { AssemblyName = assemblyName; }
+
+        public string AssemblyName { get; }
+    }
+}
