@@ -1,14 +1,9 @@
 // Stand-in for the subscription/licence server's API client (the server can't be had here): the loader builds it
 // from the plugin address and the signed-in handler chain. It always refuses: every call fails as a connection
 // failure, so no token, trial or machine lock is ever granted.
-using System;
-using System.Collections.Generic;
 using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
-using Melvemex.SubscriptionSystem.Enums;
 using Melvemex.SubscriptionSystem.Models;
-using Newtonsoft.Json;
 
 namespace PEMDCNFGPCFABMIDCNNFCNKJDGLAKDHLBAJD
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Security.Claims;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -54,80 +53,33 @@ namespace Melvemex.Tests
             public void KOHFGHKBJEBFGIKMAODCAGKGJDAPILGCHDOL(string state) => Text = state;
         }
 
-        /// <summary>Base of the presenter double; the internal presenter interface is implemented on it at run time.</summary>
-        public abstract class RecordingPresenter
+        /// <summary>The subscription dialogs as a record of what was asked for (no window opens).</summary>
+        public sealed class RecordingPresenter : DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK
         {
             public readonly List<string> Calls = new List<string>();
             public Action<string> OnCall = name => { };
 
-            protected void Record(string name, object[] args)
+            private void Record(string name, params object[] args)
             {
                 Calls.Add(name + "(" + string.Join(",", args) + ")");
                 OnCall(name);
             }
+
+            public void IJGJGPCHPDMEKNNFNNPMIANPLMGPIPDOBEMP() => Record("ShowStartTrial");
+            public void JGMNJGFADHPAICMFKEBHBLHAFPHKPOOCGLOI(SubscriptionType subscriptionType) => Record("ShowExpired", subscriptionType);
+            public void NCAANMCAPPBMGAFNLGLPGGJCJLBCHKMBHLHJ(int daysLeft, SubscriptionType subscriptionType) => Record("ShowExpiryWarning", daysLeft, subscriptionType);
+            public void AHIFGFEEHGFNHHOGDLCNNHONOGOGLFFBDHIH(string name, string url, int height) => Record("SubscribeNowForApplication", name, url, height);
+            public void DIPIMIMGDMDCMKCCOJDENPDBDKOBPPOABBBA(string name, string url, int height) => Record("SubscribeNowForFunctionality", name, url, height);
+            public void FBHEKHIEMMMNFMOLBLCFHOIGBLJCMMDKCDHJ(string name, string url, int height) => Record("SubscribeNowForManufacturer", name, url, height);
         }
 
-        private static readonly Type PresenterInterface =
-            typeof(PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB).Assembly.GetType("KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK", true);
-
-        private static readonly Lazy<Type> PresenterType = new Lazy<Type>(BuildPresenterType);
-
-        // The presenter interface is internal: a run-time type that may ignore access checks to the add-in implements it
-        // by forwarding every call (member name from the readable summary, arguments) to RecordingPresenter.Record.
-        private static Type BuildPresenterType()
-        {
-            var names = new Dictionary<string, string>
-            {
-                { "IJGJGPCHPDMEKNNFNNPMIANPLMGPIPDOBEMP", "ShowStartTrial" },
-                { "JGMNJGFADHPAICMFKEBHBLHAFPHKPOOCGLOI", "ShowExpired" },
-                { "NCAANMCAPPBMGAFNLGLPGGJCJLBCHKMBHLHJ", "ShowExpiryWarning" },
-                { "AHIFGFEEHGFNHHOGDLCNNHONOGOGLFFBDHIH", "SubscribeNowForApplication" },
-                { "DIPIMIMGDMDCMKCCOJDENPDBDKOBPPOABBBA", "SubscribeNowForFunctionality" },
-                { "FBHEKHIEMMMNFMOLBLCFHOIGBLJCMMDKCDHJ", "SubscribeNowForManufacturer" },
-            };
-            var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("SubscriptionPresenterDouble"), AssemblyBuilderAccess.Run);
-            Type ignoresAccessChecks = typeof(System.Runtime.CompilerServices.IgnoresAccessChecksToAttribute);
-            assembly.SetCustomAttribute(new CustomAttributeBuilder(ignoresAccessChecks.GetConstructor(new[] { typeof(string) }),
-                new object[] { PresenterInterface.Assembly.GetName().Name }));
-            var module = assembly.DefineDynamicModule("SubscriptionPresenterDouble");
-            var type = module.DefineType("PresenterDouble", TypeAttributes.Public | TypeAttributes.Class, typeof(RecordingPresenter), new[] { PresenterInterface });
-            type.DefineDefaultConstructor(MethodAttributes.Public);
-            MethodInfo record = typeof(RecordingPresenter).GetMethod("Record", BindingFlags.Instance | BindingFlags.NonPublic);
-            foreach (MethodInfo member in PresenterInterface.GetMethods())
-            {
-                ParameterInfo[] parameters = member.GetParameters();
-                var method = type.DefineMethod(member.Name, MethodAttributes.Public | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.NewSlot | MethodAttributes.Final,
-                    member.ReturnType, Array.ConvertAll(parameters, p => p.ParameterType));
-                ILGenerator il = method.GetILGenerator();
-                il.Emit(OpCodes.Ldarg_0);
-                il.Emit(OpCodes.Ldstr, names[member.Name]);
-                il.Emit(OpCodes.Ldc_I4, parameters.Length);
-                il.Emit(OpCodes.Newarr, typeof(object));
-                for (int i = 0; i < parameters.Length; i++)
-                {
-                    il.Emit(OpCodes.Dup);
-                    il.Emit(OpCodes.Ldc_I4, i);
-                    il.Emit(OpCodes.Ldarg, i + 1);
-                    if (parameters[i].ParameterType.IsValueType)
-                    {
-                        il.Emit(OpCodes.Box, parameters[i].ParameterType);
-                    }
-                    il.Emit(OpCodes.Stelem_Ref);
-                }
-                il.Emit(OpCodes.Call, record);
-                il.Emit(OpCodes.Ret);
-                type.DefineMethodOverride(method, member);
-            }
-            return type.CreateType();
-        }
-
-        private static RecordingPresenter NewPresenter() => (RecordingPresenter)Activator.CreateInstance(PresenterType.Value);
+        private static RecordingPresenter NewPresenter() => new RecordingPresenter();
 
         /// <summary>The generic subscription service over the presenter double (its internal constructor, as the loader's public one minus the windows).</summary>
         private static PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB NewService(RecordingPresenter presenter, FakeSubscriptionClient client, MemoryStateStore store, bool autoStartTrial, int warningDays = 7)
         {
             ConstructorInfo ctor = typeof(PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null,
-                new[] { PresenterInterface, typeof(ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN), typeof(string), typeof(string), typeof(int), typeof(JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP), typeof(bool) }, null);
+                new[] { typeof(DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK), typeof(ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN), typeof(string), typeof(string), typeof(int), typeof(JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP), typeof(bool) }, null);
             return (PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB)ctor.Invoke(new object[] { presenter, client, "https://store.test", "product-1", warningDays, store, autoStartTrial });
         }
 
@@ -361,17 +313,5 @@ namespace Melvemex.Tests
             Assert.Equal("login-refresh", failingStore.RefreshToken);
             Assert.Equal("login-access-1", failingSession.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
         }
-    }
-}
-
-namespace System.Runtime.CompilerServices
-{
-    /// <summary>Lets the run-time presenter double of SubscriptionAndSignInTests implement the add-in's internal presenter interface.</summary>
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public class IgnoresAccessChecksToAttribute : Attribute
-    {
-        public IgnoresAccessChecksToAttribute(string assemblyName) { AssemblyName = assemblyName; }
-
-        public string AssemblyName { get; }
     }
 }

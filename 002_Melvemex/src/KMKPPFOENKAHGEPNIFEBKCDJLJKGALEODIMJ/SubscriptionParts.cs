@@ -172,7 +172,7 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
     /// The subscription dialogs as the subscription service calls them (implemented by
     /// SubscriptionWindowConnector).
     /// </summary>
-    internal interface DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK
+    public interface DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK
     {
         /// <summary>ShowStartTrial.</summary>
         void IJGJGPCHPDMEKNNFNNPMIANPLMGPIPDOBEMP();
