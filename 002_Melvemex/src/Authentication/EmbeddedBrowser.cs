@@ -16,11 +16,11 @@ public class EmbeddedBrowser : IBrowser
 {
     private readonly BrowserResult result;
     private readonly SemaphoreSlim signal;
-    private readonly LoginDialogs.ILoginWindowHost host;
+    private readonly Melvemex.PlPlacer.Interfaces.Browser.IBrowserWindow host;
     private BrowserOptions options;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public EmbeddedBrowser(LoginDialogs.ILoginWindowHost a)
+    public EmbeddedBrowser(Melvemex.PlPlacer.Interfaces.Browser.IBrowserWindow a)
     {
         Protection.Runtime.Initialize();
         if (a == null)
@@ -41,7 +41,7 @@ public class EmbeddedBrowser : IBrowser
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public async Task<BrowserResult> InvokeAsync(BrowserOptions a)
+    public async Task<BrowserResult> InvokeAsync(BrowserOptions a, CancellationToken cancellationToken = default)
     {
         if (a == null)
         {
@@ -67,7 +67,7 @@ public class EmbeddedBrowser : IBrowser
             host.Navigate(a.StartUrl);
             // This completes on the first of three signals: a redirect to EndUrl, a navigation
             // error, or the window closing.
-            await signal.WaitAsync();
+            await signal.WaitAsync(cancellationToken);
             signal.Dispose();
         }
         finally
@@ -90,7 +90,7 @@ public class EmbeddedBrowser : IBrowser
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private void OnBeforeNavigate2(object a, WebBrowsing.BeforeNavigate2EventArgs b)
+    private void OnBeforeNavigate2(object a, WebBrowserControls.BrowserNavigatingEventArgs b)
     {
         if (b.GetUrl().StartsWith(options.EndUrl, StringComparison.OrdinalIgnoreCase))
         {
@@ -114,7 +114,7 @@ public class EmbeddedBrowser : IBrowser
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    private void OnNavigateError(object a, WebBrowsing.NavigateErrorEventArgs b)
+    private void OnNavigateError(object a, WebBrowserControls.BrowserNavigateErrorEventArgs b)
     {
         b.SetCancel(true);
         result.ResultType = BrowserResultType.HttpError;
@@ -122,7 +122,7 @@ public class EmbeddedBrowser : IBrowser
         result.Error = b.GetStatusCode().ToString();
         signal.Release();
 
-        Logging.LogWriter.Write(
+        Melvemex.Logging.LogWriter.Write(
             Texts.StringTable.Get(217774),
             Melvemex.Logger.LogMessages.ERROR_FOUND,
             string.Format(

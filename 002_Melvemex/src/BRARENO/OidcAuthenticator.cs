@@ -9,7 +9,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 using Microsoft.IdentityModel.Tokens;
-using NNDAHAHGOFMHAPCDJHEGHOGJNEOEHLLJGMLD;
 using IdentityModel.Client;
 using IdentityModel.OidcClient;
 using IdentityModel.OidcClient.Browser;
@@ -78,7 +77,7 @@ namespace BRARENO {
             // The final handler, either the caller's chain or a default one, is wrapped once here.
             // That wrapper is shared by discovery, revocation and every OidcClient created by this
             // instance.
-            messageHandler = new EANEJGPKFNFMEMHPPKCELBDCDLGBLLBLANHL.KJMHCIHGDNFBDKJGLMIMEPFJLJNEKJGDBFDF(handler ?? new System.Net.Http.HttpClientHandler());
+            messageHandler = new BrarivoPlPlacer.Networking.ExceptionLoggingHandler(handler ?? new System.Net.Http.HttpClientHandler());
         }
         /// <summary>
         /// ユーザー情報を問い合わせて、クライム情報の一覧を取得します。
@@ -114,7 +113,7 @@ namespace BRARENO {
                 var result = await new OidcClient(CreateClientOptions()).GetUserInfoAsync(accessToken);
                 ThrowIfError(result.IsError, result.Error);
                 return result.Claims.ToList();
-            } catch(HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.EMHMDHIPHCMOMEKFPKFDLJNDKGJHNEKBCHEL) {
+            } catch(PlPlacer.Exceptions.ServiceException) {
                 throw;
             } catch(Exception ex) {
                 // The order matters. An expired or not-yet-valid token anywhere in the
@@ -171,7 +170,7 @@ namespace BRARENO {
             if (exception != null) {
                 // Two exception types pass straight through to the caller. Any other exception is
                 // first checked for a token-time cause and only then rethrown as it is.
-                if (exception is HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.EMHMDHIPHCMOMEKFPKFDLJNDKGJHNEKBCHEL ||
+                if (exception is PlPlacer.Exceptions.ServiceException ||
                     exception is HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI) {
                     ExceptionDispatchInfo.Capture(exception).Throw();
                 }
@@ -191,19 +190,19 @@ namespace BRARENO {
                 OidcClientOptions options = CreateClientOptions();
                 // The browser host is tied to the window handle given at construction, so the
                 // login dialog is owned by that window.
-                EKOFCKBOLPDFGFLIAOIAAIBJPJDDOFGLFILE.PIPKAFNDLMEIPNCIHNDBBMAJEOLEMGEBCHDF browserHost = new EKOFCKBOLPDFGFLIAOIAAIBJPJDDOFGLFILE.AEFMHFAFLLBPPLDLMPNBKMPLALAIFNLIJPAN(windowHandle);
-                options.Browser = new OBJEBCPIKCKFBKODKFEDFCLHHGLKLOOIFHMM(browserHost);
+                Melvemex.PlPlacer.Interfaces.Browser.IBrowserWindow browserHost = new LoginDialogs.LoginWindowHost(windowHandle);
+                options.Browser = new Authentication.EmbeddedBrowser(browserHost);
                 // The browser is shown visibly, with 300 passed as the login timeout and one extra
                 // parameter added to the request.
                 var result = await new OidcClient(options)
-                                                                        .LoginAsync(DisplayMode.Visible,
-                                                                                    300,
-                                                                                    new sd<string>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(218640)));
+                                                                        .LoginAsync(new LoginRequest { BrowserDisplayMode = DisplayMode.Visible,
+                                                                                    BrowserTimeout = 300,
+                                                                                    FrontChannelExtraParameters = new Dictionary<string, string> { { "prompt", OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(218640) } } });
 
                 ThrowIfError(result.IsError, result.Error);
 
                 return result;
-            } catch(HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.EMHMDHIPHCMOMEKFPKFDLJNDKGJHNEKBCHEL) {
+            } catch(PlPlacer.Exceptions.ServiceException) {
                 throw;
             } catch(Exception ex) {
                 ThrowIfTokenTimeInvalid(ex);
@@ -240,14 +239,15 @@ namespace BRARENO {
             try {
                 // Revocation first fetches the discovery document to find the revocation endpoint.
                 // A failed discovery stops here, before anything is sent to revoke.
-                var discovery = await new DiscoveryClient(connectionOption.ServiceUrl, messageHandler).GetAsync();
+                var httpClient = new System.Net.Http.HttpClient(messageHandler, false);
+                var discovery = await httpClient.GetDiscoveryDocumentAsync(connectionOption.ServiceUrl);
                 ThrowIfError(discovery.IsError, discovery.Error, discovery.Exception);
-                var revocation = await new TokenRevocationClient(discovery.RevocationEndpoint,
-                                                                                        connectionOption.ClientId,
-                                                                                        connectionOption.ClientSecret,
-                                                                                        messageHandler).RevokeRefreshTokenAsync(refreshToken);
+                var revocation = await httpClient.RevokeTokenAsync(new TokenRevocationRequest { Address = discovery.RevocationEndpoint,
+                                                                                        ClientId = connectionOption.ClientId,
+                                                                                        ClientSecret = connectionOption.ClientSecret,
+                                                                                        Token = refreshToken, TokenTypeHint = IdentityModel.OidcConstants.TokenTypes.RefreshToken });
                 ThrowIfError(revocation.IsError, revocation.Error, revocation.Exception);
-            } catch(HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.EMHMDHIPHCMOMEKFPKFDLJNDKGJHNEKBCHEL) {
+            } catch(PlPlacer.Exceptions.ServiceException) {
                 throw;
             } catch(HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI) {
                 throw;
@@ -290,7 +290,7 @@ namespace BRARENO {
                 var result = await new OidcClient(CreateClientOptions()).RefreshTokenAsync(refreshToken);
                 ThrowIfError(result.IsError, result.Error);
                 return result;
-            } catch(HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.EMHMDHIPHCMOMEKFPKFDLJNDKGJHNEKBCHEL) {
+            } catch(PlPlacer.Exceptions.ServiceException) {
                 throw;
             } catch(Exception ex) {
                 ThrowIfTokenTimeInvalid(ex);
@@ -302,7 +302,7 @@ namespace BRARENO {
         /// <param name="isError">エラーのときは真。さもなくば偽。</param>
         /// <param name="error">エラーの場合の既定のメッセージ。</param>
         /// <param name="innerException">元となっている例外。</param>
-        /// <exception cref="HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.EMHMDHIPHCMOMEKFPKFDLJNDKGJHNEKBCHEL"/>
+        /// <exception cref="PlPlacer.Exceptions.ServiceException"/>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ThrowIfError(bool isError, string error, Exception innerException = null) {
             // When isError is false, nothing is checked and the call returns.
@@ -321,7 +321,7 @@ namespace BRARENO {
             if (innerException != null) {
                 RethrowKnownException(innerException);
             }
-            throw new HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.EMHMDHIPHCMOMEKFPKFDLJNDKGJHNEKBCHEL(error, innerException);
+            throw new PlPlacer.Exceptions.ServiceException(error, innerException);
         }
         /// <summary>
         /// エラーが発生した場合は、指定した例外に応じて、当該例外を再送出します。
@@ -411,5 +411,13 @@ namespace BRARENO {
             }
             return current ?? exception;
         }
+        LoginResult BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF() => Login();
+        Task<LoginResult> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.NODGHNIBAAJJKIKJGDFGMNIGJLHABKJFFMMF() => LoginAsync();
+        void BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(string refreshToken) => RevokeRefreshToken(refreshToken);
+        Task BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(string refreshToken) => RevokeRefreshTokenAsync(refreshToken);
+        RefreshTokenResult BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(string refreshToken) => RefreshToken(refreshToken);
+        Task<RefreshTokenResult> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(string refreshToken) => RefreshTokenAsync(refreshToken);
+        IList<Claim> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(string accessToken) => GetClaims(accessToken);
+        Task<IList<Claim>> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken) => GetClaimsAsync(accessToken);
     }
 }

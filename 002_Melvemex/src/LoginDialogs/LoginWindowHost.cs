@@ -2,14 +2,14 @@
 namespace LoginDialogs;
 
 
-public class LoginWindowHost : ILoginWindowHost
+public class LoginWindowHost : Melvemex.PlPlacer.Interfaces.Browser.IBrowserWindow
 {
     /// <summary>
     /// Owns one login window for its whole life. After the window closes, Navigate cannot show it
     /// again.
     /// </summary>
-    private readonly Views.LoginWindow window;
-    private readonly WebBrowsing.BrowserEventSource webBrowserEvents;
+    private readonly Views.EndDialog window;
+    private readonly Melvemex.PlPlacer.Interfaces.Windows.IWebBrowserEvents webBrowserEvents;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public LoginWindowHost(System.IntPtr a)
@@ -19,7 +19,7 @@ public class LoginWindowHost : ILoginWindowHost
         {
             throw new System.ArgumentOutOfRangeException(Texts.StringTable.Get(217594));
         }
-        window = new Views.LoginWindow();
+        window = new Views.EndDialog();
         var b = new System.Windows.Interop.WindowInteropHelper(window);
         // Setting the native owner keeps the WPF login window above the host application window.
         b.Owner = a;
@@ -27,7 +27,7 @@ public class LoginWindowHost : ILoginWindowHost
         window.Closed += OnWindowClosed;
     }
 
-    public WebBrowsing.BrowserEventSource WebBrowserEvents
+    public Melvemex.PlPlacer.Interfaces.Windows.IWebBrowserEvents WebBrowserEvents
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         get { return webBrowserEvents; }

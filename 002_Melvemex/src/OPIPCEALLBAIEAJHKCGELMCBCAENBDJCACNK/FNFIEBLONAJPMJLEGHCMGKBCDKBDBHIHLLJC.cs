@@ -34,6 +34,18 @@ namespace OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK
         /// </summary>
         private readonly SemaphoreSlim semaphore;
 
+        /// <summary>
+        /// The session the loader registers: it signs in through the OpenID Connect authenticator
+        /// over the given handler chain (its login window owned by the given window) and keeps the
+        /// refresh token in the refresh-token file.
+        /// </summary>
+        public FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH settings, HttpMessageHandler handler, IntPtr windowHandle)
+            : this(settings, new BRARENO.OidcAuthenticator(settings, handler, windowHandle), new PlPlacer.Authentication.RefreshTokenStore(RefreshTokenFileName))
+        {
+        }
+
+        private const string RefreshTokenFileName = "refresh_token";
+
         internal FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH settings,BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB client, OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK storage, BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO.NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP session = null)
         {
             accessTokenExpiration = DateTime.MinValue;

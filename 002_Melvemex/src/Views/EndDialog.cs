@@ -23,6 +23,9 @@ namespace Views
             Title = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), 1397948418);
         }
 
+        /// <summary>The hosted browser the login window host navigates and listens to.</summary>
+        internal WebBrowserControls.ExtendedWebBrowser Browser => webBrowser;
+
         /// <summary>
         /// Wired from the XAML ContentRendered event, so this runs only after the window content,
         /// including the hosted browser, has first been drawn.

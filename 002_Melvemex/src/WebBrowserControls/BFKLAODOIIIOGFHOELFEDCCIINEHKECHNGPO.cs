@@ -1,20 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
-using WebBrowserControls;
 
 namespace BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO
 {
-    /// <summary>
-    /// Navigation events of the extended web browser (ExtendedWebBrowser): raised before a navigation
-    /// (cancellable) and when a navigation fails.
-    /// </summary>
-    public interface PCJNLAJFHENGAKLANOPAACEMNGJHOPCIBHLP
-    {
-        event EventHandler<BrowserNavigatingEventArgs> BeforeNavigate2;
-
-        event EventHandler<BrowserNavigateErrorEventArgs> NavigateError;
-    }
-
     /// <summary>
     /// The browser control's COM event sink that ExtendedWebBrowser connects in CreateSink: the two
     /// events it handles of the Windows WebBrowser's DWebBrowserEvents2 dispatch interface (IID and

@@ -53,7 +53,7 @@ namespace WebBrowserControls
     /// interface directly, which surfaces navigation details such as post data, headers and HTTP
     /// error status.
     /// </summary>
-    class ExtendedWebBrowser : WebBrowser, PCJNLAJFHENGAKLANOPAACEMNGJHOPCIBHLP, HGHJEJPOPFPDCEMODGECDNFJJENBFPCNHLGJ
+    class ExtendedWebBrowser : WebBrowser, Melvemex.PlPlacer.Interfaces.Windows.IWebBrowserEvents, HGHJEJPOPFPDCEMODGECDNFJJENBFPCNHLGJ
     {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -111,7 +111,7 @@ namespace WebBrowserControls
             base.DetachSink();
         }
 
-        event EventHandler<BrowserNavigatingEventArgs> PCJNLAJFHENGAKLANOPAACEMNGJHOPCIBHLP.BeforeNavigate2
+        event EventHandler<BrowserNavigatingEventArgs> Melvemex.PlPlacer.Interfaces.Windows.IWebBrowserEvents.BeforeNavigate2
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             add
@@ -159,7 +159,7 @@ namespace WebBrowserControls
             while (eventHandler != eventHandler2);
         }
 
-        event EventHandler<BrowserNavigateErrorEventArgs> PCJNLAJFHENGAKLANOPAACEMNGJHOPCIBHLP.NavigateError
+        event EventHandler<BrowserNavigateErrorEventArgs> Melvemex.PlPlacer.Interfaces.Windows.IWebBrowserEvents.NavigateError
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             add

@@ -1,7 +1,7 @@
 namespace Melvemex.PlPlacer.Interfaces.Browser
 {
     /// <summary>
-    /// A browser window; Completed is its only event beyond those in WebBrowserEvents.
+    /// A browser window; Closed is its only event beyond those in WebBrowserEvents.
     /// </summary>
     public interface IBrowserWindow
     {
@@ -12,7 +12,7 @@ namespace Melvemex.PlPlacer.Interfaces.Browser
 
         void Close();
 
-        event System.EventHandler Completed;
+        event System.EventHandler Closed;
 
         void Navigate(string newUrl);
     }

@@ -1,4 +1,4 @@
-using WebBrowsing;
+using WebBrowserControls;
 
 namespace Melvemex.PlPlacer.Interfaces.Windows
 {
@@ -7,8 +7,8 @@ namespace Melvemex.PlPlacer.Interfaces.Windows
     /// </summary>
     public interface IWebBrowserEvents
     {
-        event System.EventHandler<BeforeNavigate2EventArgs> BeforeNavigate2;
+        event System.EventHandler<BrowserNavigatingEventArgs> BeforeNavigate2;
 
-        event System.EventHandler<NavigateErrorEventArgs> NavigateError;
+        event System.EventHandler<BrowserNavigateErrorEventArgs> NavigateError;
     }
 }
