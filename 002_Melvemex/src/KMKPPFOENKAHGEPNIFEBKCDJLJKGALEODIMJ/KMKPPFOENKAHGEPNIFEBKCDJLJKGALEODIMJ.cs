@@ -12,7 +12,7 @@ using Melvemex.SubscriptionSystem.Models;
 
 namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
 {
-    public abstract class LANEKANIOLBBGJDNNAAEOGKEBGAMACAKIANP
+    public abstract class LANEKANIOLBBGJDNNAAEOGKEBGAMACAKIANP : Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected LANEKANIOLBBGJDNNAAEOGKEBGAMACAKIANP(PEMDCNFGPCFABMIDCNNFCNKJDGLAKDHLBAJD.ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN client)
@@ -90,6 +90,9 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
 
             return Task.Run(UnlockAsync).Result;
         }
+
+        /// <summary>Sign-out from the hamburger menu ends the subscription session first: the licence lock is released.</summary>
+        void Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager.EndSession() => OLAKCKJBLMENBGGHGMKAEMFFBMDBJDMNBEDN();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void KKOHACHLAMEBHEFHMECKGMKJLBHCFLOBAAND()

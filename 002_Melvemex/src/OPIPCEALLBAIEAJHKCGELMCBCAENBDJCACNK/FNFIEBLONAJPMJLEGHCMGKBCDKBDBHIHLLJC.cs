@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK
 {
-    public class FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC : OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH , HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ
+    public class FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC : OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH , HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ, Melvemex.UIPlPlacer.Client.BL.Authentication.IAuthenticationManager
     {
         /// <summary>
         /// Every public entry point waits at most two seconds for the semaphore. On timeout the
@@ -388,6 +388,11 @@ namespace OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK
                 return string.Empty;
             }
         }
+
+        /// <summary>The hamburger menu's view of the session: the user's claims of a type, and sign-out with revocation.</summary>
+        IReadOnlyList<Claim> Melvemex.UIPlPlacer.Client.BL.Authentication.IAuthenticationManager.GetClaims(string claimType) => MCAMPBABFPHBLMFHAFIJMFOLCAMHHCDELFIB(claimType);
+
+        void Melvemex.UIPlPlacer.Client.BL.Authentication.IAuthenticationManager.SignOut() => PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI();
 
         private bool IsAccessTokenExpired()
         {

@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Security.Claims;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using IdentityModel.OidcClient;
+using IdentityModel.OidcClient.Results;
+using Melvemex.UIPlPlacer.Client.BL.Authentication;
+using OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>
+    /// Sign-in and sign-out (J9) through the session the loader builds, its OpenID Connect authenticator and the
+    /// refresh-token file, with the identity provider's endpoints answered by a local handler.
+    /// </summary>
+    public class SignInTests
+    {
+        /// <summary>The identity provider: discovery, key set, token, user-info and revocation endpoints.</summary>
+        private sealed class IdentityProvider : HttpMessageHandler
+        {
+            public const string Authority = "https://identity.test";
+            public readonly List<string> Requests = new List<string>();
+            public bool RefuseRefresh;
+            public bool Down;
+
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                string body = request.Content == null ? string.Empty : await request.Content.ReadAsStringAsync();
+                Requests.Add(request.RequestUri.AbsolutePath + " " + Uri.UnescapeDataString(body));
+                if (Down)
+                {
+                    return new HttpResponseMessage(HttpStatusCode.ServiceUnavailable);
+                }
+
+                switch (request.RequestUri.AbsolutePath)
+                {
+                    case "/.well-known/openid-configuration":
+                        return Json(HttpStatusCode.OK, "{\"issuer\":\"" + Authority + "\",\"authorization_endpoint\":\"" + Authority + "/authorize\",\"token_endpoint\":\"" + Authority + "/token\",\"userinfo_endpoint\":\"" + Authority + "/userinfo\",\"revocation_endpoint\":\"" + Authority + "/revoke\",\"jwks_uri\":\"" + Authority + "/jwks\"}");
+                    case "/jwks":
+                        return Json(HttpStatusCode.OK, "{\"keys\":[]}");
+                    case "/token":
+                        return RefuseRefresh
+                            ? Json(HttpStatusCode.BadRequest, "{\"error\":\"invalid_grant\"}")
+                            : Json(HttpStatusCode.OK, "{\"access_token\":\"access-1\",\"refresh_token\":\"refresh-2\",\"expires_in\":3600,\"token_type\":\"Bearer\"}");
+                    case "/userinfo":
+                        return Json(HttpStatusCode.OK, "{\"sub\":\"7\",\"Email\":\"user@example.test\",\"ResellerOrPartner\":\"Yes\"}");
+                    case "/revoke":
+                        return new HttpResponseMessage(HttpStatusCode.OK);
+                    default:
+                        return new HttpResponseMessage(HttpStatusCode.NotFound);
+                }
+            }
+
+            private static HttpResponseMessage Json(HttpStatusCode status, string json)
+            {
+                return new HttpResponseMessage(status) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
+            }
+        }
+
+        /// <summary>The result of an interactive login, which needs the WPF login window and is answered here instead.</summary>
+        private sealed class BrowserLoginResult : LoginResult
+        {
+            public override string AccessToken => "browser-access";
+            public override string RefreshToken => "browser-refresh";
+            public override DateTime AccessTokenExpiration => DateTime.Now.AddHours(1);
+            public override ClaimsPrincipal User => new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim("Email", "browser@example.test"), new Claim("ResellerOrPartner", "No") }));
+        }
+
+        /// <summary>The loader's authenticator for everything but the login window, whose logins it counts.</summary>
+        private sealed class WindowlessAuthenticator : BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB
+        {
+            private readonly BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB authenticator;
+            public int Logins;
+            public WindowlessAuthenticator(BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB authenticator) { this.authenticator = authenticator; }
+
+            public LoginResult DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF() { Logins++; return new BrowserLoginResult(); }
+            public Task<LoginResult> NODGHNIBAAJJKIKJGDFGMNIGJLHABKJFFMMF() => Task.FromResult(DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            public void PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(string refreshToken) => authenticator.PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(refreshToken);
+            public Task BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(string refreshToken) => authenticator.BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(refreshToken);
+            public RefreshTokenResult AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(string refreshToken) => authenticator.AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(refreshToken);
+            public Task<RefreshTokenResult> KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(string refreshToken) => authenticator.KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(refreshToken);
+            public IList<Claim> CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(string accessToken) => authenticator.CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(accessToken);
+            public Task<IList<Claim>> BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken) => authenticator.BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(accessToken);
+        }
+
+        /// <summary>The session as Loader.Initialize builds it, over the provider and a non-zero window handle.</summary>
+        private static FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC LoaderSession(IdentityProvider provider)
+        {
+            return new FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(Settings(), provider, new IntPtr(1));
+        }
+
+        private static PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH Settings()
+        {
+            return new PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH { ClientId = "addin", Scope = "openid profile offline_access", ClientSecret = "secret", ServiceUrl = IdentityProvider.Authority };
+        }
+
+        private static object Field(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC session, string name)
+        {
+            return typeof(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(session);
+        }
+
+        /// <summary>The session's refresh-token file.</summary>
+        private static OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK Store(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC session)
+        {
+            return (OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK)Field(session, "tokenStorage");
+        }
+
+        [Fact]
+        public void LoaderSession_SignsInWithTheStoredRefreshToken_WithoutABrowser_AndTheUserInfoClaimsReachTheMenu()
+        {
+            var provider = new IdentityProvider();
+            var session = LoaderSession(provider);
+            Store(session).RefreshToken = "stored-refresh";
+
+            // An interactive login would need the WPF login window, which cannot be shown here.
+            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            Assert.Equal("access-1", session.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
+            Assert.Contains(provider.Requests, r => r.StartsWith("/token ") && r.Contains("grant_type=refresh_token") && r.Contains("refresh_token=stored-refresh"));
+            Assert.Equal("refresh-2", Store(LoaderSession(provider)).RefreshToken);
+
+            var user = (IAuthenticationManager)session;
+            Assert.Equal("user@example.test", user.GetClaims("Email")[0].Value);
+            Assert.Equal("Yes", user.GetClaims("ResellerOrPartner")[0].Value);
+        }
+
+        [Fact]
+        public void SignOut_RevokesTheRefreshTokenAtTheProvider_AndClearsTheStore_EvenWhenTheProviderIsDown()
+        {
+            var provider = new IdentityProvider();
+            var session = LoaderSession(provider);
+            Store(session).RefreshToken = "stored-refresh";
+            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+
+            ((IAuthenticationManager)session).SignOut();
+
+            Assert.Contains(provider.Requests, r => r.StartsWith("/revoke ") && r.Contains("token=refresh-2") && r.Contains("token_type_hint=refresh_token"));
+            Assert.Equal(string.Empty, Store(LoaderSession(provider)).RefreshToken);
+            Assert.Empty(((IAuthenticationManager)session).GetClaims("Email"));
+
+            // A failed discovery sends no revocation, but the local session is dropped all the same.
+            var down = new IdentityProvider();
+            var offline = LoaderSession(down);
+            Store(offline).RefreshToken = "stored-refresh";
+            down.Down = true;
+            Assert.Throws<global::PlPlacer.Exceptions.ServiceException>(() => ((IAuthenticationManager)offline).SignOut());
+            Assert.DoesNotContain(down.Requests, r => r.StartsWith("/revoke"));
+            Assert.Equal(string.Empty, Store(LoaderSession(down)).RefreshToken);
+        }
+
+        [Fact]
+        public void RefreshRefusedByTheProvider_FallsBackToTheInteractiveLogin_WhoseClaimsReachTheSession()
+        {
+            var provider = new IdentityProvider { RefuseRefresh = true };
+            var loaderSession = LoaderSession(provider);
+            var store = Store(loaderSession);
+            store.RefreshToken = "revoked-refresh";
+            var authenticator = new WindowlessAuthenticator((BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB)Field(loaderSession, "oidcClient"));
+            var session = (FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC)typeof(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC)
+                .GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic).Single()
+                .Invoke(new object[] { Settings(), authenticator, store, null });
+
+            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+
+            Assert.Contains(provider.Requests, r => r.StartsWith("/token ") && r.Contains("refresh_token=revoked-refresh"));
+            Assert.Equal(1, authenticator.Logins);
+            Assert.Equal("browser-access", session.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
+            Assert.Equal("browser-refresh", Store(LoaderSession(provider)).RefreshToken);
+            var user = (IAuthenticationManager)session;
+            Assert.Equal("browser@example.test", user.GetClaims("Email")[0].Value);
+            Assert.Equal("No", user.GetClaims("ResellerOrPartner")[0].Value);
+        }
+    }
+}
