@@ -112,7 +112,15 @@ namespace AppsCustomBA.Tests
         {
             string revit = Path.Combine(w.Dir, "revit");
             File.Copy("/bin/sleep", revit);
-            return Process.Start(new ProcessStartInfo(revit, "60") { UseShellExecute = false });
+            // under load the copy may still be busy for exec, or not yet be listed under its name: start again / wait
+            for (int attempt = 0; ; attempt++)
+            {
+                var p = Process.Start(new ProcessStartInfo(revit, "60") { UseShellExecute = false });
+                for (int i = 0; i < 100 && !p.HasExited && Process.GetProcessesByName("revit").Length == 0; i++)
+                    System.Threading.Thread.Sleep(20);
+                if (!p.HasExited || attempt == 10) return p;
+                System.Threading.Thread.Sleep(50);
+            }
         }
 
         [Theory]
