@@ -1,3 +1,4 @@
+using System;
 using System.Net.Http;
 using System.Windows.Forms;
 using GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO;
@@ -22,15 +23,6 @@ namespace Melvemex.Tests
             public void IMENMNPECEEOOIBHLFPHJCNCGKCJMAGGLONI(WebBrowser browser) { }
         }
 
-        private class Licence : JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM
-        {
-            public int Checks;
-            public void GKJIPKLEMHCHBONAPBFKGACAEIMLBBJLBPCK() { Checks++; }
-            public void HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH() { Checks++; }
-            public string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF() => null;
-            public DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler) => null;
-        }
-
         private class Command : PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE
         {
             public bool Ran;
@@ -38,29 +30,36 @@ namespace Melvemex.Tests
             protected override void AFEEHHFMKINLPKGIKCAFNIOCBODDCOINEIKF() { Ran = true; }
         }
 
+        private static void Register(bool signedIn, JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM licence)
+        {
+            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
+            registry.Register(ContainerKeys.Default, typeof(OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH), new Session { SignedIn = signedIn });
+            registry.Register(ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), licence);
+        }
+
+        /// <summary>The free-tier licence over the subscription server's stand-in, which refuses every call.</summary>
+        private static JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM RefusingServerLicence() =>
+            new DBGNLPEPALCNIBKAHPOMFKLHHDGOLBFAHHJL(new PEMDCNFGPCFABMIDCNNFCNKJDGLAKDHLBAJD.OKLDEDKGMNBEJFCICGBIHMOLKBDCKFPGKLHO("http://localhost/", null));
+
         [Fact]
         public void WithoutSignInNeitherTheLicenceCheckNorTheCommandRuns()
         {
-            var licence = new Licence();
-            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
-            registry.Register(ContainerKeys.Default, typeof(OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH), new Session { SignedIn = false });
-            registry.Register(ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), licence);
+            // The licence would throw the server's refusal if it were asked.
+            Register(false, RefusingServerLicence());
             var command = new Command();
 
             Assert.False(command.EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN());
-            Assert.Equal(0, licence.Checks);
             Assert.False(command.Ran);
         }
 
         [Fact]
-        public void TheSubscriptionLayerRefusesWhenItsServerCannotBeReached()
+        public void TheServersRefusalOfTheTokenStopsTheCommand()
         {
-            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
-            registry.Register(ContainerKeys.Default, typeof(OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH), new Session { SignedIn = true });
-            registry.Register(ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), new DBGNLPEPALCNIBKAHPOMFKLHHDGOLBFAHHJL(new PEMDCNFGPCFABMIDCNNFCNKJDGLAKDHLBAJD.OKLDEDKGMNBEJFCICGBIHMOLKBDCKFPGKLHO("http://localhost/", null)));
+            Register(true, RefusingServerLicence());
             var command = new Command();
 
-            Assert.ThrowsAny<System.Exception>(() => command.EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN());
+            var refusal = Assert.Throws<AggregateException>(() => command.EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN());
+            Assert.IsType<ACDLNHBIMCKDBEFPHJNPNKHPHBLAEBEHKCCI.CBHMAELNCBKDCAFCMKDMFOHHBJNOEAACFCBC>(refusal.InnerException);
             Assert.False(command.Ran);
         }
     }

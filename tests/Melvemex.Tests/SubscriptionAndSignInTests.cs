@@ -76,7 +76,7 @@ namespace Melvemex.Tests
         private static RecordingPresenter NewPresenter() => new RecordingPresenter();
 
         /// <summary>The generic subscription service over the presenter double (its internal constructor, as the loader's public one minus the windows).</summary>
-        private static PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB NewService(RecordingPresenter presenter, FakeSubscriptionClient client, MemoryStateStore store, bool autoStartTrial, int warningDays = 7)
+        private static PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB NewService(RecordingPresenter presenter, ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN client, MemoryStateStore store, bool autoStartTrial, int warningDays = 7)
         {
             ConstructorInfo ctor = typeof(PAFGLBDLOELCDHHDCFMJLNDNHCDECEEALCFB).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null,
                 new[] { typeof(DOADJBENCKAIKHIPBAMDHBICLBPPJPNNIHLK), typeof(ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN), typeof(string), typeof(string), typeof(int), typeof(JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP), typeof(bool) }, null);
@@ -208,6 +208,32 @@ namespace Melvemex.Tests
             var quietPresenter = NewPresenter();
             NewService(quietPresenter, sevenLeft, new MemoryStateStore(), autoStartTrial: true, warningDays: 7).HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH();
             Assert.Empty(quietPresenter.Calls);
+        }
+
+        // ---- J10: the main form's answers are the registered licence object's ----
+
+        [Fact]
+        public void MainForm_LockRoleAndWindowCheck_AreTheRegisteredLicencesAnswers()
+        {
+            var registry = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
+            var mainForm = new Melvemex.PlPlacer.UIClient.BL.ClientSubscriptionService();
+
+            var expired = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.Trial, 0, Expired(true)) };
+            registry.Register(Melvemex.Platform.Container.ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), NewService(NewPresenter(), expired, new MemoryStateStore(), autoStartTrial: false));
+            var stop = Assert.Throws<Melvemex.PlPlacer.UIClient.BL.OwinOnStopSubscriptionTimeExpiredException>(() => mainForm.OnWindowLoaded());
+            Assert.IsType<EOHJAIEHEFMMLIHLIINEMNIHOFAKEGIFNCEK>(stop.InnerException);
+            Assert.False(mainForm.IsGenericLocked());
+            Assert.Equal(SubscriptionType.Trial, mainForm.GetRole());
+
+            var preTrial = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.PreTrial, 0) };
+            registry.Register(Melvemex.Platform.Container.ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), NewService(NewPresenter(), preTrial, new MemoryStateStore(), autoStartTrial: false));
+            Assert.Throws<Melvemex.PlPlacer.UIClient.BL.OwinOnStopAuthorizationException>(() => mainForm.OnWindowLoaded());
+
+            // Over the subscription server's stand-in, which refuses, the lock question fails with its refusal.
+            var server = new OKLDEDKGMNBEJFCICGBIHMOLKBDCKFPGKLHO("http://localhost/", null);
+            registry.Register(Melvemex.Platform.Container.ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), NewService(NewPresenter(), server, new MemoryStateStore(), autoStartTrial: true));
+            var refusal = Assert.Throws<AggregateException>(() => mainForm.IsGenericLocked());
+            Assert.IsType<ACDLNHBIMCKDBEFPHJNPNKHPHBLAEBEHKCCI.CBHMAELNCBKDCAFCMKDMFOHHBJNOEAACFCBC>(refusal.InnerException);
         }
 
         // ---- J9 doubles: the OIDC client, refresh-token store and browser session ----

@@ -1,4 +1,6 @@
+using System;
 using System.Net.Http;
+using Melvemex.SubscriptionSystem.Enums;
 
 namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
 {
@@ -19,5 +21,20 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
 
         /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
         DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
+
+        /// <summary>Whether the licence is in force (renewing the token and lock when due).</summary>
+        bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
+
+        /// <summary>The subscription type of the held lock.</summary>
+        SubscriptionType HCAFHBJAONMMNLKIJFDIPKLPHFDKBMPFPLKG();
+
+        /// <summary>Opens the store's subscribe page.</summary>
+        void LPKEKBBALAFEMALDMAOIDJJFFIOBAIOBJHAM();
+
+        /// <summary>Adds a listener for the store pages the service opens.</summary>
+        void BDNJONFPKPLEGJJGJBHINJPIAGCOMPJDIGJK(EventHandler<BEKKHGDBDNIMNPBIOMILAKEBIJAOLNOIEIGI> handler);
+
+        /// <summary>Removes such a listener.</summary>
+        void AOJIEKAHJEHFIAOPCFJPABEEKDOLMKGNENOH(EventHandler<BEKKHGDBDNIMNPBIOMILAKEBIJAOLNOIEIGI> handler);
     }
 }

@@ -3,6 +3,8 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
+using FHEMDNOEAIIGCBIJGEGAOEAPJDPOJHJLGAAH;
+using KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ;
 using Melvemex.PlPlacer.Client.BL.ProductLinePlacer;
 using Melvemex.PlPlacer.Client.Initialization;
 using Melvemex.SubscriptionSystem.Enums;
@@ -36,8 +38,9 @@ namespace Melvemex.PlPlacer.UIClient.BL
         public void SaveAppSettings() => _store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
 
         /// <summary>
-        /// Whether manufacturers granted to the user are waiting to be authorised. The grants come
-        /// from the subscription server, which is not in the tree: no grant is known, so false.
+        /// Whether manufacturers granted to the user are waiting to be authorised. Neither the
+        /// licence object (JHJJLENG…) nor its server client carries manufacturer grants, so no
+        /// grant is known: false.
         /// </summary>
         public bool CanIncomingManufacturerBeAuthorized() => false;
 
@@ -53,57 +56,81 @@ namespace Melvemex.PlPlacer.UIClient.BL
     /// <summary>The subscription check was stopped because the sign-in certificate was refused.</summary>
     public class OwinOnStopCertificateException : Exception
     {
-        public OwinOnStopCertificateException() { }
-
-        public OwinOnStopCertificateException(string message) : base(message) { }
     }
 
     /// <summary>The subscription check was stopped because the user is not authorised.</summary>
     public class OwinOnStopAuthorizationException : Exception
     {
-        public OwinOnStopAuthorizationException() { }
-
-        public OwinOnStopAuthorizationException(string message) : base(message) { }
+        public OwinOnStopAuthorizationException(Exception innerException) : base(innerException.Message, innerException) { }
     }
 
     /// <summary>The subscription check was stopped because the subscription time ran out.</summary>
     public class OwinOnStopSubscriptionTimeExpiredException : Exception
     {
-        public OwinOnStopSubscriptionTimeExpiredException() { }
-
-        public OwinOnStopSubscriptionTimeExpiredException(string message) : base(message) { }
+        public OwinOnStopSubscriptionTimeExpiredException(Exception innerException) : base(innerException.Message, innerException) { }
     }
 
     /// <summary>
-    /// The subscription state as the main form asks for it. Its answers come from the subscription
-    /// server (token and machine lock), whose client is not in the tree, so every check refuses:
-    /// the generic lock is not held, the role is None, and the check on window load stops with an
-    /// authorisation exception.
+    /// The subscription state as the main form asks for it: each answer is the licence object's
+    /// the loader registered (JHJJLENG…, resolved on each call), and a store page that object
+    /// opens while the main form listens is the main form's store event.
     /// </summary>
     public class ClientSubscriptionService
     {
-        public event EventHandler<StoreEventArgs> OnStoreEvent;
+        private EventHandler<StoreEventArgs> onStoreEvent;
 
-        /// <summary>True only while the licence lock for the generic product is held; never here.</summary>
-        public bool IsGenericLocked() => false;
+        private static JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM Licence => ViewModelLocator.Instance.Resolve<JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM>();
 
-        public SubscriptionType GetRole() => SubscriptionType.None;
-
-        public void OnWindowLoaded()
+        public event EventHandler<StoreEventArgs> OnStoreEvent
         {
-            throw new OwinOnStopAuthorizationException();
+            add
+            {
+                if (onStoreEvent == null)
+                {
+                    Licence.BDNJONFPKPLEGJJGJBHINJPIAGCOMPJDIGJK(RaiseStoreEvent);
+                }
+                onStoreEvent += value;
+            }
+            remove
+            {
+                onStoreEvent -= value;
+                if (onStoreEvent == null)
+                {
+                    Licence.AOJIEKAHJEHFIAOPCFJPABEEKDOLMKGNENOH(RaiseStoreEvent);
+                }
+            }
         }
+
+        /// <summary>True while the licence is in force (for the generic product: a trial or plan with days left).</summary>
+        public bool IsGenericLocked() => Licence.AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
+
+        public SubscriptionType GetRole() => Licence.HCAFHBJAONMMNLKIJFDIPKLPHFDKBMPFPLKG();
 
         /// <summary>
-        /// Points the store at the current order. The order and the store address come from the
-        /// subscription server, so nothing is sent to the store and no store event is raised.
+        /// The licence check when the main form opens: an expired plan or trial stops it as
+        /// time expired, any other refusal of the licence as not authorised.
         /// </summary>
-        public void UpdateOrderStoreUrl()
+        public void OnWindowLoaded()
         {
+            try
+            {
+                Licence.HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH();
+            }
+            catch (FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN ex) when (ex is HFAJCDCILPGIKCKBFJOIPFKKABIKCOKNFGMI || ex is EOHJAIEHEFMMLIHLIINEMNIHOFAKEGIFNCEK)
+            {
+                throw new OwinOnStopSubscriptionTimeExpiredException(ex);
+            }
+            catch (FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN ex)
+            {
+                throw new OwinOnStopAuthorizationException(ex);
+            }
         }
 
+        /// <summary>Sends the user to the store's subscribe page.</summary>
+        public void UpdateOrderStoreUrl() => Licence.LPKEKBBALAFEMALDMAOIDJJFFIOBAIOBJHAM();
+
         /// <summary>Tells the listeners that the user went to the store.</summary>
-        protected void RaiseStoreEvent() => OnStoreEvent?.Invoke(this, new StoreEventArgs());
+        private void RaiseStoreEvent(object sender, BEKKHGDBDNIMNPBIOMILAKEBIJAOLNOIEIGI e) => onStoreEvent?.Invoke(this, new StoreEventArgs());
     }
 
     /// <summary>
@@ -142,9 +169,6 @@ namespace Melvemex.PlPlacer.UIClient.BL
     /// <summary>Marks errors of the client layer (the main form's selections).</summary>
     public class ClientException : Exception
     {
-        public ClientException() { }
-
-        public ClientException(string message) : base(message) { }
     }
 
     /// <summary>
