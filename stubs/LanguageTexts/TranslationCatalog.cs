@@ -5,10 +5,8 @@ namespace Melvemex.AppsStore.Localization
 {
     internal static class TranslationCatalog
     {
-        private const string ViewTranslationsGroup = "Views";
-
-        /// <summary>Name of the group the dialogs' texts are kept under.</summary>
-        public static string GetViewTranslationsGroup() => ViewTranslationsGroup;
+        /// <summary>Name of the group the dialogs' texts are kept under (its placeholder, as the texts').</summary>
+        public static string GetViewTranslationsGroup() => HiddenStrings.Placeholder.Key("TranslationCatalog.ViewTranslationsGroup");
 
         public static string GetTranslation(string group, int id) => HiddenStrings.Placeholder.Text(id);
     }
