@@ -140,16 +140,16 @@ namespace Melvemex.Tests
             Assert.True(UpdaterRegistry.IsUpdaterRegistered(enabledId));
             Assert.False(UpdaterRegistry.IsUpdaterRegistered(new UpdaterId(application.ActiveAddInId, disabled.UpdaterGuid)));
 
-            // Revit calls the registered updater during a commit; the stand-in has no commit, so it is taken from the registry.
-            var updaters = (System.Collections.IDictionary)typeof(UpdaterRegistry)
-                .GetField("updaters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-            var updater = (IUpdater)updaters[enabled.UpdaterGuid];
-            var added = new List<ElementId> { new ElementId(7) };
-            updater.Execute(new UpdaterData(document, added, new List<ElementId>(), new List<ElementId>()));
+            // The commit of a transaction that added a pipe runs the registered updater; its handler waits for Revit's idle time.
+            var transaction = new Transaction(document);
+            transaction.Start();
+            var pipe = new Element(document) { Category = new Category { Id = new ElementId(BuiltInCategory.OST_PipeCurves) } };
+            new Element(document);
+            transaction.Commit();
             Assert.Empty(enabled.Handled);
 
             application.RaiseIdling(new Autodesk.Revit.UI.Events.IdlingEventArgs());
-            Assert.Same(added, Assert.Single(enabled.Handled));
+            Assert.Equal(new[] { pipe.Id }, Assert.Single(enabled.Handled));
 
             manager.UnregisterUpdaters();
             Assert.False(UpdaterRegistry.IsUpdaterRegistered(enabledId));

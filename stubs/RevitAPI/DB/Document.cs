@@ -38,6 +38,7 @@ namespace Autodesk.Revit.DB
         {
             ElementId id = new ElementId(nextId++);
             elements[id.IntegerValue] = element;
+            OpenTransaction?.AddedElementIds.Add(id);
             return id;
         }
 
@@ -45,10 +46,14 @@ namespace Autodesk.Revit.DB
 
         public WorksetTable GetWorksetTable() => worksetTable;
 
-        /// <summary>No central model is reachable here, so the local model counts as current.</summary>
-        public bool HasAllChangesFromCentral() => true;
+        /// <summary>The size-table managers made for the families of this document, by family id.</summary>
+        internal Dictionary<int, FamilySizeTableManager> SizeTableManagers { get; } = new Dictionary<int, FamilySizeTableManager>();
 
-        /// <summary>No central model is reachable here, so there is no central path.</summary>
+        /// <summary>Whether the local model holds every change of its central model (as set; current by default).</summary>
+        public bool AllChangesFromCentral { get; set; } = true;
+
+        public bool HasAllChangesFromCentral() => AllChangesFromCentral;
+
         /// <summary>Path of the central model of a workshared document (null when not workshared).</summary>
         public ModelPath CentralModelPath { get; set; }
 
@@ -115,8 +120,11 @@ namespace Autodesk.Revit.DB
         public ICollection<ElementId> Delete(ElementId elementId)
         {
             List<ElementId> deleted = new List<ElementId>();
-            if (elementId != null && elements.Remove(elementId.IntegerValue))
+            Element element;
+            if (elementId != null && elements.TryGetValue(elementId.IntegerValue, out element))
             {
+                elements.Remove(elementId.IntegerValue);
+                element.IsValidObject = false;
                 deleted.Add(elementId);
             }
             return deleted;

@@ -86,7 +86,8 @@ namespace Autodesk.Revit.DB
         public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         /// <summary>The phase the element was created in (as set).</summary>
         public ElementId CreatedPhaseId { get; set; } = ElementId.InvalidElementId;
-        public bool IsValidObject => true;
+        /// <summary>True until the element is deleted from its document.</summary>
+        public bool IsValidObject { get; internal set; } = true;
 
         /// <summary>The element's parameters; insert into this set to give the element a parameter.</summary>
         public ParameterSet Parameters => parameters;

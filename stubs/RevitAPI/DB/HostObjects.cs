@@ -225,6 +225,8 @@ namespace Autodesk.Revit.DB
         public static ChangeType GetChangeTypeElementAddition() => new ChangeType(new[] { "Addition" });
         public static ChangeType GetChangeTypeElementDeletion() => new ChangeType(new[] { "Deletion" });
         public static ChangeType GetChangeTypeGeometry() => new ChangeType(new[] { "Geometry" });
+
+        internal bool IncludesAddition => kinds.Contains("Addition") || kinds.Contains("Any");
     }
 
     public class MEPSize
@@ -255,9 +257,19 @@ namespace Autodesk.Revit.DB
     {
         private readonly Dictionary<string, string> tables = new Dictionary<string, string>();
 
-        public static bool CreateFamilySizeTableManager(Document document, ElementId familyId) => true;
+        /// <summary>Makes the family's manager unless it has one; the document keeps it.</summary>
+        public static bool CreateFamilySizeTableManager(Document document, ElementId familyId)
+        {
+            if (!document.SizeTableManagers.ContainsKey(familyId.IntegerValue))
+            {
+                document.SizeTableManagers[familyId.IntegerValue] = new FamilySizeTableManager();
+            }
+            return true;
+        }
 
-        public static FamilySizeTableManager GetFamilySizeTableManager(Document document, ElementId familyId) => new FamilySizeTableManager();
+        /// <summary>The family's manager; null until one was created.</summary>
+        public static FamilySizeTableManager GetFamilySizeTableManager(Document document, ElementId familyId) =>
+            document.SizeTableManagers.TryGetValue(familyId.IntegerValue, out var manager) ? manager : null;
 
         public bool ImportSizeTable(Document document, string filePath, FamilySizeTableErrorInfo errorInfo)
         {

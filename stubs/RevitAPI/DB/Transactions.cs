@@ -1,8 +1,9 @@
 // Plain stand-in for the Revit API (Revit can't be had here): transactions, sub-transactions,
 // transaction groups and failure-handling options. As in Revit, one transaction at a time may be
-// open on a document, a sub-transaction needs an open transaction, and disposing a started
-// transaction rolls it back.
+// open on a document, a sub-transaction needs an open transaction, disposing a started
+// transaction rolls it back, and a commit runs the updaters its added elements trigger.
 using System;
+using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
@@ -107,6 +108,9 @@ namespace Autodesk.Revit.DB
         private TransactionStatus status = TransactionStatus.Uninitialized;
         private FailureHandlingOptions failureHandlingOptions = new FailureHandlingOptions();
 
+        /// <summary>The elements added to the document while this transaction is open.</summary>
+        internal List<ElementId> AddedElementIds { get; } = new List<ElementId>();
+
         public Transaction(Document document) : this(document, null) { }
 
         public Transaction(Document document, string name)
@@ -156,6 +160,10 @@ namespace Autodesk.Revit.DB
             }
             document.OpenTransaction = null;
             status = endStatus;
+            if (endStatus == TransactionStatus.Committed)
+            {
+                UpdaterRegistry.ExecuteTriggered(document, AddedElementIds);
+            }
             return status;
         }
 

@@ -1,5 +1,6 @@
 // Plain stand-in for the Revit API (Revit can't be had here): dynamic model updaters and the data
-// handed to them. Updater data holds the ids it was made with.
+// handed to them. Updater data holds the ids it was made with; a committed transaction hands the
+// elements added in it to the updaters whose addition triggers they pass.
 using System;
 using System.Collections.Generic;
 
@@ -93,6 +94,26 @@ namespace Autodesk.Revit.DB
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The updater is not registered.");
             }
             list.Add(new KeyValuePair<ElementFilter, ChangeType>(filter, change));
+        }
+
+        /// <summary>What a commit does: each updater with an addition trigger gets the added elements its filters pass.</summary>
+        internal static void ExecuteTriggered(Document document, ICollection<ElementId> addedElementIds)
+        {
+            foreach (KeyValuePair<Guid, List<KeyValuePair<ElementFilter, ChangeType>>> entry in new List<KeyValuePair<Guid, List<KeyValuePair<ElementFilter, ChangeType>>>>(triggers))
+            {
+                List<ElementId> added = new List<ElementId>();
+                foreach (ElementId id in addedElementIds)
+                {
+                    if (entry.Value.Exists(trigger => trigger.Value.IncludesAddition && document.GetElement(id) != null && trigger.Key.PassesFilter(document, id)))
+                    {
+                        added.Add(id);
+                    }
+                }
+                if (added.Count > 0)
+                {
+                    updaters[entry.Key].Execute(new UpdaterData(document, added, new List<ElementId>(), new List<ElementId>()));
+                }
+            }
         }
 
         public static void RemoveAllTriggers(UpdaterId id)
