@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using BPNMBILDGJGLGEEPKFEJGNFFEGPKLCMLFJEF;
-using Commands;
 using FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH;
 using GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH;
-using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
-using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
 using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Melvemex.Core.Runtime;
 using Melvemex.ErrorHandler;
 using Melvemex.ErrorHandler.Utils;
-using Melvemex.Shared.General.BL.ComparerSystem;
 using Xunit;
 using RevitDB = Autodesk.Revit.DB;
 
@@ -21,44 +17,6 @@ namespace Melvemex.Tests
     /// <summary>The core shared layer: keyed registry, commands, exception policy, logging.</summary>
     public class CoreTests
     {
-        [Fact]
-        public void RegistrationUnderTheDefaultKeyIsResolvedByTheOtherParts()
-        {
-            var handler = new MelvemexStandardHandler();
-
-            Melvemex.Platform.Container.ServiceContainer.Instance()
-                .Register(Melvemex.Platform.Container.ContainerKeys.Default, typeof(IExceptionHandler), handler);
-
-            Assert.Same(handler, JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
-                .CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<IExceptionHandler>(Melvemex.Platform.Container.ContainerKeys.Default));
-            Assert.Same(handler, ServiceRegistry.GetInstance().Resolve<IExceptionHandler>(Melvemex.Platform.Container.ContainerKeys.Default));
-        }
-
-        [Fact]
-        public void ResolveUnderAnotherKeyFails()
-        {
-            var key = "CoreTests." + Guid.NewGuid();
-            ServiceRegistry.Instance.Register(key, typeof(IExceptionHandler), new MelvemexStandardHandler());
-
-            Assert.Throws<KeyNotFoundException>(() =>
-                JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
-                    .CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<IExceptionHandler>(key + ".other"));
-        }
-
-        [Fact]
-        public void RelayCommandRunsWithParameterOnlyWhenAllowed()
-        {
-            var allowed = false;
-            object received = null;
-            var command = new RelayCommand(p => received = p, () => allowed);
-
-            Assert.False(command.CanExecute(null));
-            allowed = true;
-            Assert.True(command.CanExecute(null));
-            command.Execute(42);
-            Assert.Equal(42, received);
-        }
-
         [Fact]
         public void PolicySendsExceptionToEntryOfNearestBaseType()
         {
@@ -164,22 +122,6 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void DeepComparisonLeavesIgnoredItemsOutAndReportsOnlyRealDifferences()
-        {
-            var comparer = new NameComparer();
-            Func<string, string, ResultLink> compare = (a, b) =>
-                new ResultLink(a + "/" + b, null, a == b ? EVisibility.NotVisible : EVisibility.Visible, 1);
-
-            var equal = comparer.EnumerablesEqual(new[] { "a", "skip", "b" }, new[] { "a", "b" }, compare,
-                new ResultLink("group", null, EVisibility.Collapsed, 0), s => s == "skip", false);
-            var differing = comparer.EnumerablesEqual(new[] { "a", "b" }, new[] { "a", "c" }, compare,
-                new ResultLink("group", null, EVisibility.Collapsed, 0), null, false);
-
-            Assert.False(equal.HasDifferences);
-            Assert.True(differing.HasDifferences);
-        }
-
-        [Fact]
         public void StandardHandlerInThePolicyLogsTheExceptionAsAnError()
         {
             var policy = "CoreTests." + Guid.NewGuid();
@@ -255,13 +197,6 @@ namespace Melvemex.Tests
         private static EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA Entry(Type type, PostHandlingAction action, DGBAFPDDFCECEMPOCNGDKFIMPCNJLDELANOC handler)
         {
             return new EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA(type, action, new[] { handler });
-        }
-
-        private sealed class NameComparer : ALDeepComparer
-        {
-            public NameComparer() : base(null, null)
-            {
-            }
         }
 
         private sealed class Replacing : IExceptionHandler

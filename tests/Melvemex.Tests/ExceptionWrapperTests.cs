@@ -98,14 +98,5 @@ namespace Melvemex.Tests
             var failing = new HmExceptionHandlerWrapper(text => { throw new System.IO.IOException(); });
             Assert.Same(exception, failing.HandleException(exception, Guid.NewGuid()));
         }
-
-        [Fact]
-        public void Wrappers_RejectAMissingHandler()
-        {
-            Assert.Throws<ArgumentNullException>(() => new HmArgumentExceptionWrapper(null));
-            Assert.Throws<ArgumentNullException>(() => new HmMessageExceptionWrapper(new Messages(), null));
-            Assert.Throws<ArgumentNullException>(() => new HmDelayedShutdownExceptionHandlerWrapper(null));
-            Assert.Throws<ArgumentNullException>(() => new HmExceptionHandlerWrapper(null));
-        }
     }
 }

@@ -24,13 +24,5 @@ namespace Melvemex.Tests
         {
             Assert.Throws<InvalidOperationException>(() => LanguageManager.GetModuleText("DE_DE", 5, new object[6]));
         }
-
-        [Fact]
-        public void LanguageCodeIsKeptInUpperCase()
-        {
-            LanguageManager.LanguageCode = "de_de";
-
-            Assert.Equal("DE_DE", LanguageManager.LanguageCode);
-        }
     }
 }

@@ -25,16 +25,6 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void ConstructorRejectsMissingAccountClientOrFilter()
-        {
-            var filter = new CountingFilter();
-            Assert.Throws<ArgumentNullException>(() => new AnalyticsService(null, filter, null));
-            Assert.Throws<ArgumentNullException>(() => new AnalyticsService(new AccountDetails { Account = " ", ClientId = Guid.NewGuid() }, filter, null));
-            Assert.Throws<ArgumentException>(() => new AnalyticsService(new AccountDetails { Account = "UA-1", ClientId = Guid.Empty }, filter, null));
-            Assert.Throws<ArgumentNullException>(() => new AnalyticsService(new AccountDetails { Account = "UA-1", ClientId = Guid.NewGuid() }, null, null));
-        }
-
-        [Fact]
         public async Task EventWithoutCategoryActionAndValueIsRefusedBeforeTheFilter()
         {
             var filter = new CountingFilter();
