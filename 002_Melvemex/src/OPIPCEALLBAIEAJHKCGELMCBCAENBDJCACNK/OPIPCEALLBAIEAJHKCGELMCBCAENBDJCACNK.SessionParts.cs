@@ -144,15 +144,12 @@ namespace HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL
     /// <summary>A sign-in failure the session passes on unchanged.</summary>
     public class NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG : Exception
     {
-        public NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG() { }
-        public NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG(string message) : base(message) { }
         public NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG(string message, Exception innerException) : base(message, innerException) { }
     }
 
     /// <summary>A sign-in failure wrapping its cause; the session rethrows the cause.</summary>
     public class FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI : Exception
     {
-        public FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI(string message, Exception innerException) : base(message, innerException) { }
     }
 }
 

@@ -33,10 +33,5 @@ namespace TypeCollectionDocumentation.TypeNameTokens
         {
             this.tokens = a;
         }
-
-        public System.Collections.Generic.List<Token> GetTokens()
-        {
-            return this.tokens;
-        }
     }
 }

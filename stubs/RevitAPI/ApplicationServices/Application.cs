@@ -65,9 +65,6 @@ namespace Autodesk.Revit.ApplicationServices
         public Autodesk.Revit.DB.DocumentSet Documents { get; } = new Autodesk.Revit.DB.DocumentSet();
 
         public event System.EventHandler<Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs> ApplicationInitialized;
-
-        /// <summary>Raises ApplicationInitialized as Revit does once it has started (sender: this application).</summary>
-        public void RaiseApplicationInitialized(Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs args) => ApplicationInitialized?.Invoke(this, args);
     }
 
     public class ControlledApplication
@@ -87,8 +84,6 @@ namespace Autodesk.Revit.ApplicationServices
 
         /// <summary>Raised once Revit has finished starting; Revit raises it with the session's Application as sender.</summary>
         public event System.EventHandler<Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs> ApplicationInitialized;
-
-        public void RaiseApplicationInitialized(Application sender, Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs args) => ApplicationInitialized?.Invoke(sender, args);
 
         /// <summary>Raises DocumentClosed as Revit does when a document is closed (sender: the session's application).</summary>
         public void RaiseDocumentClosed(Application sender, Autodesk.Revit.DB.Events.DocumentClosedEventArgs args) => DocumentClosed?.Invoke(sender, args);

@@ -191,15 +191,11 @@ namespace Autodesk.Revit.DB
             protected override bool Matches(Element element) => element.OwnerViewId == viewId;
         }
         public FilteredElementCollector OfCategory(BuiltInCategory category) => WherePasses(new ElementCategoryFilter(category));
-        public FilteredElementCollector OfCategoryId(ElementId categoryId) => WherePasses(new ElementCategoryFilter(categoryId));
-        public FilteredElementCollector WhereElementIsElementType() => WherePasses(new ElementIsElementTypeFilter());
         public FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new ElementIsElementTypeFilter(true));
 
         public IList<Element> ToElements() => this.ToList();
         public ICollection<ElementId> ToElementIds() => this.Select(e => e.Id).ToList();
         public Element FirstElement() => this.FirstOrDefault();
-        public ElementId FirstElementId() => FirstElement()?.Id ?? ElementId.InvalidElementId;
-        public int GetElementCount() => this.Count();
 
         public IEnumerator<Element> GetEnumerator() =>
             document.Elements.Where(e => filters.All(f => f.PassesFilter(e))).ToList().GetEnumerator();

@@ -28,10 +28,8 @@ namespace Autodesk.Revit.DB
     {
         private List<CompoundStructureLayer> layers = new List<CompoundStructureLayer>();
 
-        /// <summary>The layers in order, exterior first (a copy; change them with SetLayers).</summary>
+        /// <summary>The layers in order, exterior first (a copy).</summary>
         public IList<CompoundStructureLayer> GetLayers() => layers.ToList();
-
-        public void SetLayers(IList<CompoundStructureLayer> layers) => this.layers = layers.ToList();
     }
 
     /// <summary>Type of a host object (wall, floor, ceiling, roof type).</summary>
@@ -43,7 +41,5 @@ namespace Autodesk.Revit.DB
         public HostObjAttributes(Document document) : base(document) { }
 
         public CompoundStructure GetCompoundStructure() => compoundStructure;
-
-        public void SetCompoundStructure(CompoundStructure structure) => compoundStructure = structure;
     }
 }

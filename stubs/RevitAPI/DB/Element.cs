@@ -189,8 +189,6 @@ namespace Autodesk.Revit.DB
 
         /// <summary>Visible in the view unless the view hides it (View.SetCategoryHidden).</summary>
         public bool get_Visible(View view) => !view.GetCategoryHidden(Id);
-
-        public void set_Visible(View view, bool visible) => view.SetCategoryHidden(Id, !visible);
     }
 
     public class Location

@@ -12,8 +12,6 @@ namespace Autodesk.Revit.DB
         {
             this.handler = handler;
         }
-
-        public IDuplicateTypeNamesHandler GetDuplicateTypeNamesHandler() => handler;
     }
 
     public static class ElementTransformUtils

@@ -75,10 +75,6 @@ namespace Autodesk.Revit.DB
         public SketchPlane SketchPlane { get; set; }
     }
 
-    public class FamilySymbolProfile : SweepProfile
-    {
-    }
-
     public class CurveLoopsProfile : SweepProfile
     {
     }

@@ -60,8 +60,6 @@ namespace Autodesk.Revit.DB
 
         public ScheduleFieldId FieldId { get; }
         public ScheduleFilterType FilterType { get; }
-
-        public string GetStringValue() => stringValue;
     }
 
     /// <summary>The fields (in order) and the filters of a schedule.</summary>
@@ -69,15 +67,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<ScheduleField> fields = new List<ScheduleField>();
         private readonly List<ScheduleFilter> filters = new List<ScheduleFilter>();
-
-        public ScheduleField AddField(ScheduleFieldType fieldType, ElementId parameterId)
-        {
-            ScheduleField field = new ScheduleField(new ScheduleFieldId(fields.Count), fieldType, parameterId);
-            fields.Add(field);
-            return field;
-        }
-
-        public int GetFieldCount() => fields.Count;
 
         /// <summary>The field at the given position; out of range throws, as in Revit.</summary>
         public ScheduleField GetField(int index)
@@ -93,10 +82,6 @@ namespace Autodesk.Revit.DB
         {
             filters.Add(filter);
         }
-
-        public int GetFilterCount() => filters.Count;
-
-        public ScheduleFilter GetFilter(int index) => filters[index];
     }
 
     /// <summary>The sections of a view's table (0 is the header), each made on first use.</summary>
@@ -124,12 +109,6 @@ namespace Autodesk.Revit.DB
         public void SetCellText(int row, int column, string text)
         {
             texts[(row, column)] = text;
-        }
-
-        public string GetCellText(int row, int column)
-        {
-            string text;
-            return texts.TryGetValue((row, column), out text) ? text : string.Empty;
         }
     }
 }

@@ -90,15 +90,11 @@ namespace Autodesk.Revit.DB
             return this;
         }
 
-        public IFailuresPreprocessor GetFailuresPreprocessor() => preprocessor;
-
         public FailureHandlingOptions SetClearAfterRollback(bool clearAfterRollback)
         {
             this.clearAfterRollback = clearAfterRollback;
             return this;
         }
-
-        public bool GetClearAfterRollback() => clearAfterRollback;
     }
 
     public class Transaction : IDisposable
@@ -120,10 +116,8 @@ namespace Autodesk.Revit.DB
         }
 
         public string GetName() => name;
-        public void SetName(string name) { this.name = name; }
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
 
         public TransactionStatus Start(string name)
         {

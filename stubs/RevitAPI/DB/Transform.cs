@@ -29,10 +29,6 @@ namespace Autodesk.Revit.DB
         public XYZ BasisY { get; set; }
         public XYZ BasisZ { get; set; }
 
-        public bool IsIdentity =>
-            Origin.IsAlmostEqualTo(XYZ.Zero) && BasisX.IsAlmostEqualTo(XYZ.BasisX)
-            && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
-
         public double Determinant => BasisX.TripleProduct(BasisY, BasisZ);
 
         public static Transform CreateTranslation(XYZ vector) =>

@@ -16,7 +16,6 @@ namespace Autodesk.Revit.DB
     {
         public AddInId(Guid val) { Guid = val; }
         public Guid Guid { get; }
-        public Guid GetGUID() => Guid;
     }
 
     public class UpdaterId
@@ -29,7 +28,6 @@ namespace Autodesk.Revit.DB
 
         public AddInId AddInId { get; }
         public Guid Guid { get; }
-        public Guid GetGUID() => Guid;
     }
 
     public class UpdaterData

@@ -57,8 +57,6 @@ namespace Autodesk.Revit.DB
 
         public bool IsZeroLength() => GetLength() < Tolerance;
 
-        public bool IsUnitLength() => Math.Abs(GetLength() - 1.0) < Tolerance;
-
         public XYZ Normalize()
         {
             double length = GetLength();

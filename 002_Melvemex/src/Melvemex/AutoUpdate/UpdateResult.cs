@@ -31,8 +31,6 @@ namespace Melvemex.AutoUpdate
 
         public Version InstalledVersion() => _installedVersion;
 
-        public Version NewVersion() => _newVersion;
-
         public Uri DownloadUrl() => _downloadUrl;
 
         /// <summary>Only a version above the installed one is an update.</summary>

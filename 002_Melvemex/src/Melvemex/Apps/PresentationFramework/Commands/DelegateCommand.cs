@@ -3,8 +3,8 @@ using System;
 namespace Melvemex.Apps.PresentationFramework.Commands
 {
     /// <summary>
-    /// Command over an action with or without the command parameter; the optional can-execute
-    /// check is asked again when the owner calls RaiseCanExecuteChanged.
+    /// Command over an action with or without the command parameter, and an optional can-execute
+    /// check.
     /// </summary>
     public class DelegateCommand : IDelegateCommand
     {
@@ -27,7 +27,5 @@ namespace Melvemex.Apps.PresentationFramework.Commands
         public bool CanExecute(object parameter) => _canExecute == null || _canExecute();
 
         public void Execute(object parameter) => _execute(parameter);
-
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }

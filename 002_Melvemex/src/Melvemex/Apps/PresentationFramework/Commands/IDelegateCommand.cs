@@ -2,9 +2,8 @@ using System.Windows.Input;
 
 namespace Melvemex.Apps.PresentationFramework.Commands
 {
-    /// <summary>A command whose can-execute state can be re-queried by its owner.</summary>
+    /// <summary>A command of the settings view (implemented by DelegateCommand).</summary>
     public interface IDelegateCommand : ICommand
     {
-        void RaiseCanExecuteChanged();
     }
 }

@@ -12,14 +12,7 @@ namespace Melvemex.Shared.General.BL.ComparerSystem
     {
         protected ALDeepComparer(List<string> ignorableParameters, Func<object, object> extensionClosure)
         {
-            IgnorableParameters = ignorableParameters ?? new List<string>();
-            ExtensionClosure = extensionClosure;
         }
-
-        /// <summary>Names of the parameters a comparison leaves out.</summary>
-        public List<string> IgnorableParameters { get; }
-
-        public Func<object, object> ExtensionClosure { get; }
 
         /// <summary>
         /// Pairs the items of both sequences in order, leaving out those the filter ignores, and
