@@ -687,7 +687,8 @@ namespace MelvemexALClassLibrary.Logger
                 // braces must be written doubled, as {{ and }}, or a FormatException is thrown.
                 return string.Format(area);
         }
-            /// <summary>
+
+        /// <summary>
         /// Logs the message with Debug level; the details go to the message text as its second
         /// parameter, as the four-argument Info does.
         /// </summary>

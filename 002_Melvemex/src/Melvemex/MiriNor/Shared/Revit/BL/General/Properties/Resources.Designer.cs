@@ -2,7 +2,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General.Properties
 {
     [global::System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCode]
-    internal class Resources
+    internal partial class Resources
     {
         private static global::System.Resources.ResourceManager resourceMan;
 
@@ -36,12 +36,6 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General.Properties
             {
                 resourceCulture = value;
             }
-        }
-
-        /// <summary>The text of the shared-parameter file the add-in writes out (Resources.resx).</summary>
-        internal static string SharedParameterFileContent()
-        {
-            return ResourceManager.GetString(@"SharedParameterFileContent", resourceCulture);
         }
 
         internal static string CreateIfc2x3FamilyInstance
