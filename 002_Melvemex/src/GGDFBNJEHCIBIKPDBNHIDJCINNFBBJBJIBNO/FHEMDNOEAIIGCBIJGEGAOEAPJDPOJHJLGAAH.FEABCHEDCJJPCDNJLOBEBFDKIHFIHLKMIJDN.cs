@@ -8,12 +8,5 @@ namespace FHEMDNOEAIIGCBIJGEGAOEAPJDPOJHJLGAAH
     /// </summary>
     public class FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN : Exception
     {
-        public FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN()
-        {
-        }
-
-        public FEABCHEDCJJPCDNJLOBEBFDKIHFIHLKMIJDN(string message) : base(message)
-        {
-        }
     }
 }

@@ -84,8 +84,5 @@ namespace HKOKDCDLCCONNIIEDOJGAPJBEJJMAHBKBLFM
     /// <summary>A failure of the service connection (routed to its own entry of the exception policy).</summary>
     public class DFLEJIBEIDNPDJPCOAAAMOIMJKBLGPHKCPCM : Exception
     {
-        public DFLEJIBEIDNPDJPCOAAAMOIMJKBLGPHKCPCM() { }
-        public DFLEJIBEIDNPDJPCOAAAMOIMJKBLGPHKCPCM(string message) : base(message) { }
-        public DFLEJIBEIDNPDJPCOAAAMOIMJKBLGPHKCPCM(string message, Exception innerException) : base(message, innerException) { }
     }
 }

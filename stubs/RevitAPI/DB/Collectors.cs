@@ -72,7 +72,6 @@ namespace Autodesk.Revit.DB
 
     public class ElementIsElementTypeFilter : ElementQuickFilter
     {
-        public ElementIsElementTypeFilter() : this(false) { }
         public ElementIsElementTypeFilter(bool inverted) : base(inverted) { }
 
         protected override bool Matches(Element element) => element is ElementType;

@@ -16,30 +16,14 @@ namespace Autodesk.Revit.DB
         public TableData GetTableData() => tableData;
     }
 
-    public enum ScheduleFieldType
-    {
-        Instance = 0
-    }
-
     public class ScheduleFieldId
     {
-        public ScheduleFieldId(int id) { IntegerValue = id; }
-
         public int IntegerValue { get; }
     }
 
     public class ScheduleField
     {
-        internal ScheduleField(ScheduleFieldId fieldId, ScheduleFieldType fieldType, ElementId parameterId)
-        {
-            FieldId = fieldId;
-            FieldType = fieldType;
-            ParameterId = parameterId;
-        }
-
         public ScheduleFieldId FieldId { get; }
-        public ScheduleFieldType FieldType { get; }
-        public ElementId ParameterId { get; }
     }
 
     public enum ScheduleFilterType
