@@ -1,8 +1,9 @@
 // Plain stand-in for the Revit API (Revit can't be had here): transactions, sub-transactions,
 // transaction groups and failure-handling options. As in Revit, one transaction at a time may be
-// open on a document, a sub-transaction needs an open transaction, and disposing a started
-// transaction rolls it back.
+// open on a document, a sub-transaction needs an open transaction, disposing a started
+// transaction rolls it back, and a commit runs the updaters its added elements trigger.
 using System;
+using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
@@ -89,15 +90,11 @@ namespace Autodesk.Revit.DB
             return this;
         }
 
-        public IFailuresPreprocessor GetFailuresPreprocessor() => preprocessor;
-
         public FailureHandlingOptions SetClearAfterRollback(bool clearAfterRollback)
         {
             this.clearAfterRollback = clearAfterRollback;
             return this;
         }
-
-        public bool GetClearAfterRollback() => clearAfterRollback;
     }
 
     public class Transaction : IDisposable
@@ -106,6 +103,9 @@ namespace Autodesk.Revit.DB
         private string name;
         private TransactionStatus status = TransactionStatus.Uninitialized;
         private FailureHandlingOptions failureHandlingOptions = new FailureHandlingOptions();
+
+        /// <summary>The elements added to the document while this transaction is open.</summary>
+        internal List<ElementId> AddedElementIds { get; } = new List<ElementId>();
 
         public Transaction(Document document) : this(document, null) { }
 
@@ -116,10 +116,8 @@ namespace Autodesk.Revit.DB
         }
 
         public string GetName() => name;
-        public void SetName(string name) { this.name = name; }
         public TransactionStatus GetStatus() => status;
         public bool HasStarted() => status == TransactionStatus.Started;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
 
         public TransactionStatus Start(string name)
         {
@@ -156,6 +154,10 @@ namespace Autodesk.Revit.DB
             }
             document.OpenTransaction = null;
             status = endStatus;
+            if (endStatus == TransactionStatus.Committed)
+            {
+                UpdaterRegistry.ExecuteTriggered(document, AddedElementIds);
+            }
             return status;
         }
 
