@@ -122,6 +122,9 @@ namespace Autodesk.Revit.DB
 
         /// <summary>The references the dimension measures between (as appended).</summary>
         public ReferenceArray References { get; } = new ReferenceArray();
+
+        /// <summary>Whether the dimension is locked (as set).</summary>
+        public bool IsLocked { get; set; }
     }
 
     public class ReferenceArray : System.Collections.IEnumerable

@@ -142,6 +142,9 @@ namespace Autodesk.Revit.DB
             }
         }
 
+        /// <summary>Whether the element is hidden in the view (View.HideElements).</summary>
+        public bool IsHidden(View view) => view.IsElementHidden(Id);
+
         public Parameter LookupParameter(string name) =>
             parameters.Cast<Parameter>().FirstOrDefault(p => p.Definition != null && p.Definition.Name == name);
 

@@ -21,6 +21,19 @@ namespace Autodesk.Revit.DB
         public string Name { get; set; }
         public ParameterType ParameterType { get; set; } = ParameterType.Invalid;
         public BuiltInParameterGroup ParameterGroup { get; set; } = BuiltInParameterGroup.INVALID;
+        public UnitType UnitType { get; set; } = UnitType.UT_Undefined;
+    }
+
+    public enum UnitType
+    {
+        UT_Undefined = -2,
+        UT_Custom = -1,
+        UT_Length = 0,
+        UT_Area = 1,
+        UT_Volume = 2,
+        UT_Angle = 3,
+        UT_Number = 4,
+        UT_PipeSize = 5
     }
 
     public class InternalDefinition : Definition

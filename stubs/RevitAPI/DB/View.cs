@@ -28,6 +28,22 @@ namespace Autodesk.Revit.DB
 
         public bool GetCategoryHidden(ElementId categoryId) => hiddenCategories.Contains(categoryId);
 
+        private readonly System.Collections.Generic.HashSet<ElementId> hiddenElements = new System.Collections.Generic.HashSet<ElementId>();
+
+        /// <summary>Hides the elements in this view (Element.IsHidden then answers true).</summary>
+        public void HideElements(System.Collections.Generic.ICollection<ElementId> elementIds) => hiddenElements.UnionWith(elementIds);
+
+        internal bool IsElementHidden(ElementId elementId) => hiddenElements.Contains(elementId);
+
+        /// <summary>Whether this is a view template (as set).</summary>
+        public bool IsTemplate { get; set; }
+
+        private ViewDiscipline? discipline;
+
+        /// <summary>The view's discipline (none unless set).</summary>
+        public ViewDiscipline Discipline { get => discipline.Value; set => discipline = value; }
+        public bool HasViewDiscipline() => discipline.HasValue;
+
         public bool CanCategoryBeHidden(ElementId categoryId) => !LockedCategories.Contains(categoryId);
 
         public void SetCategoryHidden(ElementId categoryId, bool hide)
@@ -67,6 +83,16 @@ namespace Autodesk.Revit.DB
         public Outline BoxOutline { get; set; }
 
         public Outline GetBoxOutline() => BoxOutline;
+    }
+
+    public enum ViewDiscipline
+    {
+        Architectural = 1,
+        Structural = 2,
+        Mechanical = 4,
+        Electrical = 8,
+        Plumbing = 16,
+        Coordination = 4095
     }
 
     public enum ViewType

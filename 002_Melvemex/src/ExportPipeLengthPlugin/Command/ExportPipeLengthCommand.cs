@@ -5,6 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Plumbing;
 using Melvemex.MiriNor.Shared.Common;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
+using Placer.API.Extensions;
 
 namespace ExportPipeLengthPlugin.Command
 {

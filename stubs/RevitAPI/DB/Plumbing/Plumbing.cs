@@ -7,6 +7,10 @@ namespace Autodesk.Revit.DB.Plumbing
 
     public class Pipe : MEPCurve
     {
+        public Pipe() { }
+        public Pipe(Document document) : base(document) { }
+
+        public PipeType PipeType { get; set; }
     }
 
     public enum PipeSystemType

@@ -5,6 +5,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using BrarivoPlPlacer.Exts;
+using BrarivoPlPlacer.Model;
+using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Melvemex.MiriNor.Shared.Revit.BL.Geometry;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
 using Melvemex.MiriNor.Shared.Revit.BL.Platform;
@@ -138,7 +141,7 @@ namespace Placer.API.Extensions
         public static void SetDataStorage(this Element element, ExtendedData data)
         {
             var storage = new ExtendedDataStorage();
-            storage.SetDataStorage(element, data);
+            storage.SetExtendedData(element, data);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -445,7 +448,7 @@ namespace Placer.API.Extensions
             var param = ElementExtensions.get_Parameter(element, BuiltInParameter.FAMILY_ELEM_VISIBILITY_TYPE);
             if (param != null && param.StorageType == StorageType.Integer)
             {
-                result = FamilyElementVisibilityHelper.GetParamAsEnum(param.AsInteger());
+                result = FamilyElementVisibilityExtensions.FromVisibilityFlags(param.AsInteger());
             }
             return result;
         }
@@ -456,7 +459,7 @@ namespace Placer.API.Extensions
             var param = ElementExtensions.get_Parameter(element, BuiltInParameter.FAMILY_ELEM_VISIBILITY_TYPE);
             if (param != null && param.StorageType == StorageType.Integer)
             {
-                var currentVal = FamilyElementVisibilityHelper.GetEnum(value, param.AsInteger());
+                var currentVal = value.MergeVisibilityFlags(param.AsInteger());
                 param.Set(currentVal);
             }
         }
