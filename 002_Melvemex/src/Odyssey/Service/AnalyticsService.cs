@@ -27,11 +27,12 @@ namespace Odyssey.Service
         ///     Contains Validation rules of placeholders for sending events.
         /// </param>
         /// <param name="handler">Handler wrapper for httpclient</param>
+        /// <param name="baseAddress">The analytics server the event addresses are relative to.</param>
         /// <exception cref="ArgumentNullException">accountDetails</exception>
         /// <exception cref="ArgumentNullException">Account</exception>
         /// <exception cref="ArgumentException">ClientId</exception>
         /// <exception cref="ArgumentNullException">analyticsFilter</exception>
-        public AnalyticsService(IAccountDetails accountDetails, IAnalyticsRequestFilter filter, DelegatingHandler handler)
+        public AnalyticsService(IAccountDetails accountDetails, IAnalyticsRequestFilter filter, DelegatingHandler handler, Uri baseAddress = null)
         {
             // The constructor checks its arguments in order: account details, account name, client
             // id, then filter. A null handler is allowed.
@@ -87,6 +88,7 @@ namespace Odyssey.Service
             {
                 _httpClient = new HttpClient(baseHandler);
             }
+            _httpClient.BaseAddress = baseAddress;
         }
 
         /// <param name="parameters">
@@ -167,7 +169,7 @@ namespace Odyssey.Service
             }
 
             sb.Append("&").Append(this.Seed);
-            var uri = new Uri(sb.ToString());
+            var uri = new Uri(sb.ToString(), UriKind.Relative);
             return uri;
         }
 
