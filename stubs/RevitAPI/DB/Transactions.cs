@@ -67,6 +67,16 @@ namespace Autodesk.Revit.DB
         public System.Collections.Generic.IList<FailureMessageAccessor> GetFailureMessages() =>
             new System.Collections.Generic.List<FailureMessageAccessor>(messages);
 
+        /// <summary>Applies the failure's current resolution (deleting its failing elements for DeleteElements) and clears it.</summary>
+        public void ResolveFailure(FailureMessageAccessor failure)
+        {
+            if (failure.CurrentResolutionType == FailureResolutionType.DeleteElements)
+            {
+                DeleteElements(new System.Collections.Generic.List<ElementId>(failure.GetFailingElementIds()));
+            }
+            messages.Remove(failure);
+        }
+
         /// <summary>As in Revit, only a warning can be deleted.</summary>
         public void DeleteWarning(FailureMessageAccessor failure)
         {

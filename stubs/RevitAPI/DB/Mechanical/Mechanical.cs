@@ -12,6 +12,7 @@ namespace Autodesk.Revit.DB.Mechanical
 
     public class MechanicalFitting : MEPModel
     {
+        public PartType PartType { get; set; } = PartType.Undefined;
     }
 
     public class DuctType : MEPCurveType

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>Rules of the helpers the export, placer and transactions rest on.</summary>
+    public class HelperRulesTests
+    {
+        [Fact]
+        public void FailuresPreprocessorDeletesWarningsResolvesErrorsAndCommitsOnlyWhenAllAreHandled()
+        {
+            var doc = new Document();
+            var pipe = new Element(doc);
+            var warning = new FailureMessageAccessor { Severity = FailureSeverity.Warning };
+            var error = new FailureMessageAccessor { Severity = FailureSeverity.Error, FailingElementIds = new List<ElementId> { pipe.Id } };
+            error.ResolutionTypes.Add(FailureResolutionType.DeleteElements);
+            var preprocessor = new CustomFailuresPreprocessor();
+
+            var accessor = new FailuresAccessor(doc, new[] { warning, error });
+            Assert.Equal(FailureProcessingResult.ProceedWithCommit, preprocessor.PreprocessFailures(accessor));
+            Assert.Empty(accessor.GetFailureMessages());
+            Assert.Null(doc.GetElement(pipe.Id));
+
+            // with error resolution off the error is left to the user
+            preprocessor.SetResolveErrors(false);
+            accessor = new FailuresAccessor(doc, new[] { new FailureMessageAccessor { Severity = FailureSeverity.Warning }, new FailureMessageAccessor { Severity = FailureSeverity.Error } });
+            Assert.Equal(FailureProcessingResult.WaitForUserInput, preprocessor.PreprocessFailures(accessor));
+            Assert.Single(accessor.GetFailureMessages());
+            Assert.Equal(FailureProcessingResult.Continue, preprocessor.PreprocessFailures(new FailuresAccessor()));
+        }
+    }
+}
