@@ -1,11 +1,13 @@
 // Stand-in for the Analytics client library the Revit analytics tracker (AnalyticsTracking/RevitAnalyticsTracker.cs)
 // sends its events through; the library is not in the tree and no package serves it. Only the members the tracker
-// calls are here, and the sending itself is handed on to the project's own analytics service (Odyssey.Service.
-// AnalyticsService: one GET per event through the given handler).
+// calls are here: each event is checked by the host's request validator (DaltavoPlHostApp.RequestValidator) and sent
+// by the project's own analytics service (Odyssey.Service.AnalyticsService: one GET per event through the given handler).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using Melvemex.Statistics.Exceptions;
+using System.Linq;
+using DaltavoPlHostApp;
+using LSApplicationInitializer.Analytics;
 using Melvemex.Statistics.Enumerations;
 using Melvemex.Statistics.Interfaces;
 using Odyssey.Service;
@@ -31,8 +33,8 @@ namespace Analytics
     }
 
     /// <summary>
-    /// Sends each event without waiting for it; an event with a value missing is refused, since
-    /// every value goes into the request address.
+    /// Sends each event without waiting for it; the host's request validator refuses an event that
+    /// lacks a value it requires.
     /// </summary>
     public class AnalyticsClient : IAnalyticsClient, IAccountDetails, IAnalyticsRequestFilter
     {
@@ -56,13 +58,7 @@ namespace Analytics
 
         public void Validate(IEnumerable<Melvemex.Statistics.Interfaces.AnalyticsParameter> parameters)
         {
-            foreach (var parameter in parameters)
-            {
-                if (parameter.Value == null)
-                {
-                    throw new AnalyticsValidationException(string.Format("Parameter {0} has no value.", parameter.Type), null);
-                }
-            }
+            new RequestValidator().Validate(parameters.Select(parameter => new DataItem(parameter.Type, parameter.Value)));
         }
     }
 }

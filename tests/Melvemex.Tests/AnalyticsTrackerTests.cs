@@ -4,8 +4,14 @@ using System.Net;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Linq;
 using Analytics;
 using AnalyticsTracking;
+using DaltavoPlHostApp;
+using LSApplicationInitializer.Analytics;
+using LSApplicationInitializer.Analytics.Exceptions;
+using Melvemex.Statistics.Enumerations;
 using Xunit;
 
 namespace Melvemex.Tests
@@ -24,6 +30,9 @@ namespace Melvemex.Tests
                 return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK));
             }
         }
+
+        // the customer account the events are counted for (15 digits, a customer id starts with 001)
+        private const string Account = "001000000012345";
 
         private static RevitAnalyticsTracker Tracker(RecordingHandler handler, string ip)
         {
@@ -44,7 +53,7 @@ namespace Melvemex.Tests
         public void PlacementIsSentWithProductDetailsDefaultsForBlanksAndTheIp()
         {
             var handler = new RecordingHandler();
-            Tracker(handler, "10.0.0.5").TrackDetailedEvent("press elbow", "placed", "DN15", " ", "steel", "A-100", "de", "fast", "ribbon");
+            Tracker(handler, "10.0.0.5").TrackDetailedEvent("press elbow", "placed", "DN15", " ", "steel", "A-100", "de", "fast", Account);
 
             string address = Next(handler);
             Assert.Contains("&tid=UA-7", address);
@@ -55,7 +64,7 @@ namespace Melvemex.Tests
             Assert.Contains("&av=3.1", address);
             Assert.Contains("&a-lg=DE", address);
             Assert.Contains("&cd1=2024", address);
-            Assert.Contains("&cd2=RIBBON", address);
+            Assert.Contains("&cd2=" + Account + "", address);
             Assert.Contains("&cd3=FAST", address);
             Assert.Contains("&cd4=PRESS ELBOW", address);
             Assert.Contains("&cd5=DN15", address);
@@ -74,7 +83,7 @@ namespace Melvemex.Tests
 
             Assert.Throws<ArgumentNullException>(() => tracker.TrackEvent("", "label", "detail", "context"));
             tracker.TrackExtendedEvent("  ", "1", "2", "3", "4", "5", "6", "context");
-            tracker.TrackEvent("open", null, "detail", "menu");
+            tracker.TrackEvent("open", null, "detail", Account);
 
             string address = Next(handler);
             Assert.Contains("&ea=OPEN", address);
@@ -82,6 +91,34 @@ namespace Melvemex.Tests
             Assert.Contains("&cd8=DETAIL", address);
             Assert.DoesNotContain("&uip", address);
             Assert.False(handler.Addresses.TryTake(out _, 200));
+        }
+    
+        private static List<DataItem> Event(string action, string platform, string account) => new List<DataItem>
+        {
+            new DataItem(AnalyticsParameterType.EventAction, action),
+            new DataItem(AnalyticsParameterType.ApplicationName, "Placer"),
+            new DataItem(AnalyticsParameterType.ApplicationVersion, "3.1"),
+            new DataItem(AnalyticsParameterType.CustomDimension1, platform),
+            new DataItem(AnalyticsParameterType.CustomDimension2, account),
+            new DataItem(AnalyticsParameterType.CustomDimension8, "detail"),
+        };
+
+        [Fact]
+        public void ValidatorWantsAPlatformVersionACustomerOrOpportunityIdAndForTrialsTheLanguage()
+        {
+            var validator = new RequestValidator();
+            validator.Validate(Event("open", "2024", Account));
+            validator.Validate(Event("open", "2024.1", "006000000000000123"));
+
+            Assert.Throws<RequestValidateException>(() => validator.Validate(Event("open", "R2024", Account)));
+            Assert.Throws<RequestValidateException>(() => validator.Validate(Event("open", "2024", "002000000012345")));
+            Assert.Throws<RequestValidateException>(() => validator.Validate(Event("open", "2024", "00100000001234")));
+            Assert.Throws<RequestValidateException>(() => validator.Validate(Event("open", "2024", "00100000001234X")));
+            // a trial event also needs its label, language and third and fourth dimensions
+            Assert.Throws<RequestValidateException>(() => validator.Validate(Event(AnalyticsConstants.EventTypeTrial, "2024", Account)));
+            var trial = Event("trial", "2024", Account);
+            trial.AddRange(new[] { AnalyticsParameterType.EventLable, AnalyticsParameterType.Language, AnalyticsParameterType.CustomDimension3, AnalyticsParameterType.CustomDimension4 }.Select(type => new DataItem(type, "x")));
+            validator.Validate(trial);
         }
     }
 }

@@ -124,11 +124,9 @@ namespace DaltavoPlHostApp
             // InformationCheck has already run, so this item exists and its value is not blank.
             var salesForceId = dataElements.FirstOrDefault(item => item.Type == parameter.salesForceIdParameter).Value;
 
-            var regexSalesForceId = new System.Text.RegularExpressions.Regex("^[1-9]+[0-9]*$");
+            var regexSalesForceId = new System.Text.RegularExpressions.Regex("^[0-9]+$");
 
-            // The id must be 15 or 18 characters, all digits with no leading zero per the pattern,
-            // and start with "001" or "006"; since the pattern forbids a leading zero, no value
-            // can meet every condition, so this check always throws.
+            // The id must be 15 or 18 characters, all digits, and start with "001" or "006".
             if (!(salesForceId.Length == 15 || salesForceId.Length == 18)
                 || !regexSalesForceId.IsMatch(salesForceId)
                 || !(salesForceId.StartsWith("001", StringComparison.OrdinalIgnoreCase)
