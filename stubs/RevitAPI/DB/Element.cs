@@ -154,6 +154,13 @@ namespace Autodesk.Revit.DB
         public static ChangeType GetChangeTypeGeometry() => ChangeType.GetChangeTypeGeometry();
     }
 
+    /// <summary>A group of elements.</summary>
+    public class Group : Element
+    {
+        public Group() { }
+        public Group(Document document) : base(document) { }
+    }
+
     /// <summary>A project phase.</summary>
     public class Phase : Element
     {

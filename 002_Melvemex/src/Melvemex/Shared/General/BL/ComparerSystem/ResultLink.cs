@@ -16,7 +16,7 @@ namespace Melvemex.Shared.General.BL.ComparerSystem
         {
         }
 
-        public ResultLink(string message, object tag, EVisibility visibility, string category, int priority)
+        public ResultLink(string message, object tag, EVisibility visibility, string category, int priority = 0)
         {
             Message = message;
             Tag = tag;
