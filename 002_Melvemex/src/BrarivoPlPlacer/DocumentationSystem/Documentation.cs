@@ -29,7 +29,7 @@ namespace BrarivoPlPlacer.DocumentationSystem
         private readonly int DaysToNextCheck;
         private readonly IntPtr RevitHandle;
 
-        private readonly DocumentationCollapseHandler CollapseHandler;
+        private readonly IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK.IBrowserHandler CollapseHandler;
 
         private string ProductName;
         private string ProductVersion;
@@ -58,7 +58,7 @@ namespace BrarivoPlPlacer.DocumentationSystem
 
             string linkToDoc,
             int daysToNextCheck,
-            DocumentationCollapseHandler collapseHandler,
+            IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK.IBrowserHandler collapseHandler,
             IntPtr revitHandle,
 
             string productName,
@@ -267,7 +267,7 @@ namespace BrarivoPlPlacer.DocumentationSystem
                     {
                         // A failure to start the browser is logged and reported as false rather
                         // than thrown into the browser event.
-                        ProductLogManager.Instance.SaveEntryToLog(
+                        Melvemex.Logging.LogWriter.Write(
                             "Documentation",
                             LogMessages.ERROR_FOUND,
                             string.Format("Could not open link {0}: {1} - {2}", link, SystemException.GetType().Name, SystemException.Message));
