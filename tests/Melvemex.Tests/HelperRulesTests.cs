@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using BrarivoPlPlacer.Extensions;
 using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Xunit;
 
@@ -29,6 +30,20 @@ namespace Melvemex.Tests
             Assert.Equal(FailureProcessingResult.WaitForUserInput, preprocessor.PreprocessFailures(accessor));
             Assert.Single(accessor.GetFailureMessages());
             Assert.Equal(FailureProcessingResult.Continue, preprocessor.PreprocessFailures(new FailuresAccessor()));
+        }
+
+        [Fact]
+        public void AddinPreprocessorDeletesOnlyTheWarningsItIsToldToIgnore()
+        {
+            var ignored = new FailureDefinitionId(System.Guid.NewGuid());
+            var other = new FailureDefinitionId(System.Guid.NewGuid());
+            var ignoredWarning = new FailureMessageAccessor { Severity = FailureSeverity.Warning, FailureDefinitionId = ignored };
+            var otherWarning = new FailureMessageAccessor { Severity = FailureSeverity.Warning, FailureDefinitionId = other };
+            var ignoredError = new FailureMessageAccessor { Severity = FailureSeverity.Error, FailureDefinitionId = new FailureDefinitionId(ignored.Guid) };
+            var accessor = new FailuresAccessor(new Document(), new[] { ignoredWarning, otherWarning, ignoredError });
+
+            Assert.Equal(FailureProcessingResult.Continue, new AddinFailuresPreprocessor(new[] { ignored }).PreprocessFailures(accessor));
+            Assert.Equal(new[] { otherWarning, ignoredError }, accessor.GetFailureMessages());
         }
     }
 }

@@ -104,6 +104,25 @@ namespace Autodesk.Revit.DB
             familyParameter.IsDeterminedByFormula = familyParameter.Formula != null;
         }
 
+        /// <summary>Adds a shared parameter; text is stored as a string, yes/no and integers as an int, anything else as a double.</summary>
+        public FamilyParameter AddParameter(ExternalDefinition familyDefinition, BuiltInParameterGroup parameterGroup, bool isInstance)
+        {
+            ParameterType type = familyDefinition.ParameterType;
+            var parameter = new FamilyParameter(familyDefinition,
+                type == ParameterType.Text ? StorageType.String : type == ParameterType.Integer || type == ParameterType.YesNo ? StorageType.Integer : StorageType.Double, isInstance);
+            Parameters.Insert(parameter);
+            return parameter;
+        }
+
+        /// <summary>Puts a shared parameter in place of the family parameter (with its storage type); the old one is removed.</summary>
+        public FamilyParameter ReplaceParameter(FamilyParameter currentParameter, ExternalDefinition familyDefinition, BuiltInParameterGroup parameterGroup, bool isInstance)
+        {
+            RemoveParameter(currentParameter);
+            var parameter = new FamilyParameter(familyDefinition, currentParameter.StorageType, isInstance);
+            Parameters.Insert(parameter);
+            return parameter;
+        }
+
         public void RemoveParameter(FamilyParameter familyParameter)
         {
             if (!Parameters.Remove(familyParameter))

@@ -77,6 +77,10 @@ namespace Autodesk.Revit.DB
             messages.Remove(failure);
         }
 
+        /// <summary>The highest severity among the failures being processed.</summary>
+        public FailureSeverity GetSeverity() =>
+            messages.Count == 0 ? FailureSeverity.None : System.Linq.Enumerable.Max(messages, message => message.GetSeverity());
+
         /// <summary>As in Revit, only a warning can be deleted.</summary>
         public void DeleteWarning(FailureMessageAccessor failure)
         {
