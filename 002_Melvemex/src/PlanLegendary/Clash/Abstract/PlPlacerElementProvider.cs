@@ -16,6 +16,7 @@ namespace PlanLegendary.Clash.Abstract
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls;
+    using WebProxyException = PlPlacer.WebProxy.WebProxyException;
 
     /// <summary>
     /// Elemento externo do PlanLegendary que é chamado para adicionar elementos aos menus quando o evento de montagem da aplicação é chamado
@@ -82,7 +83,7 @@ namespace PlanLegendary.Clash.Abstract
             ShowErrorMessage(ex);
             // The message is shown first for every exception; only a proxy authentication failure
             // additionally clears the language resources by replacing them with an empty list.
-            if ((ex as WebProxyException)?.GetErrorType() == WebProxyErrorType.ProxyAuthentication)
+            if ((ex as WebProxyException)?.ErrorType == WebProxyErrorType.ProxyAuthentication)
             {
                 ObjectManager.Resolve<CBMelvemexInfo>().SetLanguageResources(new List<DTOLocalizationTranslation>());
             }
