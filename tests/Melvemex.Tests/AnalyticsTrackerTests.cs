@@ -11,6 +11,8 @@ using AnalyticsTracking;
 using DaltavoPlHostApp;
 using LSApplicationInitializer.Analytics;
 using LSApplicationInitializer.Analytics.Exceptions;
+using Melvemex.MiriNor.Shared.Revit.BL.General;
+using Melvemex.Shared.MiriNor.UserinterfaceLayer.AnalyticsSystem;
 using Melvemex.Statistics.Enumerations;
 using Xunit;
 
@@ -119,6 +121,25 @@ namespace Melvemex.Tests
             var trial = Event("trial", "2024", Account);
             trial.AddRange(new[] { AnalyticsParameterType.EventLable, AnalyticsParameterType.Language, AnalyticsParameterType.CustomDimension3, AnalyticsParameterType.CustomDimension4 }.Select(type => new DataItem(type, "x")));
             validator.Validate(trial);
+        }
+
+        private sealed class ExportCommand : MirinorForRevitCommand
+        {
+            protected override Autodesk.Revit.UI.Result SubCommand(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData mirinorCommandData) => Autodesk.Revit.UI.Result.Succeeded;
+        }
+
+        [Fact]
+        public void EachMirinorCommandRunIsSentAsAnEventOfTheSession()
+        {
+            var handler = new RecordingHandler();
+            var data = new KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData(null, null, "Export", null, null);
+
+            SCULAnalyticsSenderObjectAdapter.Configure(Tracker(handler, null), Account);
+            Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, new ExportCommand().Command(data));
+
+            string address = Next(handler);
+            Assert.Contains("&ea=EXPORT", address);
+            Assert.Contains("&cd2=" + Account, address);
         }
     }
 }
