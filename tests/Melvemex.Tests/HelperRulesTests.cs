@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using BrarivoPlPlacer;
 using BrarivoPlPlacer.Extensions;
+using Autodesk.Revit.DB.Plumbing;
 using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Xunit;
 
@@ -44,6 +46,24 @@ namespace Melvemex.Tests
 
             Assert.Equal(FailureProcessingResult.Continue, new AddinFailuresPreprocessor(new[] { ignored }).PreprocessFailures(accessor));
             Assert.Equal(new[] { otherWarning, ignoredError }, accessor.GetFailureMessages());
+        }
+
+        [Fact]
+        public void SharedParametersAreBoundToTheCategoriesOnceWithTheProjectsOwnFileWhenNoneIsGiven()
+        {
+            var doc = new Document();
+            var category = new Category { Id = new ElementId(-2003101) };
+            doc.ProjectInformation = new ProjectInfo(doc) { Category = category };
+            var categories = new CategorySet();
+            categories.Insert(category);
+
+            Assert.True(doc.BindSharedParametersNoReplace(null, new List<string> { "Nominale Rohrweite" }, categories, false));
+            Assert.Equal(StorageType.Integer, doc.ProjectInformation.LookupParameter("Nominale Rohrweite").StorageType);
+            Assert.Null(doc.Application.SharedParametersFilename);
+
+            // already bound to the same categories: nothing is bound again
+            Assert.True(doc.BindSharedParametersNoReplace(null, new List<string> { "Nominale Rohrweite" }, categories, false));
+            Assert.Equal(1, doc.ParameterBindings.Size);
         }
     }
 }

@@ -9,6 +9,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Documents;
 using Melvemex.MiriNor.Shared.Revit.BL.Platform;
+using Placer.API.Extensions;
+using BrarivoPlPlacer.Extensions;
 using Diagnostics = System.Diagnostics;
 using Media = System.Windows.Media;
 
@@ -132,7 +134,7 @@ namespace BrarivoPlPlacer
                 // Elements are found first with the same tolerance, then each is asked for its
                 // connectors at the point. Null entries from that step are dropped.
                 return @this.GetHostingElements(point, tolerance)
-                            .Select(item => item.GetHostingConnectors(point, connectorTypes)).SelectMany(x => x).Where(x => x != null).ToList();
+                            .Select(item => item.GetConnectors(point, connectorTypes)).SelectMany(x => x).Where(x => x != null).ToList();
             }
             catch (Exception ex)
             {
@@ -308,7 +310,7 @@ namespace BrarivoPlPlacer
         public static void CreateFamilyTypeNotExistent(this Document document, NewTransaction transaction, string typeName = null)
         {
             // This expects a family document. The check runs in debug builds only.
-            Diagnostics.Debug.Assert(document.IsFamilyDocument);
+            System.Diagnostics.Debug.Assert(document.IsFamilyDocument);
 
             FamilyType familyType = document.FamilyManager.CurrentType;
             // A type is created only when the family has no current type. An existing current type
@@ -361,7 +363,7 @@ namespace BrarivoPlPlacer
 
                 // The Brarivo Connectorsettings are stored in the project info element as extendable settings.
                 // The extended data object for all connector settings.
-                ExtendedData data = projectInfo.GetExtendedSettingsData();
+                ExtendedData data = projectInfo.GetExtendedData();
                 if (data != null && data.ContainsKey(DaltavoKeysAPI.UseNominalePipeDiameterKey))
                 {
                     bool bUseNominalDiameter = data.ReadAsBool(DaltavoKeysAPI.UseNominalePipeDiameterKey);
@@ -372,7 +374,7 @@ namespace BrarivoPlPlacer
                     // The key is removed before saving, so the next call finds the project
                     // parameter created by AddCategoryParameters and leaves through the first
                     // branch.
-                    DaltavoTransactionWrapper.Wrap(document, "Update Projektname", () => projectInfo.SetExtendedSettingsData(data));
+                    DaltavoTransactionWrapper.Wrap(document, "Update Projektname", () => projectInfo.SetDataStorage(data));
 
                     return bUseNominalDiameter;
                 }
@@ -425,7 +427,7 @@ namespace BrarivoPlPlacer
 
                 // The Brarivo Connectorsettings are stored in the project info element as extendable settings.
                 // The extended data object for all connector settings.
-                ExtendedData data = projectInfo.GetExtendedSettingsData();
+                ExtendedData data = projectInfo.GetExtendedData();
                 if (data != null && data.ContainsKey(DaltavoKeysAPI.UseNominalePipeDiameterKey))
                 {
                     return;
@@ -490,7 +492,7 @@ namespace BrarivoPlPlacer
                     // the parameters that still had to be bound. A name is dropped only when its
                     // existing binding has exactly the same categories as catSet; the same name
                     // bound to other categories is bound again below.
-                    if (sharedParametersToAdd.Contains(definition.Name) && (it.Current as ElementBinding).Categories.ListEquals(catSet))
+                    if (sharedParametersToAdd.Contains(definition.Name) && (it.Current as ElementBinding).Categories.EqualsCategorySet(catSet))
                     {
                         sharedParametersToAdd.Remove(definition.Name);
                     }

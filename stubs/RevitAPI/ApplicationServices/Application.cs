@@ -55,7 +55,7 @@ namespace Autodesk.Revit.ApplicationServices
                 }
                 else if (fields.Length >= 6 && fields[0] == "PARAM" && groups.TryGetValue(fields[5], out Autodesk.Revit.DB.DefinitionGroup owner))
                 {
-                    owner.Definitions.Add(new Autodesk.Revit.DB.ExternalDefinition { GUID = new System.Guid(fields[1]), Name = fields[2] });
+                    owner.Definitions.Add(new Autodesk.Revit.DB.ExternalDefinition { GUID = new System.Guid(fields[1]), Name = fields[2], ParameterType = fields[3] == "YESNO" ? Autodesk.Revit.DB.ParameterType.YesNo : fields[3] == "TEXT" ? Autodesk.Revit.DB.ParameterType.Text : fields[3] == "INTEGER" ? Autodesk.Revit.DB.ParameterType.Integer : Autodesk.Revit.DB.ParameterType.Invalid });
                 }
             }
             return file;

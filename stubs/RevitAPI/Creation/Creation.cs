@@ -3,6 +3,11 @@ namespace Autodesk.Revit.Creation
 {
     public class Application
     {
+        public Autodesk.Revit.DB.TypeBinding NewTypeBinding() => new Autodesk.Revit.DB.TypeBinding();
+        public Autodesk.Revit.DB.TypeBinding NewTypeBinding(Autodesk.Revit.DB.CategorySet categorySet) => new Autodesk.Revit.DB.TypeBinding { Categories = categorySet };
+        public Autodesk.Revit.DB.InstanceBinding NewInstanceBinding() => new Autodesk.Revit.DB.InstanceBinding();
+        public Autodesk.Revit.DB.InstanceBinding NewInstanceBinding(Autodesk.Revit.DB.CategorySet categorySet) => new Autodesk.Revit.DB.InstanceBinding { Categories = categorySet };
+
         public Autodesk.Revit.DB.CurveLoopsProfile NewCurveLoopsProfile(Autodesk.Revit.DB.CurveArrArray profile) =>
             new Autodesk.Revit.DB.CurveLoopsProfile { Profile = profile };
     }

@@ -196,6 +196,9 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new ElementIsElementTypeFilter(true));
 
         public IList<Element> ToElements() => this.ToList();
+
+        /// <summary>An iterator over the elements that pass (as collected when it is made).</summary>
+        public FilteredElementIterator GetElementIterator() => new FilteredElementIterator(ToElements());
         public ICollection<ElementId> ToElementIds() => this.Select(e => e.Id).ToList();
         public Element FirstElement() => this.FirstOrDefault();
         public ElementId FirstElementId() => FirstElement()?.Id ?? ElementId.InvalidElementId;
@@ -205,5 +208,22 @@ namespace Autodesk.Revit.DB
             document.Elements.Where(e => filters.All(f => f.PassesFilter(e))).ToList().GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class FilteredElementIterator
+    {
+        private readonly IList<Element> elements;
+        private int index = -1;
+
+        internal FilteredElementIterator(IList<Element> elements)
+        {
+            this.elements = elements;
+        }
+
+        public Element Current => index >= 0 && index < elements.Count ? elements[index] : null;
+
+        public bool MoveNext() => ++index < elements.Count;
+
+        public void Reset() => index = -1;
     }
 }

@@ -1,6 +1,7 @@
 // Plain stand-in for the Revit API (Revit can't be had here): Document and ProjectInfo.
 // A document holds the elements made on it (new Element(document)) and tracks its open transaction.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
@@ -20,6 +21,11 @@ namespace Autodesk.Revit.DB
         public Family OwnerFamily { get; set; }
         public bool IsWorkshared { get; set; }
         public ProjectInfo ProjectInformation { get; set; }
+
+        private BindingMap parameterBindings;
+
+        /// <summary>The project parameters bound to categories.</summary>
+        public BindingMap ParameterBindings => parameterBindings ?? (parameterBindings = new BindingMap(this));
         public View ActiveView { get; set; }
         /// <summary>Document-wide settings: the categories of the document.</summary>
         public Settings Settings { get; } = new Settings();
@@ -138,6 +144,97 @@ namespace Autodesk.Revit.DB
         public void Insert(Category category) => categories.Add(category);
 
         public System.Collections.IEnumerator GetEnumerator() => categories.GetEnumerator();
+    }
+
+    public abstract class Binding
+    {
+    }
+
+    /// <summary>A binding of a parameter to the elements of some categories.</summary>
+    public abstract class ElementBinding : Binding
+    {
+        public CategorySet Categories { get; set; } = new CategorySet();
+    }
+
+    public class TypeBinding : ElementBinding
+    {
+    }
+
+    public class InstanceBinding : ElementBinding
+    {
+    }
+
+    /// <summary>
+    /// The project parameters of a document and the categories they are bound to. Binding a
+    /// parameter gives each element of those categories already in the document the parameter
+    /// (yes/no and integer parameters store an int, text a string, anything else a double).
+    /// </summary>
+    public class BindingMap
+    {
+        private readonly Document document;
+        private readonly List<KeyValuePair<Definition, Binding>> bindings = new List<KeyValuePair<Definition, Binding>>();
+
+        internal BindingMap(Document document)
+        {
+            this.document = document;
+        }
+
+        public int Size => bindings.Count;
+
+        public bool Contains(Definition key) => bindings.Any(item => item.Key == key);
+
+        /// <summary>Binds a parameter not bound yet; false when it already is.</summary>
+        public bool Insert(Definition key, Binding item, BuiltInParameterGroup parameterGroup)
+        {
+            if (Contains(key))
+            {
+                return false;
+            }
+            bindings.Add(new KeyValuePair<Definition, Binding>(key, item));
+            var categories = (item as ElementBinding)?.Categories.Cast<Category>().Select(category => category.Id).ToList() ?? new List<ElementId>();
+            foreach (Element element in document.Elements.Where(element => element.Category != null && categories.Contains(element.Category.Id)).ToList())
+            {
+                if (element.get_Parameter(key) == null)
+                {
+                    ParameterType type = key.ParameterType;
+                    element.Parameters.Insert(new Parameter(key, type == ParameterType.YesNo || type == ParameterType.Integer ? StorageType.Integer : type == ParameterType.Text ? StorageType.String : StorageType.Double) { Element = element });
+                }
+            }
+            return true;
+        }
+
+        /// <summary>Replaces the binding of a parameter already bound; false when it is not.</summary>
+        public bool ReInsert(Definition key, Binding item, BuiltInParameterGroup parameterGroup)
+        {
+            int index = bindings.FindIndex(binding => binding.Key == key);
+            if (index < 0)
+            {
+                return false;
+            }
+            bindings[index] = new KeyValuePair<Definition, Binding>(key, item);
+            return true;
+        }
+
+        public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(bindings.ToList());
+    }
+
+    public class DefinitionBindingMapIterator
+    {
+        private readonly List<KeyValuePair<Definition, Binding>> bindings;
+        private int index = -1;
+
+        internal DefinitionBindingMapIterator(List<KeyValuePair<Definition, Binding>> bindings)
+        {
+            this.bindings = bindings;
+        }
+
+        public Definition Key => bindings[index].Key;
+
+        public object Current => bindings[index].Value;
+
+        public bool MoveNext() => ++index < bindings.Count;
+
+        public void Reset() => index = -1;
     }
 
     public class ProjectInfo : Element

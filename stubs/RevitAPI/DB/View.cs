@@ -68,6 +68,12 @@ namespace Autodesk.Revit.DB
         public ViewSection(Document document) : base(document) { }
     }
 
+    public class ViewDrafting : View
+    {
+        public ViewDrafting() { ViewType = ViewType.DraftingView; }
+        public ViewDrafting(Document document) : base(document) { ViewType = ViewType.DraftingView; }
+    }
+
     public class View3D : View
     {
         public View3D() { ViewType = ViewType.ThreeD; }
@@ -102,6 +108,7 @@ namespace Autodesk.Revit.DB
         CeilingPlan = 2,
         Elevation = 3,
         ThreeD = 4,
+        DraftingView = 10,
         ProjectBrowser = 7,
         SystemBrowser = 8
     }

@@ -12,6 +12,15 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
 			Wrap(document, strTransactionName, null, action);
 		}
 
+		/// <summary>Wraps the action in a transaction step when a new transaction is asked for; otherwise it runs in the caller's.</summary>
+		public static void Wrap(Autodesk.Revit.DB.Document document, General.NewTransaction newTransaction, Action action)
+		{
+			if (newTransaction == General.NewTransaction.Yes)
+				Wrap(document, nameof(Wrap), action);
+			else
+				action();
+		}
+
 		public static void Wrap(Autodesk.Revit.DB.Document document, string strTransactionName, Autodesk.Revit.DB.IFailuresPreprocessor failuresPreprocessor, Action actionTry, Action actionCatch = null, Action actionFinally = null)
 		{
 			DaltavoTransaction daltavoTransaction = DaltavoTransaction.GetTransaction(document);
