@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using BrarivoPlPlacer;
 using BrarivoPlPlacer.Exts;
 using BrarivoPlPlacer.Model;
 using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
@@ -382,7 +383,7 @@ namespace Placer.API.Extensions
         {
             // Only non-template views that have a generating level and a discipline, whose type is
             // listed, and where neither the element nor its category is hidden.
-            return element.Document.GetAllViews<View>().Where(item => item.GenLevel != null && !item.IsTemplate && item.HasViewDiscipline() && viewTypes.Contains(item.ViewType) && !element.IntersectWith(item));
+            return element.Document.GetElementsOfType<View>().Where(item => item.GenLevel != null && !item.IsTemplate && item.HasViewDiscipline() && viewTypes.Contains(item.ViewType) && !element.IntersectWith(item));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,17 +1,10 @@
-using System.Collections.Generic;
-using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace Melvemex.MiriNor.Shared.Revit.BL.Geometry
 {
-    /// <summary>Finds the views of a document and tells which unit groups a view shows.</summary>
+    /// <summary>Tells which unit groups a view shows.</summary>
     public static class ViewExtensions
     {
-        public static IEnumerable<T> GetAllViews<T>(this Document document) where T : View
-        {
-            return new FilteredElementCollector(document).OfClass(typeof(T)).Cast<T>();
-        }
-
         /// <summary>
         /// Common units show in every view with a discipline; the others only in views of their
         /// discipline (piping and HVAC in mechanical and plumbing views), or in coordination views.

@@ -54,7 +54,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.PlatformSystem
 
     public static class DoubleUtils
     {
-        /// <summary>Whether the two values differ by no more than the tolerance.</summary>
-        public static bool Eq(double a, double b, double tolerance) => Math.Abs(a - b) <= tolerance;
+        /// <summary>Whether the two values differ by less than the tolerance.</summary>
+        public static bool Eq(double a, double b, double tolerance) => BL.Platform.Math.EqualDoubles(a, b, tolerance);
     }
 }
