@@ -38,10 +38,10 @@ namespace Melvemex.Revit.Services
             .GetLanguageSentence(id, ObjectManager.Resolve<Melvemex.BL.Entities.CBLanguageCodeAccess>().Language);
     }
 
-    /// <summary>The base of the host's menu providers.</summary>
-    public abstract class AbstractPlPlacerElementProvider
+    /// <summary>What the host knows of a menu provider (the host resolves the provider it registered under this type).</summary>
+    public interface AbstractPlPlacerElementProvider
     {
-        public virtual string MenuItemsAction => string.Empty;
+        string MenuItemsAction { get; }
     }
 }
 
