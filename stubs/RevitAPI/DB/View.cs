@@ -28,6 +28,22 @@ namespace Autodesk.Revit.DB
 
         public bool GetCategoryHidden(ElementId categoryId) => hiddenCategories.Contains(categoryId);
 
+        private readonly System.Collections.Generic.HashSet<ElementId> hiddenElements = new System.Collections.Generic.HashSet<ElementId>();
+
+        /// <summary>Hides the elements in this view (Element.IsHidden then answers true).</summary>
+        public void HideElements(System.Collections.Generic.ICollection<ElementId> elementIds) => hiddenElements.UnionWith(elementIds);
+
+        internal bool IsElementHidden(ElementId elementId) => hiddenElements.Contains(elementId);
+
+        /// <summary>Whether this is a view template (as set).</summary>
+        public bool IsTemplate { get; set; }
+
+        private ViewDiscipline? discipline;
+
+        /// <summary>The view's discipline (none unless set).</summary>
+        public ViewDiscipline Discipline { get => discipline.Value; set => discipline = value; }
+        public bool HasViewDiscipline() => discipline.HasValue;
+
         public bool CanCategoryBeHidden(ElementId categoryId) => !LockedCategories.Contains(categoryId);
 
         public void SetCategoryHidden(ElementId categoryId, bool hide)
@@ -52,6 +68,12 @@ namespace Autodesk.Revit.DB
         public ViewSection(Document document) : base(document) { }
     }
 
+    public class ViewDrafting : View
+    {
+        public ViewDrafting() { ViewType = ViewType.DraftingView; }
+        public ViewDrafting(Document document) : base(document) { ViewType = ViewType.DraftingView; }
+    }
+
     public class View3D : View
     {
         public View3D() { ViewType = ViewType.ThreeD; }
@@ -69,6 +91,16 @@ namespace Autodesk.Revit.DB
         public Outline GetBoxOutline() => BoxOutline;
     }
 
+    public enum ViewDiscipline
+    {
+        Architectural = 1,
+        Structural = 2,
+        Mechanical = 4,
+        Electrical = 8,
+        Plumbing = 16,
+        Coordination = 4095
+    }
+
     public enum ViewType
     {
         Undefined = 0,
@@ -76,6 +108,7 @@ namespace Autodesk.Revit.DB
         CeilingPlan = 2,
         Elevation = 3,
         ThreeD = 4,
+        DraftingView = 10,
         ProjectBrowser = 7,
         SystemBrowser = 8
     }
