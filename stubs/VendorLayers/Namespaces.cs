@@ -113,3 +113,11 @@ namespace SCULGeneral.SystemComponent.Base
 {
 }
 
+
+namespace IALPomkSet.reader.service
+{
+}
+
+namespace IALPomkSet.servant
+{
+}

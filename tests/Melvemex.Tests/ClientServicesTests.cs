@@ -62,6 +62,22 @@ namespace Melvemex.Tests
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> NFEOMLBKDOMAHLFMPEDIDBEOLNIAAHMINAAB(int p, string t, string a, string b) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GEGGFGFHDELHCJLLLOGNAHLJPCKGHELOKDDK(int p, string t, string a, string b, string c) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> FEPIHDAAGOIBHLMIODPNHCNHHBPAPOAMMFFD(int p, string t, string a, string b, string c, string d) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<DTOFlowpathInfo>> GetFlowpathInfo(string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlowpathBendInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetBracketInfo(string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetCompensatorInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetAccessInfo(string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetReducerInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetCouplingInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetEndpieceTapInfo(string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetEndpieceFlangeInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetEndpieceCoverInfo(string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetTeeInfo(string a, string b, string c, string d) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetSaddleInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetValveBallInfo(string a, string b, string c, string d) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetDTeeInfo(string a, string b, string c, string d, string e) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlangeInfo(string a, string b, string c, string d) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetConnectionpieceInfo(string a, string b, string c) => throw new NotSupportedException();
         }
 
         private class Handler : IChangeHandler

@@ -38,7 +38,7 @@ namespace Melvemex.Tests
         public void ResolveUnderAnotherKeyFails()
         {
             var key = "CoreTests." + Guid.NewGuid();
-            ServiceRegistry.Instance.Register(key, typeof(IExceptionHandler), new MelvemexStandardHandler());
+            ServiceRegistry.Instance().Register(key, typeof(IExceptionHandler), new MelvemexStandardHandler());
 
             Assert.Throws<KeyNotFoundException>(() =>
                 JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()

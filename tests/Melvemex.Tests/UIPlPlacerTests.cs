@@ -53,8 +53,8 @@ namespace Melvemex.Tests
 
         private static SettingsViewModel OpenSettings(Settings settings)
         {
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(ISettingsManager), settings);
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(ITranslationManager), new Texts());
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ISettingsManager), settings);
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ITranslationManager), new Texts());
             return new SettingsViewModel(new List<DTOLocalizationTranslation>());
         }
 
@@ -136,10 +136,10 @@ namespace Melvemex.Tests
 
         private static AboutViewModel OpenAbout(string serviceAddress, bool debug)
         {
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(IAppSettingsManager), new AppSettings());
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(ITranslationManager), new Texts());
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(IAppEnvironment), new Environment { Debug = debug });
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), new Store { Address = serviceAddress });
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(IAppSettingsManager), new AppSettings());
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ITranslationManager), new Texts());
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(IAppEnvironment), new Environment { Debug = debug });
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), new Store { Address = serviceAddress });
             return new AboutViewModel();
         }
 

@@ -28,11 +28,16 @@ namespace OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN
         }
     }
 
-    /// <summary>The innermost handler: the framework's HTTP client handler (system proxy settings).</summary>
-    public class IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG : HttpClientHandler
+    /// <summary>The innermost layer: the framework's HTTP client handler (system proxy settings), or the network
+    /// handler it is given (the web API client hands in its decompressing, cache-aware handler).</summary>
+    public class IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG : DelegatingHandler
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG()
+        public IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG() : base(new HttpClientHandler())
+        {
+        }
+
+        public IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG(HttpMessageHandler innerHandler) : base(innerHandler)
         {
         }
     }

@@ -34,22 +34,15 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
             this.keyedServices = new System.Collections.Generic.Dictionary<Tuple<string, Type>, object>();
         }
 
-        public static ServiceRegistry GetInstance() => Instance;
+        public static ServiceRegistry GetInstance() => Instance();
 
-        public static ServiceRegistry Instance
+        public static ServiceRegistry Instance()
         {
-            get
-            {
-                // The null check and the store are not locked, so two threads that both see null
-                // could each build their own registry.
-                var current = instance ?? new ServiceRegistry();
-                instance = current;
-                return current;
-            }
-            private set
-            {
-                instance = value;
-            }
+            // The null check and the store are not locked, so two threads that both see null
+            // could each build their own registry.
+            var current = instance ?? new ServiceRegistry();
+            instance = current;
+            return current;
         }
 
         /// <summary>

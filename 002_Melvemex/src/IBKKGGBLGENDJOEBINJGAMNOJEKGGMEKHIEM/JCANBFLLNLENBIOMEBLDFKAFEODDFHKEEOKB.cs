@@ -8,6 +8,6 @@ namespace IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM
     /// </summary>
     public static class JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB
     {
-        public static ServiceRegistry KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD() => ServiceRegistry.Instance;
+        public static ServiceRegistry KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD() => ServiceRegistry.Instance();
     }
 }

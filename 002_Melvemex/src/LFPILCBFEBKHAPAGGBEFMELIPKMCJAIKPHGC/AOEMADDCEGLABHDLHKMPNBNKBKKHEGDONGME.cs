@@ -31,5 +31,39 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
         Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GEGGFGFHDELHCJLLLOGNAHLJPCKGHELOKDDK(int productLineId, string type, string diameterIn, string diameterOut, string diameterBranch);
 
         Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> FEPIHDAAGOIBHLMIODPNHCNHHBPAPOAMMFFD(int productLineId, string type, string diameterIn, string diameterOut, string diameterBranch, string diameterSecondBranch);
+
+        // The placer's content requests (DGNEODMH…), one per article category, for the product line of the
+        // main form's last selector request.
+        Task<DTOContentPlaceholder<DTOFlowpathInfo>> GetFlowpathInfo(string type, string diameter);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlowpathBendInfo(string type, string diameterIn, string diameterOut);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetBracketInfo(string type, string diameter);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetCompensatorInfo(string type, string diameter, string pressureStage);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetAccessInfo(string type, string diameter);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetReducerInfo(string type, string diameterIn, string diameterOut);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetCouplingInfo(string type, string diameterIn, string diameterOut);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetEndpieceTapInfo(string type, string diameter);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetEndpieceFlangeInfo(string type, string diameter, string pressureStage);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetEndpieceCoverInfo(string type, string diameter);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetTeeInfo(string type, string diameterIn, string diameterOut, string diameterBranch);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetSaddleInfo(string type, string diameter, string diameterBranch);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetValveBallInfo(string type, string diameter, string specification, string pressureStage);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetDTeeInfo(string type, string diameterIn, string diameterOut, string diameterBranch, string diameterSecBranch);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlangeInfo(string type, string diameterIn, string diameterOut, string pressureStage);
+
+        Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetConnectionpieceInfo(string type, string diameterIn, string diameterOut);
     }
 }

@@ -7,7 +7,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Script.Serialization;
 using Melvemex.Logger;
-using Melvemex.Localization;
 using Melvemex.PlPlacer.DataLayer.Localization;
 using Melvemex.PlPlacer.TransferLayer;
 

@@ -44,8 +44,8 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 						// The two trailing empty strings fill the branch and second-branch slots,
 						// which this lookup by pressure stage does not use. The slot order is
 						// product line, type, four diameter-or-pressure values, then message.
-						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(69932), productLineId, type, diameterIn, pressureStage, string.Empty, string.Empty, message);
-						awaiter = owner.CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOTypeBasedFamilyContent>>(urlCollection).GetAwaiter();
+						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.BuildRequestUri(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(69932), productLineId, type, diameterIn, pressureStage, string.Empty, string.Empty, message);
+						awaiter = owner.RequestAsync<DTOContentPlaceholder<TLOTypeBasedFamilyContent>>(urlCollection).GetAwaiter();
 						// When the request has already finished, execution falls straight through
 						// to GetResult without suspending. The state stays -1 in that case.
 						if (!awaiter.IsCompleted)
@@ -149,8 +149,8 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 						// A format key different from the one above keeps the messages from these
 						// two lookups distinct, even though their arguments line up one for one.
 						string message = string.Format(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(70112), productLineId, type, diameter, pressureStage);
-						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(70326), productLineId, type, diameter, pressureStage, string.Empty, string.Empty, message);
-						awaiter = owner.CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOTypeBasedFamilyContent>>(urlCollection).GetAwaiter();
+						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.BuildRequestUri(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(70326), productLineId, type, diameter, pressureStage, string.Empty, string.Empty, message);
+						awaiter = owner.RequestAsync<DTOContentPlaceholder<TLOTypeBasedFamilyContent>>(urlCollection).GetAwaiter();
 						if (!awaiter.IsCompleted)
 						{
 							int nextState = (num = 0);
@@ -232,8 +232,8 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 						// Only three values are formatted here. The message format must not refer
 						// to a fourth placeholder, or the task faults.
 						string message = string.Format(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(70508), productLineId, type, diameter);
-						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(70684), productLineId, type, diameter, string.Empty, string.Empty, string.Empty, message);
-						awaiter = owner.CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOTypeBasedFamilyContent>>(urlCollection).GetAwaiter();
+						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.BuildRequestUri(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(70684), productLineId, type, diameter, string.Empty, string.Empty, string.Empty, message);
+						awaiter = owner.RequestAsync<DTOContentPlaceholder<TLOTypeBasedFamilyContent>>(urlCollection).GetAwaiter();
 						if (!awaiter.IsCompleted)
 						{
 							int nextState = (num = 0);
@@ -312,7 +312,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 				// The capture includes productGroupCode, which the content request machines do not
 				// take. The property lookup is therefore keyed more finely than the content
 				// lookup.
-				return arm.JLJLNLLADGGCNDJOGMIJMIKCEPDIBKDDNAHE(productLineId, productGroupCode, type, diameterIn, pressure);
+				return arm.GetClosestAlCableStylesAsync(productLineId, productGroupCode, type, diameterIn, pressure);
 			}
 		}
 
@@ -353,8 +353,8 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 						// Inlet and outlet are passed in that order both to the message and to the
 						// request. Swapping them would query a reducer in the opposite direction.
 						string message = string.Format(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(70824), productLineId, type, diameterIn, diameterOut);
-						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71030), productLineId, type, diameterIn, diameterOut, string.Empty, string.Empty, message);
-						awaiter = owner.CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(urlCollection).GetAwaiter();
+						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.BuildRequestUri(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71030), productLineId, type, diameterIn, diameterOut, string.Empty, string.Empty, message);
+						awaiter = owner.RequestAsync<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(urlCollection).GetAwaiter();
 						if (!awaiter.IsCompleted)
 						{
 							int nextState = (num = 0);
@@ -424,7 +424,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal Task<IDictionary<string, IEnumerable<DTOProperty>>> art()
 			{
-				return ars.KMEBLOPAHIDEKCIGKPHHAJJHHOCFHJEMDNCO(productLineId, productGroupCode, type, diameterIn, diameterOut);
+				return ars.GetClosestFoCableStylesAsync(productLineId, productGroupCode, type, diameterIn, diameterOut);
 			}
 		}
 
@@ -463,8 +463,8 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 					if (num != 0)
 					{
 						string message = string.Format(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71204), productLineId, type, diameterIn, diameterOut);
-						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71406), productLineId, type, diameterIn, diameterOut, string.Empty, string.Empty, message);
-						awaiter = owner.CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(urlCollection).GetAwaiter();
+						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.BuildRequestUri(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71406), productLineId, type, diameterIn, diameterOut, string.Empty, string.Empty, message);
+						awaiter = owner.RequestAsync<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(urlCollection).GetAwaiter();
 						if (!awaiter.IsCompleted)
 						{
 							int nextState = (num = 0);
@@ -534,7 +534,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal Task<IDictionary<string, IEnumerable<DTOProperty>>> arz()
 			{
-				return ary.ECJAEKHFCHDMJCGEFPPNEOILHLPJIBHCFEIM(productLineId, productGroupCode, type, diameterIn, diameterOut);
+				return ary.GetClosestPriCableStylesAsync(productLineId, productGroupCode, type, diameterIn, diameterOut);
 			}
 		}
 
@@ -580,8 +580,8 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 						// passes diameterSecondBranch, which may be empty, and string.Format
 						// writes null as an empty string.
 						string message = string.Format(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71576), productLineId, type, diameterIn, diameterOut, diameterBranch, diameterSecondBranch);
-						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71864), productLineId, type, diameterIn, diameterOut, diameterBranch, diameterSecondBranch, message);
-						awaiter = owner.CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(urlCollection).GetAwaiter();
+						KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD urlCollection = owner.BuildRequestUri(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(71864), productLineId, type, diameterIn, diameterOut, diameterBranch, diameterSecondBranch, message);
+						awaiter = owner.RequestAsync<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(urlCollection).GetAwaiter();
 						if (!awaiter.IsCompleted)
 						{
 							int nextState = (num = 0);
@@ -661,7 +661,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 			{
 				// The argument order must match the content request: inlet, outlet, branch, second
 				// branch.
-				return ase.BBBMBMBHCBPGADEGAAIANMNPDDHPHGALNDDB(productLineId, productGroupCode, type, diameterIn, diameterOut, diameterBranch, diameterSecBranch);
+				return ase.GetClosestHdpeDuctStylesAsync(productLineId, productGroupCode, type, diameterIn, diameterOut, diameterBranch, diameterSecBranch);
 			}
 		}
 	}

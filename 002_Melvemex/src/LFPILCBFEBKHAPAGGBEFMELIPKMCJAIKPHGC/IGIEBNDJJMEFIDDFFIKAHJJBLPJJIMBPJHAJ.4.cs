@@ -15,7 +15,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 		{
 			string methodDisplay = string.Format(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(72114), productLineId, type, diameter);
 			string relativePath = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(72278);
-			return await CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(relativePath, productLineId, type, diameter, "", "", "", methodDisplay));
+			return await RequestAsync<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(BuildRequestUri(relativePath, productLineId, type, diameter, "", "", "", methodDisplay));
 		}
 
 		public async Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> FittingFamilyInstanceByPressureStage(int productLineId, string type, string diameterIn, string diameterOut, string pressureStage)
@@ -27,7 +27,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 			// Argument order matters: the slots after diameter hold outlet diameter then pressure
 			// stage, and the same builder is shared by every method here, so swapping them sends
 			// values to the wrong parameter.
-			return await CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(relativePath, productLineId, type, diameterIn, diameterOut, pressureStage, "", methodDisplay));
+			return await RequestAsync<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(BuildRequestUri(relativePath, productLineId, type, diameterIn, diameterOut, pressureStage, "", methodDisplay));
 		}
 
 		public async Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> PressureFamilyInstance(int productLineId, string type, string diameterIn, string diameterOut)
@@ -35,7 +35,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 			string methodDisplay = string.Format(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(73150), new object[]{productLineId, type, diameterIn, diameterOut});
 			string relativePath = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(73350);
 			// Same slot layout as the pressure-stage lookup, with the pressure stage left empty.
-			return await CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(relativePath, productLineId, type, diameterIn, diameterOut, "", "", methodDisplay));
+			return await RequestAsync<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>>(BuildRequestUri(relativePath, productLineId, type, diameterIn, diameterOut, "", "", methodDisplay));
 		}
 
 		/// <summary>
@@ -47,7 +47,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 			// The casts to object select the three-argument string.Format overload.
 			string methodDisplay = string.Format(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(72852), (object)productLineId, (object)type, (object)diameter);
 			string relativePath = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(73016);
-			return await CMGBDIPPGGGKPIIANOEPMPDFAMBFKNNCNGFN<DTOContentPlaceholder<DTOFlowpathInfo>>(DBFCCLEODHJONLBDJFDKJCFAJNDHNNBKBAMD(relativePath, productLineId, type, diameter, "", "", "", methodDisplay));
+			return await RequestAsync<DTOContentPlaceholder<DTOFlowpathInfo>>(BuildRequestUri(relativePath, productLineId, type, diameter, "", "", "", methodDisplay));
 		}
 	}
 }

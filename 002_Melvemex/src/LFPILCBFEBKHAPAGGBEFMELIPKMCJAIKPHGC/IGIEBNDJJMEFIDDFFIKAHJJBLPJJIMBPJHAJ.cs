@@ -143,7 +143,7 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
         /// AggregateException.
         /// </summary>
         public IList<DTOArticleProvider> ELGJLBBLEKFCIMCPDAEGBNKBJFHOGKJDMHEH() =>
-                Task.Run(KEBPDGPCDLOJNHGOMCGGPJNMHGBAJLAEELPG).GetAwaiter().GetResult();
+                Task.Run(LoadArticleProviderInternalAsync).GetAwaiter().GetResult();
 
         public async Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> JBGOMHGNOPMMNPKELCIMCLFJLJOHBDHHACMK(
             int productLineId, string type, string diameterIn, string diameterOut) => await HPALKILFGDHJMHKDGBFOCAEJJGNBJLAGJEKJ(

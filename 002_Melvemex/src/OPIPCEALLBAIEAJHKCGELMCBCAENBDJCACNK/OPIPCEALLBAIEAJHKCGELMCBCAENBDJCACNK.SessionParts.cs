@@ -170,5 +170,11 @@ namespace CNFCMFEDEKLKCACOPIGKBBPGMBHJEPDMNNEB
         {
             Melvemex.Core.Runtime.Log.Error(source, message);
         }
+
+        /// <summary>The progress entries of the web API client and the node-solver client (debug level).</summary>
+        public static void OMCBKOPAODCLNPKPNGHBDIHPNKIGFOLBADCE(string source, Melvemex.Logger.LogMessages messageId, string message)
+        {
+            Melvemex.Core.Runtime.Log.Debug(source, messageId, message);
+        }
     }
 }

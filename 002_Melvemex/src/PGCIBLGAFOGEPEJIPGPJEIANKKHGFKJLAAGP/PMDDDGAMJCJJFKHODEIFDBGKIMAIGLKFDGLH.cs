@@ -19,5 +19,8 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
                 throw new ArgumentNullException(nameof(value));
             }
         }
+
+        /// <summary>The shared JSON settings the web API client reads its answers with (those its constructor set).</summary>
+        public static Newtonsoft.Json.JsonSerializerSettings FPJOFLJHACIJNIDFONBOFJMPJCFDDDJNDLGG() => Newtonsoft.Json.JsonConvert.DefaultSettings?.Invoke() ?? new Newtonsoft.Json.JsonSerializerSettings();
     }
 }

@@ -17,6 +17,6 @@ namespace PlPlacer.Services
         public static ServiceLocator GetDefault() => DefaultLocator;
 
         /// <summary>The service registered for <typeparamref name="T"/> under the key; none registered throws KeyNotFoundException.</summary>
-        public T GetService<T>(string key) => ServiceRegistry.Instance.Resolve<T>(key);
+        public T GetService<T>(string key) => ServiceRegistry.Instance().Resolve<T>(key);
     }
 }

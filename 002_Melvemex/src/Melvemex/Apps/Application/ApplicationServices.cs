@@ -10,6 +10,6 @@ namespace Melvemex.Apps.Application
     public sealed class ApplicationServices
     {
         /// <summary>The service registered for <typeparamref name="T"/>; none registered throws KeyNotFoundException.</summary>
-        public T GetRequiredService<T>() => ServiceRegistry.Instance.Resolve<T>(ContainerKeys.Default);
+        public T GetRequiredService<T>() => ServiceRegistry.Instance().Resolve<T>(ContainerKeys.Default);
     }
 }

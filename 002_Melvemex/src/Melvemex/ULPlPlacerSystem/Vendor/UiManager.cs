@@ -16,6 +16,6 @@ namespace Melvemex.ULPlPlacerSystem.Vendor
         public static UiManager Instance { get; } = new UiManager();
 
         /// <summary>The service registered for <typeparamref name="T"/>; none registered throws KeyNotFoundException.</summary>
-        public T GetService<T>() => ServiceRegistry.Instance.Resolve<T>(ContainerKeys.Default);
+        public T GetService<T>() => ServiceRegistry.Instance().Resolve<T>(ContainerKeys.Default);
     }
 }

@@ -19,6 +19,6 @@ namespace Melvemex.UIPlPlacer.Client.Helper
         public static IocContainer Instance() => instance;
 
         /// <summary>The service registered for <typeparamref name="T"/> under the name; none registered throws KeyNotFoundException.</summary>
-        public T Resolve<T>(string name) => ServiceRegistry.Instance.Resolve<T>(name);
+        public T Resolve<T>(string name) => ServiceRegistry.Instance().Resolve<T>(name);
     }
 }

@@ -24,7 +24,7 @@ namespace Melvemex.PlPlacer.Client.Initialization
         {
             try
             {
-                return ServiceRegistry.Instance.Resolve<T>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+                return ServiceRegistry.Instance().Resolve<T>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
             }
             catch (KeyNotFoundException)
             {

@@ -17,6 +17,6 @@ namespace Melvemex.UIPlPlacer.Client.BL.Services
         public static ServiceLocator GetInstance() => Locator;
 
         /// <summary>The service registered for <typeparamref name="T"/> under the key; none registered throws KeyNotFoundException.</summary>
-        public T Resolve<T>(string key) => ServiceRegistry.Instance.Resolve<T>(key);
+        public T Resolve<T>(string key) => ServiceRegistry.Instance().Resolve<T>(key);
     }
 }

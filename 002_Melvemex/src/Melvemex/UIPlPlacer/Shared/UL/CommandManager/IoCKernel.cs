@@ -17,9 +17,9 @@ namespace Melvemex.UIPlPlacer.Shared.UL.CommandManager
         public static IoCKernel Instance => Kernel;
 
         /// <summary>The service registered for <typeparamref name="T"/>; none registered throws KeyNotFoundException.</summary>
-        public T Get<T>() => ServiceRegistry.Instance.Resolve<T>();
+        public T Get<T>() => ServiceRegistry.Instance().Resolve<T>();
 
         /// <summary>The service registered for <typeparamref name="T"/> under the binding key.</summary>
-        public T Get<T>(string bindingKey) => ServiceRegistry.Instance.Resolve<T>(bindingKey);
+        public T Get<T>(string bindingKey) => ServiceRegistry.Instance().Resolve<T>(bindingKey);
     }
 }
