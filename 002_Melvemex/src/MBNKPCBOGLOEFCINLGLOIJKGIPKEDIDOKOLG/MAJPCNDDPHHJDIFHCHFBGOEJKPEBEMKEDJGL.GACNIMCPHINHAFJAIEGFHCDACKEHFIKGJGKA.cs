@@ -38,5 +38,20 @@ namespace MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL
         {
             return transaction.RollBack();
         }
+
+        public TransactionStatus GJDFMAFGFKMPLDENDKBAGCHJPLIJJELEFOJG()
+        {
+            return transaction.GetStatus();
+        }
+
+        public FailureHandlingOptions EBNKOBLMIAGJAKBAFEGPLKOOHAAKPCDHFEIG()
+        {
+            return transaction.GetFailureHandlingOptions();
+        }
+
+        public void JKDPGNEABIGHLAMGEBHKCIBKIFFMLOECMNPI(FailureHandlingOptions options)
+        {
+            transaction.SetFailureHandlingOptions(options);
+        }
     }
 }

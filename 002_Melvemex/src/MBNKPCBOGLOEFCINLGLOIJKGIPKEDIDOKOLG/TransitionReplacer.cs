@@ -118,14 +118,14 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 				dtocircularFlowpath,
 				dtocircularFlowpath2
 			};
-			IList<MEPCurveType> pipeTypes = this.revitEngine.CAAPPCFKBLCMBGKPNIJMFPLFCAHEMPFCKBEG(dtocircularFlowpath.Module, "THSG101-2-2019-给排水系统-PE管Ⅰ系列规格表514", "PE-RT", "<unreadable>", dtocircularFlowpaths);
+			IList<MEPCurveType> pipeTypes = this.revitEngine.CreateMepCurveTypes(dtocircularFlowpath.Module, "THSG101-2-2019-给排水系统-PE管Ⅰ系列规格表514", "PE-RT", "<unreadable>", dtocircularFlowpaths);
 			MEPCurveType pipeType = pipeTypes[0];
 
 			MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(this.document, "CreateCacheMEPCurveTypeForTransition", delegate
 			{
 				RoutingPreferenceManager routingPreferenceManager = pipeType.RoutingPreferenceManager;
 				RoutingPreferenceRule routingPreferenceRule = new RoutingPreferenceRule(transitionFamily.Id, "");
-				PrimarySizeCriterion primarySizeCriterion = new PrimarySizeCriterion(OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF.NBKFMPJEDEBIFMOGKDHOPNMAHCEAOIJIHEGE.MMJFIAPEGHDDLGIHIIGEBBBONPANEJJMCLCI(minD), OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF.NBKFMPJEDEBIFMOGKDHOPNMAHCEAOIJIHEGE.MMJFIAPEGHDDLGIHIIGEBBBONPANEJJMCLCI(maxD));
+				PrimarySizeCriterion primarySizeCriterion = new PrimarySizeCriterion(Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(minD), Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(maxD));
 				routingPreferenceRule.AddCriterion(primarySizeCriterion);
 				// Rules are removed from the last index down, so each removal leaves the remaining
 				// indices valid. Afterwards the new rule is the only transition rule.
@@ -198,7 +198,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 				if (parameter != null && parameter.HasValue)
 				{
 					result = parameter.AsDouble();
-					result = OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF.NBKFMPJEDEBIFMOGKDHOPNMAHCEAOIJIHEGE.DAAEIFPKBGGAILFNLOBKCAGMMJLNNHJFEAKL(result);
+					result = Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.FeetToMM(result);
 				}
 			}
 			return result;
@@ -236,7 +236,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 			// Every pipe, whether new or already attached, is set to the requested diameter.
 			if (pipe != null)
 			{
-                CJPNHPBMJNKPCGLNEHEHBLLMGFFCDGIEOBGH.LOLKJMGNCLMINNDDAPLIHNNBPGCPAPBJHHFO(pipe).Set(OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF.NBKFMPJEDEBIFMOGKDHOPNMAHCEAOIJIHEGE.MMJFIAPEGHDDLGIHIIGEBBBONPANEJJMCLCI(diameter));
+                CJPNHPBMJNKPCGLNEHEHBLLMGFFCDGIEOBGH.LOLKJMGNCLMINNDDAPLIHNNBPGCPAPBJHHFO(pipe).Set(Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(diameter));
 			}
 			return pipe;
 		}
@@ -327,7 +327,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 				select x).FirstOrDefault<Connector>();
 				if (connector3 != null)
 				{
-					result = MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.MMGEPALNAJNEELEJDENCKAGKDABGKICGJNMH.NFFAOBCHKNJFJJNLLNCPFCGBIKACLEOLBKIB(connector3, ConnectorType.AllModes, false).Owner;
+					result = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.ConnectorExtensions.GetOtherReference(connector3, ConnectorType.AllModes, false).Owner;
 				}
 			}
 			return result;

@@ -19,5 +19,11 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
                 throw new ArgumentNullException(nameof(value));
             }
         }
+
+        /// <summary>The culture numbers are written in when they become names or descriptions.</summary>
+        public static IFormatProvider NIAENAMLEELOMIJOKKAAKKIDPEGAAAOALEMF()
+        {
+            return System.Globalization.CultureInfo.InvariantCulture;
+        }
     }
 }

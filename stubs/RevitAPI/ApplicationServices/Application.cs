@@ -22,6 +22,22 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionName { get; set; }
         public string VersionBuild { get; set; }
 
+        /// <summary>The folder the family templates are in.</summary>
+        public string FamilyTemplatePath { get; set; } = string.Empty;
+
+        /// <summary>A new family document from the template file, with one type named after the template.</summary>
+        public Autodesk.Revit.DB.Document NewFamilyDocument(string templateFileName)
+        {
+            if (!System.IO.File.Exists(templateFileName))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The family template '" + templateFileName + "' doesn't exist.");
+            }
+            string name = System.IO.Path.GetFileNameWithoutExtension(templateFileName);
+            var document = new Autodesk.Revit.DB.Document { IsFamilyDocument = true, Application = this, Title = name, FamilyManager = new Autodesk.Revit.DB.FamilyManager(), OwnerFamily = new Autodesk.Revit.DB.Family { Name = name } };
+            document.FamilyManager.NewType(name);
+            return document;
+        }
+
         /// <summary>The shortest curve length Revit accepts (feet); Revit's value unless set.</summary>
         public double ShortCurveTolerance { get; set; } = 0.00256026455729167;
 

@@ -65,6 +65,91 @@ namespace Autodesk.Revit.DB
             throw new Autodesk.Revit.Exceptions.InvalidOperationException("The family file '" + filename + "' can't be read here.");
         }
 
+        /// <summary>Saves the document under the path; the document then takes its name from the file.</summary>
+        public void SaveAs(string filepath, SaveAsOptions options)
+        {
+            if (System.IO.File.Exists(filepath) && (options == null || !options.OverwriteExistingFile))
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("The file '" + filepath + "' already exists.");
+            }
+            PathName = filepath;
+            Title = System.IO.Path.GetFileName(filepath);
+        }
+
+        /// <summary>
+        /// Loads this family document into the target document: the family takes the name of the file the
+        /// document was saved as, and each type of the family becomes a family symbol with the type's values.
+        /// A family of that name already there is updated only if the load options let it.
+        /// </summary>
+        public Family LoadFamily(Document targetDocument, IFamilyLoadOptions familyLoadOptions)
+        {
+            if (!IsFamilyDocument)
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("The document is not a family document.");
+            }
+            string familyName = string.IsNullOrEmpty(PathName) ? Title : System.IO.Path.GetFileNameWithoutExtension(PathName);
+            Family family = null;
+            foreach (Element element in targetDocument.Elements)
+            {
+                if (element is Family && element.Name == familyName) family = (Family)element;
+            }
+            bool overwriteParameterValues = true;
+            if (family != null)
+            {
+                bool inUse = false;
+                foreach (Element element in targetDocument.Elements)
+                {
+                    FamilyInstance instance = element as FamilyInstance;
+                    inUse |= instance != null && instance.Symbol != null && instance.Symbol.Family == family;
+                }
+                if (!familyLoadOptions.OnFamilyFound(inUse, out overwriteParameterValues))
+                {
+                    return family;
+                }
+            }
+            else
+            {
+                family = new Family(targetDocument) { Name = familyName, FamilyCategory = OwnerFamily == null ? null : OwnerFamily.FamilyCategory };
+            }
+            foreach (FamilyType familyType in FamilyManager.Types)
+            {
+                FamilySymbol symbol = null;
+                foreach (Element element in targetDocument.Elements)
+                {
+                    FamilySymbol candidate = element as FamilySymbol;
+                    if (candidate != null && candidate.Family == family && candidate.Name == familyType.Name) symbol = candidate;
+                }
+                if (symbol != null && !overwriteParameterValues)
+                {
+                    continue;
+                }
+                symbol = symbol ?? new FamilySymbol(targetDocument) { Name = familyType.Name, Family = family, Category = family.FamilyCategory };
+                foreach (FamilyParameter familyParameter in FamilyManager.Parameters)
+                {
+                    if (familyParameter.IsInstance || !familyType.HasValue(familyParameter)) continue;
+                    Parameter parameter = symbol.LookupParameter(familyParameter.Definition.Name);
+                    if (parameter == null)
+                    {
+                        parameter = new Parameter(familyParameter.Definition, familyParameter.StorageType) { Element = symbol };
+                        symbol.Parameters.Insert(parameter);
+                    }
+                    parameter.SetValue(familyType.GetValue(familyParameter));
+                }
+            }
+            return family;
+        }
+
+        /// <summary>A family document of the family, with one type per family symbol of it.</summary>
+        public Document EditFamily(Family loadedFamily)
+        {
+            Document familyDocument = new Document { IsFamilyDocument = true, Application = Application, Title = loadedFamily.Name + ".rfa", FamilyManager = new FamilyManager(), OwnerFamily = new Family { Name = loadedFamily.Name, FamilyCategory = loadedFamily.FamilyCategory } };
+            foreach (ElementId symbolId in loadedFamily.GetFamilySymbolIds())
+            {
+                familyDocument.FamilyManager.NewType(GetElement(symbolId).Name);
+            }
+            return familyDocument;
+        }
+
         public Element GetElement(Reference reference) => reference == null ? null : GetElement(reference.ElementId);
 
         public Element GetElement(ElementId id)
@@ -121,6 +206,11 @@ namespace Autodesk.Revit.DB
             }
             return deleted;
         }
+    }
+
+    public class SaveAsOptions
+    {
+        public bool OverwriteExistingFile { get; set; }
     }
 
     public class Settings

@@ -162,6 +162,8 @@ namespace Autodesk.Revit.DB
 
         internal void SetValue(FamilyParameter familyParameter, object value) => values[familyParameter] = value;
 
+        internal object GetValue(FamilyParameter familyParameter) => Value(familyParameter);
+
         private object Value(FamilyParameter familyParameter) => values.TryGetValue(familyParameter, out object value) ? value : null;
     }
 

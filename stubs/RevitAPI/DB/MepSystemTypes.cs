@@ -15,6 +15,9 @@ namespace Autodesk.Revit.DB
         public MEPSystemType(Document document) : base(document) { }
 
         public MEPSystemClassification SystemClassification { get; set; }
+
+        /// <summary>The name of the system family the type belongs to (for example the piping systems).</summary>
+        public string FamilyName { get; set; }
     }
 }
 

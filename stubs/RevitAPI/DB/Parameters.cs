@@ -81,6 +81,8 @@ namespace Autodesk.Revit.DB
             return true;
         }
 
+        internal void SetValue(object newValue) => value = newValue;
+
         internal Parameter CopyFor(Element element)
         {
             Parameter copy = (Parameter)MemberwiseClone();

@@ -1,0 +1,49 @@
+using Autodesk.Revit.DB;
+using System.Collections.Generic;
+using Melvemex.Autorouting.TL;
+
+namespace FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB
+{
+    /// <summary>
+    /// The services a family loader (PlPlacer.FamilyLoading.RevitFamilyLoader, FamilyLoaderBase) is built with,
+    /// under the names the command setup and the autorouting placer give them; RevitFamilyLoader names them
+    /// IFamilyTemplateProvider, IUnitConverter, IFamilyGeometryBuilder, IFamilyLoadMonitor and IFamilyLoader.
+    /// </summary>
+    public interface HBJNFANCIPHHGCMHFDMJJNMLJNGGNKHOPINO
+    {
+        /// <summary>The family template file a new family document for the definition is made from.</summary>
+        string GetTemplateFile(TLOFamilyDefinition familyDefinition);
+    }
+
+    /// <summary>Gives the files a family's content is written to (lookup tables, the saved family file).</summary>
+    public interface EJPJOBELEJJNHMPDANELDICGJCHOKLFIBJIA : LookupTableStorage.IFileProvider
+    {
+    }
+
+    /// <summary>Adds the content to a new family document and finds the types of a loaded family.</summary>
+    public interface GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ
+    {
+        void AddContent(string familyName, Document familyDocument);
+
+        /// <summary>The type of the family with the given name, or null.</summary>
+        FamilySymbol JGILMNFPDPIJGIOBONGINFLHGNCJNOIJIHHC(Family family, string symbolName);
+    }
+
+    /// <summary>Hears of each family while it is loaded or created.</summary>
+    public interface HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA
+    {
+        void ReportLoading(string familyName);
+
+        void ReportCreating(string familyName);
+    }
+
+    /// <summary>Loads a family definition with its content into a project document.</summary>
+    public interface GKCOOMOIEEANNPNKFDNBGJJEHIEJJJEOCPDH
+    {
+        Family LoadFamily(Document document, TLOFamilyDefinition familyDefinition, TLOFamilyContentBase familyContent, Dictionary<string, bool> processedFamilies);
+
+        Family ReloadFamily(Document document, TLOFamilyDefinition familyDefinition, TLOFamilyContentBase familyContent);
+
+        Family LoadFamily(Document document, TLOFamilyContentBase familyContent, Dictionary<string, bool> processedFamilies);
+    }
+}

@@ -1,0 +1,64 @@
+using System.IO;
+using System.Runtime.CompilerServices;
+using Autodesk.Revit.DB;
+using Melvemex.Autorouting.TL;
+
+namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
+{
+    /// <summary>
+    /// The family templates of a document's host (IFamilyTemplateProvider of the family loader): a family
+    /// is made from the template named after its base family, in the host's family template folder.
+    /// </summary>
+    public class PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI : FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBJNFANCIPHHGCMHFDMJJNMLJNGGNKHOPINO
+    {
+        private readonly Document document;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI(Document document)
+        {
+            this.document = document;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetTemplateFile(TLOFamilyDefinition familyDefinition)
+        {
+            return Path.Combine(document.Application.FamilyTemplatePath, Path.ChangeExtension(familyDefinition.BaseFamilyName, "rft"));
+        }
+    }
+
+    /// <summary>
+    /// Shows each family being loaded or created as a step of the placer's progress ring (IFamilyLoadMonitor
+    /// of the family loader).
+    /// </summary>
+    public class LFMNOLBPBHALACIEJEMFFPNNODGADGMOCHJM : FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ReportLoading(string familyName)
+        {
+            GetProgress().GoNextStep(familyName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ReportCreating(string familyName)
+        {
+            GetProgress().GoNextStep(familyName);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM GetProgress()
+        {
+            return IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+        }
+    }
+
+    /// <summary>Replaces transition fittings by pipes (implemented by TransitionReplacer).</summary>
+    public interface ANDFKNKEBIKEFNLEDJNCNLOINKDOMAMHLPAH
+    {
+        System.Collections.Generic.IDictionary<int, ElementId> ReplaceTransitions(System.Collections.Generic.List<ElementId> transitionIds, double diameter1, double diameter2);
+    }
+
+    /// <summary>The pipe types of a brand, material and pressure class, as the command setup hands them to TransitionReplacer.</summary>
+    public interface OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP : IMepCurveTypeFactory
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Autodesk.Revit.DB;
+
+namespace MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL
+{
+    /// <summary>The transaction wrapper (RevitTransactions.TransactionWrapper) under the name the placer's parts call it by.</summary>
+    public static class ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD
+    {
+        public static void Wrap(Document document, string transactionName, Action action) => RevitTransactions.TransactionWrapper.Wrap(document, transactionName, action);
+
+        public static void Wrap(Document document, string transactionName, IFailuresPreprocessor failuresPreprocessor, Action actionTry, Action actionCatch = null, Action actionFinally = null) =>
+            RevitTransactions.TransactionWrapper.Wrap(document, transactionName, failuresPreprocessor, actionTry, actionCatch, actionFinally);
+
+        public static TResult Wrap<TResult>(Document document, string transactionName, Func<TResult> function) => RevitTransactions.TransactionWrapper.Wrap(document, transactionName, function);
+    }
+}
