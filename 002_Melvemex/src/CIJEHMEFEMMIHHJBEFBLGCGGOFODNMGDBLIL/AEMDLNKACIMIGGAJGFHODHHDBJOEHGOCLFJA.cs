@@ -17,7 +17,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     /// Window manager for the add-in dialogs; each modal view is tracked in _modalWindows only
     /// while its ShowDialog call runs, so CloseModals can reach it.
     /// </summary>
-    public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager
+    public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager,
+        Melvemex.UIPlPlacer.Client.BL.Services.IAboutService, Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService
     {
         #region Fields
 
@@ -73,6 +74,13 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                 _modalWindows.Remove(_aboutUI);
             }
         }
+
+        /// <summary>The hamburger menu's about: the about dialog.</summary>
+        void Melvemex.UIPlPlacer.Client.BL.Services.IAboutService.ShowAbout() => AboutView();
+
+        /// <summary>The client's message boxes, owned by Revit's window like the add-in's others.</summary>
+        MessageBoxResult Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService.Show(string text, string caption, MessageBoxButton buttons, MessageBoxImage image) =>
+            LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(text, caption, buttons, image);
 
         public virtual MainFormViewModel
         ApplicationView()

@@ -5,7 +5,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     /// application registers its branding there at startup). Only the members its callers in the
     /// build use are declared here.
     /// </summary>
-    public interface KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP
+    public interface KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP : Melvemex.UIPlPlacer.Client.BL.AppInfo.IApplicationInfo
     {
         /// <summary>The brand value that prefixes the branded schedule names.</summary>
         string EHOLNNMABGIANOGBGBHCMMOCJFLBPBHCNMDE();
@@ -33,5 +33,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>Sets the client id when the main form switches to another manufacturer.</summary>
         void SetClientId(string clientId);
+
+        /// <summary>The contact address the hamburger menu's "contact us" writes to (SetMailAddress).</summary>
+        string GetMailAddress();
     }
 }

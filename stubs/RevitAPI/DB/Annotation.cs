@@ -137,7 +137,36 @@ namespace Autodesk.Revit.DB
 
     public class IndependentTag : Element
     {
+        public IndependentTag() { }
+        public IndependentTag(Document document) : base(document) { }
+
         public ElementId TaggedLocalElementId { get; set; } = ElementId.InvalidElementId;
+
+        /// <summary>Where the tag's head sits (as created).</summary>
+        public XYZ TagHeadPosition { get; set; }
+
+        /// <summary>
+        /// A tag of the type, owned by the view, on the referenced element; a modification, so only
+        /// inside a transaction. Its type is also its ELEM_TYPE_PARAM value, as filters read it.
+        /// </summary>
+        public static IndependentTag Create(Document document, ElementId symbolId, ElementId ownerDBViewId, Reference referenceToTag, bool addLeader, TagOrientation tagOrientation, XYZ pnt)
+        {
+            if (!document.IsModifiable)
+            {
+                throw new Autodesk.Revit.Exceptions.ModificationOutsideTransactionException("The document is not modifiable.");
+            }
+            IndependentTag tag = new IndependentTag(document)
+            {
+                OwnerViewId = ownerDBViewId,
+                TypeId = symbolId,
+                TaggedLocalElementId = referenceToTag.ElementId,
+                TagHeadPosition = pnt
+            };
+            Parameter type = new Parameter(new InternalDefinition { BuiltInParameter = BuiltInParameter.ELEM_TYPE_PARAM }, StorageType.ElementId);
+            type.Set(symbolId);
+            tag.Parameters.Insert(type);
+            return tag;
+        }
     }
 
     public class AnnotationSymbol : FamilyInstance

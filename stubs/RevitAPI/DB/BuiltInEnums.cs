@@ -22,7 +22,8 @@ namespace Autodesk.Revit.DB
         RBS_CALCULATED_SIZE,
         RBS_PIPE_DIAMETER_PARAM,
         RBS_PIPING_SYSTEM_TYPE_PARAM,
-        ROOM_UPPER_OFFSET
+        ROOM_UPPER_OFFSET,
+        ELEM_TYPE_PARAM = -1002050
     }
 
     public enum BuiltInParameterGroup

@@ -163,6 +163,9 @@ namespace Autodesk.Revit.DB
         public ElementType() { }
         public ElementType(Document document) : base(document) { }
 
+        /// <summary>The name of the family the type belongs to (as set).</summary>
+        public string FamilyName { get; set; }
+
         /// <summary>Copies this type under a new name into the same document.</summary>
         public virtual ElementType Duplicate(string name)
         {

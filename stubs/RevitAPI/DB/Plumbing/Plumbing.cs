@@ -3,6 +3,8 @@ namespace Autodesk.Revit.DB.Plumbing
 {
     public class FlexPipe : MEPCurve
     {
+        public FlexPipe() { }
+        public FlexPipe(Document document) : base(document) { }
     }
 
     public class Pipe : MEPCurve

@@ -8,7 +8,7 @@ namespace Melvemex.PlPlacer.Shared.Translation {
     /// <summary>
     /// Provides translated texts by language key.
     /// </summary>
-    public class TranslationProvider : CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP {
+    public class TranslationProvider : CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP, Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator {
         /// <inheritdoc/>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Translate(string key, string fallbackValue) {
