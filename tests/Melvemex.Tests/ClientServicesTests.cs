@@ -48,6 +48,9 @@ namespace Melvemex.Tests
             public SchedulesViewModel SchedulesView(bool newAvailable, List<string> validSchedules) => throw new NotSupportedException();
             public TagsViewModel TagsView() => throw new NotSupportedException();
             public void CloseApplicationView() { }
+            public void LFKEBDHJCAMPDPPCPFPAJHDODHPGOEMGCODK() { }
+            public void LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA() { }
+            public void ShowContentBrowser() { }
         }
 
         private class WebApi : AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME

@@ -29,6 +29,9 @@ namespace Melvemex.Tests
             public void HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH() { Checks++; }
             public string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF() => null;
             public DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler) => null;
+            public bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK() => false;
+            public void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value) { }
+            public void NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(string title, string message, int value) { }
         }
 
         private class Command : PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE

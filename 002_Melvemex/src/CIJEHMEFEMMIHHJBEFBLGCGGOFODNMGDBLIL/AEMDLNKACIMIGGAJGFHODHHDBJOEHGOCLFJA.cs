@@ -18,7 +18,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     /// while its ShowDialog call runs, so CloseModals can reach it.
     /// </summary>
     public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager,
-        Melvemex.UIPlPlacer.Client.BL.Services.IAboutService, Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService
+        Melvemex.UIPlPlacer.Client.BL.Services.IAboutService, Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService,
+        DGEODAFAFMCINDDBDOMOIFANGILEDNJIODDL
     {
         #region Fields
 
@@ -244,6 +245,10 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                 _mainWindow.Dispatcher.Invoke(() => _mainWindow.Close());
             }
         }
+
+        void DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI.LFKEBDHJCAMPDPPCPFPAJHDODHPGOEMGCODK() => CloseModals();
+
+        void DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI.LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA() => CloseApplicationView();
 
         private
         bool ContentBrowserActive()

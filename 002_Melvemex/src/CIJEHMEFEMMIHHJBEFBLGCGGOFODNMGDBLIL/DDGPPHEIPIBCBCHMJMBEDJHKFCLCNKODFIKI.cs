@@ -24,5 +24,14 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>Closes the content browser window if it is open (the browser view model's closing command).</summary>
         void CloseApplicationView();
+
+        /// <summary>Shows the content browser window (modeless, on its own thread), or brings the open one to the front.</summary>
+        void ShowContentBrowser();
+
+        /// <summary>Closes the modal dialogs that are open (the startup does so when the update status changes).</summary>
+        void LFKEBDHJCAMPDPPCPFPAJHDODHPGOEMGCODK();
+
+        /// <summary>Closes the content browser window if it is open (the startup does so when the update status changes).</summary>
+        void LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA();
     }
 }

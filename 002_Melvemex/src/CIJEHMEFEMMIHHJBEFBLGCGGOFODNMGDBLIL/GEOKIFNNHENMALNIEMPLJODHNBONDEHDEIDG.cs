@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
 using KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ;
+using IDShellOperations = KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM;
 
 namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 {
@@ -43,8 +44,11 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
             }
 
             // The third argument is passed through unchanged to the shell call.
-            _shellOperations.ExternalCall(title, messageBoxPath, 475);
+            _shellOperations.FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(title, messageBoxPath, 475);
         }
+
+        /// <summary>The notice the command base shows when the licence check refuses the use.</summary>
+        void JHKENIAFAEDGFFLJHIGKHBKNEJOOEKIDJFDI.PFGBKPDAODCEDJNBBIOCOLEEKODPDDJDIAKA(string title, string message) => ShowCopyrightNotice(title, message);
 
         public
         void ShowDisclaimer(string? title, string? message)
@@ -57,7 +61,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                                               String.Format(CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(8116), message, "en"));
             }
 
-            _shellOperations.ShowDisclaimer(title, messageBoxPath, 290);
+            _shellOperations.NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(title, messageBoxPath, 290);
         }
 
         #endregion

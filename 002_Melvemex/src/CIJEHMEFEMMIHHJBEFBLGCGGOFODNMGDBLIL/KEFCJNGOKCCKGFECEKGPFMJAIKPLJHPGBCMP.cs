@@ -36,5 +36,52 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>The contact address the hamburger menu's "contact us" writes to (SetMailAddress).</summary>
         string GetMailAddress();
+
+        /// <summary>The client secret the sign-in session sends with the client id.</summary>
+        string ClientSecret { get; }
+
+        /// <summary>The scope the sign-in session asks for.</summary>
+        string PLEMFJKCNDBLJJJCHELCMBDMKEFHEMKAJDKA();
+
+        /// <summary>The application name the analytics model reports.</summary>
+        string IOHOPHCCHMAFGGJBFPDCELEDIMDBEOLGOMAA();
+
+        /// <summary>Whether the settings store keeps its cache (and the content client says so in its description).</summary>
+        bool NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG();
+
+        /// <summary>The address of the update manifest the update client reads.</summary>
+        string PNOLKAAFGMLGKLIAKKFHEIFCFLGNGLIGOEEJ();
+
+        /// <summary>The ribbon panel the add-in's split button goes on (also the optional buttons' tooltip).</summary>
+        string JOFAJLJOJMKIOBMLKNDCDJIMLCGPKHEHIDPA();
+
+        /// <summary>The text of the split button and of the placer's button.</summary>
+        string ADAOCCIONGDOJIHKGLOJNEGPMACPOGGLDDOG();
+
+        /// <summary>The placer button's tooltip.</summary>
+        string OGJGKPDALEFAANJHPCOCONHJOLCKLODOFFPF();
+
+        /// <summary>The placer button's small (16 px) and large (32 px) icons; the large one is also the split button's.</summary>
+        System.Drawing.Image FCJENKPEDFHGDIOMJMBAPAADNHIAJOAPHPFA();
+
+        System.Drawing.Image LIBNKFNCIHLEJLBEFOLABFENEDJMEGKLNAKF();
+
+        /// <summary>True when the node solver's button is put on the ribbon.</summary>
+        bool JNGBHBKNDAAHHFCACCBAGKJBLFOHEGMEGFLB();
+
+        /// <summary>The node solver button's small and large icons.</summary>
+        System.Drawing.Image EJHMJEJIKKMFHFMCBOIADENECGFAAAGKBECJ();
+
+        System.Drawing.Image JOMEDBFPMJCGIHGFCIGPDPABJNIHFAEELLNM();
+
+        /// <summary>True when the content browser's button is put on the ribbon (and its client service registered).</summary>
+        bool APOCMOFPGMNNFFMMPFKFLABFHKCEAJMJJHGC();
+
+        /// <summary>The content browser button's text, and its small and large icons.</summary>
+        string EKFAGDNBOFKOAKAOLOCGMAFEAPHNNAOICIEJ();
+
+        System.Drawing.Image COPFFLDCGNGIPJHJLCEBNIOECIBEKLMHOCDE();
+
+        System.Drawing.Image KGKCBMDNICHAJMLKJBHJDJOCFBAJILKGENMB();
     }
 }

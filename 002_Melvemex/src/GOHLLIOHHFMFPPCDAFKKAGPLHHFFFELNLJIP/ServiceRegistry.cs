@@ -3,6 +3,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Generic;
+    using System.Linq;
 
     /// <summary>
     /// Holds one registered object per type.
@@ -130,7 +131,9 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
         }
 
         /// <summary>
-        /// Keyed lookup by exact type, as for the un-keyed one.
+        /// Keyed lookup: the object registered under the key as T; failing that, an object
+        /// registered under the same key as another type that is a T (the startup registers the
+        /// branding as its class and the services read it as its interface).
         /// </summary>
         public T Resolve<T>(string key)
         {
@@ -140,7 +143,11 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
                 object service;
                 if (!keyedServices.TryGetValue(Tuple.Create(key, typeof(T)), out service))
                 {
-                    throw new System.Collections.Generic.KeyNotFoundException(typeof(T).FullName);
+                    service = keyedServices.FirstOrDefault(entry => entry.Key.Item1 == key && entry.Value is T).Value;
+                    if (service == null)
+                    {
+                        throw new System.Collections.Generic.KeyNotFoundException(typeof(T).FullName);
+                    }
                 }
                 return (T)service;
             }

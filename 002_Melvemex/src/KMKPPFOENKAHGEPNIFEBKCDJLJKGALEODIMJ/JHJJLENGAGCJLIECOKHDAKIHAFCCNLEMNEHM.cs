@@ -19,5 +19,14 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
 
         /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
         DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
+
+        /// <summary>True when the subscription grants the use (the branding's licence question asks this).</summary>
+        bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
+
+        /// <summary>Shows the notice page at the address under the title, for the application (the licence notices' first kind).</summary>
+        void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value);
+
+        /// <summary>Shows the notice page at the address under the title, for a functionality (the disclaimer).</summary>
+        void NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(string title, string message, int value);
     }
 }

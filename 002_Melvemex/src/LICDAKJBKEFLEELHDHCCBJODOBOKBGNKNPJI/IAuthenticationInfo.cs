@@ -2,8 +2,8 @@ namespace LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI
 {
   using System;
   
-  /// <summary>Defines ALTL authentication information</summary>
-  public interface IAuthenticationInfo
+  /// <summary>Defines ALTL authentication information (the account the analytics service reports under)</summary>
+  public interface IAuthenticationInfo : Melvemex.Statistics.Interfaces.IAccountDetails
   {
     /// <summary>Gets or sets the account.</summary>
     /// <value>The account.</value>

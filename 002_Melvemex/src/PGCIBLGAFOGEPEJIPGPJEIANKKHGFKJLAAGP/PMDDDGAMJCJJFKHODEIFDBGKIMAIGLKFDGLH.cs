@@ -9,6 +9,16 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
     /// </summary>
     public static class PMDDDGAMJCJJFKHODEIFDBGKIMAIGLKFDGLH
     {
+        /// <summary>The version of the Revit the add-in runs in, as the startup gives it.</summary>
+        private static string hostVersion;
+
+        /// <summary>Keeps the running Revit's version (the startup calls this once, before any command).</summary>
+        public static void ODEPOLMDIIHLGDFLHPLNLECIOINMCCDBOIAC(string revitVersion)
+        {
+            GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(revitVersion);
+            hostVersion = revitVersion;
+        }
+
         /// <summary>
         /// Refuses a missing text (null) before any lookup is made with it; an empty text passes.
         /// </summary>

@@ -13,7 +13,7 @@ namespace Melvemex.AutoUpdate
     /// <summary>
     /// Aktiviert die automatischen Updates für das gerade ausgeführte Programm und prüft ob Updates vorhanden sind.
     /// </summary>
-    public sealed class AutoUpdateManager : IAutoUpdateManager, IUpdateManager
+    public sealed class AutoUpdateManager : IAutoUpdateManager, IUpdateManager, KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD
     {
         private readonly UpdateConfiguration _configuration;
         private readonly ILogger _logger;
@@ -25,6 +25,22 @@ namespace Melvemex.AutoUpdate
         private UpdateResult _updateResult;
         private UpdateStatusInternal _status;
         private EventHandler _changedEvent;
+        private readonly HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG _messageBoxes;
+
+        /// <summary>
+        /// The update client as the add-in's startup builds it: the product is named after its
+        /// assembly, messages are logged to the shared log and shown through the add-in's message
+        /// boxes.
+        /// </summary>
+        public AutoUpdateManager(
+            UpdateConfiguration configuration,
+            HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG messageBoxes,
+            int checkRepeatInterval,
+            DelegatingHandler mockDelegatingHandler)
+            : this(new ProductSettings(configuration?.ProductAssembly().GetName().Name), configuration, Melvemex.Core.Runtime.Log.Instance, checkRepeatInterval, mockDelegatingHandler)
+        {
+            _messageBoxes = messageBoxes;
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal AutoUpdateManager(
@@ -173,7 +189,10 @@ namespace Melvemex.AutoUpdate
             {
                 case UpdateStatusInternal.CheckNotCompleted:
                     status = UpdateStatus.CheckInProgress;
-                    _logger.DisplayDialog(LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089601), LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089602), MessageBoxButton.OK, MessageBoxImage.None);
+                    if (_messageBoxes != null)
+                        _messageBoxes.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089602), LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089601), MessageBoxButton.OK, MessageBoxImage.None);
+                    else
+                        _logger.DisplayDialog(LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089601), LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089602), MessageBoxButton.OK, MessageBoxImage.None);
                     break;
                 case UpdateStatusInternal.UpdateMandatory:
                     status = UpdateStatus.Mandatory;
@@ -186,6 +205,12 @@ namespace Melvemex.AutoUpdate
 
             return status;
         }
+
+        void KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD.BDIBPNANOGELMPDCBOABODOCMGFKAHAEENFK(EventHandler handler) => ChangedEvent += handler;
+
+        void KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD.IDDPLIILBGJPGMPDOAHCAKAKOLJIDEOCBBEA(EventHandler handler) => ChangedEvent -= handler;
+
+        DelegatingHandler KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD.MPNMPFMDGGJDADGJGDFNAOEBHOGAJGIJFOIH(HttpMessageHandler innerHandler) => CreateMockDelegatingHandler(innerHandler);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void IUpdateManager.UnblockRemindMe()

@@ -5,10 +5,9 @@ using System.Reflection;
 using Melvemex.Logger;
 using Melvemex.PlPlacer.Client.Strings;
 using Melvemex.PlPlacer.Client.Branding;
-using Melvemex.PlPlacer.Client.Logging;
-using Melvemex.PlPlacer.Client.Extensions;
-using Melvemex.PlPlacer.Client.Services;
-using Melvemex.PlPlacer.Client.Startup;
+using Melvemex.PlPlacer.UIClient.UL.Util;
+using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
+using PlacerApplication = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.JBBKPCGJKCPEGABCCCCJACIDJJHDGKMMOHCH;
 using System.Drawing;
 
 namespace Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL
