@@ -27,7 +27,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         /// Set and cleared on the content browser's own STA thread; touch the window only through
         /// its Dispatcher from other threads.
         /// </summary>
-        private AlviNixBrowserUI    _mainWindow;
+        private Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views.PlPlacerMainWindow    _mainWindow;
 
         #endregion
 
@@ -216,7 +216,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                 // it stays responsive while the host thread runs modal dialogs.
                 Thread guiThread = new(() =>
                 {
-                    _mainWindow = new AlviNixBrowserUI()
+                    _mainWindow = new Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views.PlPlacerMainWindow()
                     {
                         DataContext = model,
                     };

@@ -78,15 +78,6 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         private void OnOk(object sender, RoutedEventArgs e) =>
             ((Melvemex.Apps.PresentationFramework.MVVM.BaseViewModel)DataContext).DialogResult = true;
     }
-
-    /// <summary>
-    /// The content browser window (AlviNixBrowserViewModel), shown modeless on its own thread. The
-    /// browser control it hosts (PlPlacerMainWindow's AlviNixBrowserControl) wraps a Windows Forms
-    /// browser that is not in the tree.
-    /// </summary>
-    public class AlviNixBrowserUI : Window
-    {
-    }
 }
 
 namespace ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN

@@ -10,8 +10,8 @@ namespace Melvemex.AlviNixBrowser
     /// </summary>
     public class AlviNixBrowserControl : WindowsFormsHost
     {
-        private readonly AlviNixBrowserControlForms.BrowserControl _BrowserControl;
-        public event EventHandler<AlviNixBrowserControlForms.ActionClickArgs> OnActionClick;
+        private readonly global::PlPlacer.ContentBrowserControl _BrowserControl;
+        public event EventHandler<global::PlPlacer.ActionClickEventArgs> OnActionClick;
         public static readonly DependencyProperty BrowserSettingsProperty;
 
         static AlviNixBrowserControl()
@@ -36,12 +36,12 @@ namespace Melvemex.AlviNixBrowser
 
         public AlviNixBrowserControl()
         {
-            this._BrowserControl = new AlviNixBrowserControlForms.BrowserControl();
+            this._BrowserControl = new global::PlPlacer.ContentBrowserControl();
             this.Child = this._BrowserControl;
             // Seeds the dependency property from the inner control's own settings, so before any
             // binding the two hold the same object.
             this.SetBrowserSetting();
-            this._BrowserControl.OnActionClick += delegate (object sender, AlviNixBrowserControlForms.ActionClickArgs e)
+            this._BrowserControl.OnActionClick += delegate (object sender, global::PlPlacer.ActionClickEventArgs e)
             {
                 // Re-raised with this host as sender; a null check skips it when nobody has
                 // subscribed.
@@ -56,7 +56,7 @@ namespace Melvemex.AlviNixBrowser
 
         public void InvokeBrowserSearch()
         {
-            this._BrowserControl.InvokeBrowserSearch();
+            this._BrowserControl.LoadContent();
         }
     }
 }

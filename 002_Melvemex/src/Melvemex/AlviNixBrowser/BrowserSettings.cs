@@ -114,5 +114,41 @@ namespace Melvemex.AlviNixBrowser
         {
             return this._AppLoginRedirectKey;
         }
+
+        /// <summary>The content service's address: the proxy address the client service was given.</summary>
+        public string GetBaseUrl()
+        {
+            return YourMasterDataCode();
+        }
+
+        /// <summary>The value of the header each browser navigation carries (the token key, the Revit version).</summary>
+        public string GetHeaderValue()
+        {
+            return TokenKeyValue();
+        }
+
+        /// <summary>The folder downloaded content is saved in.</summary>
+        public string GetDownloadFolder()
+        {
+            return ProcessMode();
+        }
+
+        /// <summary>The extension a downloaded family file is saved with: Revit's family files end in .rfa.</summary>
+        public string GetFileExtension()
+        {
+            return ".rfa";
+        }
+
+        /// <summary>Supplies the bearer token of the signed-in session for requests to the content service.</summary>
+        public Func<string> GetTokenProvider()
+        {
+            return BearerToken();
+        }
+
+        /// <summary>The client's description appended to the browser's user agent.</summary>
+        public string GetUserAgentSuffix()
+        {
+            return AppLoginRedirectKey();
+        }
     }
 }

@@ -134,8 +134,8 @@ namespace Melvemex.PlPlacer.Client.Branding
 
         public bool JNGBHBKNDAAHHFCACCBAGKJBLFOHEGMEGFLB() => showExcelImport;
 
-        public bool APOCMOFPGMNNFFMMPFKFLABFHKCEAJMJJHGC() => showAbout;
+        public bool APOCMOFPGMNNFFMMPFKFLABFHKCEAJMJJHGC() => showSetupAssistant;
 
-        public bool NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG() => showSetupAssistant;
+        public bool NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG() => showAbout;
     }
 }

@@ -17,5 +17,11 @@ namespace Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views
         {
             InitializeComponent();
         }
+
+        /// <summary>An action in the browser goes to the view model, which hands it to the content client service.</summary>
+        private void OnBrowserActionClick(object sender, global::PlPlacer.ActionClickEventArgs e)
+        {
+            ((Melvemex.UIPlPlacer.Client.UL.ViewModels.AlviNixBrowserViewModel)DataContext).PerformActionCommand.Execute(e);
+        }
     }
 }
