@@ -48,6 +48,7 @@ namespace Melvemex.Tests
             public SchedulesViewModel SchedulesView(bool newAvailable, List<string> validSchedules) => throw new NotSupportedException();
             public TagsViewModel TagsView() => throw new NotSupportedException();
             public void CloseApplicationView() { }
+            public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution solution) => throw new NotSupportedException();
         }
 
         private class WebApi : AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME

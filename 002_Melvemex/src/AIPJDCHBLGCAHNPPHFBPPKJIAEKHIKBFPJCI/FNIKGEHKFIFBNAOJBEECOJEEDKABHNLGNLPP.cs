@@ -8,23 +8,11 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
     using ALLanguageSystem;
-    using Melvemex.Anders.BL;
     using Melvemex.Autorouting.TL;
-    using Melvemex.IF;
     using Melvemex.NodeSolver.TransferLayer.DTO;
     using Melvemex.NodeSolver.TransferLayer.Enums;
-    using Melvemex.PlPlacer.BL;
-    using Melvemex.PlPlacer.DL.RC.Domain;
-    using Melvemex.PlPlacer.DL.RC.Placer;
-    using Melvemex.PlPlacer.DL.RC.Placer.FittingPlacer;
-    using Melvemex.PlPlacer.DL.RC.Placer.FittingPlacer.OTLO;
-    using Melvemex.PlPlacer.Proxy;
-    using Melvemex.PlPlacer.Proxy.PublicMethodsProxy;
     using Melvemex.PlPlacer.Shared.Enums;
     using Melvemex.PlPlacer.TransferLayer;
-    using Melvemex.PlPlacer.TransferLayer.Wrappers.RevitObject;
-    using Melvemex.PlPlacer.TransferLayer.Wrappers.RevitObject.MEPCurve;
-    using Melvemex.PlPlacer.TransferLayer.Wrappers.RevitObject.PQArticleInfo;
 
     /// <summary>
     /// Places fittings for the nodes reported through a callback, tracking how many nodes were
@@ -39,7 +27,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
         private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO m_ConnectorCache;
         private readonly MEKEFFLFCDHBIJJNCLBPHDFCKKMEJOHFJEDG.JJFOKMIFCDHMBOFCJIMDFALGEAEDFLBMJBFJ m_BoundingBoxCalc;
         private readonly UIDocument m_UiDocument;
-        private readonly KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.KCMHNKGMELNAHCEFIMOLKGGPMPPKCHPBICCG m_DraftingViewHelper;
+        private readonly KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.IConnectionBuilder m_DraftingViewHelper;
 
         /// <summary>
         /// Only the X component of these two points is compared when widening the overall extent,
@@ -52,7 +40,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FNIKGEHKFIFBNAOJBEECOJEEDKABHNLGNLPP(CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI solutionChooser,
                                          GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.JFJJGCAKOMAJJAJDGKDMGAFJBHAIEKKPEPPO userInterface,
-                                         KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.KCMHNKGMELNAHCEFIMOLKGGPMPPKCHPBICCG draftingViewHelper,
+                                         KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.IConnectionBuilder draftingViewHelper,
                                          GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.EMCKFOKPDJHHCKGIMLEHIFIOLJCOCENDABAL extraSolutionFamilies,
                                          AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO connectorCache,
                                          MEKEFFLFCDHBIJJNCLBPHDFCKKMEJOHFJEDG.JJFOKMIFCDHMBOFCJIMDFALGEAEDFLBMJBFJ boundingBoxCalc,
@@ -116,7 +104,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
         {
             // The calculator calls AddVirtualNodeSolution for each node, which updates the counter
             // and bounds used below.
-            m_BoundingBoxCalc.OJNKOODPMCOCNGLFNMLDBLBGHFMFBCHIABDD(m_UiDocument, m_ConnectorCache.Language, m_ConnectorCache.Localization, AddVirtualNodeSolution);
+            m_BoundingBoxCalc.HandleSolveVirtualNodesRequest(m_UiDocument, m_ConnectorCache.Language, m_ConnectorCache.Localization, AddVirtualNodeSolution);
             // The overall box is drawn only when more than one node was handled, since a single
             // node's box has already been drawn by the callback.
             if (addSolutionLineCount > 1)
@@ -124,7 +112,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
                 // Each corner is pushed out by 1 unit on every axis so the overall box encloses
                 // the per-node boxes rather than coinciding with them. If no node box was drawn,
                 // the seeded extreme X values are still in place here.
-                m_UserInterface.PLFBOBPIFIIHOKPDLFBGBKEKFFEHHLMEKNIG(new System.Windows.Media.Media3D.Point3D(
+                m_UserInterface.ZoomToArea(new System.Windows.Media.Media3D.Point3D(
                     minBoundingBox.X - 1, minBoundingBox.Y - 1, minBoundingBox.Z - 1),
                     new System.Windows.Media.Media3D.Point3D(maxBoundingBox.X + 1, maxBoundingBox.Y + 1, maxBoundingBox.Z + 1));
             }
@@ -143,7 +131,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
                 Dictionary<SelectableProperty, string> selectableProperties = PrepareSelectableProperties(famInfo);
 
                 DTOContentPlaceholder<TLOFittingFamilyInstanceContent> placeholder = m_SolutionFamilies
-                    .MHCFGIPCHABDAGPMLGNHCFDEFFNOHDFIADKB(famInfo.ProductLineId, ODBBBOGKJDDKOFBLDGEIHAICINOJAEBHMLMG.LDHFHPGABDPLGAGAGABMNGGNMJFPMHJAJDNA.JAJIJOMGJMJDFHFCJAOKKAMFOOMNKKOKGCMJ(famInfo.NodeSolverArticleCategory), selectableProperties);
+                    .GetArticles(famInfo.ProductLineId, ODBBBOGKJDDKOFBLDGEIHAICINOJAEBHMLMG.LDHFHPGABDPLGAGAGABMNGGNMJFPMHJAJDNA.JAJIJOMGJMJDFHFCJAOKKAMFOOMNKKOKGCMJ(famInfo.NodeSolverArticleCategory), selectableProperties);
 
                 AddClockwiseAngle(placeholder, famInfo, placeholders);
             }
@@ -168,7 +156,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
         {
             // Returns null when fewer than two connector points exist, and then leaves min and max
             // untouched.
-            List<XYZ> onlyUnbloatedConnectors = dtoNode.NodeLocation.Select(dtoNodeConnector => DMMFBIGAIJHEPBDFKHMJPBCEFLDMHOBBLFOM.DELCJIDIOAJMKMEDOOOEEEIGALONOFPBFLOE.CPJEDCKCLNANJKCLENGAFNGPEFLODFKGBEOE(dtoNodeConnector.Origin)).ToList();
+            List<XYZ> onlyUnbloatedConnectors = dtoNode.NodeLocation.Select(dtoNodeConnector => BrarivoPlPlacer.GeometryConverter.ToXyz(dtoNodeConnector.Origin)).ToList();
 
             if (onlyUnbloatedConnectors.Count < 2)
             {
@@ -240,7 +228,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
                 Point3D[] boundingBox = GetBoundingBox(dtoNode, ref minBoundingBox, ref maxBoundingBox);
                 if (boundingBox != null)
                 {
-                    m_UserInterface.PLFBOBPIFIIHOKPDLFBGBKEKFFEHHLMEKNIG(boundingBox[0], boundingBox[1]);
+                    m_UserInterface.ZoomToArea(boundingBox[0], boundingBox[1]);
                 }
             }
 
@@ -252,7 +240,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
             // the node, and nothing is placed.
             if (dtoVirtualNodeSolution.Solutions.Count == 0)
             {
-                m_SolutionChooser.HAFFJEIEDLLEJLCGINFMECFKEEELDODCBEBL(dtoVirtualNodeSolution);
+                m_SolutionChooser.EvalView(dtoVirtualNodeSolution);
 
                 return;
             }
@@ -263,7 +251,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
                 if (dtoNode.ElementIdToBeReplaced == int.MinValue &&
                   dtoVirtualNodeSolution.Solutions.Count > 0)
                 {
-                    m_DraftingViewHelper.KNNKFOBONKKBFMIEDPHNIOLPCBFGMJPPDLKC(dtoNode);
+                    m_DraftingViewHelper.PlaceNode(dtoNode);
                 }
 
                 // SingleOrDefault is safe here because the count is exactly one.
@@ -279,7 +267,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
                 // With several solutions the user picks one. The result is wrapped in a new list
                 // only to take it back out, so a null choice arrives here as null.
                 List<DTOSolutionFamilyInfo> chosenSolution =
-                  m_SolutionChooser.HAFFJEIEDLLEJLCGINFMECFKEEELDODCBEBL(dtoVirtualNodeSolution).GGKCKLHOLOOPIIPKJJDDEIMHJDCDEHAKMPOD;
+                  m_SolutionChooser.EvalView(dtoVirtualNodeSolution).SelectedSolution;
                 List<DTOSolutionFamilyInfo> solution = (new DTOVirtualNodeSolution { Solutions = { chosenSolution } }.Solutions).FirstOrDefault();
 
                 // A null choice means nothing is placed, and the drafting helper is not called
@@ -292,7 +280,7 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
                     if (dtoNode.ElementIdToBeReplaced == int.MinValue &&
                       dtoVirtualNodeSolution.Solutions.Count > 0)
                     {
-                        m_DraftingViewHelper.KNNKFOBONKKBFMIEDPHNIOLPCBFGMJPPDLKC(dtoNode);
+                        m_DraftingViewHelper.PlaceNode(dtoNode);
                     }
                     m_ExtraSolutionFamilies.OOOHAALDCFALLENDMMJFMLNDFLPAFMAMMGLN(dtoNode, placeholders);
                 }

@@ -230,7 +230,7 @@
 			{
 				// Convert Point3D to XYZ
 				Autodesk.Revit.DB.ElementId id = new Autodesk.Revit.DB.ElementId(elementId);
-				Autodesk.Revit.DB.XYZ xyz = DMMFBIGAIJHEPBDFKHMJPBCEFLDMHOBBLFOM.DELCJIDIOAJMKMEDOOOEEEIGALONOFPBFLOE.CPJEDCKCLNANJKCLENGAFNGPEFLODFKGBEOE(originPoint);
+				Autodesk.Revit.DB.XYZ xyz = BrarivoPlPlacer.GeometryConverter.ToXyz(originPoint);
 
 				var elem = document.GetElement(id);
 

@@ -13,5 +13,15 @@ namespace BrarivoPlPlacer
         {
             return new XYZ(point.X, point.Y, point.Z);
         }
+
+        public static Point3D ToDtoPoint(XYZ point)
+        {
+            return new Point3D(point.X, point.Y, point.Z);
+        }
+
+        public static Vector3D ToDtoVector(XYZ vector)
+        {
+            return new Vector3D(vector.X, vector.Y, vector.Z);
+        }
     }
 }

@@ -24,5 +24,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>Closes the content browser window if it is open (the browser view model's closing command).</summary>
         void CloseApplicationView();
+
+        /// <summary>Shows the node solver's solution window modally for one node and returns its view model (SelectedSolution is the choice).</summary>
+        ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution dtoBorderState);
     }
 }

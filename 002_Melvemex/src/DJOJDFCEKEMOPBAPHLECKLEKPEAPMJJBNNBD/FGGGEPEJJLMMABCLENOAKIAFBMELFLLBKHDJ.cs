@@ -93,7 +93,7 @@ namespace DJOJDFCEKEMOPBAPHLECKLEKPEAPMJJBNNBD
             // This assigns Newtonsoft's process-wide default settings, so every JsonConvert call
             // in the add-in is affected, not only those in this class, and each new instance
             // assigns them again.
-            JsonConvert.DefaultSettings = OOAAEEBJNGIIBDOAMIKMBBMGAOJKICEJFKGG.NGKECGGDDLNCIAMPPAMHDEMLDCFLIOGJNHKN.FPJOFLJHACIJNIDFONBOFJMPJCFDDDJNDLGG;
+            JsonConvert.DefaultSettings = BrarivoPlPlacer.Serialization.JsonSettingsProvider.GetSettings;
         }
 
         public void Dispose()

@@ -79,6 +79,23 @@ namespace Autodesk.Revit.DB
         public bool Contains(Connector item) => items.Contains(item);
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
+
+        /// <summary>Iterates over the connectors the set holds now; changes made while iterating don't disturb it.</summary>
+        public ConnectorSetIterator ForwardIterator() => new ConnectorSetIterator(new List<Connector>(items));
+    }
+
+    public class ConnectorSetIterator
+    {
+        private readonly IEnumerator<Connector> items;
+
+        internal ConnectorSetIterator(List<Connector> items)
+        {
+            this.items = items.GetEnumerator();
+        }
+
+        public object Current => items.Current;
+
+        public bool MoveNext() => items.MoveNext();
     }
 
     public class ConnectorManager

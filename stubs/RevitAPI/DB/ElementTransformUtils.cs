@@ -65,5 +65,26 @@ namespace Autodesk.Revit.DB
             copied.Add(copy.Id);
             return copied;
         }
+
+        /// <summary>Moves the element by <paramref name="translation"/> (its location point or curve).</summary>
+        public static void MoveElement(Document document, ElementId elementToMove, XYZ translation)
+        {
+            document.GetElement(elementToMove)?.Location?.Move(translation);
+        }
+
+        /// <summary>Moves each of the elements by <paramref name="translation"/>.</summary>
+        public static void MoveElements(Document document, ICollection<ElementId> elementsToMove, XYZ translation)
+        {
+            foreach (ElementId id in elementsToMove)
+            {
+                MoveElement(document, id, translation);
+            }
+        }
+
+        /// <summary>Rotates the element about <paramref name="axis"/> by <paramref name="angle"/> radians.</summary>
+        public static void RotateElement(Document document, ElementId elementToRotate, Line axis, double angle)
+        {
+            document.GetElement(elementToRotate)?.Location?.Rotate(axis, angle);
+        }
     }
 }

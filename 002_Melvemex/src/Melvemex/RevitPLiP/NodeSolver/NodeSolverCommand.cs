@@ -1,26 +1,43 @@
 using System;
-using Melvemex.RevitPLiP.Analytics;
-using Melvemex.RevitPLiP.Communication;
-using Melvemex.RevitPLiP.Communication.Http;
-using Melvemex.RevitPLiP.Communication.Proxies;
-using Melvemex.RevitPLiP.Configuration;
-using Melvemex.RevitPLiP.Core;
-using Melvemex.RevitPLiP.Core.Services;
-using Melvemex.RevitPLiP.Hosting;
-using Melvemex.RevitPLiP.Licensing;
-using Melvemex.RevitPLiP.Logging;
-using Melvemex.RevitPLiP.Logging.Management;
-using Melvemex.RevitPLiP.Model;
-using Melvemex.RevitPLiP.NodeSolver.Implementation;
-using Melvemex.RevitPLiP.Nodes;
-using Melvemex.RevitPLiP.Products;
-using Melvemex.RevitPLiP.Projects;
+using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
+using ApplicationCommand = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE;
+using AppSettings = PlPlacer.Common.KeyValueSettings;
+using CommandInitializer = GPPOEEJLNBBPEGKPLJKCADBBNIGMJJLIDIDI.LLALAFMOMDJNEELNEMLGEJEKILMIPPGGIFKD;
+using HostEnvironment = CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP;
+using ProjectSettings = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO;
+using IDocumentContext = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.JFJJGCAKOMAJJAJDGKDMGAFJBHAIEKKPEPPO;
+using DocumentContext = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.ViewZoomService;
+using IModelReader = KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.IConnectionBuilder;
+using ModelReader = KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.ConnectionBuilder;
+using INodeSolver = OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE;
+using NodeConnectionSolver = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.FamilyInstancePlacer;
+using NodeRuleSet = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.IGNLCFIJDAAAENJKDEGBFLFGHGOJIEIOAJBI;
+using NodeGeometryService = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.CKOIDAAJDIGKFIIDGLDEMPLEIDFAIGLNJMIN;
+using NodeRepository = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ANDFKNKEBIKEFNLEDJNCNLOINKDOMAMHLPAH;
+using INodeCatalog = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.MPONAIKDLEHDGPAJJOOJJGDMFNGPHPBMAOEK;
+using ToleranceSettings = AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA;
+using INodeSolverPresenter = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.EMCKFOKPDJHHCKGIMLEHIFIOLJCOCENDABAL;
+using NodeSolverPresenter = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.JCKPENCGMDLCKBLCEGBNFFAOLANODOKJJOIO;
+using ProjectStateManager = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP;
+using ServiceClientFactory = OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH;
+using ServiceProxyFactory = KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM;
+using AnalyticsClient = BrarivoPlPlacer.Regular.Release._2023._3._1._1.MelvemexAPIVirtual;
+using IAnalyticsClient = MEKEFFLFCDHBIJJNCLBPHDFCKKMEJOHFJEDG.JJFOKMIFCDHMBOFCJIMDFALGEAEDFLBMJBFJ;
+using AnalyticsEnvironment = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.INKDEABKDLDKKBPCPLFHHKCPODHIJMOOJCEF;
+using MachineInfoProvider = PlPlacer.Worksharing.WorksharingManager;
+using LicenseInfo = HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG;
+using HttpClientWrapper = OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN.KCHBJECOEDPKHLMJCDCLJNHFJLMEDBIGKOOM;
+using RetryMessageHandler = OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN.EGDDHEIABFNIEJCPJEOKECKDOCKFFMICJECO;
+using DefaultMessageHandler = OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN.IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG;
+using IPlacementSession = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.DHFBJMEKAIIJIECCOHOEFEKIJCHKCEPNGLDA;
+using PlacementSession = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.FittingArticleTransition;
+using SelectionService = LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME;
+using INodeSolverController = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.CFHBLPBKGNIEBGNGLNAHPKABMHCJDDPODEFF;
+using NodeSolverController = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.FNIKGEHKFIFBNAOJBEECOJEEDKABHNLGNLPP;
+using UserContext = CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI;
+using ExceptionLogger = GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH.NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ;
+using LoggerProvider = HKOKDCDLCCONNIIEDOJGAPJBEJJMAHBKBLFM.PNCJNMAIJNBILAILPAKNPJECEAEJBCDDAIDJ;
 using Melvemex.RevitPLiP.Runtime;
-using Melvemex.RevitPLiP.Selection;
-using Melvemex.RevitPLiP.Solving;
-using Melvemex.RevitPLiP.Startup;
-using Melvemex.RevitPLiP.SystemInfo;
-using Melvemex.RevitPLiP.Units;
 
 namespace Melvemex.RevitPLiP.NodeSolver
 {
@@ -28,14 +45,16 @@ namespace Melvemex.RevitPLiP.NodeSolver
 	[Autodesk.Revit.Attributes.Regeneration(Autodesk.Revit.Attributes.RegenerationOption.Manual)]
 	public class NodeSolverCommand : ApplicationCommand, Autodesk.Revit.UI.IExternalCommand
 	{
+		private static readonly string ContainerKey = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718);
+
 		/// <summary>
 		/// A non-blank PLIP2010Address setting always wins; only without it does the host
 		/// environment pick the development or production address.
 		/// </summary>
 		private static string GetServiceAddress()
 		{
-			bool value = ServiceRegistry.Instance().Resolve<HostEnvironment>(typeof(NodeSolverCommand).FullName).IsDevelopment();
-			string text = AppSettings.Instance()["PLIP2010Address"];
+			bool value = ServiceRegistry.Instance().Resolve<HostEnvironment>(ContainerKey).IsDevelopment();
+			string text = AppSettings.GetInstance()["PLIP2010Address"];
 			if (!string.IsNullOrWhiteSpace(text))
 			{
 				return text;
@@ -57,69 +76,69 @@ namespace Melvemex.RevitPLiP.NodeSolver
 
 				var uIDocument = commandData.Application.ActiveUIDocument;
 
-				var projectSettings = ServiceRegistry.Instance().Resolve<ProjectSettings>(typeof(NodeSolverCommand).FullName);
-				var hostEnvironment = ServiceRegistry.Instance().Resolve<HostEnvironment>(typeof(NodeSolverCommand).FullName);
+				var projectSettings = ServiceRegistry.Instance().Resolve<ProjectSettings>(ContainerKey);
+				var hostEnvironment = ServiceRegistry.Instance().Resolve<HostEnvironment>(ContainerKey);
 
 				var commandInitializer = new CommandInitializer();
 				// Any result other than Succeeded, such as Cancelled or Failed, is handed straight
 				// to Revit and nothing below is registered.
-				var initiationResult = commandInitializer.Initialize(commandData, uIDocument, projectSettings, hostEnvironment, true);
+				var initiationResult = commandInitializer.ALALKDNIHLACENMDDPGDFLLPCCJNNFDOEJJJ(commandData, uIDocument, projectSettings, hostEnvironment, true);
 				if (initiationResult != Autodesk.Revit.UI.Result.Succeeded)
 				{
 					return initiationResult;
 				}
 
 				IDocumentContext documentContext = new DocumentContext(uIDocument);
-				// Each registration is keyed by this command's full type name, so these services
-				// live alongside those of other commands in the shared registry.
-				ServiceRegistry.Instance().Register(typeof(NodeSolverCommand).FullName, typeof(IDocumentContext), documentContext);
+				// Every lookup and registration uses the add-in's one container key, the key under which
+				// the startup and the command setup register what this command resolves.
+				ServiceRegistry.Instance().Register(ContainerKey, typeof(IDocumentContext), documentContext);
 
 				IModelReader modelReader = new ModelReader(uIDocument.Document);
-				ServiceRegistry.Instance().Register(typeof(NodeSolverCommand).FullName, typeof(IModelReader), modelReader);
+				ServiceRegistry.Instance().Register(ContainerKey, typeof(IModelReader), modelReader);
 
-				var nodeRepository = ServiceRegistry.Instance().Resolve<NodeRepository>(typeof(NodeSolverCommand).FullName);
+				var nodeRepository = ServiceRegistry.Instance().Resolve<NodeRepository>(ContainerKey);
 
 				var nodeCatalog = new NodeCatalog(uIDocument.Document,
-					ServiceRegistry.Instance().Resolve<ProductDatabase>(typeof(NodeSolverCommand).FullName),
-					ServiceRegistry.Instance().Resolve<NodeTypeProvider>(typeof(NodeSolverCommand).FullName),
-					ServiceRegistry.Instance().Resolve<ProjectSettings>(typeof(NodeSolverCommand).FullName).Language);
-				ServiceRegistry.Instance().Register(typeof(NodeSolverCommand).FullName, typeof(INodeCatalog), nodeCatalog);
+					ServiceRegistry.Instance().Resolve<ProductDatabase>(ContainerKey),
+					ServiceRegistry.Instance().Resolve<NodeTypeProvider>(ContainerKey),
+					ServiceRegistry.Instance().Resolve<ProjectSettings>(ContainerKey).Language);
+				ServiceRegistry.Instance().Register(ContainerKey, typeof(INodeCatalog), nodeCatalog);
 
 				// Runs after the catalog is registered and before the solver is built, so anything
 				// the solver resolves sees the prepared document.
-				CommandInitializer.Prepare(uIDocument.Document);
+				CommandInitializer.IFDBHGFLIBMFMAFJMJMICALOGJANBFPGIGJF(uIDocument.Document);
 
 				INodeSolver nodeSolver = new NodeConnectionSolver(uIDocument.Document,
-					ServiceRegistry.Instance().Resolve<NodeRuleSet>(typeof(NodeSolverCommand).FullName),
-					ServiceRegistry.Instance().Resolve<NodeGeometryService>(typeof(NodeSolverCommand).FullName),
+					ServiceRegistry.Instance().Resolve<NodeRuleSet>(ContainerKey),
+					ServiceRegistry.Instance().Resolve<NodeGeometryService>(ContainerKey),
 					nodeRepository,
-					ServiceRegistry.Instance().Resolve<INodeCatalog>(typeof(NodeSolverCommand).FullName),
-					ServiceRegistry.Instance().Resolve<ToleranceSettings>(typeof(NodeSolverCommand).FullName));
+					ServiceRegistry.Instance().Resolve<INodeCatalog>(ContainerKey),
+					ServiceRegistry.Instance().Resolve<ToleranceSettings>(ContainerKey));
 
 				INodeSolverPresenter presenter = new NodeSolverPresenter(uIDocument.Document, nodeSolver,
-					ServiceRegistry.Instance().Resolve<ProjectStateManager>(typeof(NodeSolverCommand).FullName));
-				ServiceRegistry.Instance().Register(typeof(NodeSolverCommand).FullName, typeof(INodeSolverPresenter), presenter);
+					ServiceRegistry.Instance().Resolve<ProjectStateManager>(ContainerKey));
+				ServiceRegistry.Instance().Register(ContainerKey, typeof(INodeSolverPresenter), presenter);
 
 				// The file version of this assembly is reported to analytics; the fixed "2.6.4"
 				// passed beside it is a separate value.
 				var version = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileVersion;
-				var serviceClientFactory = ServiceRegistry.Instance().Resolve<ServiceClientFactory>(typeof(NodeSolverCommand).FullName);
-				var serviceProxyFactory = ServiceRegistry.Instance().Resolve<ServiceProxyFactory>(typeof(NodeSolverCommand).FullName);
+				var serviceClientFactory = ServiceRegistry.Instance().Resolve<ServiceClientFactory>(ContainerKey);
+				var serviceProxyFactory = ServiceRegistry.Instance().Resolve<ServiceProxyFactory>(ContainerKey);
 
-				var analyticsClient = new AnalyticsClient(hostEnvironment.GetProductName(),
+				var analyticsClient = new AnalyticsClient(hostEnvironment.AppName,
 					typeof(NodeSolverCommand).FullName,
 					version,
 					GetServiceAddress(),
 					"2.6.4",
-					ServiceRegistry.Instance().Resolve<LicenseInfo>(typeof(NodeSolverCommand).FullName),
-					serviceProxyFactory.CreateProxy(serviceClientFactory.CreateClient(new HttpClientWrapper(new RetryMessageHandler(new DefaultMessageHandler())))),
+					ServiceRegistry.Instance().Resolve<LicenseInfo>(ContainerKey),
+					serviceProxyFactory.NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(serviceClientFactory.ECBLJMKAIDBGHKDFMFNPHEPLPLAIFPCEABKH(new HttpClientWrapper(new RetryMessageHandler(new DefaultMessageHandler())))),
 					new AnalyticsEnvironment(new MachineInfoProvider()));
 
-				IPlacementSession placementSession = new PlacementSession(ServiceRegistry.Instance().Resolve<SelectionService>(typeof(NodeSolverCommand).FullName));
-				ServiceRegistry.Instance().Register(typeof(NodeSolverCommand).FullName, typeof(IPlacementSession), placementSession);
+				IPlacementSession placementSession = new PlacementSession(ServiceRegistry.Instance().Resolve<SelectionService>(ContainerKey));
+				ServiceRegistry.Instance().Register(ContainerKey, typeof(IPlacementSession), placementSession);
 
-				ServiceRegistry.Instance().Register(typeof(NodeSolverCommand).FullName, typeof(INodeSolverController), new NodeSolverController(
-					ServiceRegistry.Instance().Resolve<UserContext>(typeof(NodeSolverCommand).FullName),
+				ServiceRegistry.Instance().Register(ContainerKey, typeof(INodeSolverController), new NodeSolverController(
+					ServiceRegistry.Instance().Resolve<UserContext>(ContainerKey),
 					documentContext,
 					modelReader,
 					presenter,
@@ -130,18 +149,18 @@ namespace Melvemex.RevitPLiP.NodeSolver
 
 				// The analytics client is registered only after the controller that already holds
 				// it, so a failure before this point leaves no client in the registry.
-				ServiceRegistry.Instance().Register(typeof(NodeSolverCommand).FullName, typeof(IAnalyticsClient), analyticsClient);
+				ServiceRegistry.Instance().Register(ContainerKey, typeof(IAnalyticsClient), analyticsClient);
 
 				// A false result from RunCommand becomes Cancelled rather than Failed, so Revit
 				// shows no error for it.
-				return RunCommand() ? Autodesk.Revit.UI.Result.Succeeded : Autodesk.Revit.UI.Result.Cancelled;
+				return EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN() ? Autodesk.Revit.UI.Result.Succeeded : Autodesk.Revit.UI.Result.Cancelled;
 			}
 			catch (Exception ex)
 			{
 				// The logger is resolved inside the handler. If that resolve throws, the exception
 				// leaves Execute and Failed is never returned, though the finally block still
 				// runs.
-				ExceptionLogger.Log(ServiceRegistry.Instance().Resolve<LoggerProvider>(typeof(NodeSolverCommand).FullName).GetLogger(), ex);
+				ExceptionLogger.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(ServiceRegistry.Instance().Resolve<LoggerProvider>(ContainerKey).KFAFCKCEFPAMINHIBOKFEPNLEFLBJLDJLOAL(), ex);
 				return Autodesk.Revit.UI.Result.Failed;
 			}
 			finally
@@ -153,14 +172,14 @@ namespace Melvemex.RevitPLiP.NodeSolver
 			}
 		}
 
-		protected override void Attach()
+		protected override void AFEEHHFMKINLPKGIKCAFNIOCBODDCOINEIKF()
 		{
-			ServiceRegistry.Instance().Resolve<ProjectStateManager>(typeof(NodeSolverCommand).FullName).Attach();
+			ServiceRegistry.Instance().Resolve<ProjectStateManager>(ContainerKey).Attach();
 		}
 
-		protected override void Detach()
+		protected override void JEEDLHKIDFKNBGDFCPODFPCBKFACCHHBDPGI()
 		{
-			ServiceRegistry.Instance().Resolve<ProjectStateManager>(typeof(NodeSolverCommand).FullName).Detach();
+			ServiceRegistry.Instance().Resolve<ProjectStateManager>(ContainerKey).Detach();
 		}
 
 		public NodeSolverCommand()

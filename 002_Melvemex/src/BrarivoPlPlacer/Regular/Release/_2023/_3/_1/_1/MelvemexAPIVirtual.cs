@@ -9,15 +9,12 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Melvemex.NodeSolver.TransferLayer.DTO;
 using Melvemex.NodeSolverCommon.Enums;
-using Melvemex.SDK.Common.ALString;
-using Melvemex.SDK.Common.Webservices;
 using Melvemex.SDK.Common.Webservices.DoubleLayerExchange.Wrapper;
-using Melvemex.SDK.Common.Webservices.LoginProcess;
-using Melvemex.SDK.Common.Webservices.NodeSolver.Proxy;
-using Melvemex.SDK.Common.Webservices.NodeSolver.Wrapper;
-using Melvemex.TL.GenericDTO.DataContracts.DTO.Base;
+using IUIFactory = HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG;
+using INodeSolverWrapper = DJOJDFCEKEMOPBAPHLECKLEKPEAPMJJBNNBD.DCIMEIHLLPPAMACDGFPICEBNEJCLKBKHJMKP;
+using NodeSolverWrapper = DJOJDFCEKEMOPBAPHLECKLEKPEAPMJJBNNBD.FGGGEPEJJLMMABCLENOAKIAFBMELFLLBKHDJ;
+using WorksharingUtilsResolver = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.INKDEABKDLDKKBPCPLFHHKCPODHIJMOOJCEF;
 using ALDLXMLSystem.GeneratorSystem;
-using AutodeskRE.ExternalUI;
 using SCUL.SystemComponent.Analytics;
 using SCULGeneral.SystemComponent.Base;
 using Melvemex.Tools.NSHelper.DataContracts.NAEntities;
@@ -29,7 +26,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
     /// The MelvemexAPIVirtual class. Invokes requests to the node solver API.
     /// </summary>
     /// <remarks>Extends MelvemexAPIBase.</remarks>
-    public class MelvemexAPIVirtual : MelvemexAPIBase
+    public class MelvemexAPIVirtual : MelvemexAPIBase, MEKEFFLFCDHBIJJNCLBPHDFCKKMEJOHFJEDG.JJFOKMIFCDHMBOFCJIMDFALGEAEDFLBMJBFJ
     {
         #region Private Fields
 
@@ -208,7 +205,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
             // A new wrapper is built for every transfer, from the values stored at construction.
             INodeSolverWrapper transferSolutionRequest = new NodeSolverWrapper(ModulePath, Login, Content, moduleProduct, baseUrl, Module, authentication);
-            transferSolutionRequest.HandleTransferSolutionRequest(solution);
+            transferSolutionRequest.GLKLFJKMDPBPBJMKJGFDGNMNNFIBCLLPHIGO(solution);
         }
 
         /// <summary>
@@ -386,7 +383,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
             // The resolver returns false when any element is held by another user. It then lists
             // those users in listUsers.
-            if (!worksharingUtilsResolver.CheckoutElements(uiDocument.Document, list, out List<string> listUsers))
+            if (!worksharingUtilsResolver.POHICICOPBCHAAMCINGAEFLEOEKELMFBHPOP(uiDocument.Document, list, out List<string> listUsers))
             {
                 // The locked node is returned with the IsLocked flag and a readable reason, so it
                 // is never sent to the solver.
@@ -814,7 +811,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
                 if (lockedResult == null)
                 {
-                    lockedResult = solveVirtualNodesForRevitElementsRequest.HandleSolveVirtualNodesRequest(virtualNodesList).First();
+                    lockedResult = solveVirtualNodesForRevitElementsRequest.OMJMNMLEGOCLEKPECEDLDJHAFICKPHHNNDBC(virtualNodesList).First();
                 }
 
                 if(callBack != null)
@@ -848,16 +845,16 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
             switch (status)
             {
                 case FilteringSelection.EActionStatus.ActionStatusView3D:
-                    uiFactory.ShowDialog(ModuleLanguage.GetText(module, 1314062337), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062337), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     break;
                 case FilteringSelection.EActionStatus.ActionStatusWrongView:
-                    uiFactory.ShowDialog(ModuleLanguage.GetText(module, 1314062338), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062338), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     break;
                 case FilteringSelection.EActionStatus.ActionStatusNoVirtualNodesSelected:
-                    uiFactory.ShowDialog(ModuleLanguage.GetText(module, 1314062339), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062339), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     break;
                 case FilteringSelection.EActionStatus.ActionStatusTooLargeDistance:
-                    uiFactory.ShowDialog(ModuleLanguage.GetText(module, 1314062340), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062340), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     // The wrapper passed in is switched off here as well, after the message is
                     // shown.
                     callingWrapper?.Html(value: false);
