@@ -29,5 +29,14 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
                 throw new ArgumentNullException(nameof(value));
             }
         }
+
+        /// <summary>The shared JSON settings the web API client reads its answers with (those its constructor set).</summary>
+        public static Newtonsoft.Json.JsonSerializerSettings FPJOFLJHACIJNIDFONBOFJMPJCFDDDJNDLGG() => Newtonsoft.Json.JsonConvert.DefaultSettings?.Invoke() ?? new Newtonsoft.Json.JsonSerializerSettings();
+
+        /// <summary>The culture numbers are written in when they become names or descriptions.</summary>
+        public static IFormatProvider NIAENAMLEELOMIJOKKAAKKIDPEGAAAOALEMF()
+        {
+            return System.Globalization.CultureInfo.InvariantCulture;
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace PlPlacer.Tags
         /// <summary>True when every bendable pipe in the view carries the tag afterwards; false when the tag family is missing or a tag could not be made.</summary>
         private static bool CreateTags(string tagFamilyName)
         {
-            Document document = ServiceRegistry.Instance.Resolve<Document>(ContainerKeys.Default);
+            Document document = ServiceRegistry.Instance().Resolve<Document>(ContainerKeys.Default);
             View view = document.ActiveView;
             if (view == null)
             {
