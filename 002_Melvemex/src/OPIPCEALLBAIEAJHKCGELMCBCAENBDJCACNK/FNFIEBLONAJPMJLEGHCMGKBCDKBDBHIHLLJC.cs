@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK
 {
-    public class FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC : OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH , HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ
+    public class FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC : OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH , HLONOFLAINAADBFKGGFDIHFOCPNAFMGOOEAJ, Melvemex.UIPlPlacer.Client.BL.Authentication.IAuthenticationManager
     {
         /// <summary>
         /// Every public entry point waits at most two seconds for the semaphore. On timeout the
@@ -33,6 +33,18 @@ namespace OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK
         /// reentrant, so a helper that waited on it again would block until the timeout.
         /// </summary>
         private readonly SemaphoreSlim semaphore;
+
+        /// <summary>
+        /// The session the loader registers: it signs in through the OpenID Connect authenticator
+        /// over the given handler chain (its login window owned by the given window) and keeps the
+        /// refresh token in the refresh-token file.
+        /// </summary>
+        public FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH settings, HttpMessageHandler handler, IntPtr windowHandle)
+            : this(settings, new BRARENO.OidcAuthenticator(settings, handler, windowHandle), new PlPlacer.Authentication.RefreshTokenStore(RefreshTokenFileName))
+        {
+        }
+
+        private const string RefreshTokenFileName = "refresh_token";
 
         internal FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH settings,BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB client, OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK storage, BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO.NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP session = null)
         {
@@ -376,6 +388,11 @@ namespace OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK
                 return string.Empty;
             }
         }
+
+        /// <summary>The hamburger menu's view of the session: the user's claims of a type, and sign-out with revocation.</summary>
+        IReadOnlyList<Claim> Melvemex.UIPlPlacer.Client.BL.Authentication.IAuthenticationManager.GetClaims(string claimType) => MCAMPBABFPHBLMFHAFIJMFOLCAMHHCDELFIB(claimType);
+
+        void Melvemex.UIPlPlacer.Client.BL.Authentication.IAuthenticationManager.SignOut() => PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI();
 
         private bool IsAccessTokenExpired()
         {
