@@ -49,6 +49,11 @@ namespace Autodesk.Revit.UI
 
         /// <summary>The views of this document open in the UI (none unless the stand-in is given some).</summary>
         public System.Collections.Generic.IList<UIView> GetOpenUIViews() => openUIViews;
+
+        /// <summary>The types the user was asked to place instances of (no one places them here: each prompt ends at once).</summary>
+        public System.Collections.Generic.List<FamilySymbol> PlacementPrompts { get; } = new System.Collections.Generic.List<FamilySymbol>();
+
+        public void PromptForFamilyInstancePlacement(FamilySymbol familySymbol) => PlacementPrompts.Add(familySymbol);
     }
 
     /// <summary>A view window open in the UI; it keeps the rectangle it was last zoomed to.</summary>

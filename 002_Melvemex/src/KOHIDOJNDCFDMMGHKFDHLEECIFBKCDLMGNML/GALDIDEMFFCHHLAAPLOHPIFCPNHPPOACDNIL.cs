@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
@@ -20,5 +22,13 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             }
             return null;
         }
+
+        /// <summary>The family's type of that name; null when it has none.</summary>
+        public static FamilySymbol EFJJEIEBOOPNCHDFKOLLLGEPLLLCOCNIFJJP(Family family, string typeName) =>
+            DLBFJBEEMLDLCBCNEMBPMAHNAIGOBGFHGFCB(family).FirstOrDefault(symbol => symbol.Name == typeName);
+
+        /// <summary>The family's types.</summary>
+        public static IEnumerable<FamilySymbol> DLBFJBEEMLDLCBCNEMBPMAHNAIGOBGFHGFCB(Family family) =>
+            family.GetFamilySymbolIds().Select(id => family.Document.GetElement(id)).OfType<FamilySymbol>();
     }
 }

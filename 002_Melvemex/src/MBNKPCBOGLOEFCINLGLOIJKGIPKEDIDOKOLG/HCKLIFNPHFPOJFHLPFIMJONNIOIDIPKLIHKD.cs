@@ -10,6 +10,7 @@ using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Melvemex.AlviNixBrowser;
 using Melvemex.PlPlacer.TransferLayer;
 using Melvemex.RevitAPI.Platform;
+using Melvemex.MiriNor.Shared.Revit.BL.Platform;
 
 namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
     public class HCKLIFNPHFPOJFHLPFIMJONNIOIDIPKLIHKD : OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.KFLDEDGBKABFNKKPHMAHMGEKAHOLMCBJONJC {
@@ -73,12 +74,12 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
                     Name = element.Article,
                     Language = browserSettings.Language
                 };
-                IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP>("Distributor")
+                IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718))
                 .IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(payload);
             }
 
-            // Every action other than Modelimport also prompts for placement.
-            if (actionType == ActionType.Modelimport) {
+            // Every action other than Load (the model import) also prompts for placement.
+            if (actionType == ActionType.Load) {
                 QueueLoad(elements);
                 return;
             }
@@ -90,7 +91,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
         public BrowserSettings BJMCMAFNIPPAIOAPBOPDIONGPCBMDNAJEHBC() => browserSettings;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public string KGJFGJOLMEPFDLDBACEDBDDIGHHJLJKIMCNK() => IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH>("Distributor").ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH();
+        public string KGJFGJOLMEPFDLDBACEDBDDIGHHJLJKIMCNK() => IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718)).ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Family FindFamilyByName(string familyName) {
@@ -291,7 +292,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
                 if (!string.IsNullOrEmpty(colorData)) {
                     material = baseMaterial.Duplicate(materialName);
                     Color color = ParseColor(colorData);
-                    materialApi.KMODOENCFLJKBNMCDDAKBBOGOJHNOLKFOGLE(material, color);
+                    materialApi.SetColor(material, color);
                 } else {
                     // Without colour data, the existing base material is returned as is and shared
                     // rather than duplicated.
@@ -305,7 +306,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Material BHICNBKIPDEBNFBDAOBEKPFHBABNBGGJFDOO(Document document, string name, string colorData) {
             IMaterial materialApi =
-                PlatformClassLoader<IMaterial>.LEFOIGJIIJELHBNMBPOPAGGCFEPLJMBGAJPG(document.Application);
+                PlatformClassLoader<IMaterial>.LoadImplementor(document.Application);
             Material material;
 
             string baseName = !string.IsNullOrEmpty(name) ? name : "_default";
@@ -333,7 +334,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
                 material = templateMaterial.Duplicate(materialName);
                 if (!string.IsNullOrEmpty(colorData)) {
                     Color color = ParseColor(colorData);
-                    materialApi.KMODOENCFLJKBNMCDDAKBBOGOJHNOLKFOGLE(material, color);
+                    materialApi.SetColor(material, color);
                 }
                 return material;
             }
@@ -346,7 +347,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
 
                 if (!string.IsNullOrEmpty(colorData)) {
                     Color color = ParseColor(colorData);
-                    materialApi.KMODOENCFLJKBNMCDDAKBBOGOJHNOLKFOGLE(material, color);
+                    materialApi.SetColor(material, color);
                 }
                 return material;
             } catch(Exception){

@@ -65,6 +65,31 @@ namespace Autodesk.Revit.DB
             throw new Autodesk.Revit.Exceptions.InvalidOperationException("The family file '" + filename + "' can't be read here.");
         }
 
+        public bool LoadFamily(string filename, out Family family)
+        {
+            family = null;
+            return LoadFamily(filename);
+        }
+
+        public bool LoadFamily(string filename, IFamilyLoadOptions familyLoadOptions, out Family family)
+        {
+            family = null;
+            return LoadFamily(filename);
+        }
+
+        /// <summary>Family files can't be read here, so loading one of their types is refused too.</summary>
+        public bool LoadFamilySymbol(string filename, string name, out FamilySymbol symbol)
+        {
+            symbol = null;
+            return LoadFamily(filename);
+        }
+
+        public bool LoadFamilySymbol(string filename, string name, IFamilyLoadOptions familyLoadOptions, out FamilySymbol symbol)
+        {
+            symbol = null;
+            return LoadFamily(filename);
+        }
+
         /// <summary>Saves the document under the path; the document then takes its name from the file.</summary>
         public void SaveAs(string filepath, SaveAsOptions options)
         {

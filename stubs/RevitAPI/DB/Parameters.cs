@@ -33,6 +33,14 @@ namespace Autodesk.Revit.DB
         public Guid GUID { get; set; }
     }
 
+    /// <summary>A shared parameter known to the project, by its GUID.</summary>
+    public class SharedParameterElement : Element
+    {
+        public SharedParameterElement(Document document) : base(document) { }
+
+        public Guid GuidValue { get; set; }
+    }
+
     public class Parameter
     {
         private object value;
