@@ -26,6 +26,8 @@ namespace Melvemex.AutoUpdate
             _manifestUrl = manifestUrl;
             _productAssembly = productAssembly;
             _updateDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appName, "Update");
+            // The update manager watches this folder from its parent, so both are made when missing.
+            Directory.CreateDirectory(_updateDirectory);
         }
 
         public string ManifestUrl() => _manifestUrl;
