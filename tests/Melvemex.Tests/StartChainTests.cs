@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BrarivoPlPlacer.EntryPoint;
+using CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL;
+using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
+using KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE;
+using KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL;
+using MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG;
+using Melvemex.AlviNixBrowser;
+using Melvemex.AutoUpdate;
+using Melvemex.Platform.Container;
+using Melvemex.PlPlacer.TransferLayer;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>
+    /// The add-in's start as the startup joins it (what runs without WPF): services registered under
+    /// the container key, the update client whose status the startup hears, the addresses from the
+    /// settings file, the licence notices and the content browser's client service.
+    /// </summary>
+    public class StartChainTests
+    {
+        private class Tracker : NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP
+        {
+            public readonly List<DTOMCBTrackingInfo> Downloads = new List<DTOMCBTrackingInfo>();
+            public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) { }
+            public void ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(DTOTrackingInfo trackingInfo) { }
+            public void KABIPGNIJDGFNOCLFGOAKBMHIAPCDOLPHFIE(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) { }
+            public void IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(DTOMCBTrackingInfo trackingInfo) { Downloads.Add(trackingInfo); }
+        }
+
+        private class LicensingData : PluginLicensingData
+        {
+            public string Folder;
+            public string Language => "de";
+            public string PluginFolder() => Folder;
+        }
+
+        private class Licence : KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM
+        {
+            public readonly List<string> Notices = new List<string>();
+            public void GKJIPKLEMHCHBONAPBFKGACAEIMLBBJLBPCK() { }
+            public void HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH() { }
+            public string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF() => null;
+            public System.Net.Http.DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(System.Net.Http.HttpMessageHandler innerHandler) => null;
+            public bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK() => false;
+            public void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value) { Notices.Add("application " + title + " " + message + " " + value); }
+            public void NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(string title, string message, int value) { Notices.Add("functionality " + title + " " + message + " " + value); }
+        }
+
+        [Fact]
+        public void AServiceRegisteredAsItsClassIsFoundUnderTheKeyByTheInterfaceItsReadersAsk()
+        {
+            ServiceRegistry registry = ServiceRegistry.GetInstance();
+            var tracker = new ProjectInfoTracker();
+            registry.Register(ContainerKeys.Default, typeof(ProjectInfoTracker), tracker);
+
+            Assert.Same(tracker, registry.Resolve<OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC>(ContainerKeys.Default));
+            Assert.Throws<KeyNotFoundException>(() => registry.Resolve<OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC>("another key"));
+            Assert.Throws<KeyNotFoundException>(() => registry.Resolve<IDisposable>(ContainerKeys.Default + " of no disposable"));
+
+            // an object registered under the asked type itself comes first
+            var own = new ProjectInfoTracker();
+            registry.Register(ContainerKeys.Default, typeof(OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC), own);
+            Assert.Same(own, registry.Resolve<OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC>(ContainerKeys.Default));
+        }
+
+        [Fact]
+        public void TheUpdateClientTellsTheStartupWhenItsUpdateFolderIsGoneUntilTheHandlerIsDetached()
+        {
+            string appName = "StartChainTests" + Guid.NewGuid().ToString("N");
+            string appFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appName);
+            try
+            {
+                var configuration = new UpdateConfiguration("http://localhost:5000/update/manifest.xml", typeof(AutoUpdateManager).Assembly, appName);
+                EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD client = new AutoUpdateManager(configuration, null, 0, null);
+                var heard = new ManualResetEventSlim();
+                bool detachedHeard = false;
+                EventHandler detached = (s, e) => detachedHeard = true;
+                client.BDIBPNANOGELMPDCBOABODOCMGFKAHAEENFK(detached);
+                client.BDIBPNANOGELMPDCBOABODOCMGFKAHAEENFK((s, e) => heard.Set());
+                client.IDDPLIILBGJPGMPDOAHCAKAKOLJIDEOCBBEA(detached);
+
+                Directory.Delete(configuration.UpdateDirectory());
+
+                Assert.True(heard.Wait(TimeSpan.FromSeconds(20)));
+                Assert.False(detachedHeard);
+            }
+            finally
+            {
+                if (Directory.Exists(appFolder)) Directory.Delete(appFolder, true);
+            }
+        }
+
+        [Fact]
+        public void TheLoaderTakesItsAddressesFromTheSettingsFileBesideTheAddIn()
+        {
+            Assert.Equal("http://localhost:5000/app/", Loader.GetAppUrl());
+        }
+
+        [Fact]
+        public void ARefusedLicenceShowsTheLicenceLayersApplicationNoticeWithTheNoticeFile()
+        {
+            var licence = new Licence();
+            JHKENIAFAEDGFFLJHIGKHBKNEJOOEKIDJFDI notices = new GEOKIFNNHENMALNIEMPLJODHNBONDEHDEIDG(new LicensingData { Folder = Path.GetTempPath() }, licence);
+
+            notices.PFGBKPDAODCEDJNBBIOCOLEEKODPDDJDIAKA("Placer", "expired");
+
+            // the notice file's name pattern is a hidden string (8116): the stand-in's placeholder
+            Assert.Equal("application Placer " + Path.Combine(Path.GetTempPath(), "str_8116") + " 475", Assert.Single(licence.Notices));
+        }
+
+        [Fact]
+        public void AnActionInTheContentBrowserIsTrackedLoadedInTheDocumentAndOfferedForPlacement()
+        {
+            var tracker = new Tracker();
+            ServiceRegistry.GetInstance().Register(ContainerKeys.Default, typeof(NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP), tracker);
+            var document = new Document();
+            var family = new Family(document) { Name = "pump" };
+            var symbol = new FamilySymbol(document) { Name = "A", Family = family };
+            var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application { VersionNumber = "2023" }) { ActiveUIDocument = new UIDocument(document) };
+            var browser = new HCKLIFNPHFPOJFHLPFIMJONNIOIDIPKLIHKD(uiApplication, "de", "placer 1.0");
+            var element = new DTOContentBrowserElement { Article = "Pump", TypeName = "A", DownloadedFilePath = Path.Combine(Path.GetTempPath(), "pump.rfa") };
+
+            browser.GEPHDBCPKHKFOBGCMLELCDJLKPKGHNGPGDKL(ActionType.Load, new List<DTOContentBrowserElement> { element });
+            Assert.Empty(uiApplication.ActiveUIDocument.PlacementPrompts);
+
+            browser.GEPHDBCPKHKFOBGCMLELCDJLKPKGHNGPGDKL(ActionType.Place, new List<DTOContentBrowserElement> { element });
+            Assert.Same(symbol, Assert.Single(uiApplication.ActiveUIDocument.PlacementPrompts));
+            Assert.Equal(new[] { "Pump", "Pump" }, tracker.Downloads.Select(d => d.Name));
+            Assert.All(tracker.Downloads, d => Assert.Equal("de", d.Language));
+            Assert.Equal("http://localhost:5000/content/", browser.BJMCMAFNIPPAIOAPBOPDIONGPCBMDNAJEHBC().GetBaseUrl());
+        }
+    }
+}
