@@ -83,5 +83,11 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         System.Drawing.Image COPFFLDCGNGIPJHJLCEBNIOECIBEKLMHOCDE();
 
         System.Drawing.Image KGKCBMDNICHAJMLKJBHJDJOCFBAJILKGENMB();
+
+        /// <summary>The product key the web API client sends with each request (command setup).</summary>
+        string HCHJOKMGAJDFCOANNHBLGBMHPLLMCPFAAPDC();
+
+        /// <summary>The host platform the add-in runs in (command setup).</summary>
+        Melvemex.PlPlacer.Shared.Enums.PlatformEnum PFPFFELJMBLOFGCAGODMLIKOLIOPNMMOBGNI();
     }
 }

@@ -8,5 +8,8 @@ namespace PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG
     {
         /// <summary>The text with the given id in the given language.</summary>
         string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language);
+
+        /// <summary>The text with the given id in the given language, its placeholders filled with the arguments.</summary>
+        string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language, object[] args);
     }
 }

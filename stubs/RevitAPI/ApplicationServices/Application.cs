@@ -21,6 +21,7 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get; set; }
         public string VersionName { get; set; }
         public string VersionBuild { get; set; }
+        public Autodesk.Revit.ApplicationServices.LanguageType Language { get; set; }
 
         /// <summary>The folder the family templates are in.</summary>
         public string FamilyTemplatePath { get; set; } = string.Empty;
@@ -111,5 +112,17 @@ namespace Autodesk.Revit.ApplicationServices
 
         /// <summary>Raises DocumentSavedAs as Revit does after a save-as (sender: the session's application).</summary>
         public void RaiseDocumentSavedAs(Application sender, Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs args) => DocumentSavedAs?.Invoke(sender, args);
+    }
+
+    /// <summary>The user interface languages of the host.</summary>
+    public enum LanguageType
+    {
+        Unknown = -1,
+        English_USA = 0,
+        German = 1,
+        Spanish = 2,
+        French = 3,
+        Italian = 4,
+        Dutch = 5
     }
 }

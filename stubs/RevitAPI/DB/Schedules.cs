@@ -49,7 +49,7 @@ namespace Autodesk.Revit.DB
 
     public class ScheduleFilter
     {
-        private readonly string stringValue;
+        private string stringValue;
 
         public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, string value)
         {
@@ -62,6 +62,8 @@ namespace Autodesk.Revit.DB
         public ScheduleFilterType FilterType { get; }
 
         public string GetStringValue() => stringValue;
+
+        public void SetValue(string value) => stringValue = value;
     }
 
     /// <summary>The fields (in order) and the filters of a schedule.</summary>
@@ -97,6 +99,8 @@ namespace Autodesk.Revit.DB
         public int GetFilterCount() => filters.Count;
 
         public ScheduleFilter GetFilter(int index) => filters[index];
+
+        public void SetFilter(int index, ScheduleFilter filter) => filters[index] = filter;
     }
 
     /// <summary>The sections of a view's table (0 is the header), each made on first use.</summary>

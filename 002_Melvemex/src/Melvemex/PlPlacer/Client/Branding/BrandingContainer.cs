@@ -98,6 +98,9 @@ namespace Melvemex.PlPlacer.Client.Branding
         /// <summary>The product key: the web API key of the content requests.</summary>
         public string HCHJOKMGAJDFCOANNHBLGBMHPLLMCPFAAPDC() => productKey;
 
+        /// <summary>The entry application is Revit's, so the platform is Revit.</summary>
+        public Melvemex.PlPlacer.Shared.Enums.PlatformEnum PFPFFELJMBLOFGCAGODMLIKOLIOPNMMOBGNI() => Melvemex.PlPlacer.Shared.Enums.PlatformEnum.Revit;
+
         public string EHOLNNMABGIANOGBGBHCMMOCJFLBPBHCNMDE() => shortName;
 
         public string IJOANOADJMIMPNLHKDJANDPBIGEOLANGNOFE() => AppName;

@@ -74,6 +74,9 @@ namespace Melvemex.PlPlacer.Shared.Translation {
             return RemoveAmpersand(Melvemex.Shared.General.LanguageSystem.LanguageSingleton.GetInstance().LoadStringByLanguageAndCode(language, id));
         }
 
+        /// <summary>The text with the given id in the given language, its placeholders filled with the arguments.</summary>
+        public string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language, object[] args) => string.Format(GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(id, language), args);
+
         #region Helper methods
         /// <summary>
         /// Gets a custom attribute.

@@ -1,0 +1,182 @@
+// The services the command setup (LLALAFMO…) registers that the tree holds under no other name, written from
+// their registrations and the members their users call: the bendable-schedule parameter setter with its three
+// helpers (PDHEBFEG…), the usage tracker (CJJCAAKJ….JHMLPPKI…) and the pipe-type repository (CMKPDCBO…).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Plumbing;
+using Melvemex.PlPlacer.TransferLayer;
+using Melvemex.Statistics.Enumerations;
+using Melvemex.Statistics.Interfaces;
+
+namespace PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII
+{
+    /// <summary>The schedules of the document.</summary>
+    public interface DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ
+    {
+        IList<ViewSchedule> GetSchedules();
+    }
+
+    /// <summary>The schedules that list bendable pipes: those with a filter on their fields.</summary>
+    public interface LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB
+    {
+        IList<ViewSchedule> GetBendableSchedules();
+    }
+
+    /// <summary>The bendable schedules to filter, and their filter value for a subscription and its article providers.</summary>
+    public interface GNGNHCKJHLCFEEKOOJDLNBEGNHINDNCFAMMI
+    {
+        IList<ViewSchedule> GetSchedulesToFilter();
+
+        string GetFilterValue(bool hasTrialSubscription, List<string> availableArticleProviders);
+    }
+
+    public class GHJLEEMOJEAHKLJOBEOHPDJJCBPNHALFLAFH : DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ
+    {
+        private readonly Document document;
+
+        public GHJLEEMOJEAHKLJOBEOHPDJJCBPNHALFLAFH(Document document)
+        {
+            this.document = document;
+        }
+
+        public IList<ViewSchedule> GetSchedules() => new FilteredElementCollector(document).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>().ToList();
+    }
+
+    public class JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE : LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB
+    {
+        private readonly DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules;
+
+        public JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(Document document, DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules)
+        {
+            this.schedules = schedules;
+        }
+
+        public IList<ViewSchedule> GetBendableSchedules() => schedules.GetSchedules().Where(schedule => schedule.Definition.GetFilterCount() > 0).ToList();
+    }
+
+    /// <summary>A trial subscription sees no manufacturer's articles (an empty value); otherwise the providers, separated by ';'.</summary>
+    public class JKIEDLJEEGOBGHFMKNKGBCMDDOAIACMNHIDG : GNGNHCKJHLCFEEKOOJDLNBEGNHINDNCFAMMI
+    {
+        private readonly LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB bendableSchedules;
+
+        public JKIEDLJEEGOBGHFMKNKGBCMDDOAIACMNHIDG(DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules, LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB bendableSchedules)
+        {
+            this.bendableSchedules = bendableSchedules;
+        }
+
+        public IList<ViewSchedule> GetSchedulesToFilter() => bendableSchedules.GetBendableSchedules();
+
+        public string GetFilterValue(bool hasTrialSubscription, List<string> availableArticleProviders) => hasTrialSubscription ? string.Empty : string.Join(";", availableArticleProviders ?? new List<string>());
+    }
+
+    /// <summary>Writes the filter value into the first filter of each bendable schedule, in one transaction.</summary>
+    public class MPCBJPLMEMKAJKBKAPNKDIOAGJCBNPBDAONE : BLGKDEJNFOJIGKIKJCGNDKOGNHHFHIFJLMMO.KKAEFPEFEKHEABFPBCFHNJLAJJHJKIMHFFJF
+    {
+        private readonly Document document;
+        private readonly GNGNHCKJHLCFEEKOOJDLNBEGNHINDNCFAMMI filterValues;
+
+        public MPCBJPLMEMKAJKBKAPNKDIOAGJCBNPBDAONE(Document document, GNGNHCKJHLCFEEKOOJDLNBEGNHINDNCFAMMI filterValues, DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules)
+        {
+            this.document = document;
+            this.filterValues = filterValues;
+        }
+
+        public void NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(bool hasTrialSubscription, List<string> availableArticleProviders)
+        {
+            string value = filterValues.GetFilterValue(hasTrialSubscription, availableArticleProviders);
+            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, nameof(NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL), () =>
+            {
+                foreach (ViewSchedule schedule in filterValues.GetSchedulesToFilter())
+                {
+                    ScheduleFilter filter = schedule.Definition.GetFilter(0);
+                    filter.SetValue(value);
+                    schedule.Definition.SetFilter(0, filter);
+                }
+            });
+        }
+    }
+}
+
+namespace CJJCAAKJPLLLDOHLOFJKHGAICIPINOPLNAGF
+{
+    /// <summary>
+    /// The usage tracker of a command run: each event goes to the analytics service with the add-in's version and
+    /// language and the hash of the project's path (ProjectInfoTracker); the report is not waited for.
+    /// </summary>
+    public class JHMLPPKIEFDAAIPLMFNOHBOCPNHCMEKHDNCO : AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP
+    {
+        private readonly Document document;
+        private readonly IAnalyticsService analytics;
+        private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settings;
+        private readonly KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC projectInfoTracker;
+
+        public JHMLPPKIEFDAAIPLMFNOHBOCPNHCMEKHDNCO(Document document, IAnalyticsService analytics, AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settings,
+            OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH userContext, KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC projectInfoTracker)
+        {
+            this.document = document;
+            this.analytics = analytics;
+            this.settings = settings;
+            this.projectInfoTracker = projectInfoTracker;
+        }
+
+        public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) => Report(nameof(EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM), eventId, value, null);
+
+        public void ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(DTOTrackingInfo trackingInfo) => Report(nameof(DTOTrackingInfo), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
+
+        public void KABIPGNIJDGFNOCLFGOAKBMHIAPCDOLPHFIE(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) => Report(nameof(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo), Newtonsoft.Json.JsonConvert.SerializeObject(trackingInfo), null, null);
+
+        public void IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(DTOMCBTrackingInfo trackingInfo) => Report(nameof(DTOMCBTrackingInfo), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
+
+        private void Report(string category, string action, string label, string provider)
+        {
+            List<AnalyticsParameter> parameters = new List<AnalyticsParameter>
+            {
+                new AnalyticsParameter(AnalyticsParameterType.EventCategory, category),
+                new AnalyticsParameter(AnalyticsParameterType.EventAction, action),
+                new AnalyticsParameter(AnalyticsParameterType.EventLable, label),
+                new AnalyticsParameter(AnalyticsParameterType.CustomDimension1, provider),
+                new AnalyticsParameter(AnalyticsParameterType.CustomDimension2, (projectInfoTracker as KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker)?.GetProjectPathHash(document)),
+                new AnalyticsParameter(AnalyticsParameterType.ApplicationVersion, settings.Version),
+                new AnalyticsParameter(AnalyticsParameterType.Language, settings.Language)
+            };
+            analytics.TryReportAsync(parameters);
+        }
+    }
+}
+
+namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
+{
+    /// <summary>
+    /// The document's pipe types for the transition replacer: the type named after brand, material and pressure
+    /// class is reused when the document has it, else made from the document's first pipe type; each port's
+    /// diameter description is read with the diameter parser and must give a diameter.
+    /// </summary>
+    public class CMKPDCBOFJICKAJNJELHIDPJAAKFEDMCFLNB : OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP
+    {
+        private readonly Document document;
+        private readonly PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.EKDPPJNDIEGHNGHEBHNOCALOKNEJPPPNALAE diameterParser;
+
+        public CMKPDCBOFJICKAJNJELHIDPJAAKFEDMCFLNB(Document document, PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.EKDPPJNDIEGHNGHEBHNOCALOKNEJPPPNALAE diameterParser)
+        {
+            this.document = document;
+            this.diameterParser = diameterParser;
+        }
+
+        public List<MEPCurveType> CreateMepCurveTypes(string selectedBrand, string selectedMaterial, string alilfKey, string pressureClass, IList<DTOCircularFlowpath> portList)
+        {
+            foreach (DTOCircularFlowpath port in portList)
+            {
+                if (!diameterParser.TryParse(port.Diameter1Description, out double _))
+                {
+                    throw new ArgumentException(port.Diameter1Description, nameof(portList));
+                }
+            }
+            string name = string.Join(" ", new[] { selectedBrand, selectedMaterial, pressureClass }.Where(part => !string.IsNullOrEmpty(part)));
+            List<PipeType> pipeTypes = new FilteredElementCollector(document).OfClass(typeof(PipeType)).Cast<PipeType>().ToList();
+            MEPCurveType pipeType = pipeTypes.FirstOrDefault(type => type.Name == name) ?? (MEPCurveType)pipeTypes.First().Duplicate(name);
+            return new List<MEPCurveType> { pipeType };
+        }
+    }
+}
