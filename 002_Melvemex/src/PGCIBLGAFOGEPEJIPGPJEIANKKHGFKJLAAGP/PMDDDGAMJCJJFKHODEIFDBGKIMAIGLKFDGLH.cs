@@ -25,5 +25,8 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
         {
             return System.Globalization.CultureInfo.InvariantCulture;
         }
+
+        /// <summary>The shared JSON settings the web API client reads its answers with (those its constructor set).</summary>
+        public static Newtonsoft.Json.JsonSerializerSettings FPJOFLJHACIJNIDFONBOFJMPJCFDDDJNDLGG() => Newtonsoft.Json.JsonConvert.DefaultSettings?.Invoke() ?? new Newtonsoft.Json.JsonSerializerSettings();
     }
 }
