@@ -48,6 +48,7 @@ namespace Melvemex.Tests
             public SchedulesViewModel SchedulesView(bool newAvailable, List<string> validSchedules) => throw new NotSupportedException();
             public TagsViewModel TagsView() => throw new NotSupportedException();
             public void CloseApplicationView() { }
+            public void CloseModals() { }
         }
 
         private class WebApi : AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME
@@ -78,6 +79,8 @@ namespace Melvemex.Tests
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetDTeeInfo(string a, string b, string c, string d, string e) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlangeInfo(string a, string b, string c, string d) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetConnectionpieceInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> IPKJOJGDECPNONFDCJACHAOMLFNGINLJGCEG(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> BEKOINHBLOKPHNHGIKDABEDMJIIIAOAFPMHH(int p, string t, string a, string b, string c) => throw new NotSupportedException();
         }
 
         private class Handler : IChangeHandler

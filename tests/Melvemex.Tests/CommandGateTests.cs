@@ -28,6 +28,7 @@ namespace Melvemex.Tests
             public void GKJIPKLEMHCHBONAPBFKGACAEIMLBBJLBPCK() { Checks++; }
             public void HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH() { Checks++; }
             public string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF() => null;
+            public bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK() => true;
             public DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler) => null;
         }
 

@@ -23,6 +23,9 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         TagsViewModel TagsView();
 
         /// <summary>Closes the content browser window if it is open (the browser view model's closing command).</summary>
+        /// <summary>Closes the modal windows (the main form), as the placer does before a bendable product is placed.</summary>
+        void CloseModals();
+
         void CloseApplicationView();
     }
 }

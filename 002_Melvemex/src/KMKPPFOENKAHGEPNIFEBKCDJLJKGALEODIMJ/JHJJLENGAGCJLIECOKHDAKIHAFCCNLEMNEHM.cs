@@ -18,6 +18,9 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
         string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF();
 
         /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
+        /// <summary>Whether the licence is valid (the placer asks before placing bendable products).</summary>
+        bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
+
         DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
     }
 }

@@ -30,6 +30,10 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 
         Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GEGGFGFHDELHCJLLLOGNAHLJPCKGHELOKDDK(int productLineId, string type, string diameterIn, string diameterOut, string diameterBranch);
 
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> IPKJOJGDECPNONFDCJACHAOMLFNGINLJGCEG(int productLineId, string type, string diameter, string diameterBranch);
+
+        Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> BEKOINHBLOKPHNHGIKDABEDMJIIIAOAFPMHH(int productLineId, string type, string specification, string diameter, string pressureStage);
+
         Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> FEPIHDAAGOIBHLMIODPNHCNHHBPAPOAMMFFD(int productLineId, string type, string diameterIn, string diameterOut, string diameterBranch, string diameterSecondBranch);
 
         // The placer's content requests (DGNEODMH…), one per article category, for the product line of the

@@ -25,7 +25,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
             LBFGLICHGLPIPIABBHLCJDFMEEELDKGHFFKJ();
             // The selected product group code is mapped to a category here. The switch below
             // depends only on this value.
-            var productGroupType = BJOBCGCGOHLHHOCIHIDDOAGKOFLIIOFKFOKB.EOENLIJCBFLOLJFMICKDFBCLCDPFEDMPLMIH.DABFHBKBHJBIKDNNHBKAHHLJEOHFJGPEPBGC(viewModel.SelectedProductGroupCode);
+            var productGroupType = BJOBCGCGOHLHHOCIHIDDOAGKOFLIIOFKFOKB.ArticleCategoryParser.ParseArticleCategory(viewModel.SelectedProductGroupCode);
             // Only these two categories are checked first. A new category that needs the same
             // check must be added to this condition as well as to the switch.
             if (productGroupType == ArticleCategoryEnum.DM_ARTICLE_FLOWPATH || productGroupType == ArticleCategoryEnum.DM_ARTICLE_BEND)

@@ -35,7 +35,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 			}
 			// First throws InvalidOperationException when the returned map is empty, so a missing
 			// match surfaces as an exception rather than null.
-			return this.NFMEJBKELCNCFELICCGLHACDLBMBKPIAHGMC.GHCAGDAPLGNBNPDCHIFCAGOHHBCCCAANKOHJ(elementIds, firstDiameter, secondDiameter).Values.First<ElementId>();
+			return this.NFMEJBKELCNCFELICCGLHACDLBMBKPIAHGMC.ReplaceTransitions(elementIds, firstDiameter, secondDiameter).Values.First<ElementId>();
 		}
 	}
 }

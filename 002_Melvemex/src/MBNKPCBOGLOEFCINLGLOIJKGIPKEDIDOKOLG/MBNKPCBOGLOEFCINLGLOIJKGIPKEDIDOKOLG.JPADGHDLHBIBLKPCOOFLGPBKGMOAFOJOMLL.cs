@@ -108,7 +108,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
       {
         PipeCreationContext pipeCreation = new PipeCreationContext();
         pipeCreation.owner = this;
-        List<MEPCurveType> list = this.amw.IEBCFBDFPOHBKMGMALCHJFHFMJLBFLELLAJI.MIAHOLMDPHBGJCMJMFAEPEIOCEFKNOPNKFDI(this.selectedDTOFlowpath, this.dtoFlowpathInfo.AutoroutingContainer.AutoroutingPreferences, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(16208), this.dtoFlowpathInfo.Flowpaths);
+        List<MEPCurveType> list = this.amw.IEBCFBDFPOHBKMGMALCHJFHFMJLBFLELLAJI.GetMepCurveTypes(this.selectedDTOFlowpath, this.dtoFlowpathInfo.AutoroutingContainer.AutoroutingPreferences, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(16208), this.dtoFlowpathInfo.Flowpaths);
         // Preferences are applied to each returned curve type only when the container carries
         // autorouting preferences.
         if (this.dtoFlowpathInfo.AutoroutingContainer.AutoroutingPreferences != null)

@@ -7,6 +7,9 @@ namespace OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH
     {
         bool KPOHABGNDACFBBMMLKJBGGIHIIECLDHNFFIG(ScheduleType scheduleType);
 
+        /// <summary>Whether none of the brand's schedules is in the document yet.</summary>
+        bool KFCALGJMJIFEFBADMMJIGFPJMEHENDNPNLIG();
+
         void MCIBPHKKOHCDCLOCPFHFEJKCKICGPIDAMDFC(ScheduleType scheduleType, int filterFieldIndex);
     }
 }

@@ -80,6 +80,10 @@ namespace Autodesk.Revit.ApplicationServices
         /// <summary>The documents open in this session.</summary>
         public Autodesk.Revit.DB.DocumentSet Documents { get; } = new Autodesk.Revit.DB.DocumentSet();
 
+        public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentChangedEventArgs> DocumentChanged;
+
+        public void RaiseDocumentChanged(Autodesk.Revit.DB.Events.DocumentChangedEventArgs args) => DocumentChanged?.Invoke(this, args);
+
         public event System.EventHandler<Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs> ApplicationInitialized;
 
         /// <summary>Raises ApplicationInitialized as Revit does once it has started (sender: this application).</summary>

@@ -11,6 +11,18 @@ namespace Autodesk.Revit.Creation
     public class Document : FamilyItemFactory
     {
         public Document(Autodesk.Revit.DB.Document document) : base(document) { }
+
+        /// <summary>An instance of the active family symbol at the location, on the level.</summary>
+        public Autodesk.Revit.DB.FamilyInstance NewFamilyInstance(Autodesk.Revit.DB.XYZ location, Autodesk.Revit.DB.FamilySymbol symbol, Autodesk.Revit.DB.Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType)
+        {
+            Autodesk.Revit.DB.Document target = symbol.Document;
+            if (!target.IsModifiable || !symbol.IsActive)
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("The document is not modifiable or the symbol is not active.");
+            }
+            var instance = new Autodesk.Revit.DB.FamilyInstance(target) { Symbol = symbol, TypeId = symbol.Id, Category = symbol.Category, LevelId = level == null ? Autodesk.Revit.DB.ElementId.InvalidElementId : level.Id, Location = new Autodesk.Revit.DB.LocationPoint { Point = location } };
+            return instance;
+        }
     }
 
     public class FamilyItemFactory

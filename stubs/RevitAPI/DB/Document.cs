@@ -65,6 +65,16 @@ namespace Autodesk.Revit.DB
             throw new Autodesk.Revit.Exceptions.InvalidOperationException("The family file '" + filename + "' can't be read here.");
         }
 
+        private readonly Dictionary<ElementTypeGroup, ElementId> defaultTypes = new Dictionary<ElementTypeGroup, ElementId>();
+
+        public ElementId GetDefaultElementTypeId(ElementTypeGroup defaultTypeId)
+        {
+            ElementId id;
+            return defaultTypes.TryGetValue(defaultTypeId, out id) ? id : ElementId.InvalidElementId;
+        }
+
+        public void SetDefaultElementTypeId(ElementTypeGroup defaultTypeId, ElementId typeId) => defaultTypes[defaultTypeId] = typeId;
+
         /// <summary>Saves the document under the path; the document then takes its name from the file.</summary>
         public void SaveAs(string filepath, SaveAsOptions options)
         {
@@ -206,6 +216,11 @@ namespace Autodesk.Revit.DB
             }
             return deleted;
         }
+    }
+
+    public enum ElementTypeGroup
+    {
+        PipeType = 0
     }
 
     public class SaveAsOptions

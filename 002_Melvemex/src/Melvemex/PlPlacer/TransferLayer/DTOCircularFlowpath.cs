@@ -5,5 +5,6 @@ namespace Melvemex.PlPlacer.TransferLayer {
     public class DTOCircularFlowpath : DTOFlowpath {
         public double Diameter1 { get; set; }
         public string Diameter1Description { get; set; }
+        public string SystemNameFromAutorouting { get; set; }
     }
 }
