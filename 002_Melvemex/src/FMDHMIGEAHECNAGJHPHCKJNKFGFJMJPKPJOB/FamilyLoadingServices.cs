@@ -27,6 +27,9 @@ namespace FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB
 
         /// <summary>The type of the family with the given name, or null.</summary>
         FamilySymbol JGILMNFPDPIJGIOBONGINFLHGNCJNOIJIHHC(Family family, string symbolName);
+
+        /// <summary>The type of a loaded fitting family the routing preferences name.</summary>
+        FamilySymbol PMFFMLNDHPPCOOMMLMEELBIBKLCLFAPDACIP(Family family);
     }
 
     /// <summary>Hears of each family while it is loaded or created.</summary>

@@ -54,5 +54,12 @@ namespace GPMECENAHLDHCMOEMJBCMBHNBFDENKKJKDHP
         {
             return family.GetFamilySymbolIds().Select(id => document.GetElement(id)).OfType<FamilySymbol>().FirstOrDefault(symbol => symbol.Name == symbolName);
         }
+
+        /// <summary>The family's type named after the family, else its first type.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public FamilySymbol PMFFMLNDHPPCOOMMLMEELBIBKLCLFAPDACIP(Family family)
+        {
+            return family.GetFamilySymbolIds().Select(id => document.GetElement(id)).OfType<FamilySymbol>().OrderByDescending(symbol => symbol.Name == family.Name).FirstOrDefault();
+        }
     }
 }

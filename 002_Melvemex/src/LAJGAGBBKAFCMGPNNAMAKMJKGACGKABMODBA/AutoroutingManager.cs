@@ -54,12 +54,12 @@ namespace LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA
             // dictionary of options.
             if (d)
             {
-                family = AutoroutingFittingProbingService.ALPGKBDGIDBHFPDCMBIBFHIJJMDNEMACDPFB(a, b.GetFamilyDefinition(), b);
+                family = AutoroutingFittingProbingService.ReloadFamily(a, b.GetFamilyDefinition(), b);
 
             }
             else
             {
-                family = AutoroutingFittingProbingService.NDPDCIGEKAANLHAPEIOHEKGJBILMCIGHFNML(a, b.GetFamilyDefinition(), b, c);
+                family = AutoroutingFittingProbingService.LoadFamily(a, b.GetFamilyDefinition(), b, c);
             }
 
             return family;
@@ -77,12 +77,12 @@ namespace LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA
                 // Same choice as in CreateGenericModel, applied to each fitting content in turn.
                 if (d)
                 {
-                    family = AutoroutingFittingProbingService.ALPGKBDGIDBHFPDCMBIBFHIJJMDNEMACDPFB(a, content.GetFamilyDefinition(), content);
+                    family = AutoroutingFittingProbingService.ReloadFamily(a, content.GetFamilyDefinition(), content);
 
                 }
                 else
                 {
-                    family = AutoroutingFittingProbingService.NDPDCIGEKAANLHAPEIOHEKGJBILMCIGHFNML(a, content.GetFamilyDefinition(), content, c);
+                    family = AutoroutingFittingProbingService.LoadFamily(a, content.GetFamilyDefinition(), content, c);
                 }
 
                 FamilySymbol symbol = AutoroutingFittingPreparationService.PMFFMLNDHPPCOOMMLMEELBIBKLCLFAPDACIP(family);
@@ -101,9 +101,9 @@ namespace LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA
 
             LookupFamilySymbolsForPreferenceRules(c, d, StructureOfPlPreferences);
 
-            ADAMENJDGEIFEPEGLKMGBNFADANGPKIFEEKH foo = new ADAMENJDGEIFEPEGLKMGBNFADANGPKIFEEKH();
+            BrarivoPlPlacer.Revit.RoutingPreferenceRuleManager foo = new BrarivoPlPlacer.Revit.RoutingPreferenceRuleManager();
 
-            bool bar = foo.KLHONEAKLBCALLGAABHLHPGBBHCPEAMGELJH(b, StructureOfPlPreferences, e, f);
+            bool bar = foo.HasMatchingRules(b, StructureOfPlPreferences, e, f);
 
             // Both lists must be non-null; a single null list disables the rotation branch.
             // SetupAutorouting always passes null for both.
@@ -114,7 +114,7 @@ namespace LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA
             // general application runs.
             if (bar && conditionalRotateHelp)
             {
-                foo.NNPGDJBEOGJINFKGMBBPPFFEKPELHEANEAAC(b, StructureOfPlPreferences, e, f);
+                foo.DeleteMatchingRules(b, StructureOfPlPreferences, e, f);
 
             }
 
@@ -122,9 +122,9 @@ namespace LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA
             // successful call with either list null skips these two steps entirely.
             if (!bar || conditionalRotateHelp)
             {
-                foo.KDDBECOEFLKIAPKCIKNPEMPIHEHFFKIJAHOH(b, StructureOfPlPreferences);
+                foo.RestoreAutoroutingRules(b, StructureOfPlPreferences);
 
-                foo.HNGIKOMNEIDKFBDCCEBAHIABHKNLEJFEBMAA(b, c.AutoroutingPreferences.PreferredBranchType);
+                foo.UpdateJunctionType(b, c.AutoroutingPreferences.PreferredBranchType);
 
             }
         }
@@ -188,7 +188,7 @@ namespace LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA
 
                 // Runs before the lookup, for every rule, including rules that later find no
                 // symbol pair.
-                DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.GKMFPPDMOEDOLBBEHKHKHPCCHKIICFOKODDJ(content);
+                DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNull(content);
 
                 Tuple<FamilySymbol, FamilySymbol> symbolPair;
                 // Rules whose content has no entry in the symbol map are skipped silently, so the

@@ -16,26 +16,26 @@ namespace Placer.Autorouting {
   /// strategy reports as needed.
   /// </summary>
   public class AutoroutingFamilyPlacer : LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA {
-    readonly KHDCPMICINLELAKIDPCLEOCFHHNJOPHBFKLN updateActionProvider;
-    readonly MHNHABNMJAALGNKKPIIJDCBIIDKDLHGEIELP placingStrategy;
+    readonly PlPlacer.Interfaces.IUpdateActionProvider updateActionProvider;
+    readonly AutoroutingManager placingStrategy;
     readonly GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ namePatterns;
     readonly HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA mepConverter;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public AutoroutingFamilyPlacer(KHDCPMICINLELAKIDPCLEOCFHHNJOPHBFKLN updateActionProvider, GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ namePatterns,
+    public AutoroutingFamilyPlacer(PlPlacer.Interfaces.IUpdateActionProvider updateActionProvider, GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ namePatterns,
       GKCOOMOIEEANNPNKFDNBGJJEHIEJJJEOCPDH mepCurvesMap, HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA mepConverter) {
       // Each dependency is passed to a guard before use; the guard is given a message looked up by
       // number.
-      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(updateActionProvider, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227178));
-      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(namePatterns, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(225040));
-      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(mepCurvesMap, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227232));
-      DDNONBMIPAANKEIEAFONKCGGBFMGOIINNALH.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(mepConverter, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(225094));
+      Guard.NotNull(updateActionProvider, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227178));
+      Guard.NotNull(namePatterns, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(225040));
+      Guard.NotNull(mepCurvesMap, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227232));
+      Guard.NotNull(mepConverter, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(225094));
 
       this.namePatterns = namePatterns;
       this.updateActionProvider = updateActionProvider;
       // The placing strategy is built here from the name patterns and curve map rather than
       // injected, so it shares the same name patterns instance.
-      placingStrategy = new MHNHABNMJAALGNKKPIIJDCBIIDKDLHGEIELP(this.namePatterns, mepCurvesMap);
+      placingStrategy = new AutoroutingManager(this.namePatterns, mepCurvesMap);
       this.mepConverter = mepConverter;
     }
 
@@ -44,29 +44,29 @@ namespace Placer.Autorouting {
       Dictionary<string, bool> changes = new Dictionary<string, bool>();
       // The strategy fills the changes map; an entry set to true marks something that already
       // differed in the model.
-      placingStrategy.CDGBMLAKALEEMBCHGKNDNPDCCHNHODBDIOFF(document, mepCurveType, container, changes);
+      placingStrategy.SetupAutorouting(document, mepCurveType, container, changes);
 
       // Whether an update is due is asked after placing, so it reflects the state the placing just
       // produced.
-      bool needsUpdate = placingStrategy.EANKPHCDGFLLMBBIEMAHBGODCGNNHDBBLDDB(document, container);
+      bool needsUpdate = placingStrategy.IsPreferredBranchElbowConfigActive(document, container);
       if (needsUpdate) {
         bool anyChanged = changes.Any(kvp => kvp.Value);
         // The user is asked only when something already changed; otherwise the update runs without
         // a prompt.
         AutoRoutingUpdateAction action = anyChanged
-          ? updateActionProvider.EFEIOEAJOONLBMPANMMDMCOKEMIBDIBDJDPN()
+          ? updateActionProvider.GetUpdateAction()
           : AutoRoutingUpdateAction.Yes;
         switch (action) {
           case AutoRoutingUpdateAction.No:
             break;
           case AutoRoutingUpdateAction.Yes:
-            placingStrategy.CDFBKDELHHADKCAPFBKFNOMINCBFGEJEKHNO(document, mepCurveType, container);
+            placingStrategy.BaseMappingFallback(document, mepCurveType, container);
             break;
           case AutoRoutingUpdateAction.All:
             List<Autodesk.Revit.DB.MEPCurveType> mepCurveTypes = null;
             // The list passed here is null, so the strategy receives no explicit set of curve
             // types.
-            placingStrategy.FBFDPODBKOOCFNBMCGEOJACHCKIJACHNIOJO(document, mepCurveTypes);
+            placingStrategy.SetActiveContentSetFallback(document, mepCurveTypes);
             break;
           default:
             // Guards against action values added to the enum later without a matching case.
@@ -80,9 +80,9 @@ namespace Placer.Autorouting {
       Dictionary<string, bool> changes = new Dictionary<string, bool>();
       // Changes are collected here but never used to pick the action, so no prompt is shown on
       // this path.
-      Autodesk.Revit.DB.Family family = placingStrategy.NDPDCIGEKAANLHAPEIOHEKGJBILMCIGHFNML(document, familyContent, changes, false);
+      Autodesk.Revit.DB.Family family = placingStrategy.CreateGenericModel(document, familyContent, changes, false);
 
-      bool needsUpdate = placingStrategy.EANKPHCDGFLLMBBIEMAHBGODCGNNHDBBLDDB(document, familyContent);
+      bool needsUpdate = placingStrategy.IsPreferredBranchElbowConfigActive(document, familyContent);
       if (needsUpdate) {
         bool anyChanged = changes.Any(kvp => kvp.Value);
         // The action is fixed to Yes, so a needed update always reloads the family.
@@ -91,7 +91,7 @@ namespace Placer.Autorouting {
           case AutoRoutingUpdateActionPlacingFamilySymbol.No:
             break;
           case AutoRoutingUpdateActionPlacingFamilySymbol.Yes:
-            family = placingStrategy.KJALAKIKCGNOFIFNLDCBGMNPMJFLHLHAAHNH(document, familyContent);
+            family = placingStrategy.ConfigureAutoroutingFallback(document, familyContent);
             break;
           default:
             throw new ArgumentOutOfRangeException();
