@@ -52,6 +52,7 @@ namespace Melvemex.Tests
             public void LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA() { }
             public void ShowContentBrowser() { }
             public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution solution) => throw new NotSupportedException();
+            public void CloseModals() { }
         }
 
         private class WebApi : AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME
@@ -82,6 +83,8 @@ namespace Melvemex.Tests
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetDTeeInfo(string a, string b, string c, string d, string e) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlangeInfo(string a, string b, string c, string d) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetConnectionpieceInfo(string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> IPKJOJGDECPNONFDCJACHAOMLFNGINLJGCEG(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> BEKOINHBLOKPHNHGIKDABEDMJIIIAOAFPMHH(int p, string t, string a, string b, string c) => throw new NotSupportedException();
         }
 
         private class Handler : IChangeHandler
