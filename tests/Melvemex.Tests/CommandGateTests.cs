@@ -30,6 +30,9 @@ namespace Melvemex.Tests
             public string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF() => null;
             public bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK() => true;
             public DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler) => null;
+            public bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK() => false;
+            public void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value) { }
+            public void NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(string title, string message, int value) { }
         }
 
         private class Command : PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE

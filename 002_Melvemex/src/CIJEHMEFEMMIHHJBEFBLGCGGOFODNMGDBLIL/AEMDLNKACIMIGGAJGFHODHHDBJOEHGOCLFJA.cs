@@ -17,7 +17,9 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     /// Window manager for the add-in dialogs; each modal view is tracked in _modalWindows only
     /// while its ShowDialog call runs, so CloseModals can reach it.
     /// </summary>
-    public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager
+    public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager,
+        Melvemex.UIPlPlacer.Client.BL.Services.IAboutService, Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService,
+        DGEODAFAFMCINDDBDOMOIFANGILEDNJIODDL
     {
         #region Fields
 
@@ -25,7 +27,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         /// Set and cleared on the content browser's own STA thread; touch the window only through
         /// its Dispatcher from other threads.
         /// </summary>
-        private AlviNixBrowserUI    _mainWindow;
+        private Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views.PlPlacerMainWindow    _mainWindow;
 
         #endregion
 
@@ -73,6 +75,13 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                 _modalWindows.Remove(_aboutUI);
             }
         }
+
+        /// <summary>The hamburger menu's about: the about dialog.</summary>
+        void Melvemex.UIPlPlacer.Client.BL.Services.IAboutService.ShowAbout() => AboutView();
+
+        /// <summary>The client's message boxes, owned by Revit's window like the add-in's others.</summary>
+        MessageBoxResult Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService.Show(string text, string caption, MessageBoxButton buttons, MessageBoxImage image) =>
+            LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(text, caption, buttons, image);
 
         public virtual MainFormViewModel
         ApplicationView()
@@ -207,7 +216,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                 // it stays responsive while the host thread runs modal dialogs.
                 Thread guiThread = new(() =>
                 {
-                    _mainWindow = new AlviNixBrowserUI()
+                    _mainWindow = new Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL.Views.PlPlacerMainWindow()
                     {
                         DataContext = model,
                     };
@@ -236,6 +245,10 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
                 _mainWindow.Dispatcher.Invoke(() => _mainWindow.Close());
             }
         }
+
+        void DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI.LFKEBDHJCAMPDPPCPFPAJHDODHPGOEMGCODK() => CloseModals();
+
+        void DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI.LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA() => CloseApplicationView();
 
         private
         bool ContentBrowserActive()

@@ -22,5 +22,14 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
         bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
 
         DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
+
+        /// <summary>True when the subscription grants the use (the branding's licence question asks this).</summary>
+        bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
+
+        /// <summary>Shows the notice page at the address under the title, for the application (the licence notices' first kind).</summary>
+        void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value);
+
+        /// <summary>Shows the notice page at the address under the title, for a functionality (the disclaimer).</summary>
+        void NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(string title, string message, int value);
     }
 }
