@@ -28,7 +28,6 @@ namespace Melvemex.Tests
             public void GKJIPKLEMHCHBONAPBFKGACAEIMLBBJLBPCK() { Checks++; }
             public void HKCNBGDKAKDHMNCAFAPJJGPGAMBOMEHEIHBH() { Checks++; }
             public string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF() => null;
-            public bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK() => true;
             public DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler) => null;
             public bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK() => false;
             public void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value) { }

@@ -18,9 +18,6 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
         string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF();
 
         /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
-        /// <summary>Whether the licence is valid (the placer asks before placing bendable products).</summary>
-        bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
-
         DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
 
         /// <summary>True when the subscription grants the use (the branding's licence question asks this).</summary>
