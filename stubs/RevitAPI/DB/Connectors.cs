@@ -13,6 +13,7 @@ namespace Autodesk.Revit.DB
         Physical = End | Curve,
         Reference = 4,
         Logical = 8,
+        BlendPhysical = 64,
         AllModes = 16777215
     }
 
