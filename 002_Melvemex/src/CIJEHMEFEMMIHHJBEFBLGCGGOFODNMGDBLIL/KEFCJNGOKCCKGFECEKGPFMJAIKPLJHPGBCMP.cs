@@ -83,5 +83,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         System.Drawing.Image COPFFLDCGNGIPJHJLCEBNIOECIBEKLMHOCDE();
 
         System.Drawing.Image KGKCBMDNICHAJMLKJBHJDJOCFBAJILKGENMB();
+
+        /// <summary>Whether the add-in talks to the development services (the node solver then takes their address).</summary>
+        bool IsDevelopment();
     }
 }

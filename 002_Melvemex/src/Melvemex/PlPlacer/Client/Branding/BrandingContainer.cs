@@ -137,5 +137,8 @@ namespace Melvemex.PlPlacer.Client.Branding
         public bool APOCMOFPGMNNFFMMPFKFLABFHKCEAJMJJHGC() => showSetupAssistant;
 
         public bool NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG() => showAbout;
+
+        /// <summary>The startup sets no development branding, so the production services are used.</summary>
+        public bool IsDevelopment() => false;
     }
 }
