@@ -59,6 +59,9 @@ namespace Autodesk.Revit.UI
 
         public System.Collections.Generic.List<RibbonPanel> GetRibbonPanels() => new System.Collections.Generic.List<RibbonPanel>(tabs[string.Empty]);
 
+        /// <summary>The tabs add-ins made, in no set order (the stand-in's view of the ribbon, for a host that shows it).</summary>
+        public System.Collections.Generic.IEnumerable<string> RibbonTabNames => System.Linq.Enumerable.Where(tabs.Keys, name => name.Length > 0);
+
         public System.Collections.Generic.List<RibbonPanel> GetRibbonPanels(string tabName)
         {
             if (string.IsNullOrEmpty(tabName) || !tabs.ContainsKey(tabName))

@@ -20,6 +20,16 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
             }
         }
 
+        /// <summary>The version of the Revit the add-in runs in, as the startup gives it.</summary>
+        private static string hostVersion;
+
+        /// <summary>Keeps the running Revit's version (the startup calls this once, before any command).</summary>
+        public static void ODEPOLMDIIHLGDFLHPLNLECIOINMCCDBOIAC(string revitVersion)
+        {
+            GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(revitVersion);
+            hostVersion = revitVersion;
+        }
+
         /// <summary>The culture numbers are written in when they become names or descriptions.</summary>
         public static IFormatProvider NIAENAMLEELOMIJOKKAAKKIDPEGAAAOALEMF()
         {
