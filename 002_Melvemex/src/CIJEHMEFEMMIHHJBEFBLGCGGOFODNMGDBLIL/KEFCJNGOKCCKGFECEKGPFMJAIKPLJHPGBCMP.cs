@@ -86,5 +86,11 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>Whether the add-in talks to the development services (the node solver then takes their address).</summary>
         bool IsDevelopment();
+
+        /// <summary>The product key the web API client sends with each request (command setup).</summary>
+        string HCHJOKMGAJDFCOANNHBLGBMHPLLMCPFAAPDC();
+
+        /// <summary>The host platform the add-in runs in (command setup).</summary>
+        Melvemex.PlPlacer.Shared.Enums.PlatformEnum PFPFFELJMBLOFGCAGODMLIKOLIOPNMMOBGNI();
     }
 }

@@ -20,7 +20,7 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
         /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
         DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
 
-        /// <summary>True when the subscription grants the use (the branding's licence question asks this).</summary>
+        /// <summary>True when the subscription grants the use (the branding's licence question and the placer, before placing bendable products, ask this).</summary>
         bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
 
         /// <summary>Shows the notice page at the address under the title, for the application (the licence notices' first kind).</summary>
