@@ -89,6 +89,15 @@ namespace Autodesk.Revit.DB
             return type;
         }
 
+        public void RenameCurrentType(string typeName)
+        {
+            if (CurrentType == null)
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("The family has no current type.");
+            }
+            CurrentType.Name = typeName;
+        }
+
         public void Set(FamilyParameter familyParameter, string value) => SetCurrent(familyParameter, value);
 
         public void Set(FamilyParameter familyParameter, double value) => SetCurrent(familyParameter, value);

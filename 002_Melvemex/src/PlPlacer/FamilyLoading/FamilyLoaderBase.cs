@@ -74,11 +74,14 @@ namespace PlPlacer.FamilyLoading
             return targetDocument.Application.NewFamilyDocument(templateProvider.GetTemplateFile(familyDefinition));
         }
 
-        /// <summary>The family takes its name from the file it is saved as; the owner family carries it until then.</summary>
+        /// <summary>
+        /// The family's type takes the family's name (the family itself takes it from the file it is saved as),
+        /// so the family's type is found by the family's name once it is loaded.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void SetFamilyName(Document familyDocument, string familyName)
         {
-            RevitTransactions.TransactionWrapper.Wrap(familyDocument, nameof(SetFamilyName), () => familyDocument.OwnerFamily.Name = familyName);
+            RevitTransactions.TransactionWrapper.Wrap(familyDocument, nameof(SetFamilyName), () => familyDocument.FamilyManager.RenameCurrentType(familyName));
         }
 
         /// <summary>Writes the content's values into the given type of the family document.</summary>

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using GPMECENAHLDHCMOEMJBCMBHNBFDENKKJKDHP;
+using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
+using MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG;
+using Melvemex.Autorouting.TL;
+using Melvemex.Platform.Container;
+using PlPlacer.FamilyLoading;
+using Xunit;
+
+namespace Melvemex.Tests
+{
+    /// <summary>
+    /// Place a product (J3): before the placer inserts an instance of a fitting or type-based content the web service
+    /// returned, the family type creator (AutoroutingFamilyPlacer over the family loader, built as the command setup
+    /// LLALAFMO….IFDBHGFL… builds them) finds the content's family in the document of the Revit stand-in or makes it
+    /// from its template and loads it. The placer's own entry and insertion routines take WPF types (the progress ring,
+    /// Point3D, the selector view models) and the web API client's constructor a hidden media type, none of which can
+    /// be had here, so the tests start from the content and end at the family type.
+    /// </summary>
+    public class ProductPlacementTests : IDisposable
+    {
+        private readonly string templates = Path.Combine(Path.GetTempPath(), "placement-templates-" + Guid.NewGuid().ToString("N"));
+        private readonly Document document = new Document { Title = "Project" };
+        private readonly Progress progress = new Progress();
+
+        public ProductPlacementTests()
+        {
+            Directory.CreateDirectory(templates);
+            File.WriteAllText(Path.Combine(templates, "Base.rft"), string.Empty);
+            document.Application.FamilyTemplatePath = templates;
+            JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
+                .Register(ContainerKeys.Default, typeof(CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM), progress);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(templates, true);
+        }
+
+        private static TLOFittingFamilyDefinition Definition(string familyName) =>
+            new TLOFittingFamilyDefinition("Module", "Base", familyName, "Series", Guid.NewGuid(), new TLOProductline("Line", "en", DateTime.Today), null, new Dictionary<Guid, TLOParameterDefinition>());
+
+        private static TLOParametersContent NoValues() => new TLOParametersContent(new Dictionary<Guid, object>(), new List<TLOLookupTable>());
+
+        private IEnumerable<T> Elements<T>() where T : Element => new FilteredElementCollector(document).OfClass(typeof(T)).Cast<T>();
+
+        private static TLOFittingFamilyInstanceContent Coupling() =>
+            new TLOFittingFamilyInstanceContent(new TLOFittingFamilyContent(NoValues(), Definition("Coupling 110")), new Dictionary<Guid, object>());
+
+        /// <summary>The family type the placer inserts an instance of (PlaceFittingFamilyInstance, PlaceTypeBasedFamilyInstance).</summary>
+        private FamilySymbol FamilyTypeFor(TLOFamilyContentBase content, string typeName)
+        {
+            var documentSettings = new AHMCOIENILKBDMLEEKIDAJJGLHHHIMCCCCBG(document);
+            var documentContext = new MDNCKABGDHIBDOFINIOKDBKHIOJHCHLCMCEK(document, documentSettings);
+            var helper = new LFMNOLBPBHALACIEJEMFFPNNODGADGMOCHJM();
+            var familyLoader = new RevitFamilyLoader(new PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI(document), documentSettings, documentContext, helper);
+            AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA familyTypeCreator =
+                new global::Placer.Autorouting.AutoroutingFamilyPlacer(new BNLOGNEMLLLLLMEHFODOGHOLNFFFOLKKKMJM(), documentContext, familyLoader, helper);
+            return familyTypeCreator.KGACJMLIJEHBIALEMEJLEANKLMANCPECEBIK(document, content, typeName);
+        }
+
+        [Fact]
+        public void Fitting_HasItsFamilyMadeAndLoadedIntoTheModel()
+        {
+            TLOFittingFamilyContent content = Coupling().FittingFamilyContent;
+            FamilySymbol symbol = FamilyTypeFor(content, content.GetFittingFamilyDefinition().FamilyName);
+
+            Family family = Elements<Family>().Single();
+            Assert.Equal("Coupling 110", family.Name);
+            Assert.Equal("Coupling 110", symbol.Name);
+            Assert.Same(family, symbol.Family);
+            // The progress ring shows the family being looked for, then made.
+            Assert.Equal(new[] { "Coupling 110", "Coupling 110" }, progress.Shown);
+        }
+
+        [Fact]
+        public void Fitting_WhoseFamilyIsInTheModelAlready_ReusesIt()
+        {
+            FamilySymbol first = FamilyTypeFor(Coupling().FittingFamilyContent, "Coupling 110");
+            File.Delete(Path.Combine(templates, "Base.rft"));
+            // Without the template no family could be made again: the second placement finds the loaded one.
+            FamilySymbol second = FamilyTypeFor(Coupling().FittingFamilyContent, "Coupling 110");
+
+            Assert.Same(first, second);
+            Assert.Single(Elements<Family>());
+        }
+
+        [Fact]
+        public void Fitting_WithoutItsTemplate_CannotBeMadeAndNothingIsLoaded()
+        {
+            File.Delete(Path.Combine(templates, "Base.rft"));
+
+            Assert.ThrowsAny<Exception>(() => FamilyTypeFor(Coupling().FittingFamilyContent, "Coupling 110"));
+            Assert.Empty(Elements<Family>());
+        }
+
+        [Fact]
+        public void TypeBased_HasAFamilyWithTheContentsTypes()
+        {
+            var definition = new TLOFamilyDefinition("Module", "Base", "Bracket", Guid.NewGuid(), new TLOProductline("Line", "en", DateTime.Today), null, new Dictionary<Guid, TLOParameterDefinition>());
+            var bracket = new TLOTypeBasedFamilyContent(new List<TLOTypeContent> { new TLOTypeContent("Bracket 110", NoValues()), new TLOTypeContent("Bracket 160", NoValues()) }, definition);
+
+            FamilySymbol symbol = FamilyTypeFor(bracket, bracket.TypeContent[0].TypeName);
+
+            Assert.Equal("Bracket 110", symbol.Name);
+            Assert.Equal("Bracket", symbol.Family.Name);
+            Assert.Contains(Elements<FamilySymbol>(), s => s.Name == "Bracket 160" && s.Family == symbol.Family);
+        }
+
+        /// <summary>The progress ring's steps (the WPF one can't load here).</summary>
+        private sealed class Progress : CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM
+        {
+            public readonly List<string> Shown = new List<string>();
+            public int Steps { get; set; }
+            public bool IsIndeterminate { get; set; }
+            public string Description { get; set; }
+            public void GoNextStep() { }
+            public void GoNextStep(string message) => Shown.Add(message);
+            public void BeforeFinish(string message) { }
+        }
+    }
+}
