@@ -84,13 +84,13 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         System.Drawing.Image KGKCBMDNICHAJMLKJBHJDJOCFBAJILKGENMB();
 
-        /// <summary>Whether the add-in talks to the development services (the node solver then takes their address).</summary>
-        bool IsDevelopment();
-
         /// <summary>The product key the web API client sends with each request (command setup).</summary>
         string HCHJOKMGAJDFCOANNHBLGBMHPLLMCPFAAPDC();
 
         /// <summary>The host platform the add-in runs in (command setup).</summary>
         Melvemex.PlPlacer.Shared.Enums.PlatformEnum PFPFFELJMBLOFGCAGODMLIKOLIOPNMMOBGNI();
+
+        /// <summary>Whether the add-in talks to the development services (the node solver then takes their address).</summary>
+        bool IsDevelopment();
     }
 }
