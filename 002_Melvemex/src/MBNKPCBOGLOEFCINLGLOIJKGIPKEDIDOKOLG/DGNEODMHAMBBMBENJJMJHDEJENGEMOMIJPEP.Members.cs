@@ -35,7 +35,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 
         private void LBFGLICHGLPIPIABBHLCJDFMEEELDKGHFFKJ() => SetProgressIndeterminate();
 
-        private int NEDCILKFNNIJDPGGGHOINHPGHKBPAHNMNDLH(TLOFittingFamilyInstanceContent content, Point3D? location) => PlaceFittingFamilyInstance(content, location);
+        public int NEDCILKFNNIJDPGGGHOINHPGHKBPAHNMNDLH(TLOFittingFamilyInstanceContent content, Point3D? location) => PlaceFittingFamilyInstance(content, location);
 
         private int KPGDJJDDHJNPHLOKLNBHBMPHCOJBIIPOKJBM(TLOTypeBasedFamilyContent content, Point3D? location) => PlaceTypeBasedFamilyInstance(content, location);
 

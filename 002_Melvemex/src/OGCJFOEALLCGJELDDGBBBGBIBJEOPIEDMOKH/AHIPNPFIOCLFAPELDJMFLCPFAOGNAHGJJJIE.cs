@@ -8,5 +8,8 @@ namespace OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH
     {
         /// <summary>Fetches the chosen article's content for its category and inserts it in the active model.</summary>
         void KOHDIADFJPBOGEPDNGPIAGAMAILJCJGJIJIB(Melvemex.UIPlPlacer.Client.UL.ViewModels.MainFormViewModel viewModel);
+
+        /// <summary>Places a fitting's content at the point (the node solver's placement stages each fitting so) and returns the new instance's id.</summary>
+        int NEDCILKFNNIJDPGGGHOINHPGHKBPAHNMNDLH(Melvemex.Autorouting.TL.TLOFittingFamilyInstanceContent content, System.Windows.Media.Media3D.Point3D? location);
     }
 }

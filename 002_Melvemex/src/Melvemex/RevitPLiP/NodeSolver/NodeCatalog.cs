@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using Melvemex.Autorouting.TL;
+using Melvemex.PlPlacer.TransferLayer;
+
+namespace Melvemex.RevitPLiP.Nodes
+{
+    /// <summary>
+    /// The curve types the node solver's placer takes for a flowpath (its IFlowpathCurveTypeProvider): the pipe
+    /// type the pipe-type repository reuses or makes, named after the flowpath's product line and material and the
+    /// system type. (The add-in's own curve-type provider, PlPlacer/CurveTypes, stays out of the build.)
+    /// </summary>
+    public class NodeCatalog : MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.IFlowpathCurveTypeProvider
+    {
+        private readonly MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP pipeTypes;
+
+        public NodeCatalog(Document document, LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME products, MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP pipeTypes, string language)
+        {
+            this.pipeTypes = pipeTypes ?? throw new System.ArgumentNullException(nameof(pipeTypes));
+        }
+
+        public List<MEPCurveType> GetMepCurveTypes(DTOCircularFlowpath flowpath, TLOAutoroutingPreferences preferences, string systemType, IList<DTOCircularFlowpath> otherFlowpaths)
+        {
+            return pipeTypes.CreateMepCurveTypes(flowpath.ProductlineName, flowpath.Material, flowpath.Type, systemType, new List<DTOCircularFlowpath> { flowpath });
+        }
+    }
+}
