@@ -22,7 +22,7 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
         /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
         DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
 
-        /// <summary>Whether the licence is in force (renewing the token and lock when due).</summary>
+        /// <summary>Whether the licence is in force (renewing the token and lock when due); the branding's licence question and the placer, before placing bendable products, ask this.</summary>
         bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
 
         /// <summary>The subscription type of the held lock.</summary>
@@ -36,5 +36,10 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
 
         /// <summary>Removes such a listener.</summary>
         void AOJIEKAHJEHFIAOPCFJPABEEKDOLMKGNENOH(EventHandler<BEKKHGDBDNIMNPBIOMILAKEBIJAOLNOIEIGI> handler);
+        /// <summary>Shows the notice page at the address under the title, for the application (the licence notices' first kind).</summary>
+        void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value);
+
+        /// <summary>Shows the notice page at the address under the title, for a functionality (the disclaimer).</summary>
+        void NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(string title, string message, int value);
     }
 }

@@ -46,6 +46,14 @@ namespace Autodesk.Revit.DB
         public Guid GUID { get; set; }
     }
 
+    /// <summary>A shared parameter known to the project, by its GUID.</summary>
+    public class SharedParameterElement : Element
+    {
+        public SharedParameterElement(Document document) : base(document) { }
+
+        public Guid GuidValue { get; set; }
+    }
+
     public class Parameter
     {
         private object value;
@@ -93,6 +101,8 @@ namespace Autodesk.Revit.DB
             value = newValue;
             return true;
         }
+
+        internal void SetValue(object newValue) => value = newValue;
 
         internal Parameter CopyFor(Element element)
         {

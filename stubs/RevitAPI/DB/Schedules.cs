@@ -33,7 +33,7 @@ namespace Autodesk.Revit.DB
 
     public class ScheduleFilter
     {
-        private readonly string stringValue;
+        private string stringValue;
 
         public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, string value)
         {
@@ -44,6 +44,10 @@ namespace Autodesk.Revit.DB
 
         public ScheduleFieldId FieldId { get; }
         public ScheduleFilterType FilterType { get; }
+
+        public string GetStringValue() => stringValue;
+
+        public void SetValue(string value) => stringValue = value;
     }
 
     /// <summary>The fields (in order) and the filters of a schedule.</summary>
@@ -66,6 +70,12 @@ namespace Autodesk.Revit.DB
         {
             filters.Add(filter);
         }
+
+        public int GetFilterCount() => filters.Count;
+
+        public ScheduleFilter GetFilter(int index) => filters[index];
+
+        public void SetFilter(int index, ScheduleFilter filter) => filters[index] = filter;
     }
 
     /// <summary>The sections of a view's table (0 is the header), each made on first use.</summary>

@@ -8,7 +8,7 @@ namespace Melvemex.PlPlacer.Shared.Translation {
     /// <summary>
     /// Provides translated texts by language key.
     /// </summary>
-    public class TranslationProvider : CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP {
+    public class TranslationProvider : CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP, Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator {
         /// <inheritdoc/>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Translate(string key, string fallbackValue) {
@@ -73,6 +73,9 @@ namespace Melvemex.PlPlacer.Shared.Translation {
         public string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language) {
             return RemoveAmpersand(Melvemex.Shared.General.LanguageSystem.LanguageSingleton.GetInstance().LoadStringByLanguageAndCode(language, id));
         }
+
+        /// <summary>The text with the given id in the given language, its placeholders filled with the arguments.</summary>
+        public string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language, object[] args) => string.Format(GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(id, language), args);
 
         #region Helper methods
         /// <summary>
