@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
 {
-    internal class MPIMAEJPBFINJHEAMMGIGGIIILALEAKLFCMB : JMGADHEMCFJHBJGOEJBHLMOIBNMJFIMLILMD
+    internal class MPIMAEJPBFINJHEAMMGIGGIIILALEAKLFCMB : PlPlacer.FamilyLoading.FamilyLoaderBase
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MPIMAEJPBFINJHEAMMGIGGIIILALEAKLFCMB(Autodesk.Revit.DB.Document document,bool option,FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBJNFANCIPHHGCMHFDMJJNMLJNGGNKHOPINO firstService,FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.EJPJOBELEJJNHMPDANELDICGJCHOKLFIBJIA secondService,FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ thirdService,FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA fourthService):base(document,option,firstService,secondService,thirdService,fourthService)
@@ -15,19 +15,19 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public override Autodesk.Revit.DB.Family NDPDCIGEKAANLHAPEIOHEKGJBILMCIGHFNML(Melvemex.Autorouting.TL.TLOFamilyDefinition familyDefinition,Melvemex.Autorouting.TL.TLOFamilyContentBase familyContent,System.Collections.Generic.Dictionary<string,bool> options)
+        public override Autodesk.Revit.DB.Family LoadFamily(Melvemex.Autorouting.TL.TLOFamilyDefinition familyDefinition,Melvemex.Autorouting.TL.TLOFamilyContentBase familyContent,System.Collections.Generic.Dictionary<string,bool> options)
         {
             Melvemex.Autorouting.TL.TLOCompositeFittingFamilyDefinition compositeDefinition = ((object)familyDefinition as Melvemex.Autorouting.TL.TLOCompositeFittingFamilyDefinition);
             Melvemex.Autorouting.TL.TLOCompositeFittingFamilyContent compositeContent = ((object)familyContent as Melvemex.Autorouting.TL.TLOCompositeFittingFamilyContent);
 
-            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(compositeDefinition,MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(224706));
-            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.LHPGIMFIOKCHCNMICGNGMBJGLFNAGINEJFIG(compositeContent,MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(224780));
+            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNull(compositeDefinition,MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(224706));
+            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNull(compositeContent,MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(224780));
 
-            JGGNPMLFMOIECOFLGGJNNGKHBBDJMPEIGEED().DBIBHIHIHDIFJJENKIBBFAAKPCBAIMKEOIAC(familyDefinition.FamilyName);
+            GetStatusReporter().ReportLoading(familyDefinition.FamilyName);
 
             // A family found by this lookup is returned unchanged. The composite is built only
             // when the lookup yields null.
-            Autodesk.Revit.DB.Family family = LIPPDMPCKPALODIOBMDBBOMKDCPBDFBJCCLL(familyDefinition, options);
+            Autodesk.Revit.DB.Family family = FindLoadedFamily(familyDefinition, options);
 
             bool familyMissing = ((object)family==null);
 
@@ -56,7 +56,7 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
                 // The finished composite is loaded into the project document. Its own document is
                 // closed without saving in the finally block whether or not the load succeeds. If
                 // creating the document throws, the variable is still null and nothing is closed.
-                family=compositeFamilyDocument.LoadFamily(CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), (Autodesk.Revit.DB.IFamilyLoadOptions)new PNGOCAJECKNKIPCNLJJPAKCFNEKMJFEHOMLL.HGNCBAOIGLICOBOLIOMIDGAJJIEIGBLJDMOP(compositeFamilyDocument.Title,CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC().PathName));
+                family=compositeFamilyDocument.LoadFamily(GetTargetDocument(), (Autodesk.Revit.DB.IFamilyLoadOptions)new PlPlacer.RevitSupport.FamilyLoadOptions(compositeFamilyDocument.Title,GetTargetDocument().PathName));
             }
             finally
             {
@@ -82,25 +82,25 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
                 Melvemex.Autorouting.TL.TLOFittingFamilyDefinition fittingDefinition=fittingContent.GetFittingFamilyDefinition();
                 Autodesk.Revit.DB.Family fittingFamily=null;
 
-                IBHHGMEMDCEEPFBMAEALGKCBCAAIHHLFNGKE fittingFamilyCreator=new IBHHGMEMDCEEPFBMAEALGKCBCAAIHHLFNGKE(AIHPCELDNHELEBHGLEELABDNBKKOMHFMGJBI(), LEAKNOKFFINHGLMDJBFHFJJLJIHABBBPIJGE(), POFDGPOHOJBDHKGPAPNEIGBIHODNKPHPIFEC(), JGGNPMLFMOIECOFLGGJNNGKHBBDJMPEIGEED());
+                PlPlacer.FamilyLoading.RevitFamilyLoader fittingFamilyCreator=new PlPlacer.FamilyLoading.RevitFamilyLoader(GetTemplateProvider(), GetUnitConverter(), GetGeometryBuilder(), GetStatusReporter());
 
                 // This picks which creation call is used for every fitting in the loop. Both are
                 // given the same project document and fitting definition.
-                bool useAlternativeCreation=DHAEOCFHGNBFMPJCJCKMFGDBCEGJKKJCEFDO();
+                bool useAlternativeCreation=IsReplaceSpecified();
 
                 Autodesk.Revit.DB.FamilySymbol fittingSymbol;
 
                 if (useAlternativeCreation)
                 {
-                    fittingFamily=fittingFamilyCreator.ALPGKBDGIDBHFPDCMBIBFHIJJMDNEMACDPFB(CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), fittingDefinition, fittingContent);
+                    fittingFamily=fittingFamilyCreator.ReloadFamily(GetTargetDocument(), fittingDefinition, fittingContent);
                 }
                 else
                 {
-                    fittingFamily=fittingFamilyCreator.NDPDCIGEKAANLHAPEIOHEKGJBILMCIGHFNML(CDKABBOOPFGJLJBLLIGJHOCIBNMOPDINJOKC(), fittingDefinition, fittingContent,options);
+                    fittingFamily=fittingFamilyCreator.LoadFamily(GetTargetDocument(), fittingDefinition, fittingContent,options);
                 }
-                DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.GKMFPPDMOEDOLBBEHKHKHPCCHKIICFOKODDJ(fittingFamily);
+                DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNull(fittingFamily);
 
-                fittingSymbol=POFDGPOHOJBDHKGPAPNEIGBIHODNKPHPIFEC().PMFFMLNDHPPCOOMMLMEELBIBKLCLFAPDACIP(fittingFamily);
+                fittingSymbol=GetGeometryBuilder().PMFFMLNDHPPCOOMMLMEELBIBKLCLFAPDACIP(fittingFamily);
 
                 // Keys come from compositeContent.Fittings, so later steps use the same Guid to
                 // find each fitting's parameter definition.
@@ -115,7 +115,7 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private Autodesk.Revit.DB.Document CreateCompositeFamilyDocument(Melvemex.Autorouting.TL.TLOCompositeFittingFamilyDefinition compositeDefinition, Melvemex.Autorouting.TL.TLOCompositeFittingFamilyContent compositeContent, System.Collections.Generic.Dictionary<System.Guid,NestedFitting> nestedFittings)
         {
-            Autodesk.Revit.DB.Document compositeFamilyDocument = KBNONCFMMKNOAKIBICLLBFHBDCIIDGAPLIAG(compositeDefinition);
+            Autodesk.Revit.DB.Document compositeFamilyDocument = CreateDocumentFromTemplate(compositeDefinition);
 
             LoadNestedFamilies(compositeFamilyDocument,nestedFittings);
             // The order matters. LoadNestedFamilies sets each nested symbol, and the parameter
@@ -123,9 +123,9 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
             TransferNestedFittingParameters(compositeFamilyDocument, compositeDefinition.Parameters,nestedFittings);
 
             // This runs after the nested transfers, on the composite's current type.
-            GKCCJIFKFCJCBOKNHOBIJHLGMKDKFJCKALND(compositeFamilyDocument,compositeFamilyDocument.FamilyManager.CurrentType,compositeDefinition, compositeContent.ParametersContent);
+            SetParameterValues(compositeFamilyDocument,compositeFamilyDocument.FamilyManager.CurrentType,compositeDefinition, compositeContent.ParametersContent);
 
-            LEAKNOKFFINHGLMDJBFHFJJLJIHABBBPIJGE().PAFCLHGHOCMBHMBBLGMKHEPOJKADKCPMGKEJ(compositeDefinition.FamilyName,compositeFamilyDocument);
+            GetGeometryBuilder().AddContent(compositeDefinition.FamilyName,compositeFamilyDocument);
             Autodesk.Revit.DB.Document result=compositeFamilyDocument;
             return result;
         }
@@ -154,7 +154,7 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
                         // the project's family keeps its old type name.
                         RenameScheduleFamilySymbol(nestedFittingDocument);
 
-                        nestedFamily=nestedFittingDocument.LoadFamily(compositeFamilyDocument, (Autodesk.Revit.DB.IFamilyLoadOptions)new PNGOCAJECKNKIPCNLJJPAKCFNEKMJFEHOMLL.HGNCBAOIGLICOBOLIOMIDGAJJIEIGBLJDMOP(nestedFittingDocument.Title, compositeFamilyDocument.PathName));
+                        nestedFamily=nestedFittingDocument.LoadFamily(compositeFamilyDocument, (Autodesk.Revit.DB.IFamilyLoadOptions)new PlPlacer.RevitSupport.FamilyLoadOptions(nestedFittingDocument.Title, compositeFamilyDocument.PathName));
                     }
                     finally
                     {
@@ -200,7 +200,7 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
                             fittingEntry.Value.GetNestedSymbol().Activate();
                         }
 
-                        HJGMPJECBKPMMGLPEDEPLDAINBMLAKBBHOMH parameterTransfer=new HJGMPJECBKPMMGLPEDEPLDAINBMLAKBBHOMH(LEAKNOKFFINHGLMDJBFHFJJLJIHABBBPIJGE());
+                        HJGMPJECBKPMMGLPEDEPLDAINBMLAKBBHOMH parameterTransfer=new HJGMPJECBKPMMGLPEDEPLDAINBMLAKBBHOMH(GetUnitConverter());
                         // The indexer throws KeyNotFoundException unless every fitting key also
                         // appears in the composite definition's parameters. The two key sets must
                         // match.

@@ -111,6 +111,10 @@ namespace PlPlacer.FamilyLoading
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static FamilyLoaderBase Create(Document document, TLOFamilyContentBase familyContent, bool isReplaceSpecified, IFamilyTemplateProvider templateProvider, IUnitConverter converter, IFamilyGeometryBuilder geometryBuilder, IFamilyLoadMonitor loadMonitor)
         {
+            if (familyContent is TLOCompositeFittingFamilyContent)
+            {
+                return new KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI.MPIMAEJPBFINJHEAMMGIGGIIILALEAKLFCMB(document, isReplaceSpecified, templateProvider, converter, geometryBuilder, loadMonitor);
+            }
             if (familyContent is TLOTypeBasedFamilyContent)
             {
                 return new TypeBasedFamilyLoader(document, isReplaceSpecified, templateProvider, converter, geometryBuilder, loadMonitor);
