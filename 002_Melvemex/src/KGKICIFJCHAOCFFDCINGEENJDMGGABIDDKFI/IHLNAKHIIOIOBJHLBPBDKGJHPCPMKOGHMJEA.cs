@@ -16,15 +16,15 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
         }
 
         /// <summary>
-        /// Each value goes to the instance parameter of its definition (by shared-parameter GUID, else by name);
-        /// numbers are converted from the definition's unit to Revit's internal one.
+        /// Each value goes to the instance parameter of its definition (found as ParameterMapping finds it); numbers
+        /// are converted from the definition's unit to Revit's internal one.
         /// </summary>
         public void GKCCJIFKFCJCBOKNHOBIJHLGMKDKFJCKALND(TLOFittingFamilyInstanceContent content)
         {
             foreach (KeyValuePair<Guid, object> entry in content.FamilyInstanceValues)
             {
                 TLOParameterDefinition definition = content.FittingFamilyContent.FamilyDefinition.Parameters[entry.Key];
-                Parameter parameter = (definition.SharedParameterGuid != Guid.Empty ? instance.get_Parameter(definition.SharedParameterGuid) : null) ?? instance.LookupParameter(definition.Name);
+                Parameter parameter = ParameterMapping.ParameterDefinitionExtensions.GetInstanceParameter(definition, instance);
                 if (parameter == null || parameter.IsReadOnly)
                 {
                     continue;
