@@ -48,6 +48,10 @@ namespace Melvemex.Tests
             public SchedulesViewModel SchedulesView(bool newAvailable, List<string> validSchedules) => throw new NotSupportedException();
             public TagsViewModel TagsView() => throw new NotSupportedException();
             public void CloseApplicationView() { }
+            public void LFKEBDHJCAMPDPPCPFPAJHDODHPGOEMGCODK() { }
+            public void LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA() { }
+            public void ShowContentBrowser() { }
+            public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution solution) => throw new NotSupportedException();
             public void CloseModals() { }
         }
 

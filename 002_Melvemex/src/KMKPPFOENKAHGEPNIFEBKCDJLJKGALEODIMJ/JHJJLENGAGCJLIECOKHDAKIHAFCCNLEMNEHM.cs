@@ -18,9 +18,15 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
         string AKMHJMIAEKNLLEFDJAOJMHHHPHAJMLGBNAKF();
 
         /// <summary>Wraps the inner handler in one that puts the subscription token on each request.</summary>
-        /// <summary>Whether the licence is valid (the placer asks before placing bendable products).</summary>
+        DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
+
+        /// <summary>True when the subscription grants the use (the branding's licence question and the placer, before placing bendable products, ask this).</summary>
         bool AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
 
-        DelegatingHandler NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(HttpMessageHandler innerHandler);
+        /// <summary>Shows the notice page at the address under the title, for the application (the licence notices' first kind).</summary>
+        void FGLIECMKCJHCCNBHJILKHEOLMEABHFKCNOMJ(string title, string message, int value);
+
+        /// <summary>Shows the notice page at the address under the title, for a functionality (the disclaimer).</summary>
+        void NJHFLDFLCABIEAOFDOANCCENLHFJGDNNHHOC(string title, string message, int value);
     }
 }
