@@ -9,6 +9,8 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Plumbing;
 using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
 using LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC;
 using Melvemex.Platform.Container;
@@ -22,7 +24,7 @@ using Xunit;
 
 namespace Melvemex.Tests
 {
-    /// <summary>Placing a product, part 1: the web API client's requests, the usage tracker the command setup registers, the selection kept by the main form.</summary>
+    /// <summary>Placing a product, part 1: the web API client's requests, the services the command setup registers, the selection kept by the main form.</summary>
     public class PlacerCommandTests
     {
         /// <summary>The web service: answers every request with the given status and body, and keeps the addresses asked for.</summary>
@@ -120,6 +122,40 @@ namespace Melvemex.Tests
 
             var reported = analytics.Reported.ToDictionary(parameter => parameter.Type, parameter => parameter.Value);
             Assert.Equal(new[] { "A1", "Tee", "P", settings.Version, "de" }, new[] { reported[AnalyticsParameterType.EventAction], reported[AnalyticsParameterType.EventLable], reported[AnalyticsParameterType.CustomDimension1], reported[AnalyticsParameterType.ApplicationVersion], reported[AnalyticsParameterType.Language] });
+        }
+
+        [Fact]
+        public void ThePipeTypeOfABrandIsMadeOnceAndThenReused_AndAnUnreadableDiameterIsRefused()
+        {
+            var document = new Document();
+            new PipeType(document) { Name = "Default" };
+            var repository = new MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.CMKPDCBOFJICKAJNJELHIDPJAAKFEDMCFLNB(document, new global::PlPlacer.Parsing.DiameterParser());
+            var ports = new List<DTOCircularFlowpath> { new DTOCircularFlowpath { Diameter1 = 50, Diameter1Description = "50" } };
+
+            var made = Assert.Single(repository.CreateMepCurveTypes("CD160", "PE", "k", "PN10", ports));
+            var reused = Assert.Single(repository.CreateMepCurveTypes("CD160", "PE", "k", "PN10", ports));
+
+            Assert.Equal("CD160 PE PN10", made.Name);
+            Assert.Same(made, reused);
+            Assert.Equal(2, new FilteredElementCollector(document).OfClass(typeof(PipeType)).Count());
+            ports[0].Diameter1Description = "wide";
+            Assert.Throws<ArgumentException>(() => repository.CreateMepCurveTypes("CD160", "PE", "k", "PN10", ports));
+        }
+
+        [Fact]
+        public void BendableSchedulesShowNoManufacturerOnATrialAndTheAvailableOnesOtherwise()
+        {
+            var document = new Document();
+            var schedule = new ViewSchedule(document);
+            schedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "old"));
+            var schedules = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.GHJLEEMOJEAHKLJOBEOHPDJJCBPNHALFLAFH(document);
+            var bendable = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(document, schedules);
+            var setter = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.MPCBJPLMEMKAJKBKAPNKDIOAGJCBNPBDAONE(document, new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JKIEDLJEEGOBGHFMKNKGBCMDDOAIACMNHIDG(schedules, bendable), schedules);
+
+            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(false, new List<string> { "A", "B" });
+            Assert.Equal("A;B", schedule.Definition.GetFilter(0).GetStringValue());
+            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(true, new List<string> { "A", "B" });
+            Assert.Equal(string.Empty, schedule.Definition.GetFilter(0).GetStringValue());
         }
     }
 }
