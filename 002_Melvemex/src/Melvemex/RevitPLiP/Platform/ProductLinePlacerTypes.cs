@@ -102,18 +102,30 @@ namespace Melvemex.ProductLine.Commands
 
     /// <summary>
     /// Opens the main form (DialogBase: sign-in, licence lock, the window manager's application view). Before it
-    /// opens, the form's catalogue client is the web API client the setup registered.
+    /// opens, the form's catalogue client is the web API client the setup registered, and its placer is built over
+    /// the services the setup registered for the document.
     /// </summary>
     public class DialogManager : OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.DialogBase, IDialogManager
     {
+        private readonly Document document;
+        private readonly string language;
+
         public DialogManager(Document document, CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI windowManager, Melvemex.Productline.Generator.ExistingElementStorage storage, string language)
         {
+            this.document = document;
+            this.language = language;
         }
+
+        private static T Resolve<T>() => ServiceContainer.Instance().Resolve<T>(ContainerKeys.Default);
 
         protected override void PrepareDialog()
         {
-            object webApiClient = ServiceContainer.Instance().Resolve<LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME>(ContainerKeys.Default);
+            var webApiClient = Resolve<LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME>();
             ServiceContainer.Instance().Register(ContainerKeys.Default, typeof(Melvemex.PlPlacer.UIClient.BL.WebApiClient), webApiClient);
+            var curveTypes = new Melvemex.RevitPLiP.Nodes.NodeCatalog(document, webApiClient, Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP>(), language);
+            ServiceContainer.Instance().Register(ContainerKeys.Default, typeof(OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE), new MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.DGNEODMHAMBBMBENJJMJHDEJENGEMOMIJPEP(document,
+                Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.LLLMGOPNHGBDACBPOLIKNOIDLKIMDJAMOGLC>(), Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.CKOIDAAJDIGKFIIDGLDEMPLEIDFAIGLNJMIN>(),
+                Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ANDFKNKEBIKEFNLEDJNCNLOINKDOMAMHLPAH>(), curveTypes, Resolve<AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA>()));
         }
 
         protected override void InitializeDialog()
