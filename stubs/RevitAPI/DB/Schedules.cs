@@ -18,6 +18,8 @@ namespace Autodesk.Revit.DB
 
     public class ScheduleFieldId
     {
+        public ScheduleFieldId(int id) { IntegerValue = id; }
+
         public int IntegerValue { get; }
     }
 
