@@ -4,6 +4,7 @@ using Melvemex.Platform.Progress;
 using Melvemex.Platform.Services;
 using Melvemex.Platform.Session;
 using Melvemex.Platform.Workers;
+using UserData = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO;
 
 namespace Melvemex.Productline.Generator
 {
