@@ -6,10 +6,18 @@ namespace Autodesk.Revit.ApplicationServices
         /// <summary>Factory for objects that belong to no document, such as profiles.</summary>
         public Autodesk.Revit.Creation.Application Create { get; } = new Autodesk.Revit.Creation.Application();
 
-        /// <summary>Revit files can't be read here, so opening one is refused.</summary>
+        /// <summary>
+        /// Revit files can't be read here: only a document saved in this process (Document.SaveAs) opens
+        /// again, as the same document; any other file is refused.
+        /// </summary>
         public Autodesk.Revit.DB.Document OpenDocumentFile(string modelPath)
         {
-            throw new Autodesk.Revit.Exceptions.InvalidOperationException("The Revit file '" + modelPath + "' can't be opened here.");
+            Autodesk.Revit.DB.Document document = Autodesk.Revit.DB.Document.Saved(modelPath);
+            if (document == null)
+            {
+                throw new Autodesk.Revit.Exceptions.InvalidOperationException("The Revit file '" + modelPath + "' can't be opened here.");
+            }
+            return document;
         }
 
         /// <summary>Family files can't be read here, so extracting their part atom is refused.</summary>

@@ -88,6 +88,33 @@ namespace Autodesk.Revit.DB
             return new GeomCombination(this, list);
         }
 
+        private static readonly Dictionary<string, Document> saved = new Dictionary<string, Document>(System.StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// Revit files can't be written here: the document is kept for this process under the full
+        /// path (Application.OpenDocumentFile opens it again) and an empty file marks the path.
+        /// </summary>
+        public void SaveAs(string filepath)
+        {
+            string path = System.IO.Path.GetFullPath(filepath);
+            System.IO.File.WriteAllBytes(path, new byte[0]);
+            PathName = path;
+            lock (saved)
+            {
+                saved[path] = this;
+            }
+        }
+
+        internal static Document Saved(string filepath)
+        {
+            Document document;
+            lock (saved)
+            {
+                saved.TryGetValue(System.IO.Path.GetFullPath(filepath), out document);
+            }
+            return document;
+        }
+
         /// <summary>True once the document was closed; nothing is saved here either way.</summary>
         public bool IsClosed { get; private set; }
 
