@@ -19,7 +19,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     /// </summary>
     public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager,
         Melvemex.UIPlPlacer.Client.BL.Services.IAboutService, Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService,
-        DGEODAFAFMCINDDBDOMOIFANGILEDNJIODDL
+        DGEODAFAFMCINDDBDOMOIFANGILEDNJIODDL, global::PlPlacer.Dialogs.IMessageBoxDialogService
     {
         #region Fields
 
@@ -82,6 +82,41 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         /// <summary>The client's message boxes, owned by Revit's window like the add-in's others.</summary>
         MessageBoxResult Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService.Show(string text, string caption, MessageBoxButton buttons, MessageBoxImage image) =>
             LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(text, caption, buttons, image);
+
+        /// <summary>The dialogs' message box view model, for a caller that shows it itself.</summary>
+        public Melvemex.Apps.PresentationFramework.Windows.MessageBoxViewModel CreateMessageBox(string text, string caption, nint owner = default(nint)) =>
+            new Melvemex.Apps.PresentationFramework.Windows.MessageBoxViewModel(text, caption);
+
+        /// <summary>
+        /// As Show: the message box view model keeps its button texts to itself, so the two given
+        /// texts are not shown.
+        /// </summary>
+        public MessageBoxResult ShowWithButtonTexts(string text, string caption, MessageBoxButton buttons, string button2Text, string button3Text, nint owner = default(nint)) =>
+            Show(text, caption, buttons, owner);
+
+        /// <summary>The dialogs' message box (MessageBoxWindow), owned by the given window or else by Revit's; the answer is the button pressed.</summary>
+        public MessageBoxResult Show(string text, string caption, MessageBoxButton buttons, nint owner = default(nint))
+        {
+            var model = new Melvemex.Apps.PresentationFramework.Windows.MessageBoxViewModel(text, caption, buttons);
+            var view  = new BrarivoPlPlacer.StartWindow.Windows.MessageBoxWindow {DataContext = model};
+            if (owner != 0)
+            {
+                new System.Windows.Interop.WindowInteropHelper(view).Owner = owner;
+            }
+            CorrectWindowState(view);
+            try
+            {
+                _modalWindows.Add(view);
+                view.ShowDialog();
+            }
+            finally
+            {
+                view.Close();
+                _modalWindows.Remove(view);
+            }
+
+            return model.Result;
+        }
 
         public virtual MainFormViewModel
         ApplicationView()

@@ -12,7 +12,7 @@ namespace IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK
     /// it was configured with, whether anything changed since the last modification it knows; a
     /// newer answer counts as a new notification. Every check reports its status.
     /// </summary>
-    public class IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL : INotificationMonitor
+    public partial class IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL : INotificationMonitor
     {
         private readonly HttpClient httpClient;
         private readonly TimeSpan checkInterval;
@@ -33,6 +33,8 @@ namespace IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK
             }
             this.address = appUrl;
             this.lastModified = lastModified;
+            this.browserHandler = browserHandler;
+            this.owner = owner;
             this.checkInterval = TimeSpan.FromMinutes(checkIntervalMinutes);
             this.httpClient = handler == null ? new HttpClient() : new HttpClient(handler);
             this.httpClient.Timeout = TimeSpan.FromSeconds(timeoutSeconds);

@@ -55,6 +55,8 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
                 // This is kept for HideOtherVersionButtons, which runs later, outside OnStartup,
                 // and needs the application to look up ribbon panels.
                 application = a;
+                // The host finders read the views the user worked in from the start on.
+                global::PlPlacer.ViewHistoryTracker.Initialize(a);
                 // This captures the dispatcher of the thread running startup, so OnClientEvent can
                 // later marshal ribbon changes back to it.
                 dispatcher = Dispatcher.CurrentDispatcher;

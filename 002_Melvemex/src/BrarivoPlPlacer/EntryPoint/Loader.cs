@@ -190,6 +190,38 @@ namespace BrarivoPlPlacer.EntryPoint
             JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718), typeof(Melvemex.Statistics.Interfaces.IAnalyticsService), new Odyssey.Service.AnalyticsService(
                 JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<IAuthenticationInfo>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718)),
                 modelName, new KCHBJECOEDPKHLMJCDCLJNHFJLMEDBIGKOOM(new HttpClientHandler())));
+
+            RegisterMenuServices(settings, logConfig, configuration, cloudApiOptions, loaderBuilder);
+        }
+
+        /// <summary>
+        /// The services the main form's menus and dialogs resolve, each under the key its reader
+        /// uses: the hamburger menu reads its own key, the dialogs the container key (1718).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void RegisterMenuServices(KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP branding, AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settingsStore,
+            OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH session, AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA windowManager, JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM licence)
+        {
+            const string menuKey = "638B5076-3A04-4A05-B85E-81433DCE7CEB";
+            string key = OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718);
+            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
+
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Managers.IAnalyticsManager), registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<Melvemex.Statistics.Interfaces.IAnalyticsService>(key));
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Authentication.IAuthenticationManager), session);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.CommunicationChannel.ICommunicationChannelManager), registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<INotificationMonitor>(key));
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(global::PlPlacer.Settings.ISettingsManager), settingsStore);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Services.IAboutService), windowManager);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.AppInfo.IApplicationInfo), branding);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Mail.IMailService), new Melvemex.UIPlPlacer.Client.BL.Mail.MailService(branding));
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator), registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP>(key));
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService), windowManager);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager), licence);
+
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(global::PlPlacer.Dialogs.IMessageBoxDialogService), windowManager);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(global::PlPlacer.Tags.ITagManager), new global::PlPlacer.Tags.TagManager());
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(Melvemex.PlPlacer.BusinessLayer.Interfaces.ICacheManager), new Melvemex.PlPlacer.BusinessLayer.CacheManager());
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(Melvemex.Apps.PresentationFramework.Settings.IAppSettingsManager), settingsStore);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(Melvemex.ULPlPlacerSystem.Vendor.IAppEnvironment), new Melvemex.ULPlPlacerSystem.Vendor.AppEnvironment(branding));
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Odyssey.Service
     /// Sends one GET request per reported event, with the account, client and event values carried
     /// in the query string.
     /// </summary>
-    public class AnalyticsService : IAnalyticsService
+    public class AnalyticsService : IAnalyticsService, Melvemex.UIPlPlacer.Client.BL.Managers.IAnalyticsManager
     {
 
         private readonly IAccountDetails _accountDetails;
@@ -126,6 +126,20 @@ namespace Odyssey.Service
             {
                 throw new AnalyticsConnectionException("Unble to send analytics.", e);
             }
+        }
+
+        /// <summary>
+        /// The menus' usage events: the event id is the event's category and action; an event sent
+        /// without a value counts once. Sent without waiting; a failure to send is not reported.
+        /// </summary>
+        public void TrackEvent(string eventId, string value)
+        {
+            _ = TryReportAsync(new[]
+            {
+                new AnalyticsParameter(Melvemex.Statistics.Enumerations.AnalyticsParameterType.EventCategory, eventId),
+                new AnalyticsParameter(Melvemex.Statistics.Enumerations.AnalyticsParameterType.EventAction, eventId),
+                new AnalyticsParameter(Melvemex.Statistics.Enumerations.AnalyticsParameterType.EventValue, string.IsNullOrWhiteSpace(value) ? "1" : value)
+            });
         }
 
         private string Seed
