@@ -212,7 +212,7 @@ namespace BrarivoPlPlacer.EntryPoint
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(global::PlPlacer.Settings.ISettingsManager), settingsStore);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Services.IAboutService), windowManager);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.AppInfo.IApplicationInfo), branding);
-            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Mail.IMailService), new Melvemex.UIPlPlacer.Client.BL.Mail.MailService(branding));
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Mail.IMailService), new Melvemex.UIPlPlacer.Client.BL.Mail.MailService(branding.GetMailAddress()));
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator), registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP>(key));
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService), windowManager);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager), licence);

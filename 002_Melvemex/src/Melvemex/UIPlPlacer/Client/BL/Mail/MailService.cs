@@ -1,20 +1,19 @@
 using System;
 using System.Diagnostics;
-using CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL;
 
 namespace Melvemex.UIPlPlacer.Client.BL.Mail
 {
     /// <summary>
-    /// Opens the user's mail program on a new message to the branding's contact address, through
-    /// the shell's handler of mailto: addresses.
+    /// Opens the user's mail program on a new message to the contact address (the branding's),
+    /// through the shell's handler of mailto: addresses.
     /// </summary>
     public class MailService : IMailService
     {
-        private readonly KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP _branding;
+        private readonly string _contactAddress;
 
-        public MailService(KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP branding)
+        public MailService(string contactAddress)
         {
-            _branding = branding ?? throw new ArgumentNullException(nameof(branding));
+            _contactAddress = contactAddress;
         }
 
         /// <summary>False when the shell has no mail program for mailto: addresses (or refuses the address).</summary>
@@ -22,7 +21,7 @@ namespace Melvemex.UIPlPlacer.Client.BL.Mail
         {
             try
             {
-                Process.Start(new ProcessStartInfo("mailto:" + _branding.GetMailAddress()) { UseShellExecute = true })?.Dispose();
+                Process.Start(new ProcessStartInfo("mailto:" + _contactAddress) { UseShellExecute = true })?.Dispose();
                 return true;
             }
             catch (Exception)

@@ -352,11 +352,11 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels {
             try {
                 string a = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 string b = System.IO.Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetExecutingAssembly().Location);
-                string c = System.IO.Path.Combine(a, string.Format("Documentation_{0}.pdf", b, _settingsManager.Language));
+                string c = System.IO.Path.Combine(a, string.Format("Documentation_{0}_{1}.pdf", b, _settingsManager.Language));
                 // If the first path is missing, the fallback file name is used. Its existence is
                 // not checked, and the empty catch below swallows any failure from Process.Start.
                 if ((System.IO.File.Exists(c) == false)) {
-                    c = System.IO.Path.Combine(a, string.Format("Documentation_{0}.pdf", b, "de-DE"));
+                    c = System.IO.Path.Combine(a, string.Format("Documentation_{0}_{1}.pdf", b, "de-DE"));
                 }
                 // Process.Start on a file path opens the file with whatever program the shell has
                 // associated with it.
