@@ -23,6 +23,9 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         TagsViewModel TagsView();
 
         /// <summary>Closes the content browser window if it is open (the browser view model's closing command).</summary>
+        /// <summary>Closes the modal windows (the main form), as the placer does before a bendable product is placed.</summary>
+        void CloseModals();
+
         void CloseApplicationView();
 
         /// <summary>Shows the content browser window (modeless, on its own thread), or brings the open one to the front.</summary>
@@ -33,5 +36,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>Closes the content browser window if it is open (the startup does so when the update status changes).</summary>
         void LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA();
+
+        /// <summary>Shows the node solver's solution window modally for one node and returns its view model (SelectedSolution is the choice).</summary>
+        ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution dtoBorderState);
     }
 }

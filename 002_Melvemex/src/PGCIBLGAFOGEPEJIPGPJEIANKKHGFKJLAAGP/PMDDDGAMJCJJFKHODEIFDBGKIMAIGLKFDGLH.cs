@@ -9,16 +9,6 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
     /// </summary>
     public static class PMDDDGAMJCJJFKHODEIFDBGKIMAIGLKFDGLH
     {
-        /// <summary>The version of the Revit the add-in runs in, as the startup gives it.</summary>
-        private static string hostVersion;
-
-        /// <summary>Keeps the running Revit's version (the startup calls this once, before any command).</summary>
-        public static void ODEPOLMDIIHLGDFLHPLNLECIOINMCCDBOIAC(string revitVersion)
-        {
-            GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(revitVersion);
-            hostVersion = revitVersion;
-        }
-
         /// <summary>
         /// Refuses a missing text (null) before any lookup is made with it; an empty text passes.
         /// </summary>
@@ -29,5 +19,14 @@ namespace PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP
                 throw new ArgumentNullException(nameof(value));
             }
         }
+
+        /// <summary>The culture numbers are written in when they become names or descriptions.</summary>
+        public static IFormatProvider NIAENAMLEELOMIJOKKAAKKIDPEGAAAOALEMF()
+        {
+            return System.Globalization.CultureInfo.InvariantCulture;
+        }
+
+        /// <summary>The shared JSON settings the web API client reads its answers with (those its constructor set).</summary>
+        public static Newtonsoft.Json.JsonSerializerSettings FPJOFLJHACIJNIDFONBOFJMPJCFDDDJNDLGG() => Newtonsoft.Json.JsonConvert.DefaultSettings?.Invoke() ?? new Newtonsoft.Json.JsonSerializerSettings();
     }
 }

@@ -29,6 +29,23 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get; set; }
         public string VersionName { get; set; }
         public string VersionBuild { get; set; }
+        public Autodesk.Revit.ApplicationServices.LanguageType Language { get; set; }
+
+        /// <summary>The folder the family templates are in.</summary>
+        public string FamilyTemplatePath { get; set; } = string.Empty;
+
+        /// <summary>A new family document from the template file, with one type named after the template.</summary>
+        public Autodesk.Revit.DB.Document NewFamilyDocument(string templateFileName)
+        {
+            if (!System.IO.File.Exists(templateFileName))
+            {
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The family template '" + templateFileName + "' doesn't exist.");
+            }
+            string name = System.IO.Path.GetFileNameWithoutExtension(templateFileName);
+            var document = new Autodesk.Revit.DB.Document { IsFamilyDocument = true, Application = this, Title = name, FamilyManager = new Autodesk.Revit.DB.FamilyManager(), OwnerFamily = new Autodesk.Revit.DB.Family { Name = name } };
+            document.FamilyManager.NewType(name);
+            return document;
+        }
 
         /// <summary>The shortest curve length Revit accepts (feet); Revit's value unless set.</summary>
         public double ShortCurveTolerance { get; set; } = 0.00256026455729167;
@@ -72,6 +89,10 @@ namespace Autodesk.Revit.ApplicationServices
         /// <summary>The documents open in this session.</summary>
         public Autodesk.Revit.DB.DocumentSet Documents { get; } = new Autodesk.Revit.DB.DocumentSet();
 
+        public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentChangedEventArgs> DocumentChanged;
+
+        public void RaiseDocumentChanged(Autodesk.Revit.DB.Events.DocumentChangedEventArgs args) => DocumentChanged?.Invoke(this, args);
+
         public event System.EventHandler<Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs> ApplicationInitialized;
 
         /// <summary>Raises ApplicationInitialized as Revit does once it has started (sender: this application).</summary>
@@ -103,5 +124,17 @@ namespace Autodesk.Revit.ApplicationServices
 
         /// <summary>Raises DocumentSavedAs as Revit does after a save-as (sender: the session's application).</summary>
         public void RaiseDocumentSavedAs(Application sender, Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs args) => DocumentSavedAs?.Invoke(sender, args);
+    }
+
+    /// <summary>The user interface languages of the host.</summary>
+    public enum LanguageType
+    {
+        Unknown = -1,
+        English_USA = 0,
+        German = 1,
+        Spanish = 2,
+        French = 3,
+        Italian = 4,
+        Dutch = 5
     }
 }

@@ -83,7 +83,7 @@ namespace Melvemex.PlPlacer.Client.Branding
         {
             try
             {
-                return ServiceRegistry.Instance.Resolve<JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718)).AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
+                return ServiceRegistry.GetInstance().Resolve<JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718)).AMNMDDGKDJAMBOKNGKNFDODKEPJNNCFGEDBK();
             }
             catch (KeyNotFoundException)
             {
@@ -97,6 +97,9 @@ namespace Melvemex.PlPlacer.Client.Branding
 
         /// <summary>The product key: the web API key of the content requests.</summary>
         public string HCHJOKMGAJDFCOANNHBLGBMHPLLMCPFAAPDC() => productKey;
+
+        /// <summary>The entry application is Revit's, so the platform is Revit.</summary>
+        public Melvemex.PlPlacer.Shared.Enums.PlatformEnum PFPFFELJMBLOFGCAGODMLIKOLIOPNMMOBGNI() => Melvemex.PlPlacer.Shared.Enums.PlatformEnum.Revit;
 
         public string EHOLNNMABGIANOGBGBHCMMOCJFLBPBHCNMDE() => shortName;
 
@@ -134,8 +137,8 @@ namespace Melvemex.PlPlacer.Client.Branding
 
         public bool JNGBHBKNDAAHHFCACCBAGKJBLFOHEGMEGFLB() => showExcelImport;
 
-        public bool APOCMOFPGMNNFFMMPFKFLABFHKCEAJMJJHGC() => showAbout;
+        public bool APOCMOFPGMNNFFMMPFKFLABFHKCEAJMJJHGC() => showSetupAssistant;
 
-        public bool NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG() => showSetupAssistant;
+        public bool NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG() => showAbout;
     }
 }
