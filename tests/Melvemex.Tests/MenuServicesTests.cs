@@ -81,9 +81,9 @@ namespace Melvemex.Tests
         public void SettingsSavedInTheDialog_AreReadBackByTheStoresOtherReaders()
         {
             var store = FreshStore("MenuServicesTests.Settings");
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), store);
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(ISettingsManager), store);
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(ITranslationManager), new TranslationManager());
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), store);
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ISettingsManager), store);
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ITranslationManager), new TranslationManager());
             var dialog = new SettingsViewModel(new List<DTOLocalizationTranslation> { new DTOLocalizationTranslation { Code = "AT" } });
             var password = new SecureString();
             foreach (char c in "secret")
@@ -127,12 +127,12 @@ namespace Melvemex.Tests
             });
             var analyticsServer = new Server(() => new HttpResponseMessage(HttpStatusCode.OK));
             var monitor = new IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL("https://news.example.test/", store.GetCommunicationChannelLastUpdatedDate(), null, newsServer, "DE", "de", 0, 30, 20);
-            ServiceRegistry.Instance.Register(MenuKey, typeof(IAnalyticsManager), new Odyssey.Service.AnalyticsService(
+            ServiceRegistry.Instance().Register(MenuKey, typeof(IAnalyticsManager), new Odyssey.Service.AnalyticsService(
                 (LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB(), analyticsServer));
-            ServiceRegistry.Instance.Register(MenuKey, typeof(IAuthenticationManager), new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(
+            ServiceRegistry.Instance().Register(MenuKey, typeof(IAuthenticationManager), new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(
                 new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH { ClientId = "addin", Scope = "openid", ClientSecret = "secret", ServiceUrl = "https://login.example.test" }, newsServer, new IntPtr(1)));
-            ServiceRegistry.Instance.Register(MenuKey, typeof(ICommunicationChannelManager), monitor);
-            ServiceRegistry.Instance.Register(MenuKey, typeof(ISettingsManager), store);
+            ServiceRegistry.Instance().Register(MenuKey, typeof(ICommunicationChannelManager), monitor);
+            ServiceRegistry.Instance().Register(MenuKey, typeof(ISettingsManager), store);
 
             var menu = new HamburgerViewModel();
             WaitFor(() => menu.UnreadNewsCountForMenuItem == 1);
@@ -162,8 +162,8 @@ namespace Melvemex.Tests
         /// <summary>The tag manager as the tags dialog reaches it, with the command's document registered.</summary>
         private static ITagManager TagManagerFor(Document document)
         {
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(Document), document);
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(ITagManager), new TagManager());
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(Document), document);
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ITagManager), new TagManager());
             return global::PlPlacer.Services.ServiceLocator.GetDefault().GetService<ITagManager>(ContainerKeys.Default);
         }
 
@@ -205,7 +205,7 @@ namespace Melvemex.Tests
             File.WriteAllText(family, "x");
             File.SetAttributes(family, FileAttributes.ReadOnly);
             File.WriteAllText(Path.Combine(cache.CacheFolder, "index"), "x");
-            ServiceRegistry.Instance.Register(ContainerKeys.Default, typeof(ICacheManager), cache);
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ICacheManager), cache);
 
             Melvemex.UIPlPlacer.Client.AppContext.Current.ServiceProvider.GetRequiredService<ICacheManager>().ClearAsync().Wait();
 
