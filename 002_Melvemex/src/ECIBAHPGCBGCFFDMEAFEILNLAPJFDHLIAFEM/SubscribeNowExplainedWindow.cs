@@ -12,5 +12,9 @@ namespace ECIBAHPGCBGCFFDMEAFEILNLAPJFDHLIAFEM
             GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
             InitializeComponent();
         }
+
+        /// <summary>Once shown, the view model's content-rendered command takes the window (it removes the window icon).</summary>
+        private void OnContentRendered(object sender, System.EventArgs e) =>
+            ((Melvemex.Client.SubscriptionSystem.MVVM.SubscribeNowExplainedViewModel)DataContext).OnContentRenderedCommand.Execute(this);
     }
 }
