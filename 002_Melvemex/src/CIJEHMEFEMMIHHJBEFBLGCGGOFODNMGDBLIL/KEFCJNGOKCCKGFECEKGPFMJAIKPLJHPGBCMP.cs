@@ -89,5 +89,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 
         /// <summary>The host platform the add-in runs in (command setup).</summary>
         Melvemex.PlPlacer.Shared.Enums.PlatformEnum PFPFFELJMBLOFGCAGODMLIKOLIOPNMMOBGNI();
+
+        /// <summary>Whether the add-in talks to the development services (the node solver then takes their address).</summary>
+        bool IsDevelopment();
     }
 }
