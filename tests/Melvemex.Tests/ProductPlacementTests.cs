@@ -19,7 +19,8 @@ namespace Melvemex.Tests
     /// LLALAFMO….IFDBHGFL… builds them) finds the content's family in the document of the Revit stand-in or makes it
     /// from its template and loads it. The placer's own entry and insertion routines take WPF types (the progress ring,
     /// Point3D, the selector view models) and the web API client's constructor a hidden media type, none of which can
-    /// be had here, so the tests start from the content and end at the family type.
+    /// be had here, so the tests start from the content and end at the family type; the transition replacer the
+    /// placer hands a reducer placed at a point to is tested on its own.
     /// </summary>
     public class ProductPlacementTests : IDisposable
     {
@@ -109,6 +110,34 @@ namespace Melvemex.Tests
             Assert.Equal("Bracket 110", symbol.Name);
             Assert.Equal("Bracket", symbol.Family.Name);
             Assert.Contains(Elements<FamilySymbol>(), s => s.Name == "Bracket 160" && s.Family == symbol.Family);
+        }
+
+        [Fact]
+        public void Transition_IsReplacedByPipesOfItsTwoDiametersOnATemporaryPipeType()
+        {
+            new Level(document) { Name = "Level 0" };
+            var standard = new Autodesk.Revit.DB.Plumbing.PipeType(document) { Name = "Standard" };
+            var family = new Family(document) { Name = "立管" };
+            var transition = new FamilyInstance(document) { Symbol = new FamilySymbol(document) { Name = "Reducer", Family = family } };
+            transition.MEPModel = new MEPModel { ConnectorManager = new ConnectorManager(transition) };
+            foreach (double radius in new[] { 0.05, 0.1 })
+            {
+                Transform transform = Transform.CreateTranslation(new XYZ(radius * 10, 0, 0));
+                transition.MEPModel.ConnectorManager.Connectors.Insert(new Connector { Owner = transition, Radius = radius, Origin = transform.Origin, CoordinateSystem = transform });
+            }
+            var replacer = new TransitionReplacer(document, new CMKPDCBOFJICKAJNJELHIDPJAAKFEDMCFLNB(document, new global::PlPlacer.Parsing.DiameterParser()));
+
+            IDictionary<int, ElementId> replaced = replacer.ReplaceTransitions(new List<ElementId> { transition.Id }, 50, 32);
+
+            Assert.Equal(transition.Id, replaced[transition.Id.IntegerValue]);
+            // The large end gets a pipe of the first diameter, the small end one of the second; the pipe type made for
+            // them is gone again.
+            var diameterByEnd = Elements<Autodesk.Revit.DB.Plumbing.Pipe>().ToDictionary(
+                pipe => pipe.ConnectorManager.Connectors.Cast<Connector>().SelectMany(c => c.AllRefs.Cast<Connector>()).Single().Radius,
+                pipe => Math.Round(pipe.get_Parameter(BuiltInParameter.RBS_PIPE_DIAMETER_PARAM).AsDouble() * 304.8, 3));
+            Assert.Equal(50.0, diameterByEnd[0.1]);
+            Assert.Equal(32.0, diameterByEnd[0.05]);
+            Assert.Equal(new[] { standard }, Elements<Autodesk.Revit.DB.Plumbing.PipeType>());
         }
 
         /// <summary>The progress ring's steps (the WPF one can't load here).</summary>
