@@ -142,6 +142,9 @@ namespace Autodesk.Revit.DB
             }
         }
 
+        /// <summary>Whether the element is hidden in the view (View.HideElements).</summary>
+        public bool IsHidden(View view) => view.IsElementHidden(Id);
+
         public Parameter LookupParameter(string name) =>
             parameters.Cast<Parameter>().FirstOrDefault(p => p.Definition != null && p.Definition.Name == name);
 
@@ -149,6 +152,13 @@ namespace Autodesk.Revit.DB
         public static ChangeType GetChangeTypeElementAddition() => ChangeType.GetChangeTypeElementAddition();
         public static ChangeType GetChangeTypeElementDeletion() => ChangeType.GetChangeTypeElementDeletion();
         public static ChangeType GetChangeTypeGeometry() => ChangeType.GetChangeTypeGeometry();
+    }
+
+    /// <summary>A group of elements.</summary>
+    public class Group : Element
+    {
+        public Group() { }
+        public Group(Document document) : base(document) { }
     }
 
     /// <summary>A project phase.</summary>

@@ -12,6 +12,8 @@ namespace Autodesk.Revit.DB.Plumbing
         public Pipe() { }
         public Pipe(Document document) : base(document) { }
 
+        public PipeType PipeType { get; set; }
+
         /// <summary>
         /// A pipe of the system type and pipe type on the level, from start to end: a location line, a diameter
         /// and system type parameter, and an end connector at each end.
@@ -26,7 +28,7 @@ namespace Autodesk.Revit.DB.Plumbing
             {
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The pipe type or the system type is not valid.");
             }
-            Pipe pipe = new Pipe(document) { TypeId = pipeTypeId, LevelId = levelId, ReferenceLevel = document.GetElement(levelId) as Level };
+            Pipe pipe = new Pipe(document) { TypeId = pipeTypeId, PipeType = document.GetElement(pipeTypeId) as PipeType, LevelId = levelId, ReferenceLevel = document.GetElement(levelId) as Level };
             pipe.Location = new LocationCurve { Curve = Line.CreateBound(startPoint, endPoint) };
             pipe.Parameters.Insert(new Parameter(new InternalDefinition { Name = "Diameter", BuiltInParameter = BuiltInParameter.RBS_PIPE_DIAMETER_PARAM }, StorageType.Double) { Element = pipe });
             pipe.Parameters.Insert(new Parameter(new InternalDefinition { Name = "System Type", BuiltInParameter = BuiltInParameter.RBS_PIPING_SYSTEM_TYPE_PARAM }, StorageType.ElementId) { Element = pipe });
@@ -46,7 +48,7 @@ namespace Autodesk.Revit.DB.Plumbing
             {
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The document is not modifiable or the pipe type is not valid.");
             }
-            Pipe pipe = new Pipe(document) { TypeId = pipeTypeId, LevelId = levelId, ReferenceLevel = document.GetElement(levelId) as Level };
+            Pipe pipe = new Pipe(document) { TypeId = pipeTypeId, PipeType = document.GetElement(pipeTypeId) as PipeType, LevelId = levelId, ReferenceLevel = document.GetElement(levelId) as Level };
             pipe.Location = new LocationCurve { Curve = Line.CreateBound(startConnector.Origin, endPoint) };
             pipe.Parameters.Insert(new Parameter(new InternalDefinition { Name = "Diameter", BuiltInParameter = BuiltInParameter.RBS_PIPE_DIAMETER_PARAM }, StorageType.Double) { Element = pipe });
             Connector start = new Connector { Id = 0, Owner = pipe, ConnectorManager = pipe.ConnectorManager, Origin = startConnector.Origin };

@@ -5,6 +5,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using BrarivoPlPlacer;
+using BrarivoPlPlacer.Exts;
+using BrarivoPlPlacer.Model;
+using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Melvemex.MiriNor.Shared.Revit.BL.Geometry;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
 using Melvemex.MiriNor.Shared.Revit.BL.Platform;
@@ -138,7 +142,7 @@ namespace Placer.API.Extensions
         public static void SetDataStorage(this Element element, ExtendedData data)
         {
             var storage = new ExtendedDataStorage();
-            storage.SetDataStorage(element, data);
+            storage.SetExtendedData(element, data);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -379,7 +383,7 @@ namespace Placer.API.Extensions
         {
             // Only non-template views that have a generating level and a discipline, whose type is
             // listed, and where neither the element nor its category is hidden.
-            return element.Document.GetAllViews<View>().Where(item => item.GenLevel != null && !item.IsTemplate && item.HasViewDiscipline() && viewTypes.Contains(item.ViewType) && !element.IntersectWith(item));
+            return element.Document.GetElementsOfType<View>().Where(item => item.GenLevel != null && !item.IsTemplate && item.HasViewDiscipline() && viewTypes.Contains(item.ViewType) && !element.IntersectWith(item));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -445,7 +449,7 @@ namespace Placer.API.Extensions
             var param = ElementExtensions.get_Parameter(element, BuiltInParameter.FAMILY_ELEM_VISIBILITY_TYPE);
             if (param != null && param.StorageType == StorageType.Integer)
             {
-                result = FamilyElementVisibilityHelper.GetParamAsEnum(param.AsInteger());
+                result = FamilyElementVisibilityExtensions.FromVisibilityFlags(param.AsInteger());
             }
             return result;
         }
@@ -456,7 +460,7 @@ namespace Placer.API.Extensions
             var param = ElementExtensions.get_Parameter(element, BuiltInParameter.FAMILY_ELEM_VISIBILITY_TYPE);
             if (param != null && param.StorageType == StorageType.Integer)
             {
-                var currentVal = FamilyElementVisibilityHelper.GetEnum(value, param.AsInteger());
+                var currentVal = value.MergeVisibilityFlags(param.AsInteger());
                 param.Set(currentVal);
             }
         }
