@@ -43,7 +43,7 @@ namespace ParameterManagement
     /// A definition of the add-in's shared-parameter file as SharedParameterRegistry.FindDefinition
     /// returns it; Definition is null when the file has no parameter with the GUID asked for.
     /// </summary>
-    public class SharedDefinition
+    public class SharedDefinition : Melvemex.MiriNor.Shared.Revit.BL.PlatformSystem.IExternalDefinitionProxy
     {
         public SharedDefinition(ExternalDefinition definition)
         {
@@ -51,6 +51,11 @@ namespace ParameterManagement
         }
 
         public ExternalDefinition Definition { get; }
+
+        public ExternalDefinition GetDefinition()
+        {
+            return Definition;
+        }
     }
 
     /// <summary>The shared parameters the add-in knows, each by its GUID and name.</summary>

@@ -2,6 +2,10 @@ using System;
 using Autodesk.Revit.DB;
 using Melvemex.Shared.General.Exceptions;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
+using ParameterManagement;
+using BrarivoPlPlacer.Extensions;
+using ExternalDefinitionInfo = ParameterManagement.SharedDefinition;
+using ParameterIdentifier = ParameterManagement.ParameterReference;
 
 namespace Parameters;
 
@@ -14,12 +18,12 @@ public class SharedParameterDefinition : ParameterDefinition, IEquatable<SharedP
     ExternalDefinitionInfo externalDefinition;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public SharedParameterCatalog.SharedParameterEntry GetSharedParameter()
+    public SharedParameterCatalog.Entry GetSharedParameter()
     {
         // Only identifiers marked as shared carry a shared parameter entry.
-        Guard.Assert.True(GetIdentifier().IsShared());
+        Guard.Assert.True(GetIdentifier().IsSharedParameter);
 
-        return GetIdentifier().GetSharedParameter();
+        return GetIdentifier().SharedParameter;
     }
 
     ExternalDefinitionInfo DaltavoExternalDefinition
@@ -33,7 +37,7 @@ public class SharedParameterDefinition : ParameterDefinition, IEquatable<SharedP
             
             if (num)
             {
-                externalDefinition = SharedParameterFile.GetInstance().FindDefinition(GetSharedParameter().GetGuid());
+                externalDefinition = SharedParameterRegistry.Instance.FindDefinition(GetSharedParameter().GetGuid()) is { Definition: not null } found ? found : null;
             }
             
             return externalDefinition;
@@ -71,7 +75,7 @@ public class SharedParameterDefinition : ParameterDefinition, IEquatable<SharedP
     {
         RuntimeBootstrap.Runtime.EnsureInitialized();
 
-        Guard.Assert.True(a.IsShared());
+        Guard.Assert.True(a.IsSharedParameter);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -97,7 +101,7 @@ public class SharedParameterDefinition : ParameterDefinition, IEquatable<SharedP
 
         // NewTransaction.No is passed, so the caller must already have a transaction open on the
         // document.
-        return FamilyParameterHelper.AddSharedParameter(a.FamilyManager, 
+        return FamilyManagerExtensions.GetOrAddParameter(a.FamilyManager, 
             a, DaltavoExternalDefinition, ParameterGroup, IsInstance(), NewTransaction.No);
     }
 
