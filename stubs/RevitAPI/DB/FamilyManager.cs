@@ -98,6 +98,13 @@ namespace Autodesk.Revit.DB
             CurrentType.Name = typeName;
         }
 
+        /// <summary>Deletes the current type; the first type left becomes current.</summary>
+        public void DeleteCurrentType()
+        {
+            types.Remove(CurrentType);
+            CurrentType = types.FirstOrDefault();
+        }
+
         public void Set(FamilyParameter familyParameter, string value) => SetCurrent(familyParameter, value);
 
         public void Set(FamilyParameter familyParameter, double value) => SetCurrent(familyParameter, value);

@@ -24,7 +24,7 @@ namespace Melvemex.Revit.PlacerPlugin.TL.TLOPlacer
             // The composite fitting content is tested before the plain fitting content. Putting it
             // later would let the more general test catch it first if one type derives from the
             // other.
-            if (familyContent is Autorouting.TL.TLOCompositeFittingFamilyContent)
+            if (familyContent is TLOCompositeFittingFamilyContent)
             {
                 result = new TLOCompositeFittingFamilyLoadingHandler(
                     currentRevitDocument,

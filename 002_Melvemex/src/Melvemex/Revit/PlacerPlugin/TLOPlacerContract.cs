@@ -1,0 +1,38 @@
+namespace Melvemex.Revit.PlacerPlugin
+{
+    /// <summary>
+    /// The checks the TLO placer makes on its arguments and results; a failed one throws.
+    /// </summary>
+    internal static class TLOPlacerContract
+    {
+        public static void IsNotNull(object value, string name)
+        {
+            Validation.Guard.NotNull(value, name);
+        }
+
+        public static void ResultIsNotNull(object result)
+        {
+            if (result is null)
+            {
+                throw new System.InvalidOperationException("The result must not be null.");
+            }
+        }
+    }
+
+    /// <summary>The texts of the TLO placer (transaction and failure names).</summary>
+    internal static class TLOMelvemexPlacerLanguageFileResource
+    {
+        public static string FailedToUpdateParametersOfAFamilyInstance => "Failed to update the parameters of a family instance";
+
+        public static string FailedToChangeTheFamilyTypeName => "Failed to change the family type name";
+    }
+
+    /// <summary>The TLO placer runs its document changes in one named transaction each.</summary>
+    internal static class TLOMelvemexPlacerAddInApplication
+    {
+        public static void Wrap(Autodesk.Revit.DB.Document document, string transactionName, System.Action action)
+        {
+            RevitTransactions.TransactionWrapper.Wrap(document, transactionName, action);
+        }
+    }
+}
