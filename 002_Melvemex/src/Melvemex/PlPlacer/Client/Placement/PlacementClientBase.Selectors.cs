@@ -1,8 +1,6 @@
 using Melvemex.Autorouting.TL;
-using Melvemex.Client.BL.FamilyPlacer;
 using Melvemex.PlPlacer.Client;
 using Melvemex.PlPlacer.TransferLayer;
-using Melvemex.PlPlacer.TransferLayer.TempHidden;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
