@@ -4,10 +4,11 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web;
 using Melvemex.Autorouting.TL;
-using Melvemex.Autorouting.TL.RoutingGenerics;
 using Melvemex.PlPlacer.Common;
 using Melvemex.PlPlacer.TransferLayer;
 using WebResources = Melvemex.PlPlacer.Resources.Localization.LocalesResources;
+using CPLMessageBroker = Melvemex.Core.Runtime.Log;
+using PPMTwebException = ClientApi.Exceptions.HttpStatusException;
 
 namespace Melvemex.PlPlacer.JSONHandler
 {

@@ -1,0 +1,22 @@
+namespace Melvemex.PlPlacer.Common
+{
+    /// <summary>The request keys the web-service clients share, and the keys of the request data an HTTP failure carries.</summary>
+    public static class PPCommonConstants
+    {
+        public const string SvgIn = "diameterIn";
+
+        public const string SvgOut = "diameterOut";
+
+        public const string HttpClientBaseAddress = nameof(HttpClientBaseAddress);
+
+        public const string DataRequestUri = nameof(DataRequestUri);
+
+        public const string DataHttpClientTimeout = nameof(DataHttpClientTimeout);
+    }
+
+    /// <summary>The keys of the exchange's transfer objects.</summary>
+    public static class ALBLExchangeConstants
+    {
+        public const string DTOType = "type";
+    }
+}
