@@ -20,3 +20,18 @@ namespace Melvemex.PlPlacer.Common
         public const string DTOType = "type";
     }
 }
+
+namespace Melvemex.PlPlacer.Common
+{
+    /// <summary>The article providers, as the JSON handler loads them from the web service.</summary>
+    public static class ArticleProviderRepo
+    {
+        public static async System.Threading.Tasks.Task<System.Collections.Generic.IList<TransferLayer.DTOArticleProvider>> GetArticleProvidersAsync()
+        {
+            using (var handler = new JSONHandler.PPJSONHandler())
+            {
+                return await handler.GetArticleProvidersAsync();
+            }
+        }
+    }
+}
