@@ -21,7 +21,7 @@ namespace AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK
     /// under the application name. Read when built; written on Save.
     /// </summary>
     public class HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF : AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO, JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP,
-        ISettingsManager, Melvemex.Apps.PresentationFramework.Settings.IAppSettingsManager
+        ISettingsManager, Melvemex.Apps.PresentationFramework.Settings.IAppSettingsManager, Melvemex.ExchangeModel.Structure.UserSettings.LanguageSettings
     {
         /// <summary>Key of the web service address in the add-in's key/value settings file.</summary>
         private const string ServiceAddressKey = "PLIP2010Address";
@@ -103,6 +103,9 @@ namespace AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK
         public void SetCommunicationChannelLastUpdatedDate(DateTime date) => settings.CommunicationChannelUpdateDate = date;
 
         public void SetLocalization(string localization) => settings.Localization = localization;
+
+        /// <summary>The localization as the web service takes it: the one set, else the user interface's culture.</summary>
+        public string GetLocalizationCode() => string.IsNullOrEmpty(Localization) ? CultureInfo.CurrentUICulture.Name : Localization;
 
         public void SaveSettings() => Save();
 
