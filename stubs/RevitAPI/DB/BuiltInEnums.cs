@@ -42,6 +42,10 @@ namespace Autodesk.Revit.DB
         OST_PipeFitting,
         OST_RvtLinks,
         OST_Views,
-        OST_Walls
+        OST_Walls,
+        OST_Doors,
+        OST_StructuralFraming,
+        OST_DuctTerminal,
+        OST_StructuralColumns
     }
 }

@@ -99,7 +99,7 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>Solids and voids joined: the voids cut the solids.</summary>
-    public class GeomCombination : Element
+    public class GeomCombination : CombinableElement
     {
         public GeomCombination(Document document, IEnumerable<CombinableElement> members) : base(document)
         {
