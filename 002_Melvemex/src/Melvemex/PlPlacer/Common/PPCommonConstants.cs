@@ -35,3 +35,22 @@ namespace Melvemex.PlPlacer.Common
         }
     }
 }
+
+namespace Melvemex.PlPlacer.Common
+{
+    /// <summary>The form fields of a content request: the content's name, its product line, type and up to four filter values.</summary>
+    public static class ContentRequest
+    {
+        public static System.Collections.Generic.IDictionary<string, string> Fields(string contentName, int productLineId, string type, string value1, string value2, string value3, string value4) =>
+            new System.Collections.Generic.Dictionary<string, string>
+            {
+                { nameof(contentName), contentName },
+                { nameof(productLineId), productLineId.ToString() },
+                { nameof(type), type },
+                { nameof(value1), value1 },
+                { nameof(value2), value2 },
+                { nameof(value3), value3 },
+                { nameof(value4), value4 }
+            };
+    }
+}

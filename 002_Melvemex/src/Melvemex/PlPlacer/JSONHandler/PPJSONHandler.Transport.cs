@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Melvemex.Autorouting.TL;
+using Melvemex.PlPlacer.Common;
 using Melvemex.PlPlacer.TransferLayer;
 using PlPlacer.Common;
 using CPLMessageBroker = Melvemex.Core.Runtime.Log;
@@ -54,16 +55,7 @@ namespace Melvemex.PlPlacer.JSONHandler
         /// <summary>A content request: the relative address carries the values, the form fields repeat them.</summary>
         private static HttpRequestMessage CreateContentRequest(string contentName, int productLineId, string type, string value1, string value2, string value3, string value4, string relativeUri)
         {
-            var fields = new Dictionary<string, string>
-            {
-                { nameof(contentName), contentName },
-                { nameof(productLineId), productLineId.ToString() },
-                { nameof(type), type },
-                { nameof(value1), value1 },
-                { nameof(value2), value2 },
-                { nameof(value3), value3 },
-                { nameof(value4), value4 }
-            };
+            var fields = ContentRequest.Fields(contentName, productLineId, type, value1, value2, value3, value4);
             return new HttpRequestMessage(HttpMethod.Post, relativeUri) { Content = new FormUrlEncodedContent(fields) };
         }
 

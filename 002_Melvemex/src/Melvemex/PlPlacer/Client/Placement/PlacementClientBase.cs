@@ -72,21 +72,12 @@ namespace Melvemex.PlPlacer.Client.Placement
             return await GetAsync<IDictionary<string, IEnumerable<DTOProperty>>>(string.Format(address, productLineId, productGroupCode) + "?" + query);
         }
 
-        protected MultiPartRequestParameters _createMultiPartRequestParameters(string address, int productLineId, string type, string value1, string value2, string value3, string value4, string relativeAddress)
+        protected MultiPartRequestParameters _createMultiPartRequestParameters(string contentName, int productLineId, string type, string value1, string value2, string value3, string value4, string relativeAddress)
         {
             return new MultiPartRequestParameters
             {
                 RelativeAddress = relativeAddress,
-                Fields = new Dictionary<string, string>
-                {
-                    { nameof(address), address },
-                    { nameof(productLineId), productLineId.ToString() },
-                    { nameof(type), type },
-                    { nameof(value1), value1 },
-                    { nameof(value2), value2 },
-                    { nameof(value3), value3 },
-                    { nameof(value4), value4 }
-                }
+                Fields = Common.ContentRequest.Fields(contentName, productLineId, type, value1, value2, value3, value4)
             };
         }
 
