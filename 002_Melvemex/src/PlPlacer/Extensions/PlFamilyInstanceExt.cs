@@ -3,6 +3,10 @@ using Melvemex.MiriNor.Shared.Revit.BL.Platform;
 using System;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
+using BrarivoPlPlacer.Exts;
+using Melvemex.Core.BL.Platform;
+using Transformation;
+using Utilities;
 
 namespace PlPlacer.Extensions
 {
@@ -43,14 +47,14 @@ namespace PlPlacer.Extensions
                 return parameter;
             }
 
-            parameter = ElementExt.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(224154));
+            parameter = ElementExts.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(224154));
 
             if (parameter != null)
             {
                 return parameter;
             }
 
-            parameter = ElementExt.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251020));
+            parameter = ElementExts.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251020));
 
             if (parameter != null)
             {
@@ -94,7 +98,7 @@ namespace PlPlacer.Extensions
                                         double dAngle,
                                         NewTransaction transGroup)
         {
-            TransactionHelper.Execute(familyInstance.Document, action: delegate()
+            TransactionHelper.Execute(familyInstance.Document, executeInTransaction: delegate()
             {
                 Parameter parameter = familyInstance.GetBendAngleParameter();
 
@@ -107,7 +111,7 @@ namespace PlPlacer.Extensions
                     parameter.Set(dAngle);
                 }
 
-            }, newTransaction: transGroup);
+            }, transaction: transGroup);
         }
 
         #endregion
@@ -119,30 +123,30 @@ namespace PlPlacer.Extensions
         {
             // Lookup order matters in the same way as for the bend angle: the first match is read
             // and written.
-            Parameter parameter = ElementExt.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251032));
+            Parameter parameter = ElementExts.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251032));
 
             if (parameter != null)
             {
                 return parameter;
             }
 
-            parameter = ElementExt.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251048));
+            parameter = ElementExts.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251048));
 
             if (parameter != null)
             {
                 return parameter;
             }
 
-            parameter = ElementExt.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(13390));
+            parameter = ElementExts.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(13390));
 
             if (parameter != null)
             {
                 return parameter;
             }
 
-            parameter = ElementExt.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251080));
+            parameter = ElementExts.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251080));
 
-            return parameter ?? ElementExt.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251096));
+            return parameter ?? ElementExts.FindParameter(familyInstance, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251096));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -194,11 +198,11 @@ namespace PlPlacer.Extensions
                                          double dRadius,
                                          NewTransaction transGroup)
         {
-            TransactionHelper.Execute(familyInstance.Document, action: delegate ()
+            TransactionHelper.Execute(familyInstance.Document, executeInTransaction: delegate ()
             {
                 familyInstance.SetBendRadius(dRadius);
 
-            }, newTransaction: transGroup);
+            }, transaction: transGroup);
         }
 
         #endregion
@@ -239,7 +243,7 @@ namespace PlPlacer.Extensions
                                      double dOffset,
                                      NewTransaction transGroup)
         {
-            TransactionHelper.Execute(familyInstance.Document, action: delegate ()
+            TransactionHelper.Execute(familyInstance.Document, executeInTransaction: delegate ()
             {
                 // The parameter is looked up again inside the transaction, and a missing or
                 // read-only one is skipped.
@@ -251,7 +255,7 @@ namespace PlPlacer.Extensions
                     parameter.Set(dOffset);
                 }
 
-            }, newTransaction: transGroup);
+            }, transaction: transGroup);
         }
 
         #endregion
@@ -292,7 +296,7 @@ namespace PlPlacer.Extensions
                                         double dElevation,
                                         NewTransaction transGroup)
         {
-            TransactionHelper.Execute(familyInstance.Document, action: delegate ()
+            TransactionHelper.Execute(familyInstance.Document, executeInTransaction: delegate ()
             {
                 Parameter parameter = familyInstance.GetElevationParameter();
 
@@ -302,7 +306,7 @@ namespace PlPlacer.Extensions
                     parameter.Set(dElevation);
                 }
 
-            }, newTransaction: transGroup);
+            }, transaction: transGroup);
         }
 
         #endregion
@@ -343,7 +347,7 @@ namespace PlPlacer.Extensions
                                        string strValue,
                                        NewTransaction transGroup)
         {
-            TransactionHelper.Execute(familyInstance.Document, action: delegate ()
+            TransactionHelper.Execute(familyInstance.Document, executeInTransaction: delegate ()
             {
                 Parameter parameter = familyInstance.GetHoseTypeParameter();
                 // Unlike the numeric setters, a missing parameter here fails the assertion instead
@@ -351,7 +355,7 @@ namespace PlPlacer.Extensions
                 parameter.AssertNotNull(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252794));
                 parameter.Set(strValue);
 
-            }, newTransaction: transGroup);
+            }, transaction: transGroup);
         }
 
         #endregion
@@ -443,14 +447,14 @@ namespace PlPlacer.Extensions
                                            string strValue,
                                            NewTransaction transGroup)
         {
-            TransactionHelper.Execute(familyInstance.Document, action: delegate ()
+            TransactionHelper.Execute(familyInstance.Document, executeInTransaction: delegate ()
             {
                 Parameter parameter = familyInstance.GetLibModelGuidParameter();
                 // A missing parameter fails the assertion, matching SetHoseType.
                 parameter.AssertNotNull(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252824));
                 parameter.Set(strValue);
 
-            }, newTransaction: transGroup);
+            }, transaction: transGroup);
         }
 
         #endregion
@@ -525,7 +529,7 @@ namespace PlPlacer.Extensions
             // Angles are applied in the order Z, then Y, then X, each about a world axis through
             // the location. Changing the order gives a different final orientation when more than
             // one angle is non-zero.
-            TransformExt.GetRotationAngles(transformToApply, out double angle1, out double angle2, out double angle3);
+            TransformExtensions.GetEulerAngles(transformToApply, out double angle1, out double angle2, out double angle3);
 
             // Zero angles are skipped, so no rotation call is made for them.
             if (angle1 != 0.0)
@@ -558,7 +562,7 @@ namespace PlPlacer.Extensions
         {
             // A null instance gives BuiltInCategory.INVALID instead of throwing.
             return familyInstance == null ? BuiltInCategory.INVALID :
-                                            CategoryExt.ToBuiltInCategory(familyInstance.Symbol.Family.FamilyCategory);
+                                            Revit.CategoryExtensions.ToBuiltInCategory(familyInstance.Symbol.Family.FamilyCategory);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -102,7 +102,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double FeetToMM(double dFeets)
+        public static double FeetToMM(this double dFeets)
         {
             return dFeets * 304.8;
         }
@@ -312,13 +312,13 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double RadianToDegree(double dAngle)
+        public static double RadianToDegree(this double dAngle)
         {
             return dAngle * (180 / System.Math.PI);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double DegreeToRadian(double dAngle)
+        public static double DegreeToRadian(this double dAngle)
         {
             return (System.Math.PI * dAngle) / 180;
         }
