@@ -6,7 +6,7 @@ using Autodesk.Revit.DB;
 using PlPlacer.Extensions;
 using PlPlacer.RevitSupport;
 using static PlPlacer.Strings;
-using PlPlacer.Transactions;
+using Melvemex.MiriNor.Shared.Common;
 
 namespace PlPlacer.Common
 {
@@ -96,7 +96,7 @@ namespace PlPlacer.Common
 			string text = name;
 			// Case is ignored, so "Pipe" and "pipe" count as a clash, and only elements of
 			// TElement are searched.
-			for (int i = 0; ElementFinder.FindByName<TElement>(_document, text, StringComparison.OrdinalIgnoreCase).Any(); i++)
+			for (int i = 0; BrarivoPlPlacer.Extensions.DocumentExtensions.GetElementsByName<TElement>(_document, text, StringComparison.OrdinalIgnoreCase).Any(); i++)
 			{
 				text = name + StringTable.Get(11712) + i;
 			}

@@ -6,7 +6,7 @@ using PlPlacer.Extensions;
 using PlPlacer.Resources;
 using PlPlacer.RevitSupport;
 using static PlPlacer.Strings;
-using PlPlacer.Transactions;
+using Melvemex.MiriNor.Shared.Common;
 using Path = System.IO.Path;
 
 namespace PlPlacer.Common
@@ -113,7 +113,7 @@ namespace PlPlacer.Common
 					Autodesk.Revit.DB.Family family;
 					// Loading overrides any family already in the document, using this file's path
 					// and the document's path.
-					_document.LoadFamily(fileInfoFamily.FullName, new OverwriteFamilyLoadOptions(fileInfoFamily.FullName, _document.PathName), out family);
+					_document.LoadFamily(fileInfoFamily.FullName, new FamilyLoadOptions(fileInfoFamily.FullName, _document.PathName), out family);
 					return family;
 				});
 			}

@@ -9,5 +9,8 @@ namespace Melvemex.MiriNor.Shared.Common
     {
         public static void Wrap(Document document, string transactionName, Action action) =>
             DaltavoTransactionWrapper.Wrap(document, transactionName, action);
+
+        public static TResult Wrap<TResult>(Document document, string transactionName, Func<TResult> function) =>
+            DaltavoTransactionWrapper.Wrap(document, transactionName, function);
     }
 }
