@@ -381,6 +381,12 @@ namespace Autodesk.Revit.DB
         }
 
         public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(bindings.ToList());
+
+        /// <summary>The binding of a parameter, or null when it is not bound.</summary>
+        public Binding this[Definition key] => bindings.FirstOrDefault(binding => binding.Key == key).Value;
+
+        /// <summary>Unbinds a parameter; false when it is not bound.</summary>
+        public bool Remove(Definition key) => bindings.RemoveAll(binding => binding.Key == key) > 0;
     }
 
     public class DefinitionBindingMapIterator

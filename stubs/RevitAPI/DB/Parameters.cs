@@ -39,6 +39,16 @@ namespace Autodesk.Revit.DB
     public class InternalDefinition : Definition
     {
         public BuiltInParameter BuiltInParameter { get; set; } = BuiltInParameter.INVALID;
+
+        /// <summary>Whether the parameter's values may vary between group instances (SetAllowVaryBetweenGroups).</summary>
+        public bool VariesAcrossGroups { get; private set; }
+
+        /// <summary>Sets whether values may vary between groups; gives the elements that could not be changed (none here).</summary>
+        public System.Collections.Generic.ICollection<ElementId> SetAllowVaryBetweenGroups(Document document, bool allowVaryBetweenGroups)
+        {
+            VariesAcrossGroups = allowVaryBetweenGroups;
+            return new System.Collections.Generic.List<ElementId>();
+        }
     }
 
     public class ExternalDefinition : Definition
