@@ -200,11 +200,11 @@ namespace KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI
                             fittingEntry.Value.GetNestedSymbol().Activate();
                         }
 
-                        HJGMPJECBKPMMGLPEDEPLDAINBMLAKBBHOMH parameterTransfer=new HJGMPJECBKPMMGLPEDEPLDAINBMLAKBBHOMH(GetUnitConverter());
+                        PlPlacer.FamilyLoading.FamilyParameterWriter parameterTransfer=new PlPlacer.FamilyLoading.FamilyParameterWriter(GetUnitConverter());
                         // The indexer throws KeyNotFoundException unless every fitting key also
                         // appears in the composite definition's parameters. The two key sets must
                         // match.
-                        parameterTransfer.IPMDPGIMIPGFKMLCGCBMMFNLHNGIABJPJINH(compositeFamilyDocument,parameterDefinitions[fittingEntry.Key],fittingEntry.Value.GetNestedSymbol().Id);
+                        parameterTransfer.SetParameterValue(compositeFamilyDocument,parameterDefinitions[fittingEntry.Key],fittingEntry.Value.GetNestedSymbol().Id);
                     }
                 }, (System.Action)null, (System.Action)null);
         }

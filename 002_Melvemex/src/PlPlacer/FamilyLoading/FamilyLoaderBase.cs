@@ -92,15 +92,10 @@ namespace PlPlacer.FamilyLoading
             {
                 return;
             }
-            Dictionary<Guid, FamilyParameterAccess.ParameterHandle> parameters = new Dictionary<Guid, FamilyParameterAccess.ParameterHandle>();
-            foreach (KeyValuePair<Guid, object> entry in parametersContent.ParametersValues)
-            {
-                parameters.Add(entry.Key, new ParameterAccessors.FamilyDocumentParameter(familyDocument, familyDefinition.Parameters[entry.Key]));
-            }
             RevitTransactions.TransactionWrapper.Wrap(familyDocument, nameof(SetParameterValues), () =>
             {
                 familyDocument.FamilyManager.CurrentType = familyType;
-                new Melvemex.Placer.Revit.Business.FamilyParametersWriter(unitConverter).ApplyParametersContent(parameters, parametersContent);
+                new FamilyParameterWriter(unitConverter).SetParameterValues(familyDocument, familyDefinition.Parameters, parametersContent);
             });
         }
     }
@@ -166,7 +161,7 @@ namespace PlPlacer.FamilyLoading
     }
 
     /// <summary>The parameters the family parameter writers set values through.</summary>
-    internal static class ParameterAccessors
+    internal static partial class ParameterAccessors
     {
         internal interface IParameterAccessor : FamilyParameterAccess.ParameterHandle
         {

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
-using static PlPlacer.Parameters.FamilyParameterUtils;
+using ParameterDefinitionExtensions = ParameterMapping.ParameterDefinitionExtensions;
+using ParameterValueSetter = Melvemex.Placer.Revit.Business.FamilyParametersWriter;
+using IUnitConverter = FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.EJPJOBELEJJNHMPDANELDICGJCHOKLFIBJIA;
 using Melvemex.Autorouting.TL;
 using Melvemex.General;
 using PlPlacer.Infrastructure;
@@ -42,7 +44,7 @@ namespace PlPlacer.FamilyLoading
         
         [MethodImpl(MethodImplOptions.NoInlining)]public void SetParameterValues(Document document, IReadOnlyDictionary<Guid, TLOParameterDefinition> parameterDefinitions, TLOParametersContent parametersContent)
         {
-            Dictionary<Guid, ParameterAccessors.IParameterAccessor> accessors = new Dictionary<Guid, ParameterAccessors.IParameterAccessor>();
+            Dictionary<Guid, FamilyParameterAccess.ParameterHandle> accessors = new Dictionary<Guid, FamilyParameterAccess.ParameterHandle>();
             // Every key in the content must exist in parameterDefinitions; the indexer throws
             // KeyNotFoundException for an unknown Guid. Empty content yields an empty accessor
             // map.
@@ -52,27 +54,27 @@ namespace PlPlacer.FamilyLoading
             }
             // All accessors are collected first and handed over in one call, so the setter sees
             // the whole set of values together.
-            parameterValueSetter.SetParameterValues(accessors, parametersContent);
+            parameterValueSetter.ApplyParametersContent(accessors, parametersContent);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]public void SetParameterValues(FamilySymbol symbol, IReadOnlyDictionary<Guid, TLOParameterDefinition> parameterDefinitions, TLOParametersContent parametersContent)
         {
-            Dictionary<Guid, ParameterAccessors.IParameterAccessor> accessors = new Dictionary<Guid, ParameterAccessors.IParameterAccessor>();
+            Dictionary<Guid, FamilyParameterAccess.ParameterHandle> accessors = new Dictionary<Guid, FamilyParameterAccess.ParameterHandle>();
             foreach (KeyValuePair<Guid, object> entry in parametersContent.ParametersValues)
             {
                 TLOParameterDefinition parameterDefinition = parameterDefinitions[entry.Key];
                 ParameterAccessors.IParameterAccessor accessor = new ParameterAccessors.FamilySymbolParameter(symbol, parameterDefinition); 
                 accessors.Add(entry.Key, accessor); 
             }
-            parameterValueSetter.SetParameterValues(accessors, parametersContent);
+            parameterValueSetter.ApplyParametersContent(accessors, parametersContent);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]public object GetParameterValue(FamilySymbol symbol, TLOParameterDefinition parameterDefinition)
         {
-            Parameter parameter = FindParameter(parameterDefinition, symbol);
+            Parameter parameter = ParameterDefinitionExtensions.GetParameter(parameterDefinition, symbol);
             // A parameter that cannot be found gives null, which callers cannot tell apart from a
             // parameter whose value reads as null.
-            object value = parameter != null ? ReadValue(parameter) : null;
+            object value = parameter != null ? ParameterDefinitionExtensions.GetValue(parameter) : null;
  
             return value;
         }
