@@ -1,6 +1,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Plumbing;
-using Melvemex.PlPlacer.ALBW;
+using Melvemex.Core.BL.Platform;
+using RevitTransactions;
 using Melvemex.PlPlacer.TransferLayer;
 using System;
 using System.Collections.Generic;
@@ -26,7 +27,7 @@ namespace PlPlacer.Pipes
 				throw new ArgumentNullException(StringTable.Get(12154));
 			}
 			// Schedule type and pipe type share the same name, as created by CreatePipeType.
-			PipeScheduleType pipeScheduleType = (PipeScheduleType)ElementTypeUtility.FindTypeByName(document, typeof(PipeScheduleType), strPipeScheduleTypeName);
+			PipeScheduleType pipeScheduleType = (PipeScheduleType)P.UniversalGetElementType(document, typeof(PipeScheduleType), strPipeScheduleTypeName);
 			if (pipeScheduleType != null)
 			{
 				List<ElementId> pipeSegments = (from p in new FilteredElementCollector(document).OfClass(typeof(PipeSegment)).Cast<PipeSegment>()
@@ -45,7 +46,7 @@ namespace PlPlacer.Pipes
 			}
 			// Runs even when no schedule type was found, so a pipe type with this name is still
 			// removed.
-			ElementTypeUtility.DeleteTypeByName(document, typeof(PipeType), strPipeScheduleTypeName);
+			P.UniversalDeleteElementType(document, typeof(PipeType), strPipeScheduleTypeName);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -98,7 +99,7 @@ namespace PlPlacer.Pipes
 			PipeType templatePipeType = FindTemplatePipeType(document, strTemplatePipeTypeName, strMaterial);
 			if (templatePipeType == null)
 			{
-				throw new BrarivoPlPlacerException(1347420187, ExceptionMessages.Format(1347420187, strNewPipeTypeName, strTemplatePipeTypeName));
+				throw new GFFAHOBGCHHJPHJMGOPNDGABDJPLGDPNELMH.AKHCBHIGBPIFCLMNJGPCOKFLHMLDEFCEKAHK(1347420187, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1347420187, strNewPipeTypeName, strTemplatePipeTypeName));
 			}
 			PipeSegment pipeSegment = GetOrCreatePipeSegment(document, strNewPipeTypeName, strMaterial, flowPaths, functionGetDiameter, strColor);
 			if (pipeSegment == null)
@@ -117,7 +118,7 @@ namespace PlPlacer.Pipes
 			PipeType pipeType = (PipeType)templatePipeType.Duplicate(strNewPipeTypeName);
 			if (pipeType == null)
 			{
-				throw new BrarivoPlPlacerException(1347420189, ExceptionMessages.Format(1347420189, templatePipeType.Name, strNewPipeTypeName));
+				throw new GFFAHOBGCHHJPHJMGOPNDGABDJPLGDPNELMH.AKHCBHIGBPIFCLMNJGPCOKFLHMLDEFCEKAHK(1347420189, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1347420189, templatePipeType.Name, strNewPipeTypeName));
 			}
 			RoutingPreferenceManager routingPreferenceManager = pipeType.RoutingPreferenceManager;
 			// Removes every existing segment rule by always deleting index 0, so the duplicated
@@ -145,11 +146,11 @@ namespace PlPlacer.Pipes
 				double outerDiameter = sizedFlowPath.Diameter1;
 				// Inner diameter is outer minus two walls, computed in millimetres before
 				// converting to feet. Example: outer 110 mm, wall 2.7 mm gives 104.6 mm inner.
-				double innerDiameter = BrarivoPlPlacerUtility.MMToFt(outerDiameter - 2.0 * wallThickness);
-				outerDiameter = BrarivoPlPlacerUtility.MMToFt(outerDiameter);
+				double innerDiameter = Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(outerDiameter - 2.0 * wallThickness);
+				outerDiameter = Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(outerDiameter);
 				// The size's nominal diameter comes from the caller's function, also taken in
 				// millimetres.
-				double usedDiameter = BrarivoPlPlacerUtility.MMToFt(functionGetDiameter(sizedFlowPath));
+				double usedDiameter = Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(functionGetDiameter(sizedFlowPath));
 				list.Add(new MEPSize(usedDiameter, innerDiameter, outerDiameter, true, true));
 			}
 			return list;
@@ -158,7 +159,7 @@ namespace PlPlacer.Pipes
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private PipeScheduleType GetOrCreatePipeScheduleType(Document document, string strPipeScheduleTypeName)
 		{
-			PipeScheduleType pipeScheduleType = (PipeScheduleType)ElementTypeUtility.FindTypeByName(document, typeof(PipeScheduleType), strPipeScheduleTypeName);
+			PipeScheduleType pipeScheduleType = (PipeScheduleType)P.UniversalGetElementType(document, typeof(PipeScheduleType), strPipeScheduleTypeName);
 			if (pipeScheduleType == null)
 			{
 				PipeScheduleType firstPipeScheduleType = (from p in new FilteredElementCollector(document).OfClass(typeof(PipeScheduleType)).Cast<PipeScheduleType>()
@@ -182,8 +183,8 @@ namespace PlPlacer.Pipes
 			{
 				return null;
 			}
-			MaterialManager materialManager = new MaterialManager();
-			Material material = materialManager.GetOrCreateMaterial(document, strMaterial, strColor);
+			MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ECCEOMEGGBIMBDIIHIDBFNONCNOPCMLBGCGI materialManager = new MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ECCEOMEGGBIMBDIIHIDBFNONCNOPCMLBGCGI();
+			Material material = materialManager.BHICNBKIPDEBNFBDAOBEKPFHBABNBGGJFDOO(document, strMaterial, strColor);
 			List<MEPSize> list = CreateSizes(flowPaths, functionGetDiameter);
 			if (list == null)
 			{
@@ -203,11 +204,11 @@ namespace PlPlacer.Pipes
 				{
 					// Roughness comes from the first flow path only and is given in millimetres.
 					double wallRoughness = flowPaths[0].WallRoughness;
-					pipeSegment.Roughness = BrarivoPlPlacerUtility.MMToFt(wallRoughness);
+					pipeSegment.Roughness = Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(wallRoughness);
 				}
 				catch (Exception ePlacerLog)
 				{
-					SCTLGeneralLogWrapperService.WriteLog(StringTable.Get(4526), ePlacerLog);
+					Melvemex.LogManager.Error(StringTable.Get(4526), ePlacerLog);
 				}
 			}
 			return pipeSegment;
@@ -222,11 +223,11 @@ namespace PlPlacer.Pipes
 				// A template named with the material suffix is preferred; then the plain template
 				// name; finally any pipe type in the document.
 				string strPipeTypeName = strTemplatePipeTypeName + StringTable.Get(11712) + strMaterial;
-				pipeType = (PipeType)ElementTypeUtility.FindTypeByName(document, typeof(PipeType), strPipeTypeName);
+				pipeType = (PipeType)P.UniversalGetElementType(document, typeof(PipeType), strPipeTypeName);
 			}
 			if (pipeType == null)
 			{
-				pipeType = (PipeType)ElementTypeUtility.FindTypeByName(document, typeof(PipeType), strTemplatePipeTypeName);
+				pipeType = (PipeType)P.UniversalGetElementType(document, typeof(PipeType), strTemplatePipeTypeName);
 			}
 			if (pipeType == null)
 			{
