@@ -84,7 +84,7 @@ namespace PlPlacer.CurveTypes
             }
             catch (Exception)
             {
-                throw new Errors.PlacerException(1347420192, ErrorCatalog.Messages.Format(1347420192, productlineName, type));
+                throw new GFFAHOBGCHHJPHJMGOPNDGABDJPLGDPNELMH.AKHCBHIGBPIFCLMNJGPCOKFLHMLDEFCEKAHK(1347420192, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1347420192, productlineName, type));
             }
             return curveTypeList;
         }

@@ -59,7 +59,7 @@ namespace PlPlacer.CurveTypes
             String serialized = new JavaScriptSerializer().Serialize(preferenceKeys);
             String hash = ComputeHash(serialized);
             Boolean changed = false;
-            var transaction = Transactions.TransactionWrapper.Create(_document);
+            var transaction = Melvemex.MiriNor.Shared.Revit.BL.Platform.DaltavoTransaction.GetTransaction(_document);
             foreach (MEPCurveType mt in curveTypes)
             {
                 // One mismatching type is enough to treat the whole set as stale.

@@ -122,6 +122,11 @@ namespace Autodesk.Revit.DB.Plumbing
         public override ElementType Duplicate(string name) => new PipeType(Document) { Name = name };
     }
 
+    /// <summary>A type of flexible pipe.</summary>
+    public class FlexPipeType : MEPCurveType
+    {
+    }
+
     public class PipeScheduleType : ElementType
     {
         public PipeScheduleType() { }
