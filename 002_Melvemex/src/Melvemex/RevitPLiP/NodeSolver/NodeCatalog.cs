@@ -8,7 +8,8 @@ namespace Melvemex.RevitPLiP.Nodes
     /// <summary>
     /// The curve types the node solver's placer takes for a flowpath (its IFlowpathCurveTypeProvider): the pipe
     /// type the pipe-type repository reuses or makes, named after the flowpath's product line and material and the
-    /// system type. (The add-in's own curve-type provider, PlPlacer/CurveTypes, stays out of the build.)
+    /// system type. (The add-in's own curve-type provider, PlPlacer/CurveTypes/CurveTypeProvider, needs a
+    /// preferences-hash provider and a content folder that nothing in the tree hands in, so the placers take this one.)
     /// </summary>
     public class NodeCatalog : MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.IFlowpathCurveTypeProvider
     {
