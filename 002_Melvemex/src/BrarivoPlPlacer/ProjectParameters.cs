@@ -51,7 +51,9 @@ namespace BrarivoPlPlacer
     /// <summary>The shared parameters of the Brarivo project: the yes/no connection setting.</summary>
     public class FamilyParameterManager : SharedParameterFileCreatorBase
     {
-        private static readonly Guid BundleSettingGuid = new Guid("8c3e5f21-4a7d-4b9e-a1f0-6d2b7c9e0401");
+        // The GUIDs are not in the tree: each is a placeholder carrying its number in the first field and zeros
+        // elsewhere (visibly not a real one).
+        private static readonly Guid BundleSettingGuid = new Guid(0x401, 0, 0, new byte[8]);
 
         public FamilyParameterManager(Document document) : this(document.Application) { }
 

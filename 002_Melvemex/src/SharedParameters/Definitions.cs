@@ -5,8 +5,10 @@ namespace SharedParameters
     /// <summary>The shared parameters the failure report names next to a failing element.</summary>
     public static class Definitions
     {
-        public static readonly Entry ProjectNumber = new Entry(new Guid("5b1f0c3e-8d2a-4e7b-9f61-2c4d6e8a0301"));
-        public static readonly Entry FirstOrder = new Entry(new Guid("5b1f0c3e-8d2a-4e7b-9f61-2c4d6e8a0302"));
+        // The GUIDs are not in the tree: each is a placeholder carrying its number in the first field and zeros
+        // elsewhere (visibly not a real one).
+        public static readonly Entry ProjectNumber = new Entry(new Guid(0x301, 0, 0, new byte[8]));
+        public static readonly Entry FirstOrder = new Entry(new Guid(0x302, 0, 0, new byte[8]));
 
         public sealed class Entry
         {
