@@ -1,10 +1,12 @@
 using System.Runtime.CompilerServices;
 using ResourceStrings;
 using RuntimeSupport;
+using DelimitedDictionary = PlPlacer.Common.DelimitedDictionary;
+using SharedMemoryIpc;
 
 namespace PlPlacer
 {
-	public class PLPLBackgroundMainEventFunctions : PLPLEventFunctionBase
+	public class PLPLBackgroundMainEventFunctions : SharedStringChannel
 	{
 		private string data;
 
@@ -19,10 +21,10 @@ namespace PlPlacer
 				{
 					instance = new PLPLBackgroundMainEventFunctions();
 					string text = StringTable.Get(26978);
-					instance.SetChangedEventName(text + StringTable.Get(27058));
+					instance.SetBroadcastName(text + StringTable.Get(27058));
 					instance.SetMutexName(text + StringTable.Get(27138));
-					instance.SetFileMappingName(text + StringTable.Get(27218));
-					instance.SetEnabled(true);
+					instance.SetSharedMemoryName(text + StringTable.Get(27218));
+					instance.SetOpen(true);
 					instance.DoDataChange();
 				}
 				return instance;
@@ -39,7 +41,7 @@ namespace PlPlacer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void DoDataChange()
 		{
-			data = ReadData();
+			data = GetText();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,7 +53,7 @@ namespace PlPlacer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetFlag(string key, bool value)
 		{
-			KeyValueData keyValueData = GetData();
+			DelimitedDictionary keyValueData = GetData();
 			if (keyValueData.GetValue(key) == StringTable.Get(27298) != value)
 			{
 				if (value)
@@ -62,16 +64,16 @@ namespace PlPlacer
 				{
 					keyValueData.SetValue(key, StringTable.Get(27304));
 				}
-				data = keyValueData.ToDataString();
-				WriteData(data);
+				data = keyValueData.GetSeparatedText();
+				SetText(data);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected KeyValueData GetData()
+		protected DelimitedDictionary GetData()
 		{
-			KeyValueData keyValueData = new KeyValueData();
-			keyValueData.Load(data);
+			DelimitedDictionary keyValueData = new DelimitedDictionary();
+			keyValueData.SetSeparatedText(data);
 			return keyValueData;
 		}
 	}

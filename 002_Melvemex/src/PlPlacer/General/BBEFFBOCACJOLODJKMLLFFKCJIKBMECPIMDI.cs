@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
+using ArgumentGuard = DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard;
 
 namespace PlPlacer.General
 {
@@ -73,7 +74,7 @@ namespace PlPlacer.General
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<string> GetMappedDrivePaths(string path)
         {
-            ArgumentGuard.ThrowIfNull(path);
+            ArgumentGuard.NotNull(path, nameof(path));
             List<string> paths = new List<string>(1);
             if (IsUncPath(path))
             {

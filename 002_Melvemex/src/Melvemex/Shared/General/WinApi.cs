@@ -96,5 +96,11 @@ namespace Melvemex.Shared.General
         [DllImport("user32.dll", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
         public static extern bool SetUserObjectSecurity(IntPtr hObj, ref SECURITY_INFORMATION pSIRequested, ref SECURITY_DESCRIPTOR pSID);
+
+        [DllImport("mpr.dll", CharSet = CharSet.Auto)]
+        public static extern int WNetGetConnection(string lpLocalName, System.Text.StringBuilder lpRemoteName, ref int lpnLength);
+
+        [DllImport("mpr.dll", CharSet = CharSet.Auto)]
+        public static extern int WNetGetUniversalName(string lpLocalPath, int dwInfoLevel, IntPtr lpBuffer, ref int lpBufferSize);
     }
 }
