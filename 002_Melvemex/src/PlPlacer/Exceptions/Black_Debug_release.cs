@@ -7,15 +7,15 @@ using Autodesk.Revit.DB;
 using Melvemex.NodeSolver.TransferLayer.Enums;
 using Melvemex.PlPlacer.Shared.Enums;
 using Melvemex.Revit.Autorouting.Interfaces;
-using PlPlacer.AutoRouting;
-using PlPlacer.Diagnostics;
+using PlPlacer.Interfaces;
+using Melvemex.Core.Runtime;
 using PlPlacer.Dialogs;
 using PlPlacer.Documents;
 using PlPlacer.Download;
 using PlPlacer.Exceptions;
 using PlPlacer.Families;
 using PlPlacer.Localization;
-using PlPlacer.Logging;
+using Melvemex.UIPlPlacer.Client.UL.Messages;
 using PlPlacer.Protection;
 using PlPlacer.Runtime;
 using PlPlacer.Services;
@@ -25,6 +25,7 @@ using File = System.IO.File;
 using Path = System.IO.Path;
 using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxImage = System.Windows.MessageBoxImage;
+using ServiceRegistry = GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.ServiceRegistry;
 
 namespace PlPlacer.Exceptions
 {
@@ -120,7 +121,7 @@ namespace PlPlacer.Families
 
 namespace PlPlacer.Placement
 {
-    public class AlwaysUpdateAutoRoutingPolicy : IAutoRoutingUpdatePolicy
+    public class AlwaysUpdateAutoRoutingPolicy : IUpdateActionProvider
     {
         public AlwaysUpdateAutoRoutingPolicy()
         {
@@ -146,15 +147,15 @@ namespace PlPlacer.Placement
             // before the file is ensured.
             string familyPath = Path.Combine(ServiceRegistry.GetInstance().Resolve<IFamilyFileStore>(ProtectedStrings.Get(1718)).GetCacheFolder(), folderName, fileName);
             IFamilyFileStore fileStore = ServiceRegistry.GetInstance().Resolve<IFamilyFileStore>(ProtectedStrings.Get(1718));
-            ServiceRegistry.GetInstance().Resolve<IUserSettings>(ProtectedStrings.Get(1718));
+            ServiceRegistry.GetInstance().Resolve<ISettingsManager>(ProtectedStrings.Get(1718));
             ServiceRegistry.GetInstance().Resolve<ITextProvider>(ProtectedStrings.Get(1718));
             if (fileStore.EnsureFile(fileName, folderName, checksum))
             {
-                Tracer.Info(GetType().Namespace, string.Format(ProtectedStrings.Get(9310), fileName));
+                Log.Info(GetType().Namespace, string.Format(ProtectedStrings.Get(9310), fileName));
             }
             else
             {
-                Tracer.Warning(GetType().Namespace, string.Format(ProtectedStrings.Get(9362), fileName));
+                Log.Warn(GetType().Namespace, string.Format(ProtectedStrings.Get(9362), fileName));
             }
             // The document is opened from the cache path even when EnsureFile returned false, so a
             // failed download leaves any stale or missing file to the Revit open call.
@@ -212,7 +213,7 @@ namespace PlPlacer.Placement
         public void ClearCache()
         {
             ITextProvider textProvider = ServiceRegistry.GetInstance().Resolve<ITextProvider>(ProtectedStrings.Get(1718));
-            IUserSettings settings = ServiceRegistry.GetInstance().Resolve<IUserSettings>(ProtectedStrings.Get(1718));
+            ISettingsManager settings = ServiceRegistry.GetInstance().Resolve<ISettingsManager>(ProtectedStrings.Get(1718));
             // The document registry is reset before the folder is deleted, so it holds no entries
             // for files that are about to disappear, even when the delete then fails.
             ServiceRegistry.GetInstance().Resolve<IFamilyDocumentRegistry>(ProtectedStrings.Get(1718)).Reset();
@@ -225,12 +226,12 @@ namespace PlPlacer.Placement
                     // cache root stay untouched.
                     Directory.Delete(storeFolder, true);
                 }
-                ServiceRegistry.GetInstance().Resolve<IMessageService>(ProtectedStrings.Get(1718)).Show(textProvider.GetText(1347420212, settings.Language), textProvider.GetText(1095761936, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
+                ServiceRegistry.GetInstance().Resolve<IMessageBoxService>(ProtectedStrings.Get(1718)).Show(textProvider.GetText(1347420212, settings.Language), textProvider.GetText(1095761936, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
             }
             catch (IOException exception)
             {
-                ErrorLog.Write(ProtectedStrings.Get(4526), exception);
-                ServiceRegistry.GetInstance().Resolve<IMessageService>(ProtectedStrings.Get(1718)).Show(textProvider.GetText(1095761933, settings.Language, new object[] { storeFolder }), textProvider.GetText(1095761935, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
+                Log.Error(ProtectedStrings.Get(4526), exception);
+                ServiceRegistry.GetInstance().Resolve<IMessageBoxService>(ProtectedStrings.Get(1718)).Show(textProvider.GetText(1095761933, settings.Language, new object[] { storeFolder }), textProvider.GetText(1095761935, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
             }
         }
 
