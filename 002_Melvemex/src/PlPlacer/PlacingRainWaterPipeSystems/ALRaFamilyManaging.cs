@@ -1,13 +1,15 @@
 using Autodesk.Revit.DB;
 using PlPlacer.Contracts;
 using PlPlacer.Parameters;
-using PlPlacer.RevitUtilities;
+using DocumentExtensions = BrarivoPlPlacer.Extensions.DocumentExtensions;
 using PlPlacer.Utilities;
 using Melvemex.Autorouting.TL;
 using Melvemex.Tools.Localization;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PlPlacer.Revit;
+using Guard = Guarding.Guard;
 
 namespace PlPlacer.PlacingRainWaterPipeSystems {
    /// <summary>
@@ -34,12 +36,12 @@ namespace PlPlacer.PlacingRainWaterPipeSystems {
          this.document = null;
          familyLoading = null;
          // Only the system definition is checked here; the document is taken as given.
-         ALRaFamilyEditing.CheckArgumentNull(tLOSaveRainWaterPipeSystemDefinition, Translations.TextTable.GetText(223830));
+         Guard.ArgumentNotNull(tLOSaveRainWaterPipeSystemDefinition, Translations.TextTable.GetText(223830));
          this.document = document;
          systemDefinition = tLOSaveRainWaterPipeSystemDefinition;
       }
       public bool IsFamilyOutdated(Family family, TLOFamilyVersionIdentification identification) {
-         ALRaFamilyEditing.CheckArgumentNull(family, Translations.TextTable.GetText(223304));
+         Guard.ArgumentNotNull(family, Translations.TextTable.GetText(223304));
          foreach(ElementId id2 in family.GetFamilySymbolIds()) {
             FamilySymbol familySymbol = family.Document.GetElement(id2) as FamilySymbol;
             // The symbol whose name matches text 9922 is skipped, so that type alone never marks
@@ -56,7 +58,7 @@ namespace PlPlacer.PlacingRainWaterPipeSystems {
       public Family FindFamily(string familyName) {
          // Matching trims the name and ignores case; SingleOrDefault throws if two families match
          // and returns null if none does.
-         Family family = DocumentExtensions.FindElementsByName<Family>(document, familyName.Trim(), StringComparison.OrdinalIgnoreCase).SingleOrDefault();
+         Family family = DocumentExtensions.GetElementsByName<Family>(document, familyName.Trim(), StringComparison.OrdinalIgnoreCase).SingleOrDefault();
          return family;
       }
       public void UpdateFamilyVersion(TLOFamilyDefinition familyDefinition, TLOFamilyVersionIdentification identification) {
@@ -64,7 +66,7 @@ namespace PlPlacer.PlacingRainWaterPipeSystems {
          UpdateFamilyVersion(family, identification);
       }
       public void LoadFamilies(List<Family> l) {
-         ALRaFamilyEditing.CheckArgumentNull(l, Translations.TextTable.GetText(223878));
+         Guard.ArgumentNotNull(l, Translations.TextTable.GetText(223878));
          FamilyLoading.LoadFamilies(l);
       }
       public void RemoveFamily(ref Family family) {
@@ -74,7 +76,7 @@ namespace PlPlacer.PlacingRainWaterPipeSystems {
          family = null;
       }
       public bool IsInUse(Family family) {
-         ALRaFamilyEditing.CheckArgumentNull(family, Translations.TextTable.GetText(223304));
+         Guard.ArgumentNotNull(family, Translations.TextTable.GetText(223304));
          ISet<ElementId> familySymbolIds = family.GetFamilySymbolIds();
          // Any stops at the first symbol with an instance, so the family counts as in use if any
          // one of its types is placed.
@@ -86,7 +88,7 @@ namespace PlPlacer.PlacingRainWaterPipeSystems {
          return result;
       }
       public FamilySymbol GetFamilySymbol(Family family, string strFamilySymbolName) {
-         ALRaFamilyEditing.CheckArgumentNull(family, Translations.TextTable.GetText(223304));
+         Guard.ArgumentNotNull(family, Translations.TextTable.GetText(223304));
          Document document = family.Document;
          // Cast throws if an ID is not a FamilySymbol, and SingleOrDefault throws if two types
          // differ only by case.
@@ -94,7 +96,7 @@ namespace PlPlacer.PlacingRainWaterPipeSystems {
          return result;
       }
       public FamilySymbol GetFirstFamilySymbol(Family family) {
-         ALRaFamilyEditing.CheckArgumentNull(family, Translations.TextTable.GetText(223304));
+         Guard.ArgumentNotNull(family, Translations.TextTable.GetText(223304));
          Document document = family.Document;
          // With no symbol IDs, FirstOrDefault gives null and the result is null.
          FamilySymbol result = document.GetElement(family.GetFamilySymbolIds().FirstOrDefault()) as FamilySymbol;

@@ -2,9 +2,9 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Melvemex.Autorouting.TL;
-using Autorouter.Families;
+using FamilyRepository = PlPlacer.PlacingRainWaterPipeSystems.ALRaFamilyManaging;
 using Autorouter.Runtime;
-using Autorouter.Utilities;
+using Guard = Guarding.Guard;
 using Autorouter.Resources;
 
 namespace Autorouter.TLViews.TLRViews

@@ -4,9 +4,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Melvemex.Autorouting.TL;
-using Autorouter.Families;
+using FamilyRepository = PlPlacer.PlacingRainWaterPipeSystems.ALRaFamilyManaging;
 using Autorouter.Runtime;
-using Autorouter.Utilities;
+using Guard = Guarding.Guard;
 using Autorouter.Resources;
 
 namespace Autorouter.TLViews.TLRViews
@@ -114,7 +114,7 @@ namespace Autorouter.TLViews.TLRViews
         {
             TLOFamilyDefinition familyDefinition = fittingFamilyContent.GetFamilyDefinition();
             // A fitting without a definition cannot be looked up by name, so it is rejected here.
-            Guard.NotNull(familyDefinition);
+            Guard.ArgumentNotNull(familyDefinition);
             FamilySymbol familySymbol = FindFamilySymbol(familyDefinition);
             FamilySymbolAndIdentification familySymbolAndIdentification = new FamilySymbolAndIdentification(familySymbol, familyDefinition, parent, _familyRepository);
             if (familySymbol != null)
@@ -179,7 +179,7 @@ namespace Autorouter.TLViews.TLRViews
             Family family = _familyRepository.FindFamily(familyDefinition.FamilyName);
             if (family != null)
             {
-                result = _familyRepository.GetFamilySymbol(family);
+                result = _familyRepository.GetFirstFamilySymbol(family);
             }
 
             return result;
