@@ -10,6 +10,8 @@ namespace PlPlacer.Download
     {
         bool EnsureFile(string fileName, string folderName, string checksum);
 
+        void ClearCache();
+
         string GetCacheFolder();
     }
 
@@ -77,15 +79,15 @@ namespace PlPlacer.Documents
     {
         void Reset();
     }
-}
 
-namespace PlPlacer.Localization
-{
-    /// <summary>Texts by id in a given language.</summary>
-    public interface ITextProvider
+    /// <summary>
+    /// The family documents opened from the store. The document loader opens them without recording
+    /// them here, so the registry holds none and a reset leaves it empty.
+    /// </summary>
+    public class FamilyDocumentRegistry : IFamilyDocumentRegistry
     {
-        string GetText(int id, string language);
-
-        string GetText(int id, string language, object[] parameters);
+        public void Reset()
+        {
+        }
     }
 }

@@ -26,6 +26,7 @@ using Path = System.IO.Path;
 using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxImage = System.Windows.MessageBoxImage;
 using ServiceRegistry = GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.ServiceRegistry;
+using ITextProvider = PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP;
 
 namespace PlPlacer.Exceptions
 {
@@ -226,12 +227,12 @@ namespace PlPlacer.Placement
                     // cache root stay untouched.
                     Directory.Delete(storeFolder, true);
                 }
-                ServiceRegistry.GetInstance().Resolve<IMessageBoxService>(ProtectedStrings.Get(1718)).Show(textProvider.GetText(1347420212, settings.Language), textProvider.GetText(1095761936, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
+                ServiceRegistry.GetInstance().Resolve<IMessageBoxService>(ProtectedStrings.Get(1718)).Show(textProvider.GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(1347420212, settings.Language), textProvider.GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(1095761936, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
             }
             catch (IOException exception)
             {
                 Log.Error(ProtectedStrings.Get(4526), exception);
-                ServiceRegistry.GetInstance().Resolve<IMessageBoxService>(ProtectedStrings.Get(1718)).Show(textProvider.GetText(1095761933, settings.Language, new object[] { storeFolder }), textProvider.GetText(1095761935, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
+                ServiceRegistry.GetInstance().Resolve<IMessageBoxService>(ProtectedStrings.Get(1718)).Show(textProvider.GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(1095761933, settings.Language, new object[] { storeFolder }), textProvider.GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(1095761935, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
             }
         }
 

@@ -271,9 +271,8 @@ public class SettingsViewModel : BaseViewModel
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void ClearCache()
     {
-        // The cache clearing is started asynchronously and is not tied to saving or cancelling the
-        // dialog.
-        AppContext.Current.ServiceProvider.GetRequiredService<ICacheManager>().ClearAsync();
+        // The cache clearing is not tied to saving or cancelling the dialog.
+        AppContext.Current.ServiceProvider.GetRequiredService<global::PlPlacer.Download.IFamilyFileStore>().ClearCache();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
