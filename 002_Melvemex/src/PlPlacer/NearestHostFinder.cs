@@ -1,10 +1,11 @@
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using System.Linq;
+using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 
 namespace PlPlacer
 {
-    public class NearestHostFinder : ElementFinder<HostObject>
+    public partial class NearestHostFinder : HostObjectFinder<HostObject>
     {
         ElementId firstFilterId;
         ElementId secondFilterId;
@@ -17,22 +18,22 @@ namespace PlPlacer
             this.maxDistance = maxDistance;
         }
 
-        protected override IEnumerable<HostObject> FindCandidates(XYZ point)
+        protected override IEnumerable<HostObject> GetCandidateHosts(XYZ point)
         {
-            return FindHostObjects(firstFilterId, secondFilterId, point, maxDistance);
+            return GetHostsNearPoint(firstFilterId, secondFilterId, point, maxDistance);
         }
 
-        public ElementMatch<HostObject> FindNearest(XYZ point)
+        public HostProjection<HostObject> FindNearest(XYZ point)
         {
-            var maxDistanceFeet = UnitHelper.ToFeet(maxDistance);
+            var maxDistanceFeet = GLLILDDOEFPGCJLOODOAFPMGCPNLHPNBADIJ.IMFAGOBMJLCKAAOOLMKAHBCNCGBCJEILOELF(maxDistance);
             // Candidates are kept only when the first intersection lies closer than the limit,
             // which is converted to feet first.
-            var baseMatch = base.FindNearest(point).FirstOrDefault(item => item.GetIntersections().First().GetResult().Distance < maxDistanceFeet);
-            var closestMatch = FindClosest(point, maxDistance);
+            var baseMatch = base.FindHostProjections(point).FirstOrDefault(item => item.GetFaceProjections().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < maxDistanceFeet);
+            var closestMatch = FindNearestInLinks(point, maxDistance);
             if (baseMatch == null) { return closestMatch; }
             if (closestMatch == null) { return baseMatch; }
-            // When the two distances are equal, the result of FindClosest is returned.
-            if (!(baseMatch.GetIntersections().First().GetResult().Distance < closestMatch.GetIntersections().First().GetResult().Distance)) { return closestMatch; }
+            // When the two distances are equal, the result of FindNearestInLinks is returned.
+            if (!(baseMatch.GetFaceProjections().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < closestMatch.GetFaceProjections().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance)) { return closestMatch; }
             return baseMatch;
         }
     }
