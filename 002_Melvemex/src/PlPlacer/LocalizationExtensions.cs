@@ -4,7 +4,7 @@ using Melvemex.Shared.General;
 
 namespace PlPlacer
 {
-	public static class LocalizationExtensions
+	public static partial class LocalizationExtensions
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string[] GetLanguageCodes(this Localization localization)
