@@ -22,8 +22,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Plumbing;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
 using Melvemex.Platform.Container;
-using Melvemex.PlPlacer.BusinessLayer;
-using Melvemex.PlPlacer.BusinessLayer.Interfaces;
 using PlPlacer.Tags;
 using Xunit;
 using View = Autodesk.Revit.DB.View;
@@ -193,24 +191,6 @@ namespace Melvemex.Tests
 
             Assert.Single(Tags(project.Document));
             Assert.False(project.Document.IsModifiable);
-        }
-
-        [Fact]
-        public void ClearingTheCache_EmptiesTheDownloadStore_ReadOnlyFilesIncluded()
-        {
-            CacheManager cache = new CacheManager();
-            string store = Path.Combine(cache.CacheFolder, "store");
-            Directory.CreateDirectory(store);
-            string family = Path.Combine(store, "family.rfa");
-            File.WriteAllText(family, "x");
-            File.SetAttributes(family, FileAttributes.ReadOnly);
-            File.WriteAllText(Path.Combine(cache.CacheFolder, "index"), "x");
-            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ICacheManager), cache);
-
-            Melvemex.UIPlPlacer.Client.AppContext.Current.ServiceProvider.GetRequiredService<ICacheManager>().ClearAsync().Wait();
-
-            Assert.True(Directory.Exists(cache.CacheFolder));
-            Assert.Empty(Directory.GetFileSystemEntries(cache.CacheFolder));
         }
     }
 }

@@ -219,8 +219,9 @@ namespace BrarivoPlPlacer.EntryPoint
 
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(global::PlPlacer.Dialogs.IMessageBoxDialogService), windowManager);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(global::PlPlacer.Tags.ITagManager), new global::PlPlacer.Tags.TagManager());
-            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(Melvemex.PlPlacer.BusinessLayer.Interfaces.ICacheManager), new Melvemex.PlPlacer.BusinessLayer.CacheManager());
-            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(global::PlPlacer.Download.IFamilyFileStore), new global::PlPlacer.Placement.FamilyFileStore(string.Empty));
+            var familyFileStore = new global::PlPlacer.Placement.FamilyFileStore(string.Empty);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(Melvemex.PlPlacer.BusinessLayer.Interfaces.ICacheManager), familyFileStore);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(global::PlPlacer.Download.IFamilyFileStore), familyFileStore);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(global::PlPlacer.Documents.IFamilyDocumentRegistry), new global::PlPlacer.Documents.FamilyDocumentRegistry());
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService), windowManager);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(Melvemex.Apps.PresentationFramework.Settings.IAppSettingsManager), settingsStore);

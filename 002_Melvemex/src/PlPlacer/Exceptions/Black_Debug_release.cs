@@ -164,7 +164,7 @@ namespace PlPlacer.Placement
         }
     }
 
-    public class FamilyFileStore : IFamilyFileStore
+    public class FamilyFileStore : IFamilyFileStore, Melvemex.PlPlacer.BusinessLayer.Interfaces.ICacheManager
     {
         private readonly string _storeName;
         private readonly string _cacheRoot;
@@ -235,6 +235,9 @@ namespace PlPlacer.Placement
                 ServiceRegistry.GetInstance().Resolve<IMessageBoxService>(ProtectedStrings.Get(1718)).Show(textProvider.GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(1095761933, settings.Language, new object[] { storeFolder }), textProvider.GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(1095761935, settings.Language), MessageBoxButton.OK, MessageBoxImage.None);
             }
         }
+
+        /// <summary>The settings dialog's cache clearing, not waited for.</summary>
+        public System.Threading.Tasks.Task ClearAsync() => System.Threading.Tasks.Task.Run(ClearCache);
 
         public string GetCacheFolder()
         {

@@ -271,8 +271,9 @@ public class SettingsViewModel : BaseViewModel
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void ClearCache()
     {
-        // The cache clearing is not tied to saving or cancelling the dialog.
-        AppContext.Current.ServiceProvider.GetRequiredService<global::PlPlacer.Download.IFamilyFileStore>().ClearCache();
+        // The cache clearing is started asynchronously and is not tied to saving or cancelling the
+        // dialog.
+        AppContext.Current.ServiceProvider.GetRequiredService<ICacheManager>().ClearAsync();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
