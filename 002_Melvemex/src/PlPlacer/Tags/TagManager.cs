@@ -18,11 +18,11 @@ namespace PlPlacer.Tags
     /// </summary>
     public class TagManager : ITagManager
     {
-        /// <summary>Family name of the tag that shows the bend size of a bendable pipe.</summary>
-        public const string BendSizeTagFamilyName = "Bendable Bend Size Tag";
+        /// <summary>Family name of the tag that shows the bend size of a bendable pipe (not in the tree: the placeholder of its key).</summary>
+        public static readonly string BendSizeTagFamilyName = HiddenStrings.Placeholder.Key("TagManager.BendSizeTagFamilyName");
 
-        /// <summary>Family name of the tag that shows the pipe size of a bendable pipe.</summary>
-        public const string PipeSizeTagFamilyName = "Bendable Pipe Size Tag";
+        /// <summary>Family name of the tag that shows the pipe size of a bendable pipe (not in the tree: the placeholder of its key).</summary>
+        public static readonly string PipeSizeTagFamilyName = HiddenStrings.Placeholder.Key("TagManager.PipeSizeTagFamilyName");
 
         public bool CreateBendableBendSizeTags() => CreateTags(BendSizeTagFamilyName);
 

@@ -19,12 +19,12 @@ namespace Melvemex.Revit.PlacerPlugin
         }
     }
 
-    /// <summary>The texts of the TLO placer (transaction and failure names).</summary>
+    /// <summary>The texts of the TLO placer (transaction and failure names); their resource texts are not in the tree, so each is the placeholder of its key.</summary>
     internal static class TLOMelvemexPlacerLanguageFileResource
     {
-        public static string FailedToUpdateParametersOfAFamilyInstance => "Failed to update the parameters of a family instance";
+        public static string FailedToUpdateParametersOfAFamilyInstance => HiddenStrings.Placeholder.Key("TLOMelvemexPlacerLanguageFileResource.FailedToUpdateParametersOfAFamilyInstance");
 
-        public static string FailedToChangeTheFamilyTypeName => "Failed to change the family type name";
+        public static string FailedToChangeTheFamilyTypeName => HiddenStrings.Placeholder.Key("TLOMelvemexPlacerLanguageFileResource.FailedToChangeTheFamilyTypeName");
     }
 
     /// <summary>The TLO placer runs its document changes in one named transaction each.</summary>

@@ -1,16 +1,16 @@
 namespace Melvemex.PlPlacer.Resources.Localization
 {
-    /// <summary>The texts of the web-service clients: request descriptions for the log, and failures.</summary>
+    /// <summary>The texts of the web-service clients: request descriptions for the log, and failures; their resource texts are not in the tree, so each is the placeholder of its key.</summary>
     public static class LocalesResources
     {
-        public static string DLForConfigVariant => "Loading the configuration variants of product line {0}, type {1}, diameter {2}";
+        public static string DLForConfigVariant => HiddenStrings.Placeholder.Key("LocalesResources.DLForConfigVariant");
 
-        public static string DLForFittingConfigVariant => "Loading the fitting variants of product line {0}, group {1}, type {2}, diameters {3} to {4}";
+        public static string DLForFittingConfigVariant => HiddenStrings.Placeholder.Key("LocalesResources.DLForFittingConfigVariant");
 
-        public static string DataLoadingWrapper => "Loading the article providers";
+        public static string DataLoadingWrapper => HiddenStrings.Placeholder.Key("LocalesResources.DataLoadingWrapper");
 
-        public static string HttpExceptionMessage => "The service answered {0} ({1})";
+        public static string HttpExceptionMessage => HiddenStrings.Placeholder.Key("LocalesResources.HttpExceptionMessage");
 
-        public static string Diameter => "diameter";
+        public static string Diameter => HiddenStrings.Placeholder.Key("LocalesResources.Diameter");
     }
 }
