@@ -302,11 +302,9 @@ namespace OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF
         public static string EFMCBLGHNKHJGJPIFBDKMKDCDBPNMKGILGGH(string value) => Uri.EscapeDataString(value ?? string.Empty);
     }
 
-    /// <summary>Length conversions between millimetres and Revit's internal feet (placer, transition replacer, node solver).</summary>
+    /// <summary>Length conversion from Revit's internal feet to millimetres (the node solver's presenter).</summary>
     public static class NBKFMPJEDEBIFMOGKDHOPNMAHCEAOIJIHEGE
     {
-        public static double MMJFIAPEGHDDLGIHIIGEBBBONPANEJJMCLCI(double millimetres) => Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(millimetres);
-
         public static double DAAEIFPKBGGAILFNLOBKCAGMMJLNNHJFEAKL(double feet) => Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.FeetToMM(feet);
     }
 }

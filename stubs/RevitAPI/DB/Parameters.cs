@@ -40,15 +40,8 @@ namespace Autodesk.Revit.DB
     {
         public BuiltInParameter BuiltInParameter { get; set; } = BuiltInParameter.INVALID;
 
-        /// <summary>Whether the parameter's values may vary between group instances (SetAllowVaryBetweenGroups).</summary>
-        public bool VariesAcrossGroups { get; private set; }
-
-        /// <summary>Sets whether values may vary between groups; gives the elements that could not be changed (none here).</summary>
-        public System.Collections.Generic.ICollection<ElementId> SetAllowVaryBetweenGroups(Document document, bool allowVaryBetweenGroups)
-        {
-            VariesAcrossGroups = allowVaryBetweenGroups;
-            return new System.Collections.Generic.List<ElementId>();
-        }
+        /// <summary>Sets whether values may vary between groups; gives the elements that could not be changed (none here: the stand-in has no groups).</summary>
+        public System.Collections.Generic.ICollection<ElementId> SetAllowVaryBetweenGroups(Document document, bool allowVaryBetweenGroups) => new System.Collections.Generic.List<ElementId>();
     }
 
     public class ExternalDefinition : Definition
