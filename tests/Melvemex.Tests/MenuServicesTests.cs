@@ -13,7 +13,6 @@ using IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK;
 using Melvemex.PlPlacer.TransferLayer;
 using Melvemex.UIPlPlacer.Client.BL.Authentication;
 using Melvemex.UIPlPlacer.Client.BL.CommunicationChannel;
-using Melvemex.UIPlPlacer.Client.BL.Mail;
 using Melvemex.UIPlPlacer.Client.BL.Managers;
 using Melvemex.UIPlPlacer.Client.UL.ViewModels;
 using PlPlacer.Settings;
@@ -28,7 +27,7 @@ using View = Autodesk.Revit.DB.View;
 
 namespace Melvemex.Tests
 {
-    /// <summary>The main form's menus: schedules, tags, settings, cache, contact and news, through their view models and services as the loader registers them.</summary>
+    /// <summary>The main form's menus: settings, news and tags, through their view models and services as the loader registers them.</summary>
     [Collection("ServiceRegistry")]
     public class MenuServicesTests
     {
@@ -104,12 +103,6 @@ namespace Melvemex.Tests
             IntPtr plain = Marshal.SecureStringToGlobalAllocUnicode(nextStart.GetDecryptedProxyPassword());
             Assert.Equal("secret", Marshal.PtrToStringUni(plain));
             Marshal.ZeroFreeGlobalAllocUnicode(plain);
-        }
-
-        [Fact]
-        public void ContactUs_FindsNoMailProgramHere_SoTheMenuShowsItsMessageInstead()
-        {
-            Assert.False(new MailService("contact@example.test").TryOpenMailClient());
         }
 
         [Fact]

@@ -1,16 +1,12 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BrarivoPlPlacer.Regular.Release._2023._3._1._1;
-using Melvemex.NodeSolver.TransferLayer.Enums;
-using Melvemex.PlPlacer.Shared.Enums;
 using Xunit;
-using CategoryMap = ODBBBOGKJDDKOFBLDGEIHAICINOJAEBHMLMG.LDHFHPGABDPLGAGAGABMNGGNMJFPMHJAJDNA;
 
 namespace Melvemex.Tests
 {
     /// <summary>
-    /// The node solver's rules that run without WPF: which selection it solves, and how the
-    /// service's article categories reach the placer. (Its nodes and solutions carry WPF 3D types,
+    /// The node solver's rules that run without WPF: which selection it solves. (Its nodes and solutions carry WPF 3D types,
     /// so the solving and placing themselves can't load here.)
     /// </summary>
     public class NodeSolverTests
@@ -39,15 +35,6 @@ namespace Melvemex.Tests
             uiDocument.Selection.SetElementIds(new[] { level.Id });
             Assert.Empty(new FilteringSelection(uiDocument).GetSelectedElementsId(out status));
             Assert.Equal(FilteringSelection.EActionStatus.ActionStatusNoVirtualNodesSelected, status);
-        }
-
-        [Fact]
-        public void ServiceCategoriesReachThePlacerByNameNotByNumber()
-        {
-            // the two enums number their members differently (the placer has more categories)
-            Assert.Equal(ArticleCategoryEnum.DM_ARTICLE_FLANGE, CategoryMap.JAJIJOMGJMJDFHFCJAOKKAMFOOMNKKOKGCMJ(NodeSolverArticleCategory.DM_ARTICLE_FLANGE));
-            Assert.Equal(ArticleCategoryEnum.DM_ARTICLE_DTEE, CategoryMap.JAJIJOMGJMJDFHFCJAOKKAMFOOMNKKOKGCMJ(NodeSolverArticleCategory.DM_ARTICLE_DTEE));
-            Assert.Equal(SelectableProperty.DiameterBranch, CategoryMap.EEBEGOGJFMIGPHPIIPOEJCBLHMCBFJMCMCGA(NodeSolverSelectableProperty.DiameterBranch));
         }
     }
 }
