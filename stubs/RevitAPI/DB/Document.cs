@@ -55,8 +55,10 @@ namespace Autodesk.Revit.DB
         /// <summary>The size-table managers made for the families of this document, by family id.</summary>
         internal Dictionary<int, FamilySizeTableManager> SizeTableManagers { get; } = new Dictionary<int, FamilySizeTableManager>();
 
-        /// <summary>No central model is reachable here, so the local model counts as current.</summary>
-        public bool HasAllChangesFromCentral() => true;
+        /// <summary>Whether the local model holds every change of its central model (as set; current by default).</summary>
+        public bool AllChangesFromCentral { get; set; } = true;
+
+        public bool HasAllChangesFromCentral() => AllChangesFromCentral;
 
         /// <summary>Path of the central model of a workshared document (null when not workshared).</summary>
         public ModelPath CentralModelPath { get; set; }
