@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
 using Managers;
 using Xunit;
 
@@ -18,6 +20,23 @@ namespace Melvemex.Tests
             var result = new CheckoutResult(w => { asked = w; return true; });
             Assert.True(result.ConfirmOwnedByOtherUser("Workset B"));
             Assert.Equal("Workset B", asked);
+        }
+
+        [Fact]
+        public void AnElementUpdatedInCentralStopsTheCheckoutUnlessTheCopyHasAllChangesFromCentral()
+        {
+            var document = new Document { IsWorkshared = true, AllChangesFromCentral = false };
+            var ids = new List<ElementId> { new ElementId(7) };
+            document.ModelUpdates[7] = ModelUpdatesStatus.UpdatedInCentral;
+
+            var stale = new CheckoutResult();
+            Assert.False(WorksharingManager.CheckoutElementsForEdit(document, ids, stale));
+            Assert.True(stale.IsOutOfDate);
+
+            document.AllChangesFromCentral = true;
+            var current = new CheckoutResult();
+            Assert.True(WorksharingManager.CheckoutElementsForEdit(document, ids, current));
+            Assert.False(current.IsOutOfDate);
         }
     }
 }

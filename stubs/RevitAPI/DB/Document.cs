@@ -60,6 +60,9 @@ namespace Autodesk.Revit.DB
 
         public bool HasAllChangesFromCentral() => AllChangesFromCentral;
 
+        /// <summary>Elements changed in the central model since this copy took them, by element id.</summary>
+        public Dictionary<int, ModelUpdatesStatus> ModelUpdates { get; } = new Dictionary<int, ModelUpdatesStatus>();
+
         /// <summary>Path of the central model of a workshared document (null when not workshared).</summary>
         public ModelPath CentralModelPath { get; set; }
 

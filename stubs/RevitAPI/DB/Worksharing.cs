@@ -74,8 +74,9 @@ namespace Autodesk.Revit.DB
             return CheckoutStatus.NotOwned;
         }
 
+        /// <summary>The element's status as the document holds it (current with central unless set).</summary>
         public static ModelUpdatesStatus GetModelUpdatesStatus(Document document, ElementId elementId) =>
-            ModelUpdatesStatus.CurrentWithCentral;
+            document.ModelUpdates.TryGetValue(elementId.IntegerValue, out ModelUpdatesStatus status) ? status : ModelUpdatesStatus.CurrentWithCentral;
 
         public static ICollection<ElementId> CheckoutElements(Document document, ICollection<ElementId> elementsToCheckout) =>
             new List<ElementId>(elementsToCheckout);
