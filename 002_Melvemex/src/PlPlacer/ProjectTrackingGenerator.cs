@@ -2,10 +2,11 @@ using Autodesk.Revit.DB;
 using System;
 using System.Collections.Generic;
 using PlPlacer.Analytics;
-using PlPlacer.Core;
-using PlPlacer.Providers;
 using PlPlacer.Utils;
 using PlPlacer.Xml;
+using AnalyticsManager = GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.ServiceRegistry;
+using DocumentIdProvider = KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker;
+using PlPlacerSettings = PlPlacer.Settings.ISettingsManager;
 namespace PlPlacer 
 {
     /// <summary>
@@ -49,7 +50,7 @@ namespace PlPlacer
             if(_activeDocument.IsFamilyDocument) {
                 return;
             }
-            var documentId = _idProvider.GetDocumentId(_activeDocument);
+            var documentId = _idProvider.GetProjectPathHash(_activeDocument);
             // Deduplication lives in this instance only; a new generator for the same document
             // writes the project information again. The list is not synchronized, so concurrent
             // calls can both pass this check.
@@ -63,7 +64,7 @@ namespace PlPlacer
             // The collector is looked up by key on the shared analytics manager; when it reports
             // not found, nothing is written, but the id stays marked as tracked, so a later call
             // for the same document will not retry.
-            var projectInformation = AnalyticsManager.GetInstance().GetCollector<DocumentIdProvider>("Analytics_ExtractCollectableInformation_ProjectInformation").Collect(_activeDocument, out found);
+            var projectInformation = AnalyticsManager.GetInstance().Resolve<DocumentIdProvider>("Analytics_ExtractCollectableInformation_ProjectInformation").GetProjectProperties(_activeDocument, out found);
             if(found) {
                 WriteProjectInformation(projectInformation);
             }
@@ -73,7 +74,7 @@ namespace PlPlacer
         /// Writes PlPlacer configuration data into tracking file.
         /// </summary>
         public void WriteConfiguration() {
-            var documentId = _idProvider.GetDocumentId(_activeDocument);
+            var documentId = _idProvider.GetProjectPathHash(_activeDocument);
             // Indexing [0] assumes the "%system%" placeholder resolves to at least one value; an
             // empty result throws instead of writing.
             _xmlWriter.WriteConfiguration(documentId, _dataUtils.GetPlaceholderValues("%system%")[0].Value);
@@ -93,7 +94,7 @@ namespace PlPlacer
             if(fileType == null) {
                 throw new ArgumentNullException("fileType");
             }
-            var documentId = _idProvider.GetDocumentId(_activeDocument);
+            var documentId = _idProvider.GetProjectPathHash(_activeDocument);
             _xmlWriter.WriteFileCreation(projectTemplate, fileType, documentId, _dataUtils.GetPlaceholderValues("%system%")[0].Value);
         }
 
@@ -105,7 +106,7 @@ namespace PlPlacer
             if (trackingInfo == null) {
                 throw new ArgumentNullException("a");
             }
-            var documentId = _idProvider.GetDocumentId(_activeDocument);
+            var documentId = _idProvider.GetProjectPathHash(_activeDocument);
             _xmlWriter.WriteTrackingInfo(trackingInfo.ArticleProvider, trackingInfo.Name, trackingInfo.GTIN, trackingInfo.GLN, trackingInfo.ArticleNo, documentId, _settings.Language, _settings.Localization, _dataUtils.GetPlaceholderValues("%system%")[0].Value);
         }
 
@@ -117,7 +118,7 @@ namespace PlPlacer
             if (trackingInfo == null) {
                 throw new ArgumentNullException("a");
             }
-            var documentId = _idProvider.GetDocumentId(_activeDocument);
+            var documentId = _idProvider.GetProjectPathHash(_activeDocument);
             // Unlike the other article records, language and localization come from the tracking
             // info itself rather than the plug-in settings.
             _xmlWriter.WriteTrackingInfo(trackingInfo.ArticleProvider, trackingInfo.Name, trackingInfo.GTIN, trackingInfo.GLN, trackingInfo.ArticleNo, documentId, trackingInfo.Language, trackingInfo.Localization, _dataUtils.GetPlaceholderValues("%system%")[0].Value);
@@ -131,7 +132,7 @@ namespace PlPlacer
             if (trackingInfo == null) {
                 throw new ArgumentNullException("a");
             }
-            var documentId = _idProvider.GetDocumentId(_activeDocument);
+            var documentId = _idProvider.GetProjectPathHash(_activeDocument);
             _xmlWriter.WriteNodeSolverTrackingInfo(trackingInfo.ArticleProvider, trackingInfo.Name, trackingInfo.GTIN, trackingInfo.GLN, trackingInfo.ArticleNo, documentId, _settings.Language, _settings.Localization, _dataUtils.GetPlaceholderValues("%system%")[0].Value);
         }
 
