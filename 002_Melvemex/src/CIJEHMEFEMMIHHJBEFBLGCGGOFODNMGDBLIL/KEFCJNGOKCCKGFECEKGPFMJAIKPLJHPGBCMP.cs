@@ -19,9 +19,6 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         /// <summary>The text the node-solver solution window shows as its title.</summary>
         string CHIMJMEOPGNKMAPCFDCKABLPMOJLINODPMKL();
 
-        /// <summary>The product's name (log and settings folder, error reports, update client, message-box captions).</summary>
-        string AppName { get; }
-
         /// <summary>The crash reporter's endpoint argument (ErrataGardenClientHandler; its base takes it as the report's application name).</summary>
         string KKINPLDMPOLDHFKCHPJGBFCKPNKAOLNAIPDG();
 

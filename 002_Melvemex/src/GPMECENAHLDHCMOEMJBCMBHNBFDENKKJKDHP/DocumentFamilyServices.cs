@@ -11,12 +11,10 @@ namespace GPMECENAHLDHCMOEMJBCMBHNBFDENKKJKDHP
     /// </summary>
     public class AHMCOIENILKBDMLEEKIDAJJGLHHHIMCCCCBG : FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.EJPJOBELEJJNHMPDANELDICGJCHOKLFIBJIA
     {
-        private readonly Document document;
-
+        /// <summary>The folder is the same for every document; the command setup builds one per document.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AHMCOIENILKBDMLEEKIDAJJGLHHHIMCCCCBG(Document document)
         {
-            this.document = document;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -15,9 +15,6 @@ namespace Autodesk.Revit.DB
         public MEPSystemType(Document document) : base(document) { }
 
         public MEPSystemClassification SystemClassification { get; set; }
-
-        /// <summary>The name of the system family the type belongs to (for example the piping systems).</summary>
-        public string FamilyName { get; set; }
     }
 }
 
