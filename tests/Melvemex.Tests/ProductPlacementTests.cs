@@ -60,7 +60,7 @@ namespace Melvemex.Tests
             var helper = new LFMNOLBPBHALACIEJEMFFPNNODGADGMOCHJM();
             var familyLoader = new RevitFamilyLoader(new PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI(document), documentSettings, documentContext, helper);
             AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA familyTypeCreator =
-                new global::Placer.Autorouting.AutoroutingFamilyPlacer(new BNLOGNEMLLLLLMEHFODOGHOLNFFFOLKKKMJM(), documentContext, familyLoader, helper);
+                new global::Placer.Autorouting.AutoroutingFamilyPlacer(new global::PlPlacer.Placement.AlwaysUpdateAutoRoutingPolicy(), documentContext, familyLoader, helper);
             return familyTypeCreator.KGACJMLIJEHBIALEMEJLEANKLMANCPECEBIK(document, content, typeName);
         }
 

@@ -180,15 +180,3 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
         }
     }
 }
-
-namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
-{
-    /// <summary>
-    /// The auto-routing update answer the command setup gives the autorouting placer: always update the curve
-    /// type, as the policy of the same shape in PlPlacer/Exceptions/Black_Debug_release.cs (AlwaysUpdateAutoRoutingPolicy).
-    /// </summary>
-    public class BNLOGNEMLLLLLMEHFODOGHOLNFFFOLKKKMJM : PlPlacer.Interfaces.IUpdateActionProvider
-    {
-        public Melvemex.Revit.Autorouting.Interfaces.AutoRoutingUpdateAction GetUpdateAction() => Melvemex.Revit.Autorouting.Interfaces.AutoRoutingUpdateAction.Yes;
-    }
-}

@@ -124,7 +124,7 @@ namespace GPPOEEJLNBBPEGKPLJKCADBBNIGMJJLIDIDI
             global::PlPlacer.FamilyLoading.RevitFamilyLoader placementService = new global::PlPlacer.FamilyLoading.RevitFamilyLoader(elementProvider, documentSettings, documentContext, helper);
             // The document context and the helper passed here are the same instances given to the
             // placement service, so both objects work with one shared state.
-            global::Placer.Autorouting.AutoroutingFamilyPlacer placer = new global::Placer.Autorouting.AutoroutingFamilyPlacer(new MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.BNLOGNEMLLLLLMEHFODOGHOLNFFFOLKKKMJM(), documentContext, placementService, helper);
+            global::Placer.Autorouting.AutoroutingFamilyPlacer placer = new global::Placer.Autorouting.AutoroutingFamilyPlacer(new global::PlPlacer.Placement.AlwaysUpdateAutoRoutingPolicy(), documentContext, placementService, helper);
             IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718), typeof(FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.EJPJOBELEJJNHMPDANELDICGJCHOKLFIBJIA), documentSettings);
             IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718), typeof(AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA), placer);
         }
