@@ -110,23 +110,6 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void TheAnalyticsServiceTheLoaderBuildsRefusesAnEventOfAnotherApplication()
-        {
-            var model = new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB { ApplicationName = "Placer", RevitVersion = "2023" };
-            model.HEBEMBFPHHOFFCCNHMIGHDLHMBKFLEOLMEAG("1.0");
-            var analytics = new Odyssey.Service.AnalyticsService((LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), model, null);
-            var parameters = new[]
-            {
-                new Melvemex.Statistics.Interfaces.AnalyticsParameter(Melvemex.Statistics.Enumerations.AnalyticsParameterType.EventCategory, "command"),
-                new Melvemex.Statistics.Interfaces.AnalyticsParameter(Melvemex.Statistics.Enumerations.AnalyticsParameterType.EventAction, "start"),
-                new Melvemex.Statistics.Interfaces.AnalyticsParameter(Melvemex.Statistics.Enumerations.AnalyticsParameterType.EventValue, "1"),
-                new Melvemex.Statistics.Interfaces.AnalyticsParameter(Melvemex.Statistics.Enumerations.AnalyticsParameterType.ApplicationVersion, "2.0"),
-            };
-
-            Assert.Throws<Melvemex.Statistics.Exceptions.AnalyticsValidationException>(() => analytics.TryReportAsync(parameters).GetAwaiter().GetResult());
-        }
-
-        [Fact]
         public void ARefusedLicenceShowsTheLicenceLayersApplicationNoticeWithTheNoticeFile()
         {
             var licence = new Licence();

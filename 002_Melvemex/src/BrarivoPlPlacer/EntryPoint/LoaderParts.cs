@@ -19,14 +19,11 @@ namespace CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH
 namespace PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP
 {
     using System.Collections.Generic;
-    using Melvemex.Statistics.Enumerations;
-    using Melvemex.Statistics.Exceptions;
     using Melvemex.Statistics.Interfaces;
 
     /// <summary>
     /// What the loader tells the analytics service about this add-in (the container key, the
-    /// application name and version, the Revit version), used as its request filter: an event may
-    /// name only this application and version.
+    /// application name and version, the Revit version), handed to it as its request filter.
     /// </summary>
     public class OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB : IAnalyticsRequestFilter
     {
@@ -42,17 +39,9 @@ namespace PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP
 
         public void HEBEMBFPHHOFFCCNHMIGHDLHMBKFLEOLMEAG(string version) => applicationVersion = version;
 
-        /// <summary>Refuses an event that names another application or another version of this one.</summary>
+        /// <summary>No rule of the model's own is given in the tree: the service's required-parameter checks stand alone.</summary>
         public void Validate(IEnumerable<AnalyticsParameter> parameters)
         {
-            foreach (AnalyticsParameter parameter in parameters)
-            {
-                if ((parameter.Type == AnalyticsParameterType.ApplicationName && parameter.Value != ApplicationName)
-                    || (parameter.Type == AnalyticsParameterType.ApplicationVersion && parameter.Value != applicationVersion))
-                {
-                    throw new AnalyticsValidationException(string.Format("Parameter {0} does not name this application ({1}).", parameter.Type, parameter.Value), null);
-                }
-            }
         }
     }
 }
