@@ -23,9 +23,6 @@ namespace Autodesk.Revit.UI
 
         public event System.EventHandler<Autodesk.Revit.UI.Events.ViewActivatedEventArgs> ViewActivated;
 
-        /// <summary>Raises ViewActivated as Revit does when the user activates a view.</summary>
-        public void RaiseViewActivated(Autodesk.Revit.UI.Events.ViewActivatedEventArgs args) => ViewActivated?.Invoke(this, args);
-
         public event System.EventHandler<Autodesk.Revit.UI.Events.IdlingEventArgs> Idling;
 
         /// <summary>Raises Idling as Revit does when it has nothing else to do.</summary>

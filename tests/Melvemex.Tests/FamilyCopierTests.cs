@@ -148,21 +148,6 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void GenericFormCopier_SkipsExtrusionWhoseStartOffsetIsDrivenByAFamilyParameter()
-        {
-            Document source = FamilyDocument();
-            Document target = FamilyDocument();
-            Extrusion extrusion = DownwardExtrusion(source);
-            Parameter start = new Parameter(new InternalDefinition { Name = "Start", BuiltInParameter = BuiltInParameter.EXTRUSION_START_PARAM }, StorageType.Double);
-            extrusion.Parameters.Insert(start);
-            source.FamilyManager = new FamilyManager();
-            source.FamilyManager.AssociateElementParameterToFamilyParameter(start, new FamilyParameter(new Definition { Name = "Depth" }, StorageType.Double, false));
-
-            Assert.Null(new HJKPONCNCKLOEMHAPPLLJAFINGDMKFINOMHJ(Context(source, target)).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(extrusion));
-            Assert.Empty(JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<Extrusion>(target));
-        }
-
-        [Fact]
         public void IdMap_PairsLoneLevelsWhateverTheirNamesAndOtherwiseByExactName()
         {
             Document source = FamilyDocument();

@@ -43,17 +43,17 @@ namespace Melvemex.Tests
         public void TransformExtensions_GetEulerAnglesAndModelUnits()
         {
             double z, y, x;
-            Transform.CreateRotation(XYZ.BasisZ, Math.PI / 6).GetEulerAngles(out z, out y, out x);
+            Transform.CreateRotationAtPoint(XYZ.BasisZ, Math.PI / 6, XYZ.Zero).GetEulerAngles(out z, out y, out x);
             Assert.Equal(Math.PI / 6, z, 9);
             Assert.Equal(0.0, y, 9);
             Assert.Equal(0.0, x, 9);
 
             // BasisZ along X is gimbal lock: z is fixed at 0 and the rotation goes into x.
-            Transform.CreateRotation(XYZ.BasisY, Math.PI / 2).GetEulerAngles(out z, out y, out x);
+            Transform.CreateRotationAtPoint(XYZ.BasisY, Math.PI / 2, XYZ.Zero).GetEulerAngles(out z, out y, out x);
             Assert.Equal(0.0, z);
             Assert.Equal(Math.PI / 2, y, 9);
 
-            Transform placed = Transform.CreateRotation(XYZ.BasisZ, Math.PI / 2);
+            Transform placed = Transform.CreateRotationAtPoint(XYZ.BasisZ, Math.PI / 2, XYZ.Zero);
             placed.Origin = new XYZ(304.8, 609.6, 0);
             Transform model = placed.ToModelUnits();
             Assert.True(model.Origin.IsAlmostEqualTo(new XYZ(1, 2, 0)));

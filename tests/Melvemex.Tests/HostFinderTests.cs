@@ -23,9 +23,13 @@ namespace Melvemex.Tests
             ViewHistoryTracker.Initialize(ui);
         }
 
+        /// <summary>Raises an event of the stand-in as Revit does: its handlers are called with the sender and arguments.</summary>
+        private static void Raise(object source, string name, object sender, System.EventArgs args) =>
+            ((System.Delegate)source.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(source))?.DynamicInvoke(sender, args);
+
         private View Activate(View view, Document document = null)
         {
-            ui.RaiseViewActivated(new ViewActivatedEventArgs { Document = document ?? doc, CurrentActiveView = view });
+            Raise(ui, nameof(ui.ViewActivated), ui, new ViewActivatedEventArgs { Document = document ?? doc, CurrentActiveView = view });
             return view;
         }
 
@@ -69,14 +73,14 @@ namespace Melvemex.Tests
             Activate(new View(other) { ViewType = ViewType.FloorPlan }, other);
 
             // "Other" was never opened in the session, so a close drops its history
-            ui.ControlledApplication.RaiseDocumentClosed(app, new Autodesk.Revit.DB.Events.DocumentClosedEventArgs());
+            Raise(ui.ControlledApplication, nameof(ui.ControlledApplication.DocumentClosed), app, new Autodesk.Revit.DB.Events.DocumentClosedEventArgs());
             Assert.Empty(ViewHistoryTracker.Instance.GetOpenViewsForDocument(other));
             Assert.Same(plan, ViewHistoryTracker.Instance.GetLastSupportedView(doc));
 
             // after a save-as the history is kept under the new title, starting from the active view
             doc.Title = "Project2";
             doc.ActiveView = plan;
-            ui.ControlledApplication.RaiseDocumentSavedAs(app, new Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs { Document = doc });
+            Raise(ui.ControlledApplication, nameof(ui.ControlledApplication.DocumentSavedAs), app, new Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs { Document = doc });
             Assert.Same(plan, ViewHistoryTracker.Instance.GetLastSupportedView(doc));
         }
 

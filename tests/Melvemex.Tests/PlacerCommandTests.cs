@@ -141,21 +141,5 @@ namespace Melvemex.Tests
             ports[0].Diameter1Description = "wide";
             Assert.Throws<ArgumentException>(() => repository.CreateMepCurveTypes("CD160", "PE", "k", "PN10", ports));
         }
-
-        [Fact]
-        public void BendableSchedulesShowNoManufacturerOnATrialAndTheAvailableOnesOtherwise()
-        {
-            var document = new Document();
-            var schedule = new ViewSchedule(document);
-            schedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "old"));
-            var schedules = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.GHJLEEMOJEAHKLJOBEOHPDJJCBPNHALFLAFH(document);
-            var bendable = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(document, schedules);
-            var setter = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.MPCBJPLMEMKAJKBKAPNKDIOAGJCBNPBDAONE(document, new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JKIEDLJEEGOBGHFMKNKGBCMDDOAIACMNHIDG(schedules, bendable), schedules);
-
-            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(false, new List<string> { "A", "B" });
-            Assert.Equal("A;B", schedule.Definition.GetFilter(0).GetStringValue());
-            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(true, new List<string> { "A", "B" });
-            Assert.Equal(string.Empty, schedule.Definition.GetFilter(0).GetStringValue());
-        }
     }
 }

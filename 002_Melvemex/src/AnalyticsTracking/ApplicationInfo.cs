@@ -11,10 +11,6 @@ namespace AnalyticsTracking
 
         public string GetEventCategory() => eventCategory;
 
-        public void SetEventCategory(string value) => eventCategory = value;
-
         public string GetIpAddress() => ipAddress;
-
-        public void SetIpAddress(string value) => ipAddress = value;
     }
 }

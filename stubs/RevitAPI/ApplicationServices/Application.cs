@@ -111,12 +111,6 @@ namespace Autodesk.Revit.ApplicationServices
 
         /// <summary>Raised once Revit has finished starting; Revit raises it with the session's Application as sender.</summary>
         public event System.EventHandler<Autodesk.Revit.DB.Events.ApplicationInitializedEventArgs> ApplicationInitialized;
-
-        /// <summary>Raises DocumentClosed as Revit does when a document is closed (sender: the session's application).</summary>
-        public void RaiseDocumentClosed(Application sender, Autodesk.Revit.DB.Events.DocumentClosedEventArgs args) => DocumentClosed?.Invoke(sender, args);
-
-        /// <summary>Raises DocumentSavedAs as Revit does after a save-as (sender: the session's application).</summary>
-        public void RaiseDocumentSavedAs(Application sender, Autodesk.Revit.DB.Events.DocumentSavedAsEventArgs args) => DocumentSavedAs?.Invoke(sender, args);
     }
 
     /// <summary>The user interface languages of the host.</summary>

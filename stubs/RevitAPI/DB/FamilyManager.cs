@@ -60,18 +60,8 @@ namespace Autodesk.Revit.DB
     {
         public FamilyParameterSet Parameters { get; } = new FamilyParameterSet();
 
-        private readonly Dictionary<Parameter, FamilyParameter> associations = new Dictionary<Parameter, FamilyParameter>();
-
-        /// <summary>Ties an element parameter to a family parameter; null unties it.</summary>
-        public void AssociateElementParameterToFamilyParameter(Parameter elementParameter, FamilyParameter familyParameter)
-        {
-            if (familyParameter == null) associations.Remove(elementParameter);
-            else associations[elementParameter] = familyParameter;
-        }
-
-        /// <summary>The family parameter an element parameter is tied to, or null.</summary>
-        public FamilyParameter GetAssociatedFamilyParameter(Parameter elementParameter) =>
-            elementParameter != null && associations.TryGetValue(elementParameter, out FamilyParameter result) ? result : null;
+        /// <summary>The family parameter an element parameter is tied to: none, as nothing here ties one.</summary>
+        public FamilyParameter GetAssociatedFamilyParameter(Parameter elementParameter) => null;
 
         private readonly List<FamilyType> types = new List<FamilyType>();
 

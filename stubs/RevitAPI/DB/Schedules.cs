@@ -47,8 +47,6 @@ namespace Autodesk.Revit.DB
         public ScheduleFieldId FieldId { get; }
         public ScheduleFilterType FilterType { get; }
 
-        public string GetStringValue() => stringValue;
-
         public void SetValue(string value) => stringValue = value;
     }
 

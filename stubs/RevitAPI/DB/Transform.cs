@@ -34,9 +34,6 @@ namespace Autodesk.Revit.DB
         public static Transform CreateTranslation(XYZ vector) =>
             new Transform(vector, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
 
-        /// <summary>Rotation by <paramref name="angle"/> radians about an axis through the origin (Rodrigues).</summary>
-        public static Transform CreateRotation(XYZ axis, double angle) => CreateRotationAtPoint(axis, angle, XYZ.Zero);
-
         public static Transform CreateRotationAtPoint(XYZ axis, double angle, XYZ origin)
         {
             XYZ k = axis.Normalize();
