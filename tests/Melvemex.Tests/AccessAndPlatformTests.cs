@@ -15,6 +15,13 @@ namespace Melvemex.Tests
             public override string ClientEmail { get; set; }
             public override int UnreadNewsCountForMenuItem { get; set; }
             public override bool UserIsContact { get; set; }
+            public override Commands.RelayCommand AboutCommand { get; set; }
+            public override Commands.RelayCommand SelmeTroSupportCommand { get; set; }
+            public override Commands.RelayCommand CommunicationChannelCommand { get; set; }
+            public override Commands.RelayCommand ContactUsCommand { get; set; }
+            public override Commands.RelayCommand DocumentationCommand { get; set; }
+            public override Commands.RelayCommand SettingsCommand { get; set; }
+            public override Commands.RelayCommand SignOutCommand { get; set; }
         }
 
         [Fact]

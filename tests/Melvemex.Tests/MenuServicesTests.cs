@@ -125,6 +125,8 @@ namespace Melvemex.Tests
             ServiceRegistry.Instance().Register(MenuKey, typeof(ICommunicationChannelManager), monitor);
             ServiceRegistry.Instance().Register(MenuKey, typeof(ISettingsManager), store);
 
+            // the add-in sets the user's language at startup; the menu's texts are looked up in it
+            Localization.LanguageManager.LanguageCode = "DE_DE";
             var menu = new HamburgerViewModel();
             WaitFor(() => menu.UnreadNewsCountForMenuItem == 1);
             monitor.Stop();

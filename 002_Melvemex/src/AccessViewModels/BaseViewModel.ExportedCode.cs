@@ -126,6 +126,21 @@ namespace AccessViewModels
 
         public abstract bool UserIsContact { get; set; }
 
+        /// <summary>The menu's commands (the hamburger menu's view model makes them).</summary>
+        public abstract Commands.RelayCommand AboutCommand { get; set; }
+
+        public abstract Commands.RelayCommand SelmeTroSupportCommand { get; set; }
+
+        public abstract Commands.RelayCommand CommunicationChannelCommand { get; set; }
+
+        public abstract Commands.RelayCommand ContactUsCommand { get; set; }
+
+        public abstract Commands.RelayCommand DocumentationCommand { get; set; }
+
+        public abstract Commands.RelayCommand SettingsCommand { get; set; }
+
+        public abstract Commands.RelayCommand SignOutCommand { get; set; }
+
         string _settingsMenuItemText;
         public string SettingsMenuItemText
         {

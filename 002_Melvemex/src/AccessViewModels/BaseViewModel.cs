@@ -54,6 +54,13 @@ namespace AccessViewModels
             // notification.
             IsFirstApplicationRun = false;
         }
+
+        /// <summary>After the language changed: the menu texts are looked up again and every binding reads its value again.</summary>
+        protected void UpdateLanguage()
+        {
+            InitializeProperties();
+            RaisePropertyChanged(string.Empty);
+        }
     }
 
     #endregion

@@ -15,7 +15,6 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels {
     using Melvemex.UIPlPlacer.Client.BL.Translations;
     using Melvemex.UIPlPlacer.Client.UL.Dialogs;
     using Melvemex.UIPlPlacer.Client.UL.Messages;
-    using Melvemex.UIPlPlacer.Client.UL.ViewModels.Base;
     
     
     /// <summary>
@@ -23,7 +22,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels {
     /// status from claims, and keeps the unread news count and the saved news date in step with the
     /// communication channel.
     /// </summary>
-    public sealed class HamburgerViewModel : HamburgerViewModelBase {
+    public sealed class HamburgerViewModel : AccessViewModels.BaseViewModel {
         
         private readonly IAnalyticsManager _analyticsManager;
         
