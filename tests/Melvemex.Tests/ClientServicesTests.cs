@@ -28,7 +28,7 @@ namespace Melvemex.Tests
 
         public void Dispose()
         {
-            var folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appName);
+            var folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Melvemex\\PLPlacer", appName);
             if (System.IO.Directory.Exists(folder)) System.IO.Directory.Delete(folder, true);
         }
 
@@ -111,7 +111,7 @@ namespace Melvemex.Tests
 
         private AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO CompleteSavedStore()
         {
-            var store = new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(appName, true);
+            var store = new Melvemex.PlPlacer.Implementation.MyResources(appName, true);
             store.Language = "en";
             store.CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM("GB");
             store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
@@ -133,7 +133,7 @@ namespace Melvemex.Tests
             refresher.ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI();
 
             Assert.Same(api.Translations, Assert.Single(windows.Opened));
-            Assert.False(new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(appName, true).FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK());
+            Assert.False(new Melvemex.PlPlacer.Implementation.MyResources(appName, true).FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK());
         }
 
         [Fact]

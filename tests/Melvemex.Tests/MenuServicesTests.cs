@@ -56,14 +56,14 @@ namespace Melvemex.Tests
         }
 
         /// <summary>The user settings store as the loader builds it, starting from no settings file.</summary>
-        private static HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF FreshStore(string appName)
+        private static Melvemex.PlPlacer.Implementation.MyResources FreshStore(string appName)
         {
-            string folder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), appName);
+            string folder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "Melvemex\\PLPlacer", appName);
             if (Directory.Exists(folder))
             {
                 Directory.Delete(folder, true);
             }
-            return new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(appName, false);
+            return new Melvemex.PlPlacer.Implementation.MyResources(appName, false);
         }
 
         private static void WaitFor(Func<bool> condition)
@@ -88,7 +88,7 @@ namespace Melvemex.Tests
                 password.AppendChar(c);
             }
 
-            dialog.Language = "en";
+            dialog.Language = "EN_EN";
             dialog.Localization = "AT";
             dialog.ProxyUserName = "proxy-user";
             dialog.ProxyPasswordChangedCommand.Execute(password);
@@ -96,9 +96,9 @@ namespace Melvemex.Tests
 
             Assert.True(dialog.LanguageChanged && dialog.LocalizationChanged);
             var mainForm = new Melvemex.PlPlacer.UIClient.BL.SettingsManager();
-            Assert.Equal("en", mainForm.Language);
+            Assert.Equal("EN_EN", mainForm.Language);
             Assert.Equal("AT", mainForm.Localization);
-            var nextStart = new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF("MenuServicesTests.Settings", false);
+            var nextStart = new Melvemex.PlPlacer.Implementation.MyResources("MenuServicesTests.Settings", false);
             Assert.Equal("proxy-user", nextStart.ProxyUserName);
             IntPtr plain = Marshal.SecureStringToGlobalAllocUnicode(nextStart.GetDecryptedProxyPassword());
             Assert.Equal("secret", Marshal.PtrToStringUni(plain));
@@ -109,6 +109,7 @@ namespace Melvemex.Tests
         public void News_TheMonitorFinds_CountAsUnread_AndTheirDateIsSaved()
         {
             var store = FreshStore("MenuServicesTests.News");
+            store.SetCommunicationChannelLastUpdatedDate(new DateTime(2026, 11, 1));
             DateTimeOffset published = new DateTimeOffset(2026, 12, 1, 8, 0, 0, TimeSpan.Zero);
             var newsServer = new Server(() =>
             {
@@ -132,7 +133,7 @@ namespace Melvemex.Tests
             monitor.Stop();
 
             Assert.Equal(1, menu.UnreadNewsCountForMenuItem);
-            Assert.Equal(published.LocalDateTime, new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF("MenuServicesTests.News", false).GetCommunicationChannelLastUpdatedDate());
+            Assert.Equal(published.LocalDateTime, new Melvemex.PlPlacer.Implementation.MyResources("MenuServicesTests.News", false).GetCommunicationChannelLastUpdatedDate());
         }
         /// <summary>A project whose active view shows two bendable pipes, one of them already carrying a pipe-size tag.</summary>
         private static (Document Document, FlexPipe Untagged, FlexPipe Tagged) Project()

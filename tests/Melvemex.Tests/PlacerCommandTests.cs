@@ -95,19 +95,19 @@ namespace Melvemex.Tests
             var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
             try
             {
-                registry.Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(appName, true));
+                registry.Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), new Melvemex.PlPlacer.Implementation.MyResources(appName, true));
                 var settings = new SettingsManager();
                 settings.SaveProductlinePlacer(new ProductLinePlacer { ArticleProviderId = 3, ProductLineId = 7, ProductGroupCode = "G", SystemTypeName = "S", SelectedItems = new List<AttributeSet> { new AttributeSet("Type", "T") } });
                 settings.SaveAppSettings();
 
-                registry.Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(appName, true));
+                registry.Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), new Melvemex.PlPlacer.Implementation.MyResources(appName, true));
                 var kept = new SettingsManager().ReadProductlinePlacer();
 
                 Assert.Equal(new object[] { 3, 7, "G", "S", "Type", "T" }, new object[] { kept.ArticleProviderId, kept.ProductLineId, kept.ProductGroupCode, kept.SystemTypeName, kept.SelectedItems[0].Key, kept.SelectedItems[0].Value });
             }
             finally
             {
-                Directory.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appName), true);
+                Directory.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Melvemex\\PLPlacer", appName), true);
             }
         }
 
@@ -115,13 +115,13 @@ namespace Melvemex.Tests
         public void APlacedArticleIsReportedWithTheAddInsVersionAndLanguage()
         {
             var analytics = new Analytics();
-            var settings = new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF("MelvemexTests-" + Guid.NewGuid().ToString("N"), true) { Language = "de" };
+            var settings = new Melvemex.PlPlacer.Implementation.MyResources("MelvemexTests-" + Guid.NewGuid().ToString("N"), true) { Language = "DE_DE" };
             var tracker = new CJJCAAKJPLLLDOHLOFJKHGAICIPINOPLNAGF.JHMLPPKIEFDAAIPLMFNOHBOCPNHCMEKHDNCO(null, analytics, settings, null, null);
 
             tracker.ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(new DTOTrackingInfo { ArticleNo = "A1", Name = "Tee", ArticleProvider = "P" });
 
             var reported = analytics.Reported.ToDictionary(parameter => parameter.Type, parameter => parameter.Value);
-            Assert.Equal(new[] { "A1", "Tee", "P", settings.Version, "de" }, new[] { reported[AnalyticsParameterType.EventAction], reported[AnalyticsParameterType.EventLable], reported[AnalyticsParameterType.CustomDimension1], reported[AnalyticsParameterType.ApplicationVersion], reported[AnalyticsParameterType.Language] });
+            Assert.Equal(new[] { "A1", "Tee", "P", settings.Version, "DE_DE" }, new[] { reported[AnalyticsParameterType.EventAction], reported[AnalyticsParameterType.EventLable], reported[AnalyticsParameterType.CustomDimension1], reported[AnalyticsParameterType.ApplicationVersion], reported[AnalyticsParameterType.Language] });
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace Melvemex.Tests
         {
             var file = Path.Combine(Path.GetTempPath(), "ProjectTrackingTests", "Tracking.xml");
             File.Delete(file);
-            var settings = new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF("ProjectTrackingTests", true) { Language = "nl", Localization = "NL" };
+            var settings = new Melvemex.PlPlacer.Implementation.MyResources("ProjectTrackingTests", true) { Language = "NL_NL", Localization = "NL" };
             var generator = new ProjectTrackingGenerator(new Document(), new TrackingXmlWriter(file), settings,
                 new DataUtils(new[] { new KeyValuePair<string, string>("%system%", "S1") }), new ProjectInfoTracker());
 
@@ -30,7 +30,7 @@ namespace Melvemex.Tests
 
             var records = XDocument.Load(file).Root.Elements().ToList();
             Assert.Equal(new[] { "TrackingInfo", "TrackingInfo" }, records.Select(r => r.Name.LocalName));
-            Assert.Equal(new[] { "nl", "de" }, records.Select(r => (string)r.Attribute("Language")));
+            Assert.Equal(new[] { "NL_NL", "de" }, records.Select(r => (string)r.Attribute("Language")));
             Assert.Equal(new[] { "S1", "S1" }, records.Select(r => (string)r.Attribute("System")));
             Assert.Throws<System.ArgumentOutOfRangeException>(() => new ProjectTrackingGenerator(new Document(), new TrackingXmlWriter(file), settings,
                 new DataUtils(new KeyValuePair<string, string>[0]), new ProjectInfoTracker()).WriteConfiguration());

@@ -6,7 +6,7 @@ namespace AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK
     /// <summary>
     /// The add-in's user settings store as the commands, view models and the loader reach it
     /// through the service registry (the readable face of the same store is
-    /// PlPlacer.Settings.ISettingsManager; the implementation is HOIAJBLC….).
+    /// PlPlacer.Settings.ISettingsManager; the implementation is Melvemex.PlPlacer.Implementation.MyResources).
     /// </summary>
     public interface AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO : PluginLicensingData
     {

@@ -2,7 +2,7 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
 {
     /// <summary>
     /// Where the subscription service keeps its notice state between runs (a JSON text it reads
-    /// back at start-up and writes after every change); the settings store HOIAJBLC… provides it.
+    /// back at start-up and writes after every change); the settings store MyResources provides it.
     /// </summary>
     public interface JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP
     {

@@ -90,7 +90,7 @@ namespace BrarivoPlPlacer.EntryPoint
 
             // One log configuration instance is registered under its interface. It is also passed
             // directly to the loader builder, the selector options and the model below.
-            AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO logConfig = new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF(settings.AppName, settings.NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG());
+            AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO logConfig = new Melvemex.PlPlacer.Implementation.MyResources(settings.AppName, settings.NNKFHPPGBHBEAEKDLADNHFOGLDFJPKAMADHG());
 
             JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718), typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), logConfig);
             // The dialogs reach the same store and a translator under their readable interfaces.

@@ -16,7 +16,8 @@ namespace Melvemex.PlPlacer.Implementation
 	/// <summary>
 	/// Represents loadable localization resource.
 	/// </summary>
-	public class MyResources : Resources, ISettingsProvider
+	public class MyResources : Resources, ISettingsProvider, AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO, KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP,
+		global::PlPlacer.Settings.ISettingsManager, Melvemex.Apps.PresentationFramework.Settings.IAppSettingsManager, Melvemex.ExchangeModel.Structure.UserSettings.LanguageSettings
 	{
 		/// <summary>
 		/// Entropy used as parameter for encrypting user's proxy password using <see cref="ProtectedData"/>
@@ -517,5 +518,135 @@ namespace Melvemex.PlPlacer.Implementation
 			this.SubscriptionSettingsString = subscriptionSettingsString;
 			this.SaveCustomSettings();
 		}
+
+		#region The settings store as the loader registers it (AOBIHEEB…, ISettingsManager and the other faces its readers take)
+
+		public string PluginFolder()
+		{
+			return System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+		}
+
+		/// <summary>
+		/// The web service address, by the node solver's rule: the PLIP2010Address setting, else the
+		/// branding's production or development address.
+		/// </summary>
+		public string BKLBADFBFGBONDNJFCOIOPDEEAGLPJAFHKEEF()
+		{
+			return Melvemex.RevitPLiP.NodeSolver.NodeSolverCommand.GetServiceAddress();
+		}
+
+		/// <summary>The flag the store was built with (the loader hands it the branding's).</summary>
+		public bool KCCHLIKPELKLNLHNKHBLADKFNDJPAKBDPMPK()
+		{
+			return this._isBeta;
+		}
+
+		public SecureString BJBDOHACOCGIIHOOFGOEJGKDNFDFNOPPKDDK()
+		{
+			return this.ProxyPassword;
+		}
+
+		public SecureString GetDecryptedProxyPassword()
+		{
+			return this.ProxyPassword;
+		}
+
+		public void SetProxyPassword(SecureString password)
+		{
+			this.ProxyPassword = password;
+		}
+
+		/// <summary>The settings must be asked for while the user has saved none.</summary>
+		public bool IsUpdatingNecessary()
+		{
+			return this.IsSettingsFileMissing();
+		}
+
+		public bool BPECMBGJCKFFCCKGBLAGKCLBNHIDLDLGGNBI()
+		{
+			return this.IsUpdatingNecessary();
+		}
+
+		public bool GetIsFirstApplicationRun()
+		{
+			return this.IsSettingsFileMissing();
+		}
+
+		public bool IsExtensionDownloadForced()
+		{
+			return this.OpenSettingsWindow;
+		}
+
+		public bool FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK()
+		{
+			return this.OpenSettingsWindow;
+		}
+
+		public void ForceExtensionDownload(bool value)
+		{
+			this.OpenSettingsWindow = value;
+		}
+
+		public void ENCNOAAOLJGKKDBBBMLEOBHGANEFEFEJNCBL(bool value)
+		{
+			this.OpenSettingsWindow = value;
+		}
+
+		public void CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM(string localization)
+		{
+			this.Localization = localization;
+		}
+
+		public string GetLocalizationCode()
+		{
+			return this.Localization;
+		}
+
+		public DateTime GetCommunicationChannelLastUpdatedDate()
+		{
+			return this.CommunicationChannelUpdateDate;
+		}
+
+		public DateTime NFIDEIAOBKIEIODOMPIGIHNAEMKMKKLNOGDP()
+		{
+			return this.CommunicationChannelUpdateDate;
+		}
+
+		public void SetCommunicationChannelLastUpdatedDate(DateTime date)
+		{
+			this.CommunicationChannelUpdateDate = date;
+		}
+
+		public void Save()
+		{
+			this.SaveCustomSettings();
+		}
+
+		public void SaveSettings()
+		{
+			this.SaveCustomSettings();
+		}
+
+		public void PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE()
+		{
+			this.SaveCustomSettings();
+		}
+
+		public void ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI()
+		{
+			this.LoadCustomSettings();
+		}
+
+		public string FMNILJPKFACACJONHABGPIEGGAGDEELIHJEN()
+		{
+			return this.GetSubscriptionSettingsString();
+		}
+
+		public void KOHFGHKBJEBFGIKMAODCAGKGJDAPILGCHDOL(string state)
+		{
+			this.SetSubscriptionSettingsString(state);
+		}
+
+		#endregion
 	}
 }

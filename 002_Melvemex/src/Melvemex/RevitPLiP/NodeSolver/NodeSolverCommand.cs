@@ -53,9 +53,10 @@ namespace Melvemex.RevitPLiP.NodeSolver
 
 		/// <summary>
 		/// A non-blank PLIP2010Address setting always wins; only without it does the host
-		/// environment pick the development or production address.
+		/// environment pick the development or production address. The settings store gives the
+		/// placer's web client its address by the same rule.
 		/// </summary>
-		private static string GetServiceAddress()
+		internal static string GetServiceAddress()
 		{
 			bool value = ServiceRegistry.Instance().Resolve<HostEnvironment>(ContainerKey).IsDevelopment();
 			string text = AppSettings.GetInstance()["PLIP2010Address"];

@@ -15,7 +15,7 @@ namespace Melvemex.PlPlacer.UIClient.BL
 {
     /// <summary>
     /// The user settings as the main form reads and writes them: the store the loader registered
-    /// (AOBIHEEB…, implemented by HOIAJBLC…) for language, localization and the saved selection,
+    /// (AOBIHEEB…, implemented by MyResources) for language, localization and the saved selection,
     /// and the add-in's key/value settings file for AppSettings.
     /// </summary>
     public class SettingsManager
@@ -31,9 +31,9 @@ namespace Melvemex.PlPlacer.UIClient.BL
         public void SetLocalization(string localization) => _store.CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM(localization);
 
         /// <summary>The selection saved when the main form last closed cleanly; null when none was saved.</summary>
-        public ProductLinePlacer ReadProductlinePlacer() => ((HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF)_store).ReadProductlinePlacer();
+        public ProductLinePlacer ReadProductlinePlacer() => ((Melvemex.PlPlacer.Implementation.MyResources)_store).ProductLinePlacer;
 
-        public void SaveProductlinePlacer(ProductLinePlacer productLinePlacer) => ((HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF)_store).SaveProductlinePlacer(productLinePlacer);
+        public void SaveProductlinePlacer(ProductLinePlacer productLinePlacer) => ((Melvemex.PlPlacer.Implementation.MyResources)_store).ProductLinePlacer = productLinePlacer;
 
         public void SaveAppSettings() => _store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
 
