@@ -27,6 +27,38 @@ namespace ALDLXMLSystem
 
 namespace ALDLXMLSystem.ALR
 {
+    using System.Collections.Generic;
+    using System.Linq;
+    using Autodesk.Revit.DB;
+
+    /// <summary>Messages of one document (the copier base only carries them).</summary>
+    public class MessageHelper
+    {
+    }
+
+    public static class CollectorHelper
+    {
+        public static IEnumerable<T> GetElements<T>(Document document) where T : Element
+        {
+            return new FilteredElementCollector(document).OfClass(typeof(T)).Cast<T>();
+        }
+    }
+
+    public static class ALElementId
+    {
+        public static bool IsInvalid(ElementId id)
+        {
+            return id == null || id == ElementId.InvalidElementId;
+        }
+    }
+
+    public static class ParameterHelper
+    {
+        public static BuiltInParameterGroup GetGroup(Parameter parameter)
+        {
+            return parameter.Definition.ParameterGroup;
+        }
+    }
 }
 
 namespace ALDLXMLSystem.GeneratorSystem

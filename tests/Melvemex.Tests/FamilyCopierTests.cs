@@ -95,7 +95,7 @@ namespace Melvemex.Tests
         /// A copier whose copies carry the same parameters as their source, as Revit's elements
         /// of one class do; "Locked" is read-only on the copy.
         /// </summary>
-        private sealed class CopierWithParameters : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<ModelCurve>
+        private sealed class CopierWithParameters : MVVMSidV3.Data.Elements.ElementCopierBase<ModelCurve>
         {
             public CopierWithParameters(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) { }
 

@@ -30,7 +30,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
     /// <summary>
     /// Converter for revit GenericForm
     /// </summary>
-    public class HJKPONCNCKLOEMHAPPLLJAFINGDMKFINOMHJ : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<Autodesk.Revit.DB.GenericForm>
+    public class HJKPONCNCKLOEMHAPPLLJAFINGDMKFINOMHJ : MVVMSidV3.Data.Elements.ElementCopierBase<Autodesk.Revit.DB.GenericForm>
     {
         #region Public
 

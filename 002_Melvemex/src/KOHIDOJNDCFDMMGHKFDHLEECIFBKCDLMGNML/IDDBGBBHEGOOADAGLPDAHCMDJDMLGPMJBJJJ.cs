@@ -83,7 +83,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             return result;
         }
     }
-    public class ModelCurveCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<ModelCurve>
+    public class ModelCurveCopier : MVVMSidV3.Data.Elements.ElementCopierBase<ModelCurve>
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override IEnumerable<ModelCurve> CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA() {
@@ -142,7 +142,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             return result;
         }
     }
-    public class ReferencePlaneCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<ReferencePlane>
+    public class ReferencePlaneCopier : MVVMSidV3.Data.Elements.ElementCopierBase<ReferencePlane>
     {
         public ReferencePlaneCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
         }
@@ -202,7 +202,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             return result;
         }
     }
-    public class SketchPlaneCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<SketchPlane>
+    public class SketchPlaneCopier : MVVMSidV3.Data.Elements.ElementCopierBase<SketchPlane>
     {
         public SketchPlaneCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
         }
@@ -306,7 +306,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             return result;
         }
     }
-    public class SymbolicCurveCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<SymbolicCurve>
+    public class SymbolicCurveCopier : MVVMSidV3.Data.Elements.ElementCopierBase<SymbolicCurve>
     {
         public SymbolicCurveCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
         }
@@ -337,7 +337,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             return result;
         }
     }
-    public class ViewCopier : GECBEAAEGNGKPPIBNGMDINJOMKKLPEOIHIMI<View>
+    public class ViewCopier : MVVMSidV3.Data.Elements.ElementCopierBase<View>
     {
         public ViewCopier(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) {
         }

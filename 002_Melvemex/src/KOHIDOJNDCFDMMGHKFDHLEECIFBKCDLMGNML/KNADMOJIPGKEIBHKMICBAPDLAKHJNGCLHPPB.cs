@@ -7,7 +7,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
     /// <summary>
     /// Context of one family copy: the source and target family documents with their family
     /// descriptions, and what all copiers of the run share (the id map, the error list and the
-    /// sketch plane copier other copiers resolve sketch planes through).
+    /// sketch plane copier other copiers resolve sketch planes through); the copier base's PlacerContext.
     /// </summary>
     public class KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB
     {
@@ -18,6 +18,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         private readonly List<string> errors = new List<string>();
         private NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG idMap;
         private SketchPlaneCopier sketchPlaneCopier;
+        private Transaction transaction;
 
         public KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB(Document a, Document b, FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ c, FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ d)
         {
@@ -64,6 +65,24 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         {
             return errors;
         }
+
+        /// <summary>The Revit session, the source and the target (family) document as the copier base (MVVMSidV3 ElementCopierBase) reads them.</summary>
+        public Autodesk.Revit.ApplicationServices.Application Application => destination.Application;
+
+        public Document Document => source;
+
+        public Document FamilyDocument => destination;
+
+        public ALDLXMLSystem.ALR.MessageHelper Message { get; set; }
+
+        public ALDLXMLSystem.ALR.MessageHelper FamilyMessage { get; set; }
+
+        public NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG IdMapper => IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN();
+
+        public List<string> Log => errors;
+
+        /// <summary>One transaction on the target for all copiers of the run; each copier starts and ends it once per element.</summary>
+        public Transaction Transaction => transaction ?? (transaction = new Transaction(destination, GetType().Name));
 
         public SketchPlaneCopier NJIIFJEIMOKEFMEEGBHMGFIILDLABEKEFMBI()
         {

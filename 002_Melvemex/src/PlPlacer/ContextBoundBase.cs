@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using ALDLXMLSystem.ALR;
+using PlacerContext = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB;
 
 namespace PlPlacer
 {

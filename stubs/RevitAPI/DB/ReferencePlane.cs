@@ -7,6 +7,9 @@ namespace Autodesk.Revit.DB
         public ReferencePlane() { }
         public ReferencePlane(Document document) : base(document) { }
 
+        /// <summary>Revit names an unnamed reference plane with the empty text.</summary>
+        public override string Name { get; set; } = string.Empty;
+
         public XYZ BubbleEnd { get; set; } = XYZ.Zero;
         public XYZ FreeEnd { get; set; } = XYZ.BasisX;
         public XYZ Normal { get; set; } = XYZ.BasisZ;

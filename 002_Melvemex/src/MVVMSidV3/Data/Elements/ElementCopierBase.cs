@@ -16,6 +16,8 @@ using System.Linq.Expressions;
 using System.Windows.Controls;
 using System.Windows;
 using System.Web;
+using PlacerContext = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB;
+using ElementIdMapper = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG;
 
 namespace MVVMSidV3.Data.Elements
 {
@@ -107,10 +109,10 @@ namespace MVVMSidV3.Data.Elements
 
         #region ナンバリング
 
-        public abstract List<TElement> ListElementOrderByTarget();
+        public List<TElement> ListElementOrderByTarget() => EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO();
 
-        public abstract TElement ElementDefOrBlockByModel(
-            TElement defReturn);
+        public TElement ElementDefOrBlockByModel(
+            TElement defReturn) => CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(defReturn);
 
         #endregion
 
@@ -271,5 +273,44 @@ namespace MVVMSidV3.Data.Elements
 
         #endregion
 
+        #region the same members under the names the family copiers (KOHIDOJN…/HJKPONCN…, IDDBGBBH…) call
+
+        /// <summary>Copies every source element of this kind and returns the copies.</summary>
+        public abstract List<TElement> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO();
+
+        /// <summary>Copies one source element; null when it could not be made.</summary>
+        public abstract TElement CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(TElement a);
+
+        protected IEnumerable<TElement> EHHLBCGJOHCAENNIHCJMGAEKOECPENDLBDGK
+        {
+            get { return docElements; }
+            set { docElements = value; }
+        }
+
+        protected virtual IEnumerable<TElement> CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA() => DocElements;
+
+        public TElement BDHPIJPBBNJMHJMJJAHIJBAKBJHLNBAKKLLK(TElement a) => GetMappedOrDefault(a);
+
+        protected PlacerContext INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG() => Context;
+
+        protected Autodesk.Revit.DB.Document HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH() => doc;
+
+        protected Autodesk.Revit.DB.Document JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ() => familydoc;
+
+        protected ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK.FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO() => Context.CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO();
+
+        protected ElementIdMapper IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN() => idMapper;
+
+        protected List<string> OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF() => strBuilder;
+
+        protected Transaction PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ() => transaction;
+
+        protected TElement LADAFNEOFKJAHADBCAKOHABKBCCOELJBIEOE(TElement a) => GetMappedElement(a);
+
+        protected string DCDPDNLJEDNNMNPHCFEANGGEFEEEDPBFACEA(string a) => GetUniqueName(a);
+
+        protected void PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(TElement a, TElement b) => CopyParameters(a, b);
+
+        #endregion
     }
 }
