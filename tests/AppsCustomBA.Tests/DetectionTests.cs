@@ -32,20 +32,18 @@ namespace AppsCustomBA.Tests
             Assert.False(m.IncludeRevit || m.IsRevitSelected);
         }
 
-        [Theory]
-        [InlineData("", false)]    // nothing installed: a normal install
-        [InlineData("0", true)]    // only a per-machine bundle
-        [InlineData("0,1", false)] // a per-user bundle too
-        public void J2_ElevationOnlyWhenAllInstalledBundlesArePerMachine(string scopes, bool whenNotElevated)
+        [Fact]
+        public void J2_AnElevatedProcessAsksForNoElevation_EvenWithOnlyAPerMachineBundleInstalled()
         {
+            // Mono counts root as elevated and the tests run as root, so only this branch is reached here; the
+            // per-user/per-machine rule behind it runs only in a process that isn't elevated.
+            Assert.True(UacHelper.IsProcessElevated, "the tests run elevated (as root)");
             var w = new Wizard();
-            foreach (string scope in scopes.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                Wizard.Register(scope == "1" ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, Wizard.OldBundle, "1.5.0.0");
-            w.Start();
-            bool elevated;
-            try { elevated = UacHelper.IsProcessElevated; } catch { elevated = false; } // a failed check counts as not elevated
+            Wizard.Register(RegistryHive.LocalMachine, Wizard.OldBundle, "1.5.0.0");
+            var m = w.Start();
+            Assert.Equal("0", Assert.Single(m.DetectedPackages).isperuser); // a non-elevated process would ask for elevation
             var required = typeof(AppsBootstrapperApplication).GetMethod("CheckElevationRequired", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w.App, null);
-            Assert.Equal(whenNotElevated && !elevated, required);
+            Assert.Equal(false, required);
         }
 
         [Fact]

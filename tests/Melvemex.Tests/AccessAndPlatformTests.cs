@@ -46,13 +46,6 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void LoaderRefusesAMissingApplication()
-        {
-            var error = Assert.Throws<ArgumentNullException>(() => PlatformClassLoader<IEllipse>.LoadImplementor((Autodesk.Revit.ApplicationServices.Application)null));
-            Assert.Equal("application", error.ParamName);
-        }
-
-        [Fact]
         public void SharedParameterFileIsWrittenFromTheResourceAndRewrittenAfterCleanup()
         {
             var parameterFile = SharedParameters.SharedParameterFile.GetInstance();

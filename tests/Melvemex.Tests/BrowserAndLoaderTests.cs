@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Melvemex.AlviNixBrowser;
 using Melvemex.Autorouting.DL.FCL;
@@ -10,14 +12,24 @@ namespace Melvemex.Tests
     public class BrowserAndLoaderTests
     {
         [Fact]
-        public void ScriptBridgeRefusesBlankRequestsAndSwallowsBadOnes()
+        public void ScriptBridgeRefusesBlankRequests_DropsBadOnes_AndHandsOnTheLinksOfAGoodOne()
         {
             var bridge = new WebBrowserJS();
+            var heard = new List<global::PlPlacer.ActionClickEventArgs>();
+            // the content browser control subscribes to the bridge's internal event
+            typeof(WebBrowserJS).GetEvent("OnActionClick", BindingFlags.Instance | BindingFlags.NonPublic).GetAddMethod(true)
+                .Invoke(bridge, new object[] { new EventHandler<global::PlPlacer.ActionClickEventArgs>((s, e) => heard.Add(e)) });
 
             Assert.Throws<ArgumentNullException>(() => bridge.LoadAction(" "));
             // malformed JSON and a request without links end quietly, the page gets no error back
             bridge.PlaceAction("{not json");
             bridge.LoadAction("{\"URLS\":[]}");
+            Assert.Empty(heard);
+
+            bridge.PlaceAction("{\"URLS\":[{\"Article\":\"Pump\"}]}");
+            var request = Assert.Single(heard);
+            Assert.Equal(ActionType.Place, request.GetActionType());
+            Assert.Equal("Pump", Assert.Single(request.GetElements()).Article);
         }
 
         [Fact]

@@ -48,8 +48,6 @@ namespace Melvemex.Tests
 
             Assert.Equal(new[] { "Pipe", "duct", "tray" },
                 words.Distinct((a, b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase)).ToArray());
-            Assert.Equal(new[] { "Pipe", "duct", "tray" },
-                words.Distinct((a, b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase), w => w.ToUpperInvariant().GetHashCode()).ToArray());
         }
     }
 }

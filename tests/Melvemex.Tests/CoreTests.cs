@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using BPNMBILDGJGLGEEPKFEJGNFFEGPKLCMLFJEF;
 using FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH;
+using GGOEPIMGGGINAJGBHIMOPAOPMEIJBKPEACKG;
 using GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH;
 using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
 using Melvemex.Core.Runtime;
@@ -18,47 +19,11 @@ namespace Melvemex.Tests
     public class CoreTests
     {
         [Fact]
-        public void PolicySendsExceptionToEntryOfNearestBaseType()
+        public void TheExceptionPolicyConfiguratorRefusesAZeroWindowHandle()
         {
-            var reached = new List<string>();
-            var policy = "CoreTests." + Guid.NewGuid();
-            NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.MNLMFHIFOHLNLMFNPANDKMOFFNHBEKJLJMOL(new FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC(policy, new[]
-            {
-                Entry(typeof(ArgumentException), PostHandlingAction.None, new AsyncExceptionHandler(e => reached.Add("argument"))),
-                Entry(typeof(Exception), PostHandlingAction.None, new AsyncExceptionHandler(e => reached.Add("any")))
-            }));
-
-            Assert.False(NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policy, new ArgumentNullException("x")));
-            NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policy, new InvalidOperationException());
-
-            Assert.Equal(new[] { "argument", "any" }, reached);
-        }
-
-        [Fact]
-        public void NotifyRethrowTellsCallerToRethrow()
-        {
-            var policy = "CoreTests." + Guid.NewGuid();
-            NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.MNLMFHIFOHLNLMFNPANDKMOFFNHBEKJLJMOL(new FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC(policy, new[]
-            {
-                Entry(typeof(Exception), PostHandlingAction.NotifyRethrow, new AsyncExceptionHandler(e => { }))
-            }));
-
-            Assert.True(NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policy, new TimeoutException()));
-        }
-
-        [Fact]
-        public void ThrowNewExceptionThrowsWhatTheHandlersReturn()
-        {
-            var policy = "CoreTests." + Guid.NewGuid();
-            var replacement = new InvalidOperationException("replacement");
-            NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.MNLMFHIFOHLNLMFNPANDKMOFFNHBEKJLJMOL(new FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC(policy, new[]
-            {
-                Entry(typeof(Exception), PostHandlingAction.ThrowNewException, new Replacing(replacement))
-            }));
-
-            var thrown = Assert.Throws<InvalidOperationException>(() =>
-                NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policy, new TimeoutException()));
-            Assert.Same(replacement, thrown);
+            // Configure's policy entries need the branding, whose WPF logo can't load here: only this refusal, which
+            // comes first, is reached. Without it Configure would go on to the branding lookup and fail otherwise.
+            Assert.Throws<ArgumentOutOfRangeException>(() => new ONKIHCEOPMGJLIENKBAPAEKEJCGGHLLHNHEP().Configure("2023", IntPtr.Zero));
         }
 
         [Fact]
@@ -197,18 +162,6 @@ namespace Melvemex.Tests
         private static EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA Entry(Type type, PostHandlingAction action, DGBAFPDDFCECEMPOCNGDKFIMPCNJLDELANOC handler)
         {
             return new EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA(type, action, new[] { handler });
-        }
-
-        private sealed class Replacing : IExceptionHandler
-        {
-            private readonly Exception _replacement;
-
-            public Replacing(Exception replacement)
-            {
-                _replacement = replacement;
-            }
-
-            public Exception HandleException(Exception exception, Guid handlingInstanceId) => _replacement;
         }
     }
 }

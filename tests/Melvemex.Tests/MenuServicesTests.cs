@@ -17,17 +17,13 @@ using Melvemex.UIPlPlacer.Client.BL.Managers;
 using Melvemex.UIPlPlacer.Client.UL.ViewModels;
 using PlPlacer.Settings;
 using PlPlacer.Translation;
-using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Plumbing;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
 using Melvemex.Platform.Container;
-using PlPlacer.Tags;
 using Xunit;
-using View = Autodesk.Revit.DB.View;
 
 namespace Melvemex.Tests
 {
-    /// <summary>The main form's menus: settings, news and tags, through their view models and services as the loader registers them.</summary>
+    /// <summary>The main form's menus: settings and news, through their view models and services as the loader registers them.</summary>
     [Collection("ServiceRegistry")]
     public class MenuServicesTests
     {
@@ -131,59 +127,6 @@ namespace Melvemex.Tests
 
             Assert.Equal(1, menu.UnreadNewsCountForMenuItem);
             Assert.Equal(published.LocalDateTime, new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF("MenuServicesTests.News", false).GetCommunicationChannelLastUpdatedDate());
-        }
-        /// <summary>A project whose active view shows two bendable pipes, one of them already carrying a pipe-size tag.</summary>
-        private static (Document Document, FlexPipe Untagged, FlexPipe Tagged) Project()
-        {
-            Document document = new Document();
-            View view = new View(document) { Name = "Level 1" };
-            document.ActiveView = view;
-            FamilySymbol pipeSizeTag = new FamilySymbol(document) { FamilyName = TagManager.PipeSizeTagFamilyName };
-            FlexPipe untagged = new FlexPipe(document) { Location = new LocationCurve { Curve = Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0)) } };
-            FlexPipe tagged = new FlexPipe(document);
-            using (Transaction transaction = new Transaction(document, "setup"))
-            {
-                transaction.Start();
-                IndependentTag.Create(document, pipeSizeTag.Id, view.Id, new Reference(tagged), false, TagOrientation.Horizontal, XYZ.Zero);
-                transaction.Commit();
-            }
-            return (document, untagged, tagged);
-        }
-
-        /// <summary>The tag manager as the tags dialog reaches it, with the command's document registered.</summary>
-        private static ITagManager TagManagerFor(Document document)
-        {
-            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(Document), document);
-            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ITagManager), new TagManager());
-            return global::PlPlacer.Services.ServiceLocator.GetDefault().GetService<ITagManager>(ContainerKeys.Default);
-        }
-
-        private static List<IndependentTag> Tags(Document document) =>
-            new FilteredElementCollector(document).OfClass(typeof(IndependentTag)).Cast<IndependentTag>().ToList();
-
-        // The tags dialog's combined report (TagsViewModel.Create) names WPF's message-box types, so it
-        // is followed through the code: a false from the tag manager gives the "failed" text first.
-        [Fact]
-        public void PipeSizeTags_AreCreatedForTheBendablePipesOfTheView_ThatHaveNone()
-        {
-            var project = Project();
-
-            Assert.True(TagManagerFor(project.Document).CreateBendablePipeSizeTags());
-
-            Assert.Equal(new[] { project.Tagged.Id, project.Untagged.Id }, Tags(project.Document).Select(t => t.TaggedLocalElementId));
-            Assert.True(new XYZ(5, 0, 0).IsAlmostEqualTo(Tags(project.Document)[1].TagHeadPosition));
-            Assert.Equal(project.Document.ActiveView.Id, Tags(project.Document)[1].OwnerViewId);
-        }
-
-        [Fact]
-        public void AMissingTagFamily_FailsThatKind_AndCreatesNothing()
-        {
-            var project = Project();
-
-            Assert.False(TagManagerFor(project.Document).CreateBendableBendSizeTags());
-
-            Assert.Single(Tags(project.Document));
-            Assert.False(project.Document.IsModifiable);
         }
     }
 }

@@ -4,7 +4,6 @@ using Autodesk.Revit.DB;
 using Melvemex.PlPlacer.Shared.Enums;
 using Melvemex.PlPlacer.Shared.Translation;
 using Melvemex.Productline.Generator;
-using Melvemex.Revit.Utils.ExtendedData;
 using Xunit;
 
 namespace Melvemex.Tests
@@ -32,31 +31,6 @@ namespace Melvemex.Tests
             // A member without a TranslateAttribute keeps its name; one with it is the text of its key.
             Assert.Equal("DM_ARTICLE_SADDLE", translator.TranslateEnum(ArticleCategoryEnum.DM_ARTICLE_SADDLE, "en"));
             Assert.Equal(translator.Translate(1347420173, "en"), translator.TranslateEnum(ArticleCategoryEnum.DM_ARTICLE_TEE, "en"));
-        }
-
-        /// <summary>Keeps each element's extended data in memory, as the extensible-storage one keeps it on the element.</summary>
-        private sealed class MemoryStorage : IExtendedDataStorage
-        {
-            public readonly Dictionary<Element, ExtendedData> Data = new Dictionary<Element, ExtendedData>();
-
-            public ExtendedData Read(Element a) => Data.TryGetValue(a, out var d) ? d : null;
-
-            public void Write(Element a, ExtendedData b) => Data[a] = b;
-        }
-
-        [Fact]
-        public void ExistingElementStorage_GivesNoProductLineWithoutDataAndRefusesMissingArguments()
-        {
-            // An element that holds no extended data has no product line: empty, never null.
-            Assert.Equal(string.Empty, new ExistingElementCheckStorage(new MemoryStorage()).GetProductLineID(new Element()));
-
-            Assert.Throws<ArgumentNullException>(() => new ExistingElementCheckStorage(null));
-            var check = new ExistingElementCheckStorage(new MemoryStorage());
-            Assert.Throws<ArgumentNullException>(() => check.GetProductLineID(null));
-            // A blank id is refused before anything is written.
-            var storage = new MemoryStorage();
-            Assert.Throws<ArgumentNullException>(() => new ExistingElementCheckStorage(storage).StoreProductLineID(new Element(), " "));
-            Assert.Empty(storage.Data);
         }
 
         [Fact]

@@ -95,7 +95,7 @@ namespace Melvemex.Tests
         {
             File.Delete(Path.Combine(templates, "Base.rft"));
 
-            Assert.ThrowsAny<Exception>(() => FamilyTypeFor(Coupling().FittingFamilyContent, "Coupling 110"));
+            Assert.Throws<Autodesk.Revit.Exceptions.ArgumentException>(() => FamilyTypeFor(Coupling().FittingFamilyContent, "Coupling 110"));
             Assert.Empty(Elements<Family>());
         }
 

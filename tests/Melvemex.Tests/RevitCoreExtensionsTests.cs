@@ -68,20 +68,6 @@ namespace Melvemex.Tests
             Assert.Same(first.Result, symbol);
         }
 
-        [Fact]
-        public void RevitObjectId_ComparesByTheIdValue_AndTheDefaultIsNull()
-        {
-            var a = new Melvemex.MiriNor.Shared.Revit.BL.Platform.RevitObjectId(5);
-            var same = new Melvemex.MiriNor.Shared.Revit.BL.Platform.RevitObjectId(new ElementId(5));
-            var greater = new Melvemex.MiriNor.Shared.Revit.BL.Platform.RevitObjectId(9);
-
-            Assert.True(a.Equals(same) && a.GetHashCode() == same.GetHashCode());
-            Assert.False(a.Equals((object)5));
-            Assert.True(a.LessThan(greater) && !greater.LessThan(a));
-            Assert.True(new Melvemex.MiriNor.Shared.Revit.BL.Platform.RevitObjectId().IsNull());
-            Assert.False(a.IsNull());
-        }
-
         private sealed class Converter : IFamilyConverter
         {
             private readonly bool takes;

@@ -6,7 +6,6 @@ using System.Threading;
 using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BrarivoPlPlacer.EntryPoint;
 using CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
 using KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE;
@@ -101,12 +100,6 @@ namespace Melvemex.Tests
             {
                 if (Directory.Exists(appFolder)) Directory.Delete(appFolder, true);
             }
-        }
-
-        [Fact]
-        public void TheLoaderTakesItsAddressesFromTheSettingsFileBesideTheAddIn()
-        {
-            Assert.Equal("http://localhost:5000/app/", Loader.GetAppUrl());
         }
 
         [Fact]

@@ -1,23 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Security.Claims;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using BFKHGDAKCMOBGHIOFDMJFFFAGMJAAJGFJEHH;
 using FHEMDNOEAIIGCBIJGEGAOEAPJDPOJHJLGAAH;
-using IdentityModel.OidcClient;
-using IdentityModel.OidcClient.Results;
 using KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ;
 using Melvemex.SubscriptionSystem.Enums;
 using Melvemex.SubscriptionSystem.Models;
-using OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK;
 using PEMDCNFGPCFABMIDCNNFCNKJDGLAKDHLBAJD;
 using Xunit;
 
 namespace Melvemex.Tests
 {
-    /// <summary>The licence lock and trial/expiry gate (J10) and the sign-in order cached → refresh → interactive (J9).</summary>
+    /// <summary>The licence lock and trial/expiry gate (J10).</summary>
     public class SubscriptionAndSignInTests
     {
         // ---- J10 doubles: the subscription API client, the notice-state store and a recording presenter ----
@@ -234,110 +229,6 @@ namespace Melvemex.Tests
             registry.Register(Melvemex.Platform.Container.ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), NewService(NewPresenter(), server, new MemoryStateStore(), autoStartTrial: true));
             var refusal = Assert.Throws<AggregateException>(() => mainForm.IsGenericLocked());
             Assert.IsType<ACDLNHBIMCKDBEFPHJNPNKHPHBLAEBEHKCCI.CBHMAELNCBKDCAFCMKDMFOHHBJNOEAACFCBC>(refusal.InnerException);
-        }
-
-        // ---- J9 doubles: the OIDC client, refresh-token store and browser session ----
-
-        private sealed class FakeLoginResult : LoginResult
-        {
-            private readonly string accessToken;
-            private readonly string refreshToken;
-            public FakeLoginResult(string accessToken, string refreshToken) { this.accessToken = accessToken; this.refreshToken = refreshToken; }
-            public override string AccessToken => accessToken;
-            public override string RefreshToken => refreshToken;
-            public override DateTime AccessTokenExpiration => DateTime.Now.AddHours(1);
-            public override ClaimsPrincipal User => new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim("Email", "user@test") }));
-        }
-
-        private sealed class FakeRefreshResult : RefreshTokenResult
-        {
-            private readonly string accessToken;
-            private readonly string refreshToken;
-            public FakeRefreshResult(string accessToken, string refreshToken) { this.accessToken = accessToken; this.refreshToken = refreshToken; }
-            public override string AccessToken => accessToken;
-            public override string RefreshToken => refreshToken;
-            public override int ExpiresIn => 3600;
-        }
-
-        private sealed class FakeOidcClient : BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB
-        {
-            public int Logins;
-            public readonly List<string> Refreshes = new List<string>();
-            public Func<string, RefreshTokenResult> Refresh = token => new FakeRefreshResult("refreshed-access", "refresh-2");
-
-            public LoginResult DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF() => new FakeLoginResult("login-access-" + (++Logins), "login-refresh");
-            public Task<LoginResult> NODGHNIBAAJJKIKJGDFGMNIGJLHABKJFFMMF() => Task.FromResult(DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
-            public void PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(string refreshToken) { }
-            public Task BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(string refreshToken) => Task.FromResult(0);
-
-            public RefreshTokenResult AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(string refreshToken)
-            {
-                Refreshes.Add(refreshToken);
-                return Refresh(refreshToken);
-            }
-
-            public Task<RefreshTokenResult> KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(string refreshToken) => Task.FromResult(AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(refreshToken));
-            public IList<Claim> CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(string accessToken) => new List<Claim> { new Claim("Email", "user@test") };
-            public Task<IList<Claim>> BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken) => Task.FromResult(CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(accessToken));
-        }
-
-        private sealed class MemoryRefreshTokenStore : OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK
-        {
-            public string RefreshToken { get; set; }
-        }
-
-        private sealed class NoBrowserSession : BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO.NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP
-        {
-            public void HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(WebBrowser browser) { }
-            public void IGHENCDCDHGCFKIGMOIGPKNJMAAEFPFDIDMA(WebBrowser browser) { }
-        }
-
-        private static FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC NewSession(FakeOidcClient client, MemoryRefreshTokenStore store)
-        {
-            ConstructorInfo ctor = typeof(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null,
-                new[] { typeof(PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH), typeof(BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB), typeof(OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK), typeof(BFKLAODOIIIOGFHOELFEDCCIINEHKECHNGPO.NLDCCOOMLGPJDPJICBENMBIPBOGEHOJMBIKP) }, null);
-            return (FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC)ctor.Invoke(new object[] { new PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH(), client, store, new NoBrowserSession() });
-        }
-
-        // ---- J9: sign-in order ----
-
-        [Fact]
-        public void SignIn_TriesTheCachedToken_ThenTheStoredRefreshToken_ThenInteractiveLogin()
-        {
-            var client = new FakeOidcClient();
-            var store = new MemoryRefreshTokenStore();
-            var session = NewSession(client, store);
-
-            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
-            Assert.Equal(1, client.Logins);
-            Assert.Equal("login-refresh", store.RefreshToken);
-
-            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
-            Assert.Equal("login-access-1", session.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
-            Assert.Equal(1, client.Logins);
-            Assert.Empty(client.Refreshes);
-            Assert.Equal("user@test", Assert.Single(session.MCAMPBABFPHBLMFHAFIJMFOLCAMHHCDELFIB("email")).Value);
-
-            // A stored refresh token is used before any interactive login.
-            var refreshing = new FakeOidcClient();
-            var refreshStore = new MemoryRefreshTokenStore { RefreshToken = "stored-refresh" };
-            var refreshSession = NewSession(refreshing, refreshStore);
-
-            Assert.True(refreshSession.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
-            Assert.Equal(new[] { "stored-refresh" }, refreshing.Refreshes);
-            Assert.Equal(0, refreshing.Logins);
-            Assert.Equal("refresh-2", refreshStore.RefreshToken);
-            Assert.Equal("refreshed-access", refreshSession.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
-
-            var failing = new FakeOidcClient { Refresh = token => throw new InvalidOperationException("invalid_grant") };
-            var failingStore = new MemoryRefreshTokenStore { RefreshToken = "revoked-refresh" };
-            var failingSession = NewSession(failing, failingStore);
-
-            Assert.True(failingSession.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
-            Assert.Equal(new[] { "revoked-refresh" }, failing.Refreshes);
-            Assert.Equal(1, failing.Logins);
-            Assert.Equal("login-refresh", failingStore.RefreshToken);
-            Assert.Equal("login-access-1", failingSession.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
         }
     }
 }

@@ -8,9 +8,15 @@ namespace Melvemex.Tests
     public class TypeNameTests
     {
         [Fact]
-        public void PlainTypeName_ParsesAndIsWrittenBackUnchanged()
+        public void TypeName_IsWrittenBackWithoutItsAssembly_AlsoInItsGenericArguments()
         {
-            Assert.Equal("System.Collections.Hashtable", new TypeNameConverter("System.Collections.Hashtable").Convert());
+            // The brackets and the separators are hidden strings: here the string stand-in's placeholders.
+            const string open = "str_22204", close = "str_22210";
+            string assembly = "str_29810mscorlibstr_29810Version=4.0.0.0str_29810Culture=neutralstr_29810PublicKeyToken=b77a5c561934e089";
+
+            Assert.Equal("System.Collections.Hashtable", new TypeNameConverter("System.Collections.Hashtable" + assembly).Convert());
+            Assert.Equal("List`1" + open + open + "System.Int32" + close + "str_22246" + open + "System.String" + close + close,
+                new TypeNameConverter("List`1" + open + open + "System.Int32" + assembly + close + "str_22246" + open + "System.String" + assembly + close + close + assembly).Convert());
         }
 
         [Fact]
