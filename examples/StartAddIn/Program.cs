@@ -92,7 +92,17 @@ namespace StartAddIn
             var command = (IExternalCommand)Assembly.LoadFrom(button.AssemblyName).CreateInstance(button.ClassName);
             var document = new UIDocument(new Document());
             string message = null;
-            Result result = command.Execute(new ExternalCommandData { Application = new UIApplication(new Application { VersionNumber = "2023" }) { ActiveUIDocument = document } }, ref message, new ElementSet());
+            Result result;
+            try
+            {
+                result = command.Execute(new ExternalCommandData { Application = new UIApplication(new Application { VersionNumber = "2023" }) { ActiveUIDocument = document } }, ref message, new ElementSet());
+            }
+            catch (Exception exception) when (!NeedsWpf(exception))
+            {
+                // Revit catches what escapes a command and shows it; the start goes on.
+                Console.WriteLine(button.ClassName + ".Execute threw " + exception.GetType().Name + ": " + exception.Message);
+                return;
+            }
             Console.WriteLine(button.ClassName + ".Execute: " + result + (string.IsNullOrEmpty(message) ? string.Empty : " (" + message + ")"));
         }
 

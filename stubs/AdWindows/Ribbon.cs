@@ -1,5 +1,6 @@
 // Plain stand-in for AdWindows.dll (the ribbon library that ships with Revit; it can't be had
-// here): the component manager, the ribbon and its tabs. The ribbon holds the tabs put on it.
+// here): the component manager, the ribbon and its tabs. The ribbon holds the tabs put on it; Revit's
+// main window is a hidden Windows Forms window made on first use (it needs a display: xvfb-run -a).
 using System;
 using System.Collections.ObjectModel;
 
@@ -9,8 +10,10 @@ namespace Autodesk.Windows
     {
         public static RibbonControl Ribbon { get; } = new RibbonControl();
 
-        /// <summary>Handle of the host's main window; there is no host window here.</summary>
-        public static IntPtr ApplicationWindow => IntPtr.Zero;
+        private static readonly Lazy<System.Windows.Forms.Form> mainWindow = new Lazy<System.Windows.Forms.Form>(() => new System.Windows.Forms.Form { ShowInTaskbar = false });
+
+        /// <summary>Handle of the host's main window: a hidden window that stands in for Revit's.</summary>
+        public static IntPtr ApplicationWindow => mainWindow.Value.Handle;
     }
 
     public class RibbonControl

@@ -127,6 +127,26 @@ namespace Melvemex.Tests
         }
 
         [Fact]
+        public void AnEventTheLoadersAnalyticsServiceTracksReachesTheApplicationServiceAddress()
+        {
+            var model = new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB { ApplicationName = "Placer", RevitVersion = "2023" };
+            model.HEBEMBFPHHOFFCCNHMIGHDLHMBKFLEOLMEAG("1.0");
+            using (var listener = new System.Net.HttpListener())
+            {
+                // the settings file points the application service at this machine
+                listener.Prefixes.Add(new Uri(new Uri(Loader.GetAppUrl()), "/").AbsoluteUri);
+                listener.Start();
+                var heard = listener.GetContextAsync();
+
+                Loader.CreateAnalyticsService((LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), model).TrackEvent("menu", null);
+
+                Assert.True(heard.Wait(TimeSpan.FromSeconds(20)), "no event reached the listener");
+                Assert.Contains("&ec=MENU", heard.Result.Request.RawUrl);
+                heard.Result.Response.Close();
+            }
+        }
+
+        [Fact]
         public void ARefusedLicenceShowsTheLicenceLayersApplicationNoticeWithTheNoticeFile()
         {
             var licence = new Licence();

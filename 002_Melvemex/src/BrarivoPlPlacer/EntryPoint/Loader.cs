@@ -187,11 +187,21 @@ namespace BrarivoPlPlacer.EntryPoint
             // This resolves the instance registered by the earlier call under the same type, so
             // that registration has to stay above this one. The model built just above and a new
             // handler wrapping its own HttpClientHandler are passed in with it.
-            JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718), typeof(Melvemex.Statistics.Interfaces.IAnalyticsService), new Odyssey.Service.AnalyticsService(
+            JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718), typeof(Melvemex.Statistics.Interfaces.IAnalyticsService), CreateAnalyticsService(
                 JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<IAuthenticationInfo>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718)),
-                modelName, new KCHBJECOEDPKHLMJCDCLJNHFJLMEDBIGKOOM(new HttpClientHandler())));
+                modelName));
 
             RegisterMenuServices(settings, logConfig, configuration, cloudApiOptions, loaderBuilder);
+        }
+
+        /// <summary>
+        /// The analytics service: its event addresses are relative to the application service
+        /// address of the key/value settings, as the loader's other clients take theirs.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Odyssey.Service.AnalyticsService CreateAnalyticsService(IAuthenticationInfo account, OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB model)
+        {
+            return new Odyssey.Service.AnalyticsService(account, model, new KCHBJECOEDPKHLMJCDCLJNHFJLMEDBIGKOOM(new HttpClientHandler()), new Uri(GetAppUrl()));
         }
 
         /// <summary>

@@ -36,6 +36,12 @@ namespace Melvemex.PlPlacer.Client.Branding
         private bool showSetupAssistant;
         private bool showAbout;
 
+        /// <summary>
+        /// The sign-in scope (space-separated, as OpenID Connect asks): "openid" for the user info
+        /// the session reads, "offline_access" for the refresh token it stores.
+        /// </summary>
+        public BrandingContainer() => Scope = "openid offline_access";
+
         public void SetProductKey(string value) => productKey = value;
 
         public void SetShortName(string value) => shortName = value;
