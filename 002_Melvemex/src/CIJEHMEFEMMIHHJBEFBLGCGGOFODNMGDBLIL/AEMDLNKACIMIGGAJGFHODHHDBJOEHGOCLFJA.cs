@@ -19,7 +19,8 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     /// </summary>
     public class AEMDLNKACIMIGGAJGFHODHHDBJOEHGOCLFJA : AutodeskRevitWindowManager, DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI, IClientWindowManager,
         Melvemex.UIPlPlacer.Client.BL.Services.IAboutService, Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService,
-        DGEODAFAFMCINDDBDOMOIFANGILEDNJIODDL, global::PlPlacer.Dialogs.IMessageBoxDialogService
+        DGEODAFAFMCINDDBDOMOIFANGILEDNJIODDL, global::PlPlacer.Dialogs.IMessageBoxDialogService,
+        Melvemex.UIPlPlacer.Shared.UL.Controls.ChildWindows.IDialogService
     {
         #region Fields
 
@@ -82,6 +83,11 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         /// <summary>The client's message boxes, owned by Revit's window like the add-in's others.</summary>
         MessageBoxResult Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService.Show(string text, string caption, MessageBoxButton buttons, MessageBoxImage image) =>
             LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(text, caption, buttons, image);
+
+        /// <summary>The selectors' error dialog: the general error text (PP_GENERROR) in the user's language, as a message box.</summary>
+        void Melvemex.UIPlPlacer.Shared.UL.Controls.ChildWindows.IDialogService.ShowErrorNumberDialog() =>
+            Show(Melvemex.PlPlacer.Client.Initialization.ViewModelLocator.Instance.Resolve<global::PlPlacer.Translation.TranslationManager>()
+                .GetStringFromDictionary(PPStrings.PP_GENERROR, Melvemex.PlPlacer.Client.Initialization.ViewModelLocator.Instance.Resolve<Melvemex.PlPlacer.UIClient.BL.SettingsManager>().Language), string.Empty, MessageBoxButton.OK);
 
         /// <summary>The dialogs' message box view model, for a caller that shows it itself.</summary>
         public Melvemex.Apps.PresentationFramework.Windows.MessageBoxViewModel CreateMessageBox(string text, string caption, nint owner = default(nint)) =>

@@ -214,6 +214,10 @@ namespace BrarivoPlPlacer.EntryPoint
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.AppInfo.IApplicationInfo), branding);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Mail.IMailService), new Melvemex.UIPlPlacer.Client.BL.Mail.MailService(branding.GetMailAddress()));
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator), registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP>(key));
+            // The selectors read their log and dialogs unkeyed, and the translator under their own literal key.
+            registry.Register(typeof(Melvemex.UIPlPlacer.Shared.UL.CommandManager.IClientLogger), new Melvemex.UIPlPlacer.Shared.UL.CommandManager.ClientLogger());
+            registry.Register(typeof(Melvemex.UIPlPlacer.Shared.UL.Controls.ChildWindows.IDialogService), windowManager);
+            registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA("KERNEL_BINDING_KEY", typeof(Melvemex.UIPlPlacer.Shared.DL.ILanguageResourceService), registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP>(key));
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.UL.Messages.IMessageBoxService), windowManager);
             registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager), licence);
 

@@ -8,7 +8,7 @@ namespace Melvemex.PlPlacer.Shared.Translation {
     /// <summary>
     /// Provides translated texts by language key.
     /// </summary>
-    public class TranslationProvider : CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP, Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator {
+    public class TranslationProvider : CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP, Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator, Melvemex.UIPlPlacer.Shared.DL.ILanguageResourceService {
         /// <inheritdoc/>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Translate(string key, string fallbackValue) {
@@ -76,6 +76,12 @@ namespace Melvemex.PlPlacer.Shared.Translation {
 
         /// <summary>The text with the given id in the given language, its placeholders filled with the arguments.</summary>
         public string GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(int id, string language, object[] args) => string.Format(GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(id, language), args);
+
+        /// <summary>A selector's header: the text its property's TranslateAttribute names, in the given language; else the member's name, as TranslateEnum.</summary>
+        public string GetEnumDisplayName(Melvemex.PlPlacer.Shared.Enums.SelectableProperty property, string languageCode) {
+            Melvemex.PlPlacer.Shared.Attributes.TranslateAttribute attribute = GetAttribute<Melvemex.PlPlacer.Shared.Attributes.TranslateAttribute>(property);
+            return attribute == null ? property.ToString() : GABAOCNEKNCGIAKOHOOPLJLLDAPFJPPKELIN(attribute.LanguageKey, languageCode);
+        }
 
         #region Helper methods
         /// <summary>

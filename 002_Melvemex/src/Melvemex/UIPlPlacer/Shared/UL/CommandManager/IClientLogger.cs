@@ -13,4 +13,25 @@ namespace Melvemex.UIPlPlacer.Shared.UL.CommandManager
     {
         string Start();
     }
+
+    /// <summary>
+    /// The client logger over the add-in's log (<see cref="Melvemex.Core.Runtime.Log"/>): a method's scope is
+    /// its type and name, the source <see cref="WingsRetter.HandleException"/> writes the scope's errors under.
+    /// </summary>
+    public sealed class ClientLogger : IClientLogger
+    {
+        public IClientLogScope HandlePerformanceAndExceptionHandling(Type declaringType, string methodName, int key) => new Scope($"{declaringType?.FullName}.{methodName}");
+
+        private sealed class Scope : IClientLogScope
+        {
+            private readonly string _handle;
+
+            public Scope(string handle)
+            {
+                _handle = handle;
+            }
+
+            public string Start() => _handle;
+        }
+    }
 }
