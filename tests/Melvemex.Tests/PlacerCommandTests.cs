@@ -28,7 +28,7 @@ namespace Melvemex.Tests
     public class PlacerCommandTests
     {
         /// <summary>The web service: answers every request with the given status and body, and keeps the addresses asked for.</summary>
-        private class Service : HttpMessageHandler
+        internal class Service : HttpMessageHandler
         {
             public readonly List<string> Requests = new List<string>();
             public HttpStatusCode Status = HttpStatusCode.OK;
@@ -44,12 +44,12 @@ namespace Melvemex.Tests
         /// <summary>
         /// The client as the command setup builds it, but for its HTTP client, which talks to the service above: its
         /// constructor sets the Accept header from a hidden string (a media type), which the string stand-in's
-        /// placeholder can't stand for.
+        /// placeholder can't stand for. The service address has a path and no closing slash, as in the settings file.
         /// </summary>
-        private static IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ NewClient(Service service)
+        internal static IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ NewClient(Service service)
         {
             var client = (IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ)FormatterServices.GetUninitializedObject(typeof(IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ));
-            typeof(IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ).GetField("_httpClient", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, new HttpClient(service) { BaseAddress = new Uri("http://catalogue.test/") });
+            typeof(IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ).GetField("_httpClient", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, new HttpClient(service) { BaseAddress = new Uri("http://catalogue.test/OnlineService2") });
             return client;
         }
 
@@ -65,7 +65,7 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void ASelectorRequestAsksForItsValuesAndThePlacerAsksForTheSameProductLine()
+        public void ASelectorRequestAsksForItsValuesAndThePlacerAsksForTheSameProductLine_BothUnderTheServicesPath()
         {
             var service = new Service();
             var client = NewClient(service);
@@ -73,8 +73,8 @@ namespace Melvemex.Tests
             Assert.Empty(client.GetProductsMetaDataSaddle(7, "G 1", "T x", "110", "50"));
             var info = client.GetSaddleInfo("T", "110", "50").GetAwaiter().GetResult();
 
-            Assert.Equal("http://catalogue.test/str_79834?str_12048=T%20x&str_74458=110&str_77126=50", service.Requests[0]);
-            Assert.Equal("http://catalogue.test/api/PlPlacterContent/productlines/7/types/T/families?diameter=110&diameterBranch=50", service.Requests[1]);
+            Assert.Equal("http://catalogue.test/OnlineService2/str_79834?str_12048=T%20x&str_74458=110&str_77126=50", service.Requests[0]);
+            Assert.Equal("http://catalogue.test/OnlineService2/api/PlPlacterContent/productlines/7/types/T/families?diameter=110&diameterBranch=50", service.Requests[1]);
             Assert.NotNull(info);
         }
 

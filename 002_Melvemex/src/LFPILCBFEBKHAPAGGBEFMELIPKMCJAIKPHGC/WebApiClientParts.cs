@@ -53,10 +53,14 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
 
         private string GetDmzMainServerAddress(string resource) => EDNNACEFMJPFEBIMJOKNOJLJLNELPFMNKCHB(new object[] { KIPOMONNGKLCFDHNJJKNDPHIPCCLNPPPPLPJ, resource });
 
-        /// <summary>A GET on the service; a non-success status becomes an exception carrying the status code.</summary>
+        /// <summary>
+        /// A GET on the service; a non-success status becomes an exception carrying the status code. The address,
+        /// relative to the service, is joined to the service address as the selector requests join theirs: the
+        /// base address has no closing slash, so resolved against it the service's path would be lost.
+        /// </summary>
         private async Task<HttpResponseMessage> LMOJHLCEGLLHOOGIFIANPDJEEPOBOINCDNED(string requestUri)
         {
-            HttpResponseMessage response = await _httpClient.GetAsync(requestUri).ConfigureAwait(false);
+            HttpResponseMessage response = await _httpClient.GetAsync(GetDmzMainServerAddress(requestUri)).ConfigureAwait(false);
             if (!response.IsSuccessStatusCode)
             {
                 response.Dispose();
