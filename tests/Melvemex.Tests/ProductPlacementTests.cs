@@ -24,22 +24,25 @@ namespace Melvemex.Tests
     /// </summary>
     public class ProductPlacementTests : IDisposable
     {
-        private readonly string templates = Path.Combine(Path.GetTempPath(), "placement-templates-" + Guid.NewGuid().ToString("N"));
+        private readonly global::PlPlacer.Placement.FamilyFileStore store = new global::PlPlacer.Placement.FamilyFileStore("placement-" + Guid.NewGuid().ToString("N"));
+        private readonly string templates;
         private readonly Document document = new Document { Title = "Project" };
         private readonly Progress progress = new Progress();
 
         public ProductPlacementTests()
         {
+            // The manufacturer templates: the module's folder in the family store's template folder.
+            templates = Path.Combine(store.GetTemplateFolder(), "Module");
             Directory.CreateDirectory(templates);
             File.WriteAllText(Path.Combine(templates, "Base.rft"), string.Empty);
-            document.Application.FamilyTemplatePath = templates;
-            JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
-                .Register(ContainerKeys.Default, typeof(CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM), progress);
+            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
+            registry.Register(ContainerKeys.Default, typeof(CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM), progress);
+            registry.Register(ContainerKeys.Default, typeof(global::PlPlacer.Download.IFamilyFileStore), store);
         }
 
         public void Dispose()
         {
-            Directory.Delete(templates, true);
+            Directory.Delete(store.GetTemplateFolder(), true);
         }
 
         private static TLOFittingFamilyDefinition Definition(string familyName) =>
@@ -65,7 +68,7 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void Fitting_HasItsFamilyMadeAndLoadedIntoTheModel()
+        public void Fitting_MissingFromTheModel_IsMadeFromItsModulesManufacturerTemplateAndLoaded()
         {
             TLOFittingFamilyContent content = Coupling().FittingFamilyContent;
             FamilySymbol symbol = FamilyTypeFor(content, content.GetFittingFamilyDefinition().FamilyName);
@@ -76,6 +79,27 @@ namespace Melvemex.Tests
             Assert.Same(family, symbol.Family);
             // The progress ring shows the family being looked for, then made.
             Assert.Equal(new[] { "Coupling 110", "Coupling 110" }, progress.Shown);
+        }
+
+        [Fact]
+        public void ASelectedFittingOfTheProductLine_IsFetchedAndItsFamilyMadeByTheCommandSetupsFamilyTypeCreator()
+        {
+            // The main form's selection asks the web API client for the product line's values; the placer asks the same
+            // product line for the selected coupling's content, and the family type creator the command setup
+            // registers makes the family the model lacks.
+            var service = new PlacerCommandTests.Service();
+            var client = PlacerCommandTests.NewClient(service);
+            client.GetProductsMetaDataCoupling(7, "G", "T", "110", "110");
+            service.Body = Newtonsoft.Json.JsonConvert.SerializeObject(new Melvemex.PlPlacer.TransferLayer.DTOContentPlaceholder<TLOFittingFamilyInstanceContent> { Content = Coupling() });
+            TLOFittingFamilyContent content = client.GetCouplingInfo("T", "110", "110").GetAwaiter().GetResult().Content.FittingFamilyContent;
+
+            GPPOEEJLNBBPEGKPLJKCADBBNIGMJJLIDIDI.LLALAFMOMDJNEELNEMLGEJEKILMIPPGGIFKD.IFDBHGFLIBMFMAFJMJMICALOGJANBFPGIGJF(document);
+            FamilySymbol symbol = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
+                .Resolve<AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA>(ContainerKeys.Default).KGACJMLIJEHBIALEMEJLEANKLMANCPECEBIK(document, content, "Coupling 110");
+
+            Assert.Equal("http://catalogue.test/OnlineService2/api/PlPlacterContent/productlines/7/types/T/families?diameterIn=110&diameterOut=110", service.Requests[1]);
+            Assert.Equal("Coupling 110", symbol.Family.Name);
+            Assert.Same(symbol.Family, Elements<Family>().Single());
         }
 
         [Fact]

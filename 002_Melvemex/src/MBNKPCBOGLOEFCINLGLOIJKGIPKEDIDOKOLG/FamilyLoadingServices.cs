@@ -6,8 +6,9 @@ using Melvemex.Autorouting.TL;
 namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 {
     /// <summary>
-    /// The family templates of a document's host (IFamilyTemplateProvider of the family loader): a family
-    /// is made from the template named after its base family, in the host's family template folder.
+    /// The family templates (IFamilyTemplateProvider of the family loader): as the TLO family loading handlers
+    /// pick theirs (by base family name and module), a family is made from the template named after its base
+    /// family, in its module's folder under the family store's template folder.
     /// </summary>
     public class PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI : FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBJNFANCIPHHGCMHFDMJJNMLJNGGNKHOPINO
     {
@@ -22,7 +23,8 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetTemplateFile(TLOFamilyDefinition familyDefinition)
         {
-            return Path.Combine(document.Application.FamilyTemplatePath, Path.ChangeExtension(familyDefinition.BaseFamilyName, "rft"));
+            string templateFolder = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<global::PlPlacer.Download.IFamilyFileStore>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718)).GetTemplateFolder();
+            return Path.Combine(templateFolder, familyDefinition.EmcsModuleName, Path.ChangeExtension(familyDefinition.BaseFamilyName, "rft"));
         }
     }
 

@@ -13,6 +13,9 @@ namespace PlPlacer.Download
         void ClearCache();
 
         string GetCacheFolder();
+
+        /// <summary>The folder of the manufacturers' family templates, one folder per module.</summary>
+        string GetTemplateFolder();
     }
 
     /// <summary>Downloads the named family files of a folder as one package.</summary>
