@@ -13,8 +13,8 @@ namespace PlPlacer.Views
     public class WindowBehavior
     {
         // This DependencyProperty lets you set the bool? DialogResult property
-        public static readonly DependencyProperty DialogResultProperty = DependencyProperty.RegisterAttached(nameof(
-DialogResultProperty), typeof(bool?), typeof(WindowBehavior), new PropertyMetadata(OnDialogResultChanged));
+        public static readonly DependencyProperty DialogResultProperty = DependencyProperty.RegisterAttached(
+"DialogResult", typeof(bool?), typeof(WindowBehavior), new PropertyMetadata(OnDialogResultChanged));
 
         // Get the current value of the DialogResult property
         public static bool? GetDialogResult(Window window) => window.GetValue(DialogResultProperty) as bool?;
@@ -70,12 +70,12 @@ DialogResultProperty), typeof(bool?), typeof(WindowBehavior), new PropertyMetada
 
         // This DependencyProperty was defined in order to make it possible to set
         // whether the Window is closed (closeSignal set to true) from the view-model
-        public static readonly DependencyProperty CloseSignalProperty = DependencyProperty.RegisterAttached(nameof(CloseSignalProperty), typeof(bool), typeof(WindowBehavior), new PropertyMetadata(false, OnCloseSignalChanged));
+        public static readonly DependencyProperty CloseSignalProperty = DependencyProperty.RegisterAttached("CloseSignal", typeof(bool), typeof(WindowBehavior), new PropertyMetadata(false, OnCloseSignalChanged));
 
         // This DependencyProperty was defined in order to make it possible to set
         // whether the Window is activated (activateSignal set to true) from the view-model
-        public static readonly DependencyProperty ActivateSignalProperty = DependencyProperty.RegisterAttached(nameof(
-ActivateSignalProperty), typeof(bool), typeof(WindowBehavior), new PropertyMetadata(false, OnActivateSignalChanged));
+        public static readonly DependencyProperty ActivateSignalProperty = DependencyProperty.RegisterAttached(
+"ActivateSignal", typeof(bool), typeof(WindowBehavior), new PropertyMetadata(false, OnActivateSignalChanged));
 
         /// <summary>
         /// Setting Window.DialogResult closes a window shown with ShowDialog, so binding this to a
