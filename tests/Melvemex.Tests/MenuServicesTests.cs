@@ -132,6 +132,29 @@ namespace Melvemex.Tests
             Assert.Equal(1, menu.UnreadNewsCountForMenuItem);
             Assert.Equal(published.LocalDateTime, new HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF("MenuServicesTests.News", false).GetCommunicationChannelLastUpdatedDate());
         }
+
+        [Fact]
+        public void News_AClosedMainFormsChannel_LeavesTheSharedMonitorChecking_ForTheNextForm()
+        {
+            var newsServer = new Server(() => new HttpResponseMessage(HttpStatusCode.NotModified));
+            var monitor = new IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL("https://news.example.test/", DateTime.Now, null, newsServer, "DE", "de", 0, 30, 20);
+            ServiceRegistry.Instance().Register(MenuKey, typeof(IAnalyticsManager), new Odyssey.Service.AnalyticsService(
+                (LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB(), newsServer));
+            ServiceRegistry.Instance().Register(MenuKey, typeof(IAuthenticationManager), new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(
+                new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH { ClientId = "addin", Scope = "openid", ClientSecret = "secret", ServiceUrl = "https://login.example.test" }, newsServer, new IntPtr(1)));
+            ServiceRegistry.Instance().Register(MenuKey, typeof(ICommunicationChannelManager), monitor);
+            ServiceRegistry.Instance().Register(MenuKey, typeof(ISettingsManager), FreshStore("MenuServicesTests.NewsClosed"));
+            var firstForm = new HamburgerViewModel();
+            WaitFor(() => monitor.GetLastChecked() != default(DateTime));
+            typeof(HamburgerViewModel).GetMethod("CloseCommunicationChannel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(firstForm, null);
+            DateTime closedAt = monitor.GetLastChecked();
+
+            new HamburgerViewModel();
+            WaitFor(() => monitor.GetLastChecked() != closedAt);
+            monitor.Stop();
+
+            Assert.NotEqual(closedAt, monitor.GetLastChecked());
+        }
         /// <summary>A project whose active view shows two bendable pipes, one of them already carrying a pipe-size tag.</summary>
         private static (Document Document, FlexPipe Untagged, FlexPipe Tagged) Project()
         {

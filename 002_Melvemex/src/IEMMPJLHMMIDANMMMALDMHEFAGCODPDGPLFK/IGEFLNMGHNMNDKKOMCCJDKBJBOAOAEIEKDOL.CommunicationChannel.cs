@@ -52,6 +52,12 @@ namespace IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK
             }
         }
 
+        /// <summary>
+        /// The loader registers one monitor for every main form, so a form closing its channel only
+        /// stops the checks; the next form starts them again on the same client.
+        /// </summary>
+        void ICommunicationChannelManager.Close() => Stop();
+
         public int GetUnreadCount() => notificationCount;
 
         public DateTime GetLastUpdatedDate() => lastModified;
