@@ -143,19 +143,23 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void BendableSchedulesShowNoManufacturerOnATrialAndTheAvailableOnesOtherwise()
+        public void BendableSchedulesShowNoManufacturerOnATrialAndTheAvailableOnesOtherwise_AUserSchedulesFilterStays()
         {
             var document = new Document();
-            var schedule = new ViewSchedule(document);
+            // the copier's name of the bendable schedule: hidden format 13924 with the brand (the stand-in's placeholder has no brand slot)
+            var schedule = new ViewSchedule(document) { Name = "str_13924" };
             schedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "old"));
+            var userSchedule = new ViewSchedule(document) { Name = "My pipes" };
+            userSchedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "mine"));
             var schedules = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.GHJLEEMOJEAHKLJOBEOHPDJJCBPNHALFLAFH(document);
-            var bendable = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(document, schedules);
+            var bendable = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(document, schedules, "Brand");
             var setter = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.MPCBJPLMEMKAJKBKAPNKDIOAGJCBNPBDAONE(document, new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JKIEDLJEEGOBGHFMKNKGBCMDDOAIACMNHIDG(schedules, bendable), schedules);
 
             setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(false, new List<string> { "A", "B" });
             Assert.Equal("A;B", schedule.Definition.GetFilter(0).GetStringValue());
             setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(true, new List<string> { "A", "B" });
             Assert.Equal(string.Empty, schedule.Definition.GetFilter(0).GetStringValue());
+            Assert.Equal("mine", userSchedule.Definition.GetFilter(0).GetStringValue());
         }
     }
 }

@@ -18,7 +18,7 @@ namespace PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII
         IList<ViewSchedule> GetSchedules();
     }
 
-    /// <summary>The schedules that list bendable pipes: those with a filter on their fields.</summary>
+    /// <summary>The schedules that list bendable pipes: the brand's bendable schedule, with a filter on its fields.</summary>
     public interface LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB
     {
         IList<ViewSchedule> GetBendableSchedules();
@@ -47,13 +47,16 @@ namespace PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII
     public class JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE : LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB
     {
         private readonly DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules;
+        private readonly string bendableScheduleName;
 
-        public JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(Document document, DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules)
+        /// <summary>The bendable schedule is named as the schedule copier (ILCLOKDB…) names it for the brand's short name.</summary>
+        public JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(Document document, DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules, string brandShortName)
         {
             this.schedules = schedules;
+            this.bendableScheduleName = string.Format(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(13924), brandShortName);
         }
 
-        public IList<ViewSchedule> GetBendableSchedules() => schedules.GetSchedules().Where(schedule => schedule.Definition.GetFilterCount() > 0).ToList();
+        public IList<ViewSchedule> GetBendableSchedules() => schedules.GetSchedules().Where(schedule => schedule.Name.Equals(bendableScheduleName, StringComparison.InvariantCultureIgnoreCase) && schedule.Definition.GetFilterCount() > 0).ToList();
     }
 
     /// <summary>A trial subscription sees no manufacturer's articles (an empty value); otherwise the providers, separated by ';'.</summary>
