@@ -106,22 +106,21 @@ namespace CJJCAAKJPLLLDOHLOFJKHGAICIPINOPLNAGF
 {
     /// <summary>
     /// The usage tracker of a command run: each event goes to the analytics service with the add-in's version and
-    /// language and the hash of the project's path (ProjectInfoTracker); the report is not waited for.
+    /// language and the hash of the project's path (ProjectInfoTracker); the report is not waited for. The hash is
+    /// taken when the tracker is made, on Revit's thread: the content browser reports from its own thread.
     /// </summary>
     public class JHMLPPKIEFDAAIPLMFNOHBOCPNHCMEKHDNCO : AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP
     {
-        private readonly Document document;
         private readonly IAnalyticsService analytics;
         private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settings;
-        private readonly KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC projectInfoTracker;
+        private readonly string projectPathHash;
 
         public JHMLPPKIEFDAAIPLMFNOHBOCPNHCMEKHDNCO(Document document, IAnalyticsService analytics, AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settings,
             OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH userContext, KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC projectInfoTracker)
         {
-            this.document = document;
             this.analytics = analytics;
             this.settings = settings;
-            this.projectInfoTracker = projectInfoTracker;
+            this.projectPathHash = (projectInfoTracker as KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker)?.GetProjectPathHash(document);
         }
 
         public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) => Report(nameof(EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM), eventId, value, null);
@@ -140,7 +139,7 @@ namespace CJJCAAKJPLLLDOHLOFJKHGAICIPINOPLNAGF
                 new AnalyticsParameter(AnalyticsParameterType.EventAction, action),
                 new AnalyticsParameter(AnalyticsParameterType.EventLable, label),
                 new AnalyticsParameter(AnalyticsParameterType.CustomDimension1, provider),
-                new AnalyticsParameter(AnalyticsParameterType.CustomDimension2, (projectInfoTracker as KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker)?.GetProjectPathHash(document)),
+                new AnalyticsParameter(AnalyticsParameterType.CustomDimension2, projectPathHash),
                 new AnalyticsParameter(AnalyticsParameterType.ApplicationVersion, settings.Version),
                 new AnalyticsParameter(AnalyticsParameterType.Language, settings.Language)
             };
