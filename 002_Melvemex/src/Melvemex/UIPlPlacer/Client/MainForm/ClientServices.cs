@@ -158,12 +158,13 @@ namespace Melvemex.PlPlacer.UIClient.BL
     }
 
     /// <summary>
-    /// Where the tag families are installed. The package folder is not named anywhere in the tree,
-    /// so no path is known and the tags menu stays unavailable.
+    /// Where the tag families are installed: a folder beside the assembly, as the schedule templates'
+    /// folder is. Its name is not in the tree, so it is the placeholder of its key; the tags menu is
+    /// available when the folder is there.
     /// </summary>
     public class PackageService
     {
-        public string GetTagPackagePath() => null;
+        public string GetTagPackagePath() => Path.Combine(Path.GetDirectoryName(typeof(PackageService).Assembly.Location), HiddenStrings.Placeholder.Key("PackageService.TagPackageFolder"));
     }
 
     /// <summary>Marks errors of the client layer (the main form's selections).</summary>
