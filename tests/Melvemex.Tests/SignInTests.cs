@@ -20,6 +20,7 @@ namespace Melvemex.Tests
     /// Sign-in and sign-out (J9) through the session the loader builds, its OpenID Connect authenticator and the
     /// refresh-token file, with the identity provider's endpoints answered by a local handler.
     /// </summary>
+    [Collection("ServiceRegistry")]
     public class SignInTests
     {
         /// <summary>The identity provider: discovery, key set, token, user-info and revocation endpoints.</summary>
@@ -90,6 +91,12 @@ namespace Melvemex.Tests
             public Task<IList<Claim>> BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken) => authenticator.BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(accessToken);
         }
 
+        /// <summary>A handler chain that ends at the provider.</summary>
+        private sealed class Chain : DelegatingHandler
+        {
+            public Chain(HttpMessageHandler provider) : base(provider) { }
+        }
+
         /// <summary>The session as Loader.Initialize builds it, over the provider and a non-zero window handle.</summary>
         private static FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC LoaderSession(IdentityProvider provider)
         {
@@ -152,6 +159,31 @@ namespace Melvemex.Tests
             Assert.Throws<global::PlPlacer.Exceptions.ServiceException>(() => ((IAuthenticationManager)offline).SignOut());
             Assert.DoesNotContain(down.Requests, r => r.StartsWith("/revoke"));
             Assert.Equal(string.Empty, Store(LoaderSession(down)).RefreshToken);
+        }
+
+        [Fact]
+        public void SignOutFromTheMenu_WithTheLicenceUnlockRefused_StillRevokesAndClearsTheStoredToken()
+        {
+            const string menuKey = "638B5076-3A04-4A05-B85E-81433DCE7CEB";
+            var provider = new IdentityProvider();
+            var session = LoaderSession(provider);
+            Store(session).RefreshToken = "stored-refresh";
+            var monitor = new IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK.IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL(IdentityProvider.Authority, DateTime.Now, null, new Chain(new IdentityProvider()), "DE", "de", 0, 30, 20);
+            var registry = GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.ServiceRegistry.Instance();
+            registry.Register(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Managers.IAnalyticsManager), new Odyssey.Service.AnalyticsService(
+                (LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB(), new Chain(provider)));
+            registry.Register(menuKey, typeof(IAuthenticationManager), session);
+            registry.Register(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.CommunicationChannel.ICommunicationChannelManager), monitor);
+            registry.Register(menuKey, typeof(global::PlPlacer.Settings.ISettingsManager), new AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.HOIAJBLCKBCDHELLFCALFMMLDLJFMPFOEIOF("SignInTests.SignOut", false));
+            // the licence object over the subscription server's stand-in, which refuses every call
+            registry.Register(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager), new KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.DBGNLPEPALCNIBKAHPOMFKLHHDGOLBFAHHJL(
+                new PEMDCNFGPCFABMIDCNNFCNKJDGLAKDHLBAJD.OKLDEDKGMNBEJFCICGBIHMOLKBDCKFPGKLHO("https://plugin.test", provider)));
+
+            new Melvemex.UIPlPlacer.Client.UL.ViewModels.HamburgerViewModel().SignOutCommand.Execute(null);
+            monitor.Stop();
+
+            Assert.Contains(provider.Requests, r => r.StartsWith("/revoke ") && r.Contains("token=stored-refresh"));
+            Assert.Equal(string.Empty, Store(LoaderSession(provider)).RefreshToken);
         }
 
         [Fact]

@@ -91,8 +91,22 @@ namespace KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ
             return Task.Run(UnlockAsync).Result;
         }
 
-        /// <summary>Sign-out from the hamburger menu ends the subscription session first: the licence lock is released.</summary>
-        void Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager.EndSession() => OLAKCKJBLMENBGGHGMKAEMFFBMDBJDMNBEDN();
+        /// <summary>
+        /// Sign-out from the hamburger menu ends the subscription session first: the licence lock is released. The
+        /// local token and lock are cleared before the unlock call; a refused unlock is logged, and sign-out goes on.
+        /// </summary>
+        void Melvemex.UIPlPlacer.Client.BL.Session.ISessionManager.EndSession()
+        {
+            try
+            {
+                OLAKCKJBLMENBGGHGMKAEMFFBMDBJDMNBEDN();
+            }
+            catch (AggregateException exception)
+            {
+                Exception refusal = exception.GetBaseException();
+                CNFCMFEDEKLKCACOPIGKBBPGMBHJEPDMNNEB.PBNAMHPNLGMLKOPBNGDLPCKHLPMMJMGKABNP.IEHPJNMODEHINLGPAFLMFLODJIFCLDHFCCED(GetType().Namespace, Melvemex.Logger.LogMessages.ERROR_FOUND, $"{refusal.GetType().Name} {refusal.Message}{Environment.NewLine}{refusal.StackTrace}");
+            }
+        }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void KKOHACHLAMEBHEFHMECKGMKJLBHCFLOBAAND()
