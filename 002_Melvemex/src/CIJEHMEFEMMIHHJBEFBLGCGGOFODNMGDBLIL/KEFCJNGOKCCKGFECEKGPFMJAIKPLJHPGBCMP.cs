@@ -34,6 +34,9 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         /// <summary>The contact address the hamburger menu's "contact us" writes to (SetMailAddress).</summary>
         string GetMailAddress();
 
+        /// <summary>The product's website the main form's "need help" link opens (SetWebsiteUrl).</summary>
+        string GetWebsiteUrl();
+
         /// <summary>The client secret the sign-in session sends with the client id.</summary>
         string ClientSecret { get; }
 

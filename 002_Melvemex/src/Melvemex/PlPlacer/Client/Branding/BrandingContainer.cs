@@ -95,6 +95,8 @@ namespace Melvemex.PlPlacer.Client.Branding
 
         public string GetMailAddress() => mailAddress;
 
+        public string GetWebsiteUrl() => websiteUrl;
+
         /// <summary>The product key: the web API key of the content requests.</summary>
         public string HCHJOKMGAJDFCOANNHBLGBMHPLLMCPFAAPDC() => productKey;
 

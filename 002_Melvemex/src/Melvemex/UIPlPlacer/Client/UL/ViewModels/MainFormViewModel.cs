@@ -344,6 +344,9 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
         public ICommand NeedHelpCommand { get; private set; }
 
+        /// <summary>The branding's website: the address the "need help" link hands to OpenWebsite.</summary>
+        public string WebsiteUrl => _brandingModel.GetWebsiteUrl();
+
         public string NeedHelpText
         {
             get => _needHelpText;
