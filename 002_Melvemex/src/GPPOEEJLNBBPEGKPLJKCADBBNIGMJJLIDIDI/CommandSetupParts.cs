@@ -89,7 +89,7 @@ namespace PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII
         public void NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(bool hasTrialSubscription, List<string> availableArticleProviders)
         {
             string value = filterValues.GetFilterValue(hasTrialSubscription, availableArticleProviders);
-            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, nameof(NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL), () =>
+            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, HiddenStrings.Placeholder.Key("BendableScheduleParamsSetter.SetFilters"), () =>
             {
                 foreach (ViewSchedule schedule in filterValues.GetSchedulesToFilter())
                 {
@@ -123,13 +123,13 @@ namespace CJJCAAKJPLLLDOHLOFJKHGAICIPINOPLNAGF
             this.projectPathHash = (projectInfoTracker as KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker)?.GetProjectPathHash(document);
         }
 
-        public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) => Report(nameof(EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM), eventId, value, null);
+        public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) => Report(HiddenStrings.Placeholder.Key("UsageTracker.Event"), eventId, value, null);
 
-        public void ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(DTOTrackingInfo trackingInfo) => Report(nameof(DTOTrackingInfo), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
+        public void ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(DTOTrackingInfo trackingInfo) => Report(HiddenStrings.Placeholder.Key("UsageTracker.Article"), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
 
-        public void KABIPGNIJDGFNOCLFGOAKBMHIAPCDOLPHFIE(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) => Report(nameof(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo), Newtonsoft.Json.JsonConvert.SerializeObject(trackingInfo), null, null);
+        public void KABIPGNIJDGFNOCLFGOAKBMHIAPCDOLPHFIE(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) => Report(HiddenStrings.Placeholder.Key("UsageTracker.NodeSolver"), Newtonsoft.Json.JsonConvert.SerializeObject(trackingInfo), null, null);
 
-        public void IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(DTOMCBTrackingInfo trackingInfo) => Report(nameof(DTOMCBTrackingInfo), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
+        public void IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(DTOMCBTrackingInfo trackingInfo) => Report(HiddenStrings.Placeholder.Key("UsageTracker.ContentBrowser"), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
 
         private void Report(string category, string action, string label, string provider)
         {

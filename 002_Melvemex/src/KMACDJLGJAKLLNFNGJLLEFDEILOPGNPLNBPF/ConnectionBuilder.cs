@@ -26,7 +26,7 @@ namespace KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF
                 {
                     if (!first.IsConnected && !second.IsConnected && first.Origin.IsAlmostEqualTo(second.Origin))
                     {
-                        MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, "Connect curves", () => first.ConnectTo(second));
+                        MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, HiddenStrings.Placeholder.Key("ConnectionBuilder.ConnectCurves"), () => first.ConnectTo(second));
                         return new List<ElementId> { device1.Id, device2.Id };
                     }
                 }
@@ -36,7 +36,7 @@ namespace KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF
 
         public void PlaceNode(DTONode node)
         {
-            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, "Free node connectors", () =>
+            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, HiddenStrings.Placeholder.Key("ConnectionBuilder.PlaceNode"), () =>
             {
                 foreach (DTONodeLocation location in node.NodeLocation)
                 {

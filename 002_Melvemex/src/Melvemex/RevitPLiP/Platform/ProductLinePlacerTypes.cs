@@ -35,12 +35,12 @@ namespace Melvemex.Platform.Diagnostics
         public static bool HandleException(string policyName, Exception exception) => GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH.NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policyName, exception);
     }
 
-    /// <summary>The command's usage hooks on the usage tracker the setup registers: each records its event.</summary>
+    /// <summary>The command's usage hooks on the usage tracker the setup registers: each records its event (the first commit has no ids for them: the placeholders of their keys).</summary>
     public static class UsageTrackerExtensions
     {
-        public static void StartUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP tracker) => tracker.EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(nameof(StartUsageTracking), string.Empty);
+        public static void StartUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP tracker) => tracker.EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(HiddenStrings.Placeholder.Key("UsageTracker.StartUsageTracking"), string.Empty);
 
-        public static void StopUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP tracker) => tracker.EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(nameof(StopUsageTracking), string.Empty);
+        public static void StopUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP tracker) => tracker.EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(HiddenStrings.Placeholder.Key("UsageTracker.StopUsageTracking"), string.Empty);
     }
 }
 

@@ -36,7 +36,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
     public static class ProductParametersExtensions
     {
-        /// <summary>The name of the shared parameter: the member's own name.</summary>
-        public static string GetName(this ProductParameters parameter) => parameter.ToString();
+        /// <summary>The name of the shared parameter; it is not in the tree, so it is the placeholder of its key.</summary>
+        public static string GetName(this ProductParameters parameter) => HiddenStrings.Placeholder.Key(nameof(ProductParameters) + "." + parameter);
     }
 }
