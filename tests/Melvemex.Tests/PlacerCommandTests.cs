@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Reflection;
 using System.Runtime.Serialization;
+using Autodesk.Revit.DB;
 using LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC;
 using Xunit;
 
@@ -62,6 +63,26 @@ namespace Melvemex.Tests
 
             var error = Assert.Throws<EKEFDMODHPAGMDHAEOMEDGAOBHBOJNGDPFHN.CGHCOJJOLDPAPJNCDKOMCDBBBBPEDCPONNEJ>(() => client.GetProductsMetaDataFlowpath(7, "G", "T", "110"));
             Assert.Equal(HttpStatusCode.InternalServerError, error.IAELHBPBKBLMBEAAJNOKCBPGLBHCPLJKHGBN());
+        }
+
+        [Fact]
+        public void BendableSchedulesShowNoManufacturerOnATrialAndTheAvailableOnesOtherwise_AUserSchedulesFilterStays()
+        {
+            var document = new Document();
+            // the copier's name of the bendable schedule: hidden format 13924 with the brand (the stand-in's placeholder has no brand slot)
+            var schedule = new ViewSchedule(document) { Name = "str_13924" };
+            schedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "old"));
+            var userSchedule = new ViewSchedule(document) { Name = "My pipes" };
+            userSchedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "mine"));
+            var schedules = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.GHJLEEMOJEAHKLJOBEOHPDJJCBPNHALFLAFH(document);
+            var bendable = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(document, schedules, "Brand");
+            var setter = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.MPCBJPLMEMKAJKBKAPNKDIOAGJCBNPBDAONE(document, new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JKIEDLJEEGOBGHFMKNKGBCMDDOAIACMNHIDG(schedules, bendable), schedules);
+
+            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(false, new List<string> { "A", "B" });
+            Assert.Equal("A;B", schedule.Definition.GetFilter(0).GetStringValue());
+            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(true, new List<string> { "A", "B" });
+            Assert.Equal(string.Empty, schedule.Definition.GetFilter(0).GetStringValue());
+            Assert.Equal("mine", userSchedule.Definition.GetFilter(0).GetStringValue());
         }
     }
 }

@@ -18,7 +18,7 @@ namespace PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII
         IList<ViewSchedule> GetSchedules();
     }
 
-    /// <summary>The schedules that list bendable pipes: those with a filter on their fields.</summary>
+    /// <summary>The schedules that list bendable pipes: the brand's bendable schedule, with a filter on its fields.</summary>
     public interface LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB
     {
         IList<ViewSchedule> GetBendableSchedules();
@@ -47,13 +47,16 @@ namespace PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII
     public class JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE : LNDFIBDMKDJCGHDPEEPBCJMHLMGBNPKLDODB
     {
         private readonly DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules;
+        private readonly string bendableScheduleName;
 
-        public JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(Document document, DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules)
+        /// <summary>The bendable schedule is named as the schedule copier (ILCLOKDB…) names it for the brand's short name.</summary>
+        public JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(Document document, DDAGKPEEJOBONLHKDMLBKDGCMOBDEEKKGNFJ schedules, string brandShortName)
         {
             this.schedules = schedules;
+            this.bendableScheduleName = string.Format(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(13924), brandShortName);
         }
 
-        public IList<ViewSchedule> GetBendableSchedules() => schedules.GetSchedules().Where(schedule => schedule.Definition.GetFilterCount() > 0).ToList();
+        public IList<ViewSchedule> GetBendableSchedules() => schedules.GetSchedules().Where(schedule => schedule.Name.Equals(bendableScheduleName, StringComparison.InvariantCultureIgnoreCase) && schedule.Definition.GetFilterCount() > 0).ToList();
     }
 
     /// <summary>A trial subscription sees no manufacturer's articles (an empty value); otherwise the providers, separated by ';'.</summary>
@@ -86,7 +89,7 @@ namespace PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII
         public void NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(bool hasTrialSubscription, List<string> availableArticleProviders)
         {
             string value = filterValues.GetFilterValue(hasTrialSubscription, availableArticleProviders);
-            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, nameof(NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL), () =>
+            MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.ENNBBDIFLEPAKMKJOADBEPANGDHJJDEMLEKD.Wrap(document, HiddenStrings.Placeholder.Key("BendableScheduleParamsSetter.SetFilters"), () =>
             {
                 foreach (ViewSchedule schedule in filterValues.GetSchedulesToFilter())
                 {
@@ -103,31 +106,30 @@ namespace CJJCAAKJPLLLDOHLOFJKHGAICIPINOPLNAGF
 {
     /// <summary>
     /// The usage tracker of a command run: each event goes to the analytics service with the add-in's version and
-    /// language and the hash of the project's path (ProjectInfoTracker); the report is not waited for.
+    /// language and the hash of the project's path (ProjectInfoTracker); the report is not waited for. The hash is
+    /// taken when the tracker is made, on Revit's thread: the content browser reports from its own thread.
     /// </summary>
     public class JHMLPPKIEFDAAIPLMFNOHBOCPNHCMEKHDNCO : AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP
     {
-        private readonly Document document;
         private readonly IAnalyticsService analytics;
         private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settings;
-        private readonly KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC projectInfoTracker;
+        private readonly string projectPathHash;
 
         public JHMLPPKIEFDAAIPLMFNOHBOCPNHCMEKHDNCO(Document document, IAnalyticsService analytics, AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settings,
             OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH userContext, KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC projectInfoTracker)
         {
-            this.document = document;
             this.analytics = analytics;
             this.settings = settings;
-            this.projectInfoTracker = projectInfoTracker;
+            this.projectPathHash = (projectInfoTracker as KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker)?.GetProjectPathHash(document);
         }
 
-        public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) => Report(nameof(EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM), eventId, value, null);
+        public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) => Report(HiddenStrings.Placeholder.Key("UsageTracker.Event"), eventId, value, null);
 
-        public void ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(DTOTrackingInfo trackingInfo) => Report(nameof(DTOTrackingInfo), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
+        public void ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(DTOTrackingInfo trackingInfo) => Report(HiddenStrings.Placeholder.Key("UsageTracker.Article"), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
 
-        public void KABIPGNIJDGFNOCLFGOAKBMHIAPCDOLPHFIE(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) => Report(nameof(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo), Newtonsoft.Json.JsonConvert.SerializeObject(trackingInfo), null, null);
+        public void KABIPGNIJDGFNOCLFGOAKBMHIAPCDOLPHFIE(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) => Report(HiddenStrings.Placeholder.Key("UsageTracker.NodeSolver"), Newtonsoft.Json.JsonConvert.SerializeObject(trackingInfo), null, null);
 
-        public void IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(DTOMCBTrackingInfo trackingInfo) => Report(nameof(DTOMCBTrackingInfo), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
+        public void IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(DTOMCBTrackingInfo trackingInfo) => Report(HiddenStrings.Placeholder.Key("UsageTracker.ContentBrowser"), trackingInfo.ArticleNo, trackingInfo.Name, trackingInfo.ArticleProvider);
 
         private void Report(string category, string action, string label, string provider)
         {
@@ -137,7 +139,7 @@ namespace CJJCAAKJPLLLDOHLOFJKHGAICIPINOPLNAGF
                 new AnalyticsParameter(AnalyticsParameterType.EventAction, action),
                 new AnalyticsParameter(AnalyticsParameterType.EventLable, label),
                 new AnalyticsParameter(AnalyticsParameterType.CustomDimension1, provider),
-                new AnalyticsParameter(AnalyticsParameterType.CustomDimension2, (projectInfoTracker as KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker)?.GetProjectPathHash(document)),
+                new AnalyticsParameter(AnalyticsParameterType.CustomDimension2, projectPathHash),
                 new AnalyticsParameter(AnalyticsParameterType.ApplicationVersion, settings.Version),
                 new AnalyticsParameter(AnalyticsParameterType.Language, settings.Language)
             };

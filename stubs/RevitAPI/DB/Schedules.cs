@@ -48,6 +48,8 @@ namespace Autodesk.Revit.DB
         public ScheduleFilterType FilterType { get; }
 
         public void SetValue(string value) => stringValue = value;
+
+        public string GetStringValue() => stringValue;
     }
 
     /// <summary>The fields (in order) and the filters of a schedule.</summary>
