@@ -47,9 +47,9 @@ namespace Autodesk.Revit.DB
         public ScheduleFieldId FieldId { get; }
         public ScheduleFilterType FilterType { get; }
 
-        public void SetValue(string value) => stringValue = value;
-
         public string GetStringValue() => stringValue;
+
+        public void SetValue(string value) => stringValue = value;
     }
 
     /// <summary>The fields (in order) and the filters of a schedule.</summary>
