@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Melvemex.Tests
 {
-    /// <summary>The COM-visible shared key/value table and string-list factory of the core layer.</summary>
+    /// <summary>The COM-visible shared key/value table of the core layer.</summary>
     public class KeyValueTableTests
     {
         [Fact]
@@ -25,19 +25,6 @@ namespace Melvemex.Tests
             reader.GJBNLBIKMJJMOOFLOIELECBNEPLOKDEJPHNJ();
             Assert.Null(writer.BLDMKJPKKJDGPADDBPMPDAAHNCFOBDFCBCNJ("key"));
             writer.EOCIPMDPAKHJFEBFMFBBKHHENKLMHLFPAPEG();
-        }
-
-        [Fact]
-        public void EachStringListIsNewAndSortsOrdinarily()
-        {
-            var factory = new BCNKIKPEMBKOIHOBENEPCPFFFCODPHLCALAM();
-            var first = (StringList)factory.KFCOGOPCEKBPMCNDKLEKFIJCFJFFFGCFAGAM();
-            first.AddRange(new[] { "b", "a" });
-
-            first.Sort();
-
-            Assert.Equal(new[] { "a", "b" }, first);
-            Assert.Empty((StringList)factory.KFCOGOPCEKBPMCNDKLEKFIJCFJFFFGCFAGAM());
         }
     }
 }

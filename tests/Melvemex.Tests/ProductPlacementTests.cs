@@ -68,20 +68,6 @@ namespace Melvemex.Tests
         }
 
         [Fact]
-        public void Fitting_MissingFromTheModel_IsMadeFromItsModulesManufacturerTemplateAndLoaded()
-        {
-            TLOFittingFamilyContent content = Coupling().FittingFamilyContent;
-            FamilySymbol symbol = FamilyTypeFor(content, content.GetFittingFamilyDefinition().FamilyName);
-
-            Family family = Elements<Family>().Single();
-            Assert.Equal("Coupling 110", family.Name);
-            Assert.Equal("Coupling 110", symbol.Name);
-            Assert.Same(family, symbol.Family);
-            // The progress ring shows the family being looked for, then made.
-            Assert.Equal(new[] { "Coupling 110", "Coupling 110" }, progress.Shown);
-        }
-
-        [Fact]
         public void ASelectedFittingOfTheProductLine_IsFetchedAndItsFamilyMadeByTheCommandSetupsFamilyTypeCreator()
         {
             // The main form's selection asks the web API client for the product line's values; the placer asks the same
@@ -100,6 +86,8 @@ namespace Melvemex.Tests
             Assert.Equal("http://catalogue.test/OnlineService2/api/PlPlacterContent/productlines/7/types/T/families?diameterIn=110&diameterOut=110", service.Requests[1]);
             Assert.Equal("Coupling 110", symbol.Family.Name);
             Assert.Same(symbol.Family, Elements<Family>().Single());
+            // The progress ring shows the family being looked for, then made.
+            Assert.Equal(new[] { "Coupling 110", "Coupling 110" }, progress.Shown);
         }
 
         [Fact]

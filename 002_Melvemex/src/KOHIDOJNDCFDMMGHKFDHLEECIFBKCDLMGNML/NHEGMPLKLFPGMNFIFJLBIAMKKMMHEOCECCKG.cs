@@ -261,12 +261,13 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
             return destinationId;
         }
 
+        /// <summary>The copy's id, or the invalid id when the source id has none (the copier base's MapId).</summary>
+        public ElementId MapId(ElementId sourceId) => DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(sourceId) ?? ElementId.InvalidElementId;
+
         /// <summary>
         /// Returns null when the element is null or has no mapped target id; the target element is
         /// always looked up in the target document, never the source one.
         /// </summary>
-        /// <summary>The copy's id, or the invalid id when the source id has none (the copier base's MapId).</summary>
-        public ElementId MapId(ElementId sourceId) => DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(sourceId) ?? ElementId.InvalidElementId;
 
         public Element GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(Element sourceElement)
         {

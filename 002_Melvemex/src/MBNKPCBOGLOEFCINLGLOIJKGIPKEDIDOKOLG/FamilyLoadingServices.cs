@@ -12,12 +12,9 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
     /// </summary>
     public class PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI : FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBJNFANCIPHHGCMHFDMJJNMLJNGGNKHOPINO
     {
-        private readonly Document document;
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI(Document document)
         {
-            this.document = document;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -27,17 +27,17 @@ namespace PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP
     /// </summary>
     public class OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB : IAnalyticsRequestFilter
     {
-        private string containerKey;
-
-        private string applicationVersion;
-
         public string ApplicationName { get; set; }
 
         public string RevitVersion { get; set; }
 
-        public void PJLAIAMHFBCIFMPAKGIBFAAAPHBPHKCCDIOI(string key) => containerKey = key;
+        public void PJLAIAMHFBCIFMPAKGIBFAAAPHBPHKCCDIOI(string key)
+        {
+        }
 
-        public void HEBEMBFPHHOFFCCNHMIGHDLHMBKFLEOLMEAG(string version) => applicationVersion = version;
+        public void HEBEMBFPHHOFFCCNHMIGHDLHMBKFLEOLMEAG(string version)
+        {
+        }
 
         /// <summary>No rule of the model's own is given in the tree: the service's required-parameter checks stand alone.</summary>
         public void Validate(IEnumerable<AnalyticsParameter> parameters)

@@ -273,7 +273,7 @@ namespace MVVMSidV3.Data.Elements
 
         #endregion
 
-        #region the same members under the names the family copiers (KOHIDOJN…/HJKPONCN…, IDDBGBBH…) call
+        #region aliases
 
         /// <summary>Copies every source element of this kind and returns the copies.</summary>
         public abstract List<TElement> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO();
@@ -287,29 +287,65 @@ namespace MVVMSidV3.Data.Elements
             set { docElements = value; }
         }
 
-        protected virtual IEnumerable<TElement> CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA() => DocElements;
+        protected virtual IEnumerable<TElement> CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA()
+        {
+            return DocElements;
+        }
 
-        public TElement BDHPIJPBBNJMHJMJJAHIJBAKBJHLNBAKKLLK(TElement a) => GetMappedOrDefault(a);
+        public TElement BDHPIJPBBNJMHJMJJAHIJBAKBJHLNBAKKLLK(TElement a)
+        {
+            return GetMappedOrDefault(a);
+        }
 
-        protected PlacerContext INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG() => Context;
+        protected PlacerContext INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG()
+        {
+            return Context;
+        }
 
-        protected Autodesk.Revit.DB.Document HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH() => doc;
+        protected Autodesk.Revit.DB.Document HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH()
+        {
+            return doc;
+        }
 
-        protected Autodesk.Revit.DB.Document JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ() => familydoc;
+        protected Autodesk.Revit.DB.Document JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ()
+        {
+            return familydoc;
+        }
 
-        protected ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK.FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO() => Context.CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO();
+        protected ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK.FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO()
+        {
+            return Context.CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO();
+        }
 
-        protected ElementIdMapper IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN() => idMapper;
+        protected ElementIdMapper IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN()
+        {
+            return idMapper;
+        }
 
-        protected List<string> OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF() => strBuilder;
+        protected List<string> OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF()
+        {
+            return strBuilder;
+        }
 
-        protected Transaction PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ() => transaction;
+        protected Transaction PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ()
+        {
+            return transaction;
+        }
 
-        protected TElement LADAFNEOFKJAHADBCAKOHABKBCCOELJBIEOE(TElement a) => GetMappedElement(a);
+        protected TElement LADAFNEOFKJAHADBCAKOHABKBCCOELJBIEOE(TElement a)
+        {
+            return GetMappedElement(a);
+        }
 
-        protected string DCDPDNLJEDNNMNPHCFEANGGEFEEEDPBFACEA(string a) => GetUniqueName(a);
+        protected string DCDPDNLJEDNNMNPHCFEANGGEFEEEDPBFACEA(string a)
+        {
+            return GetUniqueName(a);
+        }
 
-        protected void PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(TElement a, TElement b) => CopyParameters(a, b);
+        protected void PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(TElement a, TElement b)
+        {
+            CopyParameters(a, b);
+        }
 
         #endregion
     }

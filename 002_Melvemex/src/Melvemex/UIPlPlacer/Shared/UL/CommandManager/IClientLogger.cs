@@ -15,8 +15,8 @@ namespace Melvemex.UIPlPlacer.Shared.UL.CommandManager
     }
 
     /// <summary>
-    /// The client logger over the add-in's log (<see cref="Melvemex.Core.Runtime.Log"/>): a method's scope is
-    /// its type and name, the source <see cref="WingsRetter.HandleException"/> writes the scope's errors under.
+    /// The client logger: it writes nothing itself, it only builds a method's handle (its type and name);
+    /// <see cref="WingsRetter.HandleException"/> writes the scope's errors to the add-in's log under that handle.
     /// </summary>
     public sealed class ClientLogger : IClientLogger
     {
