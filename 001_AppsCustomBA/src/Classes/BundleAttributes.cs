@@ -4,7 +4,7 @@ namespace AppsCustomBA.Classes
 {
     public class BundleAttributes
     {
-        [XmlAttribute("InstalledSize")]
+        [XmlAttribute("DisplayName")]
         public string DisplayName { get; set; }
     }
 }
