@@ -41,19 +41,23 @@ namespace AppsCustomBA.Tests
         }
 
         [Theory]
-        [InlineData(Display.None, 0, InstallFailure, "Plan(Install),Apply", InstallFailure)] // S2: the failure is the exit code
-        [InlineData(Display.Passive, 0, 0, "Plan(Install),Apply", 0)]
-        [InlineData(Display.None, InstallFailure, 0, "", 1603)] // S2: failed detection exits 1603 only
-        [InlineData(Display.Full, 0, 0, "", 0)] // the screens drive a full-UI run
-        public void J14_S2_SilentRunGoesFromDetectToExitCode(Display display, int detectStatus, int applyStatus, string calls, int exitCode)
+        [InlineData(Display.None, 0, 0, InstallFailure, "Plan(Install),Apply", InstallFailure)] // S2: the failure is the exit code
+        [InlineData(Display.Passive, 0, 0, 0, "Plan(Install),Apply", 0)]
+        [InlineData(Display.None, 0, InstallFailure, 0, "Plan(Install)", InstallFailure)] // a failed plan is not applied
+        [InlineData(Display.None, InstallFailure, 0, 0, "", 1603)] // S2: failed detection exits 1603 only
+        [InlineData(Display.Full, 0, 0, 0, "", 0)] // the screens drive a full-UI run
+        public void J14_S2_SilentRunGoesFromDetectToExitCode(Display display, int detectStatus, int planStatus, int applyStatus, string calls, int exitCode)
         {
             var w = new Wizard();
             var m = w.Start(LaunchAction.Install, display);
             w.Burn.OnDetectComplete(detectStatus);
             if (w.Engine.Calls.Count > 0)
             {
-                w.Burn.OnPlanComplete(0);
-                w.Burn.OnApplyComplete(applyStatus, ApplyRestart.None);
+                w.Burn.OnPlanComplete(planStatus);
+                if (planStatus == 0)
+                {
+                    w.Burn.OnApplyComplete(applyStatus, ApplyRestart.None);
+                }
             }
             Assert.Equal(calls, string.Join(",", w.Engine.Calls));
             Assert.Equal(exitCode, m.FinalResult); // what Run passes to Engine.Quit once the dispatcher ends
@@ -160,10 +164,11 @@ namespace AppsCustomBA.Tests
         }
 
         [Theory]
-        [InlineData(LaunchAction.Install, true, "LOCALAPPDATA", RegistryHive.CurrentUser)] // now per machine: per-user leftovers go
-        [InlineData(LaunchAction.Uninstall, true, "PROGRAMDATA", RegistryHive.LocalMachine)]
-        [InlineData(LaunchAction.Install, false, null, null)]
-        public void J19_AfterApplyTheLeftoverCacheAndRegistrationAreRemoved(LaunchAction action, bool perMachine, string removedCache, RegistryHive? removedRegistration)
+        [InlineData(LaunchAction.Install, true, 0, "LOCALAPPDATA", RegistryHive.CurrentUser)] // now per machine: per-user leftovers go
+        [InlineData(LaunchAction.Uninstall, true, 0, "PROGRAMDATA", RegistryHive.LocalMachine)]
+        [InlineData(LaunchAction.Uninstall, true, InstallFailure, null, null)] // a failed apply leaves them
+        [InlineData(LaunchAction.Install, false, 0, null, null)]
+        public void J19_AfterApplyTheLeftoverCacheAndRegistrationAreRemoved(LaunchAction action, bool perMachine, int applyStatus, string removedCache, RegistryHive? removedRegistration)
         {
             var w = new Wizard();
             var hives = new[] { RegistryHive.CurrentUser, RegistryHive.LocalMachine };
@@ -172,7 +177,7 @@ namespace AppsCustomBA.Tests
             foreach (var cache in caches) w.Folder(Path.Combine(cache, "Package Cache", Wizard.NewBundle));
             var m = w.Start(action);
             m.IsInstallPerMachine = perMachine;
-            w.Burn.OnApplyComplete(0, ApplyRestart.None);
+            w.Burn.OnApplyComplete(applyStatus, ApplyRestart.None);
             foreach (var cache in caches)
                 Assert.Equal(cache != removedCache, Directory.Exists(Path.Combine(w.Dir, cache, "Package Cache", Wizard.NewBundle)));
             foreach (var hive in hives)

@@ -327,9 +327,14 @@ namespace AppsCustomBA.Models
                     // treated as NAME=VALUE.
                     foreach (string arg in AppsBootstrapperApplication.Command.GetCommandLineArgs().Where(x => !x.StartsWith("-")).ToList())
                     {
-                        // An argument without "=" makes argument[1] throw. The empty catch then
-                        // stops processing the remaining arguments without logging anything.
+                        // An argument without "=" is logged and skipped, so the remaining
+                        // arguments are still processed.
                         string[] argument = arg.Split('=');
+                        if (argument.Length < 2)
+                        {
+                            LogMessage($"Skipping command line argument without '=': {arg}");
+                            continue;
+                        }
                         SetBurnVariable(argument[0], argument[1]);
                     }
 
@@ -438,6 +443,11 @@ namespace AppsCustomBA.Models
             {
                 LogMessage("Silent installation detected...Shutting down the Dispatcher.");
                 AppsBootstrapperApplication.Dispatcher.InvokeShutdown();
+            }
+            if (e.Status != 0)
+            {
+                LogMessage($"Apply failed with status {e.Status}...No registration or cache cleanup performed.");
+                return;
             }
             if (!Operation.Equals("uninstall", StringComparison.OrdinalIgnoreCase))
             {
@@ -666,9 +676,19 @@ namespace AppsCustomBA.Models
 
         private void PlanComplete(object sender, PlanCompleteEventArgs e)
         {
+            if (e.Status != 0)
+            {
+                LogMessage($"Plan phase failed with status {e.Status}. Apply will not be started.");
+                FinalResult = e.Status;
+                if (IsSilentInstallation)
+                {
+                    AppsBootstrapperApplication.Dispatcher.InvokeShutdown();
+                }
+                return;
+            }
             LogMessage("Plan phase Completed. Starting the Apply.");
-            // Apply starts straight from PlanComplete, so every run that plans also applies
-            // without waiting for user input.
+            // Apply starts straight from PlanComplete, so every run whose plan succeeds also
+            // applies without waiting for user input.
             ApplyAction();
         }
 
