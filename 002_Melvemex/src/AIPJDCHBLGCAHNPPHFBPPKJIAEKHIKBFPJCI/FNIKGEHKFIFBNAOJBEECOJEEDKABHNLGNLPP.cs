@@ -105,13 +105,12 @@ namespace AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI
             // The calculator calls AddVirtualNodeSolution for each node, which updates the counter
             // and bounds used below.
             m_BoundingBoxCalc.HandleSolveVirtualNodesRequest(m_UiDocument, m_ConnectorCache.Language, m_ConnectorCache.Localization, AddVirtualNodeSolution);
-            // The overall box is drawn only when more than one node was handled, since a single
-            // node's box has already been drawn by the callback.
-            if (addSolutionLineCount > 1)
+            // The overall box is drawn only when more than one node was handled and at least one
+            // node box was drawn, since a single node's box has already been drawn by the callback.
+            if (addSolutionLineCount > 1 && minBoundingBox.X <= maxBoundingBox.X)
             {
                 // Each corner is pushed out by 1 unit on every axis so the overall box encloses
-                // the per-node boxes rather than coinciding with them. If no node box was drawn,
-                // the seeded extreme X values are still in place here.
+                // the per-node boxes rather than coinciding with them.
                 m_UserInterface.ZoomToArea(new System.Windows.Media.Media3D.Point3D(
                     minBoundingBox.X - 1, minBoundingBox.Y - 1, minBoundingBox.Z - 1),
                     new System.Windows.Media.Media3D.Point3D(maxBoundingBox.X + 1, maxBoundingBox.Y + 1, maxBoundingBox.Z + 1));
