@@ -41,8 +41,6 @@
 				if (solutions == null || solutions.Count < 1) return;
 				if (node == null || node.NodeLocation.Count <= 1) return;
 
-				RemoveReplacedElement(node);
-
 				CreateContent(node, solutions);
 			}
 
@@ -76,7 +74,7 @@
 					var parentKeyValuePair = el;
 					var childConnectorMapper = FindMapperByConnectionGuid(parentKeyValuePair.Key.ConnectedToGuid, mappers);
 
-					if (childConnectorMapper != null && !childConnectorMapper.BAPHPKLNNCAPGMNHBNPNKKIKEPEEHHAIOKEG())
+					if (parentKeyValuePair.Value != null && childConnectorMapper != null && !childConnectorMapper.BAPHPKLNNCAPGMNHBNPNKKIKEPEEHHAIOKEG())
 					{
 						var connectorToBeConnected = GetConnectorByGuid(parentKeyValuePair.Key.ConnectedToGuid, childConnectorMapper);
 
@@ -308,7 +306,7 @@
 					{
 						// Each connector pair is added once, so shared entries do not produce
 						// duplicate connections.
-						if (!c.Value.IsConnected && !result.Contains(c))
+						if (c.Value != null && !c.Value.IsConnected && !result.Contains(c))
 							result.Add(c);
 					}
 				}
@@ -485,6 +483,8 @@
 				try
 				{
 					transaction.Start();
+
+					RemoveReplacedElement(node);
 
 					foreach (var tuple in solutions)
 					{
