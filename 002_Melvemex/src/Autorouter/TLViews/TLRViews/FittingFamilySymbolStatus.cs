@@ -21,6 +21,7 @@ namespace Autorouter.TLViews.TLRViews
         private FittingFamilySymbolStatus.StatusFamilySymbols _status;
         private readonly Melvemex.Autorouting.TL.TLOFittingFamilyContent _fittingFamilyContent;
         private readonly List<FamilySymbolAndIdentification> _familySymbols;
+        private bool _hasMissingFamilySymbol;
 
         public void SetUpToDate()
         {
@@ -121,6 +122,10 @@ namespace Autorouter.TLViews.TLRViews
             {
                 _familySymbols.Add(familySymbolAndIdentification);
             }
+            else
+            {
+                _hasMissingFamilySymbol = true;
+            }
 
             Melvemex.Autorouting.TL.TLOCompositeFittingFamilyContent tlocompositeFittingFamilyContent = fittingFamilyContent as Melvemex.Autorouting.TL.TLOCompositeFittingFamilyContent;
             if (tlocompositeFittingFamilyContent != null)
@@ -146,10 +151,15 @@ namespace Autorouter.TLViews.TLRViews
 
         /// <summary>
         /// The first collected family that the repository reports as outdated marks the whole set
-        /// OutDated and stops the check. If none is outdated, the set becomes UpToDate.
+        /// OutDated and stops the check. If any family type was not found, the set stays Missing;
+        /// otherwise, if none is outdated, the set becomes UpToDate.
         /// </summary>
         private void UpdateStatus()
         {
+            if (_hasMissingFamilySymbol)
+            {
+                return;
+            }
             foreach (FamilySymbolAndIdentification familySymbolAndIdentification in _familySymbols)
             {
                 FamilySymbol familySymbol = familySymbolAndIdentification.GetFamilySymbol();
