@@ -149,9 +149,9 @@ namespace Brarivo.PlPlacer.Core.PlPlacerUtility
                     }
 
 
-                    // Only d, f, x, u and e tokens are replaced. For 's', 'k' and unknown letters
-                    // the value is computed but thrown away, and the token stays in the text.
-                    if ("dfxue".IndexOf(char.ToLower(formatChar)) > -1)
+                    // Only d, f, x, u, e, s and k tokens are replaced. For unknown letters
+                    // the token stays in the text.
+                    if ("dfxuesk".IndexOf(char.ToLower(formatChar)) > -1)
                     {
                         task = task.Substring(0, index) + trulyValue + task.Substring(index + oldLength);
 
