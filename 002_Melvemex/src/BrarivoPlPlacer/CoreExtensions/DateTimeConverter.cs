@@ -10,7 +10,7 @@ namespace BrarivoPlPlacer.CoreExtensions
         {
             // The three-letter year pattern writes at least three digits, and the pattern includes
             // the UTC offset, so the local offset is kept.
-            return dateTime.ToString("yyy-MM-dd'T'HH:mm:ss.fffzzz");
+            return dateTime.ToString("yyy-MM-dd'T'HH:mm:ss.fffzzz", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
