@@ -158,7 +158,7 @@ namespace BrarivoPlPlacer.CoreExtensions
         {
             double m_MltFctr = GetMultiplicationFactor(unitType, parameterType);
             // For Celsius the factor is an offset, so it is added rather than multiplied.
-            if (unitType == Melvemex.MepSchema.Enums.UnitType.utDegreesCelsius)
+            if (unitType == Melvemex.MepSchema.Enums.UnitType.utDegreesCelsius && parameterType != ParameterType.Number)
             {
                 return value + m_MltFctr;
             }
@@ -169,7 +169,7 @@ namespace BrarivoPlPlacer.CoreExtensions
         public static double FromInternalUnits(double value, Melvemex.MepSchema.Enums.UnitType unitType, ParameterType parameterType)
         {
             double m_MltFctr = GetMultiplicationFactor(unitType, parameterType);
-            if (unitType == Melvemex.MepSchema.Enums.UnitType.utDegreesCelsius)
+            if (unitType == Melvemex.MepSchema.Enums.UnitType.utDegreesCelsius && parameterType != ParameterType.Number)
             {
                 // Undoes the Celsius offset added by ToInternalUnits.
                 return value - m_MltFctr;
