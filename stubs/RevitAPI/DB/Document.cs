@@ -252,6 +252,8 @@ namespace Autodesk.Revit.DB
         /// <summary>True once the document was closed; nothing is saved here either way.</summary>
         public bool IsClosed { get; private set; }
 
+        public bool IsValidObject => !IsClosed;
+
         public bool Close(bool saveModified)
         {
             IsClosed = true;

@@ -19,9 +19,9 @@ namespace BrarivoPlPlacer.DocumentEvents
 
         private void OnAfterSaveAs(object sender, SaveAsEventArgs eventArgs)
         {
-            // Only a plain save of the same file path clears the reference; other actions and
-            // other documents leave it alone.
-            if ((eventArgs.Action == Melvemex.MiriNor.Shared.Revit.BL.General.SafeDocument.DocumentAction.Save) && (eventArgs.Document.PathName == this.ActiveUiDocument.Document.PathName))
+            // A plain save of the same file path, or a watched document that is no longer valid,
+            // clears the reference; other actions and other documents leave it alone.
+            if (!this.ActiveUiDocument.Document.IsValidObject || ((eventArgs.Action == Melvemex.MiriNor.Shared.Revit.BL.General.SafeDocument.DocumentAction.Save) && (eventArgs.Document.PathName == this.ActiveUiDocument.Document.PathName)))
             {
                 this.ActiveUiDocument = null;
                 // Unsubscribing with a new delegate still works because delegates on the same
