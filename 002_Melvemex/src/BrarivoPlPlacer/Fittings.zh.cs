@@ -35,6 +35,10 @@ namespace BrarivoPlPlacer
             lineFicticiousToPlace = Get4MepCurveLineFictitiousLine(mepCurveToPlace);
             Autodesk.Revit.DB.Line linePipeToCheckWith = GetMepCurveLine(mepCurveToCheckWith);
             lineFicticiousToCheckWith = Get4MepCurveLineFictitiousLine(mepCurveToCheckWith);
+            if (linePipeToPlace == null || linePipeToCheckWith == null)
+            {
+                return new List<ElementId>();
+            }
             IntersectionResultArray resultArrayLineP1_MEPCurveLine2, resultArrayLineP2_MEPCurveLine2, resultArrayMEPCurveLine1_MEPCurveLine2;
 
             linePipeToPlace.Intersect(linePipeToCheckWith, out resultArrayLineP1_MEPCurveLine2);
