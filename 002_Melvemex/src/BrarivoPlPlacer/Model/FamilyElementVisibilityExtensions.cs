@@ -52,6 +52,7 @@ namespace BrarivoPlPlacer.Model
             return new FamilyElementVisibility(FamilyElementVisibilityType.Model)
             {
                 IsShownInTopBottom = false,
+                IsShownOnlyWhenCut = (a & 4) == 4,
                 IsShownInPlanRCPCut = (a & 8) == 8,
                 IsShownInFrontBack = (a & 16) == 16,
                 IsShownInLeftRight = (a & 32) == 32,
