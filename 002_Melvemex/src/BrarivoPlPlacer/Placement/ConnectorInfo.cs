@@ -43,6 +43,7 @@ namespace BrarivoPlPlacer.Placement
 			SetEuclidZDirection(source.GetEuclidZDirection());
 			this.Height = source.Height;
 			SetClockWise(source.GetClockWise());
+			SetIndex(source.GetIndex());
 			SetPoint3D(source.GetPoint3D());
 			SetRelativeIndex3D(source.GetRelativeIndex3D());
 			this.Radius = source.Radius;
