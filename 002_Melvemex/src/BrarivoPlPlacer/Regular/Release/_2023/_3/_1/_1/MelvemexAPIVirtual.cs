@@ -471,7 +471,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
             if (connector.IsConnected)
             {
                 Connector otherConnector = ConnectorHelper.GetConnectedConnector(connector, ConnectorType.End, true);
-                connectorDto.ConnectedConnectorId = otherConnector.Id;
+                connectorDto.ConnectedConnectorId = otherConnector?.Id ?? -1;
             }
             else
             {
@@ -557,12 +557,18 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
                 // The length is read in feet and converted to millimeters.
                 curveRegister.Length = FeetToMillimeter(lengthParameter.AsDouble());
                 Line line = GetLine(element as MEPCurve);
-                curveRegister.StartPoint = GeometryConverter.ToDtoPoint(line.GetEndPoint(0));
-                curveRegister.EndPoint = GeometryConverter.ToDtoPoint(line.GetEndPoint(1));
+                if (line != null)
+                {
+                    curveRegister.StartPoint = GeometryConverter.ToDtoPoint(line.GetEndPoint(0));
+                    curveRegister.EndPoint = GeometryConverter.ToDtoPoint(line.GetEndPoint(1));
+                }
                 // The diameter is taken from the curve as Revit reports it, without conversion to
                 // millimeters.
                 curveRegister.Diameter = (element as MEPCurve).Diameter;
-                curveRegister.Direction = GeometryConverter.ToDtoVector(line.Direction);
+                if (line != null)
+                {
+                    curveRegister.Direction = GeometryConverter.ToDtoVector(line.Direction);
+                }
             }
 
             return register;
