@@ -67,8 +67,8 @@ namespace BrarivoPlPlacer.Revit
 
 
         /// <summary>
-        /// Hides both the tab and the panel when the panel is missing or has no visible item, so a
-        /// tab holding only this panel does not stay on the ribbon empty.
+        /// Hides the panel when it is missing or has no visible item, and the tab too when no other
+        /// panel on it is visible, so a tab holding only this panel does not stay on the ribbon empty.
         /// </summary>
         public void HideEmptyRibbonPanel(string tab, string curPanel)
         {
@@ -81,7 +81,7 @@ namespace BrarivoPlPlacer.Revit
             // empty too.
             if (panelComparer?.GetItems().FirstOrDefault(item => item.Visible) == null)
             {
-                if (ribTab != null)
+                if (ribTab != null && !uiApplication.GetRibbonPanels(tab).Any(ite => ite.Visible && !string.Equals(ite.Name, curPanel, System.StringComparison.InvariantCultureIgnoreCase)))
                 {
                     ribTab.IsVisible = false;
                 }
