@@ -182,9 +182,9 @@ namespace BrarivoPlPlacer.Revit
         {
             List<MEPCurveType> listMEPCurveTypes = null;
             var filteredElementCollector = new FilteredElementCollector(document);
-            // The given type is left out by reference comparison on the element object.
+            // The given type is left out by comparing element ids.
             if (mepCurveType != null)
-                listMEPCurveTypes = filteredElementCollector.OfClass(mepCurveType.GetType()).OfType<MEPCurveType>().Where(mtx => mtx != mepCurveType).ToList();
+                listMEPCurveTypes = filteredElementCollector.OfClass(mepCurveType.GetType()).OfType<MEPCurveType>().Where(mtx => mtx.Id != mepCurveType.Id).ToList();
             else
             {
                 var filteredElementCollectorPipeType = new FilteredElementCollector(document);
