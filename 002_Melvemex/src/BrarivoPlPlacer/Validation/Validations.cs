@@ -488,9 +488,9 @@ namespace Melvemex.Shared.General.WebExceptions
           InnerExceptions.Add(oWebException);
         }
 
-        // This step runs for both branches, so any inner exception of the incoming exception is
-        // also converted and appended to InnerExceptions.
-        if (exception.InnerException != null)
+        // This step runs for the generic branch only, so any inner exception of an exception not
+        // handled above is also converted and appended to InnerExceptions.
+        if (exception.InnerException != null && exception.GetType() != typeof(EDaltavoException))
         {
           EDaltavoWebException innerWebException = new EDaltavoWebException(exception.InnerException, -1);
           InnerExceptions.Add(innerWebException);
