@@ -129,8 +129,8 @@ namespace CHADPAODCHEKKLGJOOFFANKFPEFOKALCLMIG
 			string text = "";
 			string text2;
 			// This walks up from the innermost directory and prepends each name with a separator,
-			// so the original order is kept. The loop ends once GetDirectoryName yields null.
-			for (text2 = System.IO.Path.GetFileName(a); text2 != null; text2 = System.IO.Path.GetFileName(a))
+			// so the original order is kept. The loop ends once no component name remains.
+			for (text2 = System.IO.Path.GetFileName(a); !string.IsNullOrEmpty(text2); text2 = System.IO.Path.GetFileName(a))
 			{
 				text = MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(6354) + text2 + text;
 				a = System.IO.Path.GetDirectoryName(a);
