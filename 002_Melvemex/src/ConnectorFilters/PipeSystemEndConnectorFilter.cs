@@ -13,7 +13,7 @@ namespace ConnectorFilters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Matches(Connector a)
         {
-            return a.ConnectorType == ConnectorType.End && a.PipeSystemType != PipeSystemType.UndefinedSystemType;
+            return a.ConnectorType == ConnectorType.End && a.Domain == Domain.DomainPiping && a.PipeSystemType != PipeSystemType.UndefinedSystemType;
         }
     }
 }

@@ -25,6 +25,15 @@ namespace Autodesk.Revit.DB
         Oval = 2
     }
 
+    public enum Domain
+    {
+        DomainUndefined = 0,
+        DomainHvac = 1,
+        DomainElectrical = 2,
+        DomainPiping = 3,
+        DomainCableTrayConduit = 4
+    }
+
     public class Connector
     {
         private readonly ConnectorSet allRefs = new ConnectorSet();
@@ -34,6 +43,7 @@ namespace Autodesk.Revit.DB
         public ConnectorManager ConnectorManager { get; set; }
         public ConnectorType ConnectorType { get; set; } = ConnectorType.End;
         public ConnectorProfileType Shape { get; set; } = ConnectorProfileType.Round;
+        public Domain Domain { get; set; } = Domain.DomainPiping;
         public Autodesk.Revit.DB.Plumbing.PipeSystemType PipeSystemType { get; set; } = Autodesk.Revit.DB.Plumbing.PipeSystemType.UndefinedSystemType;
         public XYZ Origin { get; set; } = XYZ.Zero;
         public Transform CoordinateSystem { get; set; } = Transform.Identity;
