@@ -25,6 +25,10 @@ namespace Converters
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
+            if (value == null)
+            {
+                return null;
+            }
             MemoryStream memoryStream = new MemoryStream();
             ((Image)value)?.Save(memoryStream, ImageFormat.Png);
             BitmapImage bitmapImage = new BitmapImage();
