@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
+using System.Windows;
 using System.Windows.Data;
 using Bootstrap;
 
@@ -24,6 +25,10 @@ namespace Converters
             object[] array = values;
             foreach (object value in array)
             {
+                if (value == DependencyProperty.UnsetValue)
+                {
+                    return DependencyProperty.UnsetValue;
+                }
                 // Uses the current thread culture, not the binding culture, and a null value adds
                 // 0.
                 sum += global::System.Convert.ToDouble(value);

@@ -31,6 +31,10 @@ namespace Melvemex.Apps.PresentationFramework.Converters
             double[] array = new double[4];
             for (int i = 0; i < values.Length; i++)
             {
+                if (values[i] == DependencyProperty.UnsetValue)
+                {
+                    return DependencyProperty.UnsetValue;
+                }
                 // Converts using the binding culture, so a string "1,5" is read as 1.5 under a
                 // culture using a comma decimal separator.
                 array[i] = System.Convert.ToDouble(values[i], culture);
