@@ -221,11 +221,12 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 				// name. For a blank name that parameter name is blank or null.
 				throw new ArgumentNullException(fileName);
 			}
-			// This first lookup takes no lock. The check is repeated inside the lock, so two
-			// threads that miss at the same time create only one entry for each name.
-			if (!resourceFiles.TryGetValue(fileName, out LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ value))
+			// Every lookup takes the lock, so two threads that miss at the same time create
+			// only one entry for each name, and no read overlaps an add.
+			LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ value;
+			lock (SyncRoot)
 			{
-				lock (SyncRoot)
+				if (!resourceFiles.TryGetValue(fileName, out value))
 				{
 					if (!resourceFiles.TryGetValue(fileName, out value))
 					{
