@@ -165,7 +165,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
 						i++;
 					}
 
-					if (existingNames.ContainsKey(dateiName) && i == geklaut - 1)
+					if (existingNames.ContainsKey(dateiName) && i == geklaut)
 					{
 						throw new EDaltavoException(0x414C0057);
 					}
@@ -218,7 +218,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
 						i++;
 					}
 
-					if (existingNames.ContainsKey(dateiName) && i == geklaut - 1)
+					if (existingNames.ContainsKey(dateiName) && i == geklaut)
 					{
 						throw new EDaltavoException(0x414C0057);
 					}
@@ -271,7 +271,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
 						i++;
 					}
 
-					if (existingNames.ContainsKey(dateiName) && i == geklaut - 1)
+					if (existingNames.ContainsKey(dateiName) && i == geklaut)
 					{
 						throw new EDaltavoException(0x414C0057);
 					}
@@ -659,7 +659,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
 			// The indent is _level * _indentSize spaces. Through Dump the size is 2, so level 3
 			// gives 6 spaces.
 			string _indent = new string(' ', _level * _indentSize);
-			if (args != null)
+			if (args != null && args.Length > 0)
 			{
 				value = String.Format(value, args);
 			}
