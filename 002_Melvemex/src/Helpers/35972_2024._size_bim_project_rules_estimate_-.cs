@@ -312,9 +312,9 @@ namespace Helpers
             double b3 = bz / l2;
 
             // The cosine passes through a float cast, so the result in degrees keeps only about
-            // seven significant digits, and rounding can push the dot product just past ±1, which
-            // makes Acos return NaN.
-            return ((float)Math.Acos(a1 * b1 + a2 * b2 + a3 * b3)) * 180 / Math.PI;
+            // seven significant digits, and the dot product is kept within ±1 so rounding cannot
+            // make Acos return NaN.
+            return ((float)Math.Acos(Math.Max(-1d, Math.Min(1d, a1 * b1 + a2 * b2 + a3 * b3)))) * 180 / Math.PI;
         }
 
 
