@@ -513,9 +513,9 @@ namespace JDHJJHJNHMPDDBMPJFELIPJPJEBNMJJBKCOC
 		{
 			// The clone gets an array sized exactly to count and the same version, and it shares
 			// the element references with this list.
-			MemberDocList clone = new MemberDocList(count);
-			Array.Copy(items, 0, clone.items, 0, count);
-			clone.count = count;
+			MemberDocList clone = new MemberDocList(Count);
+			CopyTo(clone.items, 0);
+			clone.count = Count;
 			clone.version = version;
 			return clone;
 		}
