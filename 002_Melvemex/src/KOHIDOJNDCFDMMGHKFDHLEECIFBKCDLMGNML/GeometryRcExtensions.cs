@@ -118,13 +118,12 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static BoundingBoxXYZ DeepCopy(this BoundingBoxXYZ bBox)
         {
-            // Only the transform origin is carried over. The copy keeps the default basis of a new
-            // BoundingBoxXYZ.
+            // The whole transform, origin and basis, is carried over to the copy.
             return new BoundingBoxXYZ
             {
                 Min = DAMLALKFLCOMBIOKJHEGOCLNCOOIBEGLHJOF.DLHKKMAAKLAOBPFHANJLAOIKAKIHABIEJCPD(bBox.Min),
                 Max = DAMLALKFLCOMBIOKJHEGOCLNCOOIBEGLHJOF.DLHKKMAAKLAOBPFHANJLAOIKAKIHABIEJCPD(bBox.Max),
-                Transform = { Origin = DAMLALKFLCOMBIOKJHEGOCLNCOOIBEGLHJOF.DLHKKMAAKLAOBPFHANJLAOIKAKIHABIEJCPD(bBox.Transform.Origin) }
+                Transform = new Transform(bBox.Transform)
             };
         }
 
