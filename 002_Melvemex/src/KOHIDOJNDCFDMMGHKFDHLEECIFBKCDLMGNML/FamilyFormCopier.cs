@@ -944,7 +944,7 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
         }
 
         /// <summary>
-        /// Curves other than Arc and Line give null, and CurveArray.Append of null may fail.
+        /// Curves other than Arc and Line are shifted along world Z like a line.
         /// </summary>
         private Curve GetCurveWithNewHeight_For(Curve a_Curve, double a_NewHeight)
         {
@@ -957,9 +957,14 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
                 // Recovers end angles from the X and Y of world coordinates. This holds only for
                 // arcs whose plane is horizontal with a world X axis. Example: an end at (0,1)
-                // relative to the center gives +π/2.
-                double val1 = (p1.Y > 0 ? 1 : -1) * Math.Acos(p1.Normalize().X);
-                double val2 = (p2.Y > 0 ? 1 : -1) * Math.Acos(p2.Normalize().X);
+                // relative to the center gives +π/2. The end angle is moved a full turn past the
+                // start when it does not lie beyond it.
+                double val1 = Math.Atan2(p1.Y, p1.X);
+                double val2 = Math.Atan2(p2.Y, p2.X);
+                if (val2 <= val1)
+                {
+                    val2 += 2 * Math.PI;
+                }
 
                 // Arcs move along their own normal, but lines move along world Z. The two agree
                 // only for horizontal sketches.
@@ -979,6 +984,10 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                 XYZ p2 = (line).GetEndPoint(1) + new XYZ(0, 0, a_NewHeight);
 
                 curveHeight = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
+            }
+            else
+            {
+                curveHeight = a_Curve.CreateTransformed(Autodesk.Revit.DB.Transform.CreateTranslation(new XYZ(0, 0, a_NewHeight)));
             }
 
             return curveHeight;

@@ -664,19 +664,21 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                 Autodesk.Revit.DB.XYZ startDirection = arc.GetEndPoint(0) - arc.Center;
                 Autodesk.Revit.DB.XYZ endDirection = arc.GetEndPoint(1) - arc.Center;
 
-                // Angles are rebuilt from the endpoint directions in world X/Y only: the sign of Y
-                // picks the half-plane and Acos gives 0 to pi, so a radius at (0,-1) yields -pi/2
-                // and one at (-1,0) yields -pi because Y is not above zero.
-                double startAngle = (startDirection.Y > 0 ? 1 : -1) * Math.Acos(startDirection.Normalize().X);
-                double endAngle = (endDirection.Y > 0 ? 1 : -1) * Math.Acos(endDirection.Normalize().X);
+                // Angles are rebuilt from the endpoint directions in world X/Y only, and the end
+                // angle is moved a full turn past the start when it does not lie beyond it.
+                double startAngle = Math.Atan2(startDirection.Y, startDirection.X);
+                double endAngle = Math.Atan2(endDirection.Y, endDirection.X);
+                if (endAngle <= startAngle)
+                {
+                    endAngle += 2 * Math.PI;
+                }
 
                 Autodesk.Revit.DB.XYZ normal = arc.Normal;
                 // Arcs are shifted along their own normal, while lines are shifted along world Z;
                 // both agree only for profiles lying in horizontal planes.
                 Autodesk.Revit.DB.XYZ offsetOrigin = arc.Center + offset * normal;
 
-                // The new arc always runs from the smaller to the larger recovered angle, so an
-                // arc that crosses the pi/-pi seam comes back as its complementary arc.
+                // The new arc always runs from the smaller to the larger recovered angle.
                 offsetCurve = Autodesk.Revit.DB.Arc.Create(
                     Autodesk.Revit.DB.Plane.CreateByNormalAndOrigin(arc.Normal, offsetOrigin),
                     arc.Radius,
@@ -691,9 +693,12 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 
                 offsetCurve = Autodesk.Revit.DB.Line.CreateBound(ptS, ptE);
             }
+            else
+            {
+                offsetCurve = curve.CreateTransformed(Autodesk.Revit.DB.Transform.CreateTranslation(new Autodesk.Revit.DB.XYZ(0, 0, offset)));
+            }
 
-            // Any curve that is neither an Arc nor a Line gives null, which is then appended to
-            // the output array unchanged.
+            // Any curve that is neither an Arc nor a Line is shifted along world Z like a line.
             return offsetCurve;
 
 
