@@ -66,11 +66,17 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
                     return new Melvemex.Shared.General.BL.ComparerSystem.ResultLink(ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240534), null, Melvemex.Shared.General.BL.ComparerSystem.EVisibility.Visible, ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240356), 0);
             }
             // A curve location on the first element against a point location on the second is
-            // reported as a kind mismatch. Two non-point locations are cast to LocationCurve
+            // reported as a kind mismatch. Two curve locations are cast to LocationCurve
             // below.
             if (l2 is DB.LocationPoint)
             {
                 return new Melvemex.Shared.General.BL.ComparerSystem.ResultLink(ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240442), null, Melvemex.Shared.General.BL.ComparerSystem.EVisibility.Visible, ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240356), 0);
+            }
+            if (!(l1 is DB.LocationCurve) || !(l2 is DB.LocationCurve))
+            {
+                if (l1 is DB.LocationCurve || l2 is DB.LocationCurve)
+                    return new Melvemex.Shared.General.BL.ComparerSystem.ResultLink(ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240442), null, Melvemex.Shared.General.BL.ComparerSystem.EVisibility.Visible, ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240356), 0);
+                return new Melvemex.Shared.General.BL.ComparerSystem.ResultLink(ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240500), null, Melvemex.Shared.General.BL.ComparerSystem.EVisibility.NotVisible, ALMBAPI.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(240356), 0);
             }
             return CompareCurves((l1 as DB.LocationCurve).Curve, (l2 as DB.LocationCurve).Curve, xyzTranslation, p_blIsFlexPipeOrFlexDuct);
         }
