@@ -81,9 +81,9 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
 			// as the line height; 2.5 mm gives about 0.0131 ft.
 			double num = Melvemex.MiriNor.Shared.Revit.BL.Platform.Math.MMToFeet(PLKLOGLPIKFODNFJDGACPEAHPKAPECOCJFOK.FCOKEEHHJANKFMFMOOAHGKDCFGGOIHJCGJOH(noteType).Value);
 			num *= 1.6;
-			// Bottom moves the point by half a line height, Middle by a full one, and Top not at
+			// Middle moves the point by half a line height, Bottom by a full one, and Top not at
 			// all.
-			double num2 = (vertical == VerticalTextAlignment.Bottom) ? (num / 2.0) : ((vertical == VerticalTextAlignment.Middle) ? num : 0.0);
+			double num2 = (vertical == VerticalTextAlignment.Middle) ? (num / 2.0) : ((vertical == VerticalTextAlignment.Bottom) ? num : 0.0);
 			// Adds a quarter turn so the shift runs perpendicular to the text direction, in the
 			// view plane with Z at zero.
 			angle += 1.5707963267948966;
