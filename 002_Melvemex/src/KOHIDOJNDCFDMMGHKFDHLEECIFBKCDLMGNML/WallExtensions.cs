@@ -17,9 +17,8 @@ namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
     private static Parameter GetLengthParameter(
       this Wall wall)
     {
-      // The built-in parameter is given by its numeric value, so a wrong number silently yields
-      // another parameter or null.
-      return wall.get_Parameter(unchecked ((BuiltInParameter) (-1001105)));
+      // The built-in parameter is given by its enum name; a wall without it yields null.
+      return wall.get_Parameter(BuiltInParameter.CURVE_ELEM_LENGTH);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
