@@ -53,6 +53,9 @@ namespace Melvemex.Tests
             Assert.Equal("http://catalogue.test/OnlineService2/str_79834?str_12048=T%20x&str_74458=110&str_77126=50", service.Requests[0]);
             Assert.Equal("http://catalogue.test/OnlineService2/api/PlPlacterContent/productlines/7/types/T/families?diameter=110&diameterBranch=50", service.Requests[1]);
             Assert.NotNull(info);
+
+            client.GetCompensatorInfo("T", "110", "PN10").GetAwaiter().GetResult();
+            Assert.Equal("http://catalogue.test/OnlineService2/api/PlPlacterContent/productlines/7/types/T/families?diameter=110&pressureStage=PN10", service.Requests[2]);
         }
 
         [Fact]

@@ -163,12 +163,12 @@ namespace LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC
             $"api/PlPlacterContent/productlines/{productLineId}/types/{type}/families?diameterIn={diameterIn}&pressureStage={pressureStage}");
 
         /// <summary>
-        /// This route has no "productlines/" segment after the content prefix, unlike the other
+        /// This route has the "productlines/" segment after the content prefix, like the other
         /// family queries.
         /// </summary>
         public async Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> KGHMFIHDOGNCAOKAMJBLLMBKBODFALMKCPCM(int productLineId,
             string type, string diameter, string pressureStage) => await HPALKILFGDHJMHKDGBFOCAEJJGNBJLAGJEKJ(
-            $"api/PlPlacterContent/{productLineId}/types/{type}/families?diameter={diameter}&pressureStage={pressureStage}");
+            $"api/PlPlacterContent/productlines/{productLineId}/types/{type}/families?diameter={diameter}&pressureStage={pressureStage}");
 
         public async Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> HFCFNMPPDOOBDJCPPKCCGNNKKPKLNEMOBIAL(int productLineId,
             string type, string diameter) => await HPALKILFGDHJMHKDGBFOCAEJJGNBJLAGJEKJ($"api/PlPlacterContent/productlines/{productLineId}/types/{type}/families?diameter={diameter}");
