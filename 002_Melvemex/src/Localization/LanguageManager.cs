@@ -273,7 +273,7 @@ namespace Localization {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static LanguageSources.TextSource ResolveSource ( Assembly assembly ) {
-            if ( ownAssemblySource != null ) {
+            if ( ownAssemblySource != null && assembly == Assembly.GetExecutingAssembly ()) {
                 return ownAssemblySource;
             }
 
