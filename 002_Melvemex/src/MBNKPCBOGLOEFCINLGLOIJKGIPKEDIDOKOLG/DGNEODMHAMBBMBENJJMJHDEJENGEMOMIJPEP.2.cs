@@ -202,9 +202,10 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
         [MethodImpl(MethodImplOptions.NoInlining)]
         private int CreateFittingInstance(Autodesk.Revit.DB.FamilySymbol p, TLOFittingFamilyInstanceContent TloFittingFamilyInstanceContent, System.Nullable<Point3D> location)
         {
+            var param = MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.GACNIMCPHINHAFJAIEGFHCDACKEHFIKGJGKA.BICBAJOLKLCOKIDCKDILHIIKLNDDELEIKPGP(DFGPBFANEHKDPHKGHOKBHIBBGDCJDKJONMHJ);
+
             try
             {
-                var param = MAJPCNDDPHHJDIFHCHFBGOEJKPEBEMKEDJGL.GACNIMCPHINHAFJAIEGFHCDACKEHFIKGJGKA.BICBAJOLKLCOKIDCKDILHIIKLNDDELEIKPGP(DFGPBFANEHKDPHKGHOKBHIBBGDCJDKJONMHJ);
 
                 param.EKKOHMNKJBKFLBFIDMJLBEAHLJBODNFACDHI(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(13268));
 
@@ -225,9 +226,9 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
 
                 // もし位置を指定しない場合には、裏側にこのファミリを生成
                 XYZ xyz = location.HasValue ? new XYZ(location.Value.X, location.Value.Y, location.Value.Z) : new XYZ(-6000, -6000, 0);
-                // The instance is placed on the active view's GenLevel. Unlike GetLevel, there is
-                // no fallback to the lowest level here.
-                FamilyInstance pipeFitting = DFGPBFANEHKDPHKGHOKBHIBBGDCJDKJONMHJ.Create.NewFamilyInstance(xyz, p, DFGPBFANEHKDPHKGHOKBHIBBGDCJDKJONMHJ.ActiveView.GenLevel, Autodesk.Revit.DB.Structure.StructuralType.NonStructural);
+                // The instance is placed on the level chosen by GetLevel, which falls back to the
+                // lowest level when the active view has no GenLevel.
+                FamilyInstance pipeFitting = DFGPBFANEHKDPHKGHOKBHIBBGDCJDKJONMHJ.Create.NewFamilyInstance(xyz, p, GetLevel(DFGPBFANEHKDPHKGHOKBHIBBGDCJDKJONMHJ), Autodesk.Revit.DB.Structure.StructuralType.NonStructural);
 
                 // The placement transaction is closed before the content is applied, because
                 // ApplyFittingContent opens its own transaction on the same document.
@@ -264,6 +265,8 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
                             {
                                 try
                                 {
+                                    DFGPBFANEHKDPHKGHOKBHIBBGDCJDKJONMHJ.Application.DocumentChanged -= documentChagedHandler;
+
                                     // Ids are handled from the front and removed only after
                                     // processing. An element that is missing or not a transition
                                     // is still removed, so the loop always ends.
@@ -317,6 +320,9 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
             }
             catch (Exception ex)
             {
+                if (param.GJDFMAFGFKMPLDENDKBAGCHJPLIJJELEFOJG() == Autodesk.Revit.DB.TransactionStatus.Started)
+                    param.JLDJNBKPEEHBPNIJDGFCPMIJBPLAGCOLLJNH();
+
                 GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH.NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(4526), ex);
                 // Any failure during placement is logged and reported as InvalidElementId's
                 // integer value instead of being thrown, so callers must check for it.
