@@ -182,9 +182,9 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG {
             }
 
             // The catalog is the family file's name with a .txt extension, in the same folder. For
-            // example, C:\tmp\pump.rfa gives C:\tmp\pump.txt. The extension is stripped a second
-            // time, so a family name containing a dot also loses its last dot-segment.
-            string typeCatalogPath = Path.Combine(Path.GetDirectoryName(filePath) ?? string.Empty, Path.GetFileNameWithoutExtension(familyName) + ".txt");
+            // example, C:\tmp\pump.rfa gives C:\tmp\pump.txt. A family name containing a dot
+            // keeps every dot-segment.
+            string typeCatalogPath = Path.Combine(Path.GetDirectoryName(filePath) ?? string.Empty, familyName + ".txt");
             // The catalog header must be rewritten before any load call below, because Revit reads
             // the type catalog beside the family file while loading a type by name.
             UpdateTypeCatalogHeader(filePath, typeCatalogPath);
