@@ -126,7 +126,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
                 this.RenameAndFilterSchedule(views, genericScheduleName, brandedSchedule, filterFieldIndex);
 
                 TransactionStatus commitStatus = transaction.Commit();
-                if (commitStatus != TransactionStatus.Committed)
+                if (commitStatus != TransactionStatus.Committed && transaction.GetStatus() == TransactionStatus.Started)
                 {
                     transaction.RollBack();
                 }
