@@ -195,6 +195,7 @@ namespace MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG
                 List<RibbonItem> items = panel?.GetItems()?
                     .Where(x => (x.Name.StartsWith(string.Format(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(16184), buttonNamePrefix), StringComparison.OrdinalIgnoreCase)
                                  || x.Name.StartsWith(string.Format(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(16196), buttonNamePrefix), StringComparison.OrdinalIgnoreCase))
+                                && !x.Name.Equals(splitButtonName, StringComparison.Ordinal)
                                 && x.Visible)
                     .ToList();
                 // panel is null when no panel of that name exists on the tab. The null-conditional
