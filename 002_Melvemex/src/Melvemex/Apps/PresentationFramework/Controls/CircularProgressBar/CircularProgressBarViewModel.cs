@@ -167,6 +167,7 @@ namespace Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar
             set
             {
                 fullCircleViewModel = value;
+                RaisePropertyChanged(nameof(FullCircleViewModel));
             }
         }
 
@@ -285,6 +286,7 @@ namespace Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar
                         ProgressModelView.ArcSegmentIsLargeArc = ProgressModelView.Angle > 180;
                     }
                     RaisePropertyChanged(nameof(Percentage));
+                    RaisePropertyChanged(nameof(PercentageDescription));
                 }
             }
         }
