@@ -27,9 +27,9 @@ namespace Melvemex.Apps.PresentationFramework.Converters
             {
                 throw new ArgumentException(string.Format(StringTable.Get(207406), StringTable.Get(22372)));
             }
-            // The parameter is parsed with the binding culture, so a factor written as "0.5" in
-            // XAML can misparse under a comma-decimal culture.
-            if (double.TryParse(parameter as string, NumberStyles.Any, culture, out var result))
+            // The parameter is parsed with the invariant culture, matching how a factor such as
+            // "0.5" is written in XAML.
+            if (double.TryParse(parameter as string, NumberStyles.Any, CultureInfo.InvariantCulture, out var result))
             {
                 return System.Convert.ToDouble(value, culture) * result;
             }
