@@ -98,5 +98,29 @@ namespace Melvemex.Tests
             var failing = new HmExceptionHandlerWrapper(text => { throw new System.IO.IOException(); });
             Assert.Same(exception, failing.HandleException(exception, Guid.NewGuid()));
         }
+
+        private sealed class ReportService : System.Net.Http.DelegatingHandler
+        {
+            public byte[] Body;
+            protected override async System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+            {
+                Body = await request.Content.ReadAsByteArrayAsync();
+                return new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.OK);
+            }
+        }
+
+        [Fact]
+        public void ACrashReportPostsItsZipAsAPartOfItsOwn_UnderTheReportField()
+        {
+            var service = new ReportService();
+            new Melvemex.ErrorHandler.Handlers.ErrataGardenHandler("App", "1.0", null, null, service).HandleException(new Exception("x"), Guid.NewGuid());
+
+            string body = System.Text.Encoding.GetEncoding(28591).GetString(service.Body);
+            string boundary = body.Substring(0, body.IndexOf("\r\n"));
+            Assert.Contains("\r\n" + boundary + "\r\nContent-Disposition: form-data; name=\"ERRORREPORT\"; filename=", body);
+            // the zip ends with its end record (no comment), then the closing marker on a line of its own
+            int zipEnd = body.IndexOf("PK\u0005\u0006") + 22;
+            Assert.StartsWith("\r\n" + boundary + "--\r\n", body.Substring(zipEnd));
+        }
     }
 }

@@ -188,7 +188,7 @@ namespace Melvemex.ErrorHandler.Handlers
             // The boundary is derived from the current tick count in hex, e.g. ticks 255 give
             // "---------------------------ff".
             var szBoundary = @"---------------------------" + DateTime.Now.Ticks.ToString(@"x");
-            var bndrdr = Encoding.ASCII.GetBytes("--" + szBoundary + "--\r\n");
+            var bndrdr = Encoding.ASCII.GetBytes("\r\n--" + szBoundary + "--\r\n");
 
             using (Stream memStream = new MemoryStream())
             {
@@ -198,11 +198,12 @@ namespace Melvemex.ErrorHandler.Handlers
                 var bytes = Encoding.UTF8.GetBytes(szPostData);
 
                 memStream.Write(bytes, 0, bytes.Length);
-                // The closing marker is also written between the comment and the file part; the
-                // file header that follows carries no opening boundary line of its own.
-                memStream.Write(bndrdr, 0, bndrdr.Length);
+                // The opening boundary line of the file part is written between the comment and
+                // the file header.
+                var fileBoundaryBytes = Encoding.ASCII.GetBytes("--" + szBoundary + "\r\n");
+                memStream.Write(fileBoundaryBytes, 0, fileBoundaryBytes.Length);
 
-                var szFileHeader = string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: application/zip\r\n\r\n", CRASHREPORT_ZIP, Path.GetFileName(strZipFile));
+                var szFileHeader = string.Format("Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: application/zip\r\n\r\n", CRASHREPORT_POSTVARIABLE, Path.GetFileName(strZipFile));
                 var fileHeaderBytes = Encoding.UTF8.GetBytes(szFileHeader);
 
                 memStream.Write(fileHeaderBytes, 0, fileHeaderBytes.Length);
