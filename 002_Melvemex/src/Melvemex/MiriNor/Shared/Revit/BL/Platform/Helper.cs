@@ -30,7 +30,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
             // Location can be null or empty for assemblies not loaded from a file, so the
             // directory is changed only when a path exists.
             string strAssemblyPath = Assembly.GetExecutingAssembly().Location;
-            if (strAssemblyPath != null)
+            if (!string.IsNullOrEmpty(strAssemblyPath))
             {
                 strAssemblyPath = Path.GetDirectoryName(strAssemblyPath);
                 Directory.SetCurrentDirectory(strAssemblyPath);
