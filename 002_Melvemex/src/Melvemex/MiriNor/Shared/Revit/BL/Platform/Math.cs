@@ -275,9 +275,9 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
             lfYN = y2 / lfLength;
             lfZN = z2 / lfLength;
 
-            // Acos is applied to the dot product of the unit vectors. The result is narrowed to
+            // Acos is applied to the dot product of the unit vectors, limited to [-1, 1]. The result is narrowed to
             // float before it is scaled to degrees, so precision is limited to single precision.
-            return (float)System.Math.Acos((lfXNormal * lfXN) + (lfYNormal * lfYN) + (lfZNormal * lfZN)) * 180 / System.Math.PI;
+            return (float)System.Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, (lfXNormal * lfXN) + (lfYNormal * lfYN) + (lfZNormal * lfZN)))) * 180 / System.Math.PI;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
