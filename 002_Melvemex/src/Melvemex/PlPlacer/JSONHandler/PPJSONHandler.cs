@@ -69,7 +69,7 @@ namespace Melvemex.PlPlacer.JSONHandler
             var parameters = new Dictionary<string, string>
             {
                 { ALBLExchangeConstants.DTOType, type },
-                { WebResources.Diameter, diameter }
+                { "diameter", diameter }
             };
 
             return await HandlePostAsync(

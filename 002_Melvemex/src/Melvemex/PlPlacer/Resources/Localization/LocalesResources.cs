@@ -10,7 +10,5 @@ namespace Melvemex.PlPlacer.Resources.Localization
         public static string DataLoadingWrapper => HiddenStrings.Placeholder.Key("LocalesResources.DataLoadingWrapper");
 
         public static string HttpExceptionMessage => HiddenStrings.Placeholder.Key("LocalesResources.HttpExceptionMessage");
-
-        public static string Diameter => HiddenStrings.Placeholder.Key("LocalesResources.Diameter");
     }
 }
