@@ -118,7 +118,7 @@ namespace JKMIHECPPGALCBPJICCNPNFFCJKEENFLNBEN
             object p4 = orignalExceptionEx.Parameter(3);
             object p5 = orignalExceptionEx.Parameter(4);
 
-            return new EDaltavoException (orignalExceptionEx.ErrorCode, p1, p2, p3, p4, p5);
+            return new EDaltavoException (orignalExceptionEx.ErrorCode, (Melvemex.Shared.General.Langerr.XSeverity)orignalExceptionEx.Severity, p1, p2, p3, p4, p5);
         }
 
     }

@@ -386,7 +386,7 @@ namespace Melvemex.Shared.General.Exceptions
         {
             // Walks the chain only through inner exceptions of this type and stops at the first
             // link of any other type. It returns the outermost match, or null if none matches.
-            for (EDaltavoException eDaltavoException = this; eDaltavoException != null; eDaltavoException = eDaltavoException.InnerException as EDaltavoException)
+            for (EDaltavoException eDaltavoException = this; eDaltavoException != null; eDaltavoException = eDaltavoException._innerException as EDaltavoException ?? eDaltavoException.InnerException as EDaltavoException)
             {
                 if (eDaltavoException.ErrorCode == iExceptionErrorCode)
                     return eDaltavoException;
@@ -581,9 +581,9 @@ namespace ExceptionInterop
             string topOfStackTrace)
         {
             // All five parameters are always passed, even when null, so the message always has
-            // five parameter slots. The severity is assigned after construction, so the message
-            // built in the constructor still shows XERROR rather than the given severity.
-            return new EDaltavoException(errorCode, new object[] { parameter1, parameter2, parameter3, parameter4, parameter5 }) { StackTrace = stackTrace, TopOfStackTrace = topOfStackTrace, ErrorServerity = severity };
+            // five parameter slots. The severity is passed to the constructor, so the message
+            // built there shows the given severity.
+            return new EDaltavoException(errorCode, (XSeverity)severity, new object[] { parameter1, parameter2, parameter3, parameter4, parameter5 }) { StackTrace = stackTrace, TopOfStackTrace = topOfStackTrace, ErrorServerity = severity };
         }
     }
 }
