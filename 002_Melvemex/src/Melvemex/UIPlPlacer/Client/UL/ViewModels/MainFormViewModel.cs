@@ -1997,6 +1997,8 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
                     // The stored system type name is applied as is, without checking it against
                     // SystemTypes.
+                    ModuleEnum module = ModulesHelper.ParseModuleString(ProductLines.FirstOrDefault(pl => pl.Id == SelectedProductLineId).Module.Name);
+                    SystemTypes = new ObservableCollection<DTOSystemType>(ViewModelLocator.Instance.Resolve<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.KFIBILMEHKGJMDOMPMKHAAAGCPDLODGKIAJA>().JNPIHEADMLJMKIFNJMBNMPBKFOFOEEFDLLJO(module));
                     SelectedSystemTypeName = ProductLinePlacer.SystemTypeName;
                 }
             }
