@@ -25,6 +25,11 @@ namespace MelvemexALClassLibrary.Logger
         private static log4net.ILog log;
 
         /// <summary>
+        /// The file appender this logger attached to the root, replaced when it is configured again.
+        /// </summary>
+        private static log4net.Appender.IAppender ownAppender;
+
+        /// <summary>
         /// Initializes a new instance of the logger.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -502,7 +507,13 @@ namespace MelvemexALClassLibrary.Logger
                 // so it must come after every setter and before the appender is attached.
                 appender.ActivateOptions();
 
+                if (ownAppender != null)
+                {
+                    hierarchy.Root.RemoveAppender(ownAppender);
+                    ownAppender.Close();
+                }
                 hierarchy.Root.AddAppender(appender);
+                ownAppender = appender;
 
                 // The root level comes from the static Level, so callers must set Level before
                 // Initialize runs for it to take effect.
