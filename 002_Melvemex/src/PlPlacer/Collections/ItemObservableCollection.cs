@@ -22,9 +22,9 @@ namespace PlPlacer.Collections
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ItemObservableCollection(IEnumerable<T> items) : base(items)
         {
-            // ToList materialises the sequence as an IList for SubscribeItems; a one-pass
+            // The stored contents are subscribed rather than the sequence itself; a one-pass
             // enumerable would already be consumed by the base constructor and yield nothing.
-            SubscribeItems(items.ToList());
+            SubscribeItems(this);
         }
 
         public event ItemPropertyChangedEventHandler ItemPropertyChanged;
