@@ -93,6 +93,8 @@ namespace PlPlacer.Configuration
             void
             SetString(string key, string value)
         {
+            EnsureInitialized();
+            key = key.ToUpper();
             // Removing first keeps Add from throwing when the key is already present, so a second
             // call replaces the value.
             if (
