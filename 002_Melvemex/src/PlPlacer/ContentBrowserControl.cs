@@ -170,12 +170,13 @@ namespace PlPlacer
             else
             {
                 var text = e.Url.ToString();
+                e.Cancel = true;
+                _applyUserAgent = true;
                 webBrowser.Navigate(
                         new Uri(text, UriKind.Absolute),
-                        null,
+                        e.TargetFrameName,
                         null,
                         GetAdditionalHeaders());
-                _applyUserAgent = true;
             }
         }
 
