@@ -33,8 +33,8 @@ namespace PlPlacer.CurveTypes
         }
 
         /// <summary>
-        /// Returns the found types when every one carries the current hash; otherwise renames a
-        /// stale type out of the way and creates a fresh set.
+        /// Returns the found types when every one carries the current hash; otherwise renames the
+        /// stale types out of the way and creates a fresh set.
         /// </summary>
         public List<MEPCurveType> GetOrCreateCurveTypes(DTOCircularFlowpath flowpath, TLOAutoroutingPreferences preferences, String curveLayerName, IList<DTOCircularFlowpath> circularFlowpaths)
         {
@@ -73,9 +73,8 @@ namespace PlPlacer.CurveTypes
                         // so the finder no longer matches it and the creator can reuse the name.
                         mt.Name = mt.Name + "#" + Guid.NewGuid();
                         transaction.Commit();
-                        // Only the first stale type is renamed; the rest are dropped from the list
-                        // by the clear below.
-                        break;
+                        // Every stale type is renamed; the list is then emptied by the clear below.
+                        continue;
                     }
                     catch (Exception)
                     {
