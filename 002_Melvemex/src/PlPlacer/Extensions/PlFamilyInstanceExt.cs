@@ -495,7 +495,8 @@ namespace PlPlacer.Extensions
             // ft on a level at 10 ft gives 2 ft. All values here are internal feet, not
             // millimetres.
             double dNewOffset = trgElevation != 0.0 ? trgElevation : (baseFamilyInstanceLocationPoint.Point.Z - dBaseElevation);
-            XYZ trgNewPoint = new XYZ(baseFamilyInstanceLocationPoint.Point.X, baseFamilyInstanceLocationPoint.Point.Y, dNewOffset);
+            XYZ currentPoint = (familyInstance.Location as LocationPoint).Point;
+            XYZ trgNewPoint = new XYZ(baseFamilyInstanceLocationPoint.Point.X - currentPoint.X, baseFamilyInstanceLocationPoint.Point.Y - currentPoint.Y, dNewOffset);
             familyInstance.Location.Move(trgNewPoint);
         }
 
@@ -569,6 +570,10 @@ namespace PlPlacer.Extensions
         public static string GetReviser(this FamilyInstance familyInstance)
         {
             Parameter parameter = familyInstance.get_Parameter(ParameterKeys.Reviser.Get());
+            if (parameter == null)
+            {
+                return null;
+            }
 
             // The formatted value is preferred. The raw string is used only when the formatted
             // text is null, empty or whitespace.
