@@ -84,7 +84,7 @@ namespace PlPlacer.General
                     {
                         // Backslashes come off the drive name so WNetGetConnection gets a device
                         // form like "Z:".
-                        string drive = dI.Name.Replace(@"\\", string.Empty);
+                        string drive = dI.Name.Replace(@"\", string.Empty);
                         StringBuilder uncPath = new StringBuilder();
                         // The buffer size is passed by ref; a longer share name makes the call
                         // fail and that drive is skipped.
