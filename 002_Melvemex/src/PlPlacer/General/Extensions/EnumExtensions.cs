@@ -20,8 +20,8 @@ namespace PlPlacer.General.Extensions
         public static List<T> GetAttributes<T>(this Enum value) where T : Attribute
         {
             // A value with no named field, such as a combined flag, gives null from GetField and
-            // so throws here.
-            return value.GetType().GetField(value.ToString()).GetCustomAttributes(false).OfType<T>().ToList();
+            // so yields no attributes.
+            return value.GetType().GetField(value.ToString())?.GetCustomAttributes(false).OfType<T>().ToList() ?? new List<T>();
         }
 
         /// <summary> Gets an attribute on an enum field value. </summary>
@@ -32,9 +32,9 @@ namespace PlPlacer.General.Extensions
         {
             var value = flags;
             var type = value.GetType();
-            // Flags with no attribute of T give null entries; the zero value is always included
+            // Flags with no attribute of T are skipped; the zero value is always included
             // since HasFlag(0) is true.
-            return Enum.GetValues(type).Cast<Enum>().Where(v => value.HasFlag(v)).Select(v => type.GetField(v.ToString()).GetCustomAttribute(typeof(T), false)).Cast<T>().ToList();
+            return Enum.GetValues(type).Cast<Enum>().Where(v => value.HasFlag(v)).Select(v => type.GetField(v.ToString()).GetCustomAttribute(typeof(T), false)).Where(a => a != null).Cast<T>().ToList();
         }
 
         /// <summary> Gets the description attribute value of the enum item value. </summary>

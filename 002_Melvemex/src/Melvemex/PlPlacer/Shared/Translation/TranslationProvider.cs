@@ -92,9 +92,8 @@ namespace Melvemex.PlPlacer.Shared.Translation {
         /// <returns>The attribute, or null if it does not exist.</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected static TAttribute GetAttribute<TAttribute>(object value) {
-            // Assumes value.ToString() names exactly one member; a combined flags value or an
-            // undefined number finds no member and indexing [0] throws.
-            object[] @t = value.GetType().GetMember(value.ToString())[0].GetCustomAttributes(typeof(TAttribute), false);
+            // A combined flags value or an undefined number finds no member and has no attribute.
+            object[] @t = value.GetType().GetMember(value.ToString()).FirstOrDefault()?.GetCustomAttributes(typeof(TAttribute), false) ?? new object[0];
             if (@t.Length == 0) {
                 return default;
             }
