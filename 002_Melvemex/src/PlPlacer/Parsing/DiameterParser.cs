@@ -30,7 +30,13 @@ namespace PlPlacer.Parsing
                 StringComparison.OrdinalIgnoreCase);
             if (num > -1)
             {
-                diameter = Math.Round(Convert.ToDouble(text.Substring(num + 2)), 1);
+                if (!double.TryParse(text.Substring(num + 2), NumberStyles.Number,
+                        PlacerDefaults.NumberCulture, out diameter))
+                {
+                    return false;
+                }
+
+                diameter = Math.Round(diameter, 1);
                 return true;
             }
 
