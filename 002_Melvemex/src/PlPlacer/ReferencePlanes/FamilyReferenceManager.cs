@@ -125,7 +125,7 @@ namespace PlPlacer.ReferencePlanes
                     List<Element> list8 = dimension3.References.Cast<Reference>().Select(GetLevelDimensionElement).ToList();
                     // Plane dimension must run plane to extrusion, level dimension level to
                     // extrusion, each with two references in that order.
-                    if (list7.Count == 2 && list7[0].Id == referencePlane2.Id && list7[1].Id == extrusion.Id && list8.Count == 2 && list8[0].Id == level2.Id && list8[1].Id == extrusion.Id)
+                    if ((object)extrusion != null && list7.Count == 2 && list7[0].Id == referencePlane2.Id && list7[1].Id == extrusion.Id && list8.Count == 2 && list8[0].Id == level2.Id && list8[1].Id == extrusion.Id)
                     {
                         MultiLevelReferencePlaneConfig multiConfig = new MultiLevelReferencePlaneConfig();
                         multiConfig.SetReferencePlane(referencePlane2);
@@ -152,7 +152,7 @@ namespace PlPlacer.ReferencePlanes
         /// <returns>true, when part of the setup</returns>
         public bool IsConfigElement(Element elementToTest)
         {
-            if ((object)elementToTest != null)
+            if ((object)elementToTest != null && GetConfig() != null)
             {
                 // Plane and level count for both kinds of config.
                 if (!elementToTest.Id.Equals(GetConfig().GetReferencePlane().Id) && !elementToTest.Id.Equals(GetConfig().Level.Id))
