@@ -121,10 +121,13 @@ namespace PlPlacer.Revit
 
 					if( needsRebind )
 					{
-						// The old binding is removed before the insert, so the categories end up
-						// exactly as given in cats and any others are dropped.
-						bindingMap.Remove(definition);
-						bindingMap.Insert(definition, binding, group);
+						// The requested categories are added to the existing binding, which is then
+						// reinserted, so categories already bound and stored values are kept.
+						foreach( Category category in cats )
+						{
+							instanceBinding.Categories.Insert(category);
+						}
+						bindingMap.ReInsert(definition, instanceBinding, group);
 					}
 				}
 			}
