@@ -89,9 +89,8 @@ namespace Placer.API.Extensions
             if (param == null || !param.HasValue || paramComp == null || param.Definition.ParameterType != paramComp.Definition.ParameterType || param.Definition.UnitType != paramComp.Definition.UnitType)
                 return false;
             var val = param.GetParameterValue();
-            // Copies the value of p into comp in its own transaction and returns whether the set
-            // succeeded. It does not compare the two values.
-            return paramComp.SetParameterValue(val, NewTransaction.Yes);
+            // Compares the value of p with the value of comp without changing either parameter.
+            return paramComp.HasValue && Equals(val, paramComp.GetParameterValue());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -498,8 +497,8 @@ namespace Placer.API.Extensions
                 // An element with no End connectors counts as true.
                 if (refConns.Count < 1)
                     return true;
-                // Returns true only when every End connector is non-null and connected.
-                return !refConns.Any(connector => connector == null || !connector.IsConnected);
+                // Returns true when any End connector is null or not connected.
+                return refConns.Any(connector => connector == null || !connector.IsConnected);
             }
             catch (Exception e)
             {
