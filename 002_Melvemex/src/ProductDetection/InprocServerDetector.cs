@@ -24,10 +24,10 @@ namespace ProductDetection
                 if (registryKey != null)
                 {
                     string text = registryKey.GetValue(ProtectedStrings.Table.Get(26034))?.ToString();
-                    if (text != null)
+                    if (text != null && text.IndexOf(',') >= 0)
                     {
-                        // Throws when the value has no comma, because IndexOf returns -1; "A,B"
-                        // gives "A".
+                        // A value with no comma is ignored, leaving the detector not installed;
+                        // "A,B" gives "A".
                         text = text.Substring(0, text.IndexOf(','));
                         // Names that are not in the known table are ignored, leaving the detector
                         // not installed.
