@@ -29,8 +29,8 @@ namespace ProductDetection
                     registryKey.Close();
                     if (registryKey2 != null)
                     {
-                        // Reads the key's default value; ToString throws if that value is absent.
-                        string text = registryKey2.GetValue("").ToString();
+                        // Reads the key's default value; an absent value reads as empty.
+                        string text = registryKey2.GetValue("", string.Empty).ToString();
                         registryKey2.Close();
                         string text2 = text;
                         // Takes the text after the last dot, so a value with no dot is kept whole

@@ -44,11 +44,12 @@ namespace ProductDetection
                                 Microsoft.Win32.RegistryKey registryKey3 = registryKey2.OpenSubKey(text);
                                 if (registryKey3 != null)
                                 {
-                                    // ToString throws if the path value is missing from the
-                                    // version key.
-                                    string text2 = registryKey3.GetValue(ProtectedStrings.Table.Get(24882)).ToString();
+                                    // The path value may be missing from the version key, in
+                                    // which case the product is not counted.
+                                    object pathValue = registryKey3.GetValue(ProtectedStrings.Table.Get(24882));
+                                    string text2 = pathValue != null ? pathValue.ToString() : null;
                                     registryKey3.Close();
-                                    if (System.IO.File.Exists(text2 + ProtectedStrings.Table.Get(25904)))
+                                    if (text2 != null && System.IO.File.Exists(text2 + ProtectedStrings.Table.Get(25904)))
                                     {
                                         // Later products in the loop overwrite this, so the last
                                         // verified one becomes active.
