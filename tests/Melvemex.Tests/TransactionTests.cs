@@ -62,6 +62,12 @@ namespace Melvemex.Tests
             Assert.True(modifiableInCatch);
             Assert.True(finallyRan);
             Assert.False(document.IsModifiable);
+
+            // a failing catch step still rolls back
+            Assert.Throws<ArgumentException>(() => TransactionWrapper.Wrap(document, "catch fails", null,
+                () => { throw new InvalidOperationException(); },
+                () => { throw new ArgumentException(); }));
+            Assert.False(document.IsModifiable);
         }
     }
 }

@@ -40,13 +40,19 @@ namespace RevitTransactions
 			}
 			catch
 			{
-				if (actionCatch != null)
+				try
 				{
-					// actionCatch runs before the rollback, while the uncommitted changes are
-					// still in the document.
-					actionCatch();
+					if (actionCatch != null)
+					{
+						// actionCatch runs before the rollback, while the uncommitted changes are
+						// still in the document.
+						actionCatch();
+					}
 				}
-				transaction.RollBack();
+				finally
+				{
+					transaction.RollBack();
+				}
 				throw;
 			}
 			finally
@@ -86,11 +92,17 @@ namespace RevitTransactions
 			}
 			catch
 			{
-				if (actionCatch != null)
+				try
 				{
-					actionCatch();
+					if (actionCatch != null)
+					{
+						actionCatch();
+					}
 				}
-				transaction.RollBack();
+				finally
+				{
+					transaction.RollBack();
+				}
 				throw;
 			}
 			finally

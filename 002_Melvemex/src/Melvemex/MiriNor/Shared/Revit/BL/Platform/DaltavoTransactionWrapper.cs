@@ -48,14 +48,19 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
 			}
 			catch
 			{
-				// The catch action runs before the rollback, while the failed changes are still in
-				// the document.
-				if (actionCatch != null)
-					actionCatch();
-
-				// Rolls back only the innermost open step, then rethrows so that outer wrappers
-				// also roll back their own step.
-				daltavoTransaction.RollBack();
+				try
+				{
+					// The catch action runs before the rollback, while the failed changes are still
+					// in the document.
+					if (actionCatch != null)
+						actionCatch();
+				}
+				finally
+				{
+					// Rolls back only the innermost open step, then rethrows so that outer wrappers
+					// also roll back their own step.
+					daltavoTransaction.RollBack();
+				}
 				throw;
 			}
 			finally
@@ -106,10 +111,15 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
 			{
 				// The wrapped function failed, the document will (with a high
 				// possibility) be in an inconsistent state.
-				if (actionCatch != null)
-					actionCatch();
-
-				daltavoTransaction.RollBack();
+				try
+				{
+					if (actionCatch != null)
+						actionCatch();
+				}
+				finally
+				{
+					daltavoTransaction.RollBack();
+				}
 				throw;
 			}
 			finally
