@@ -49,6 +49,7 @@ namespace SharedMemoryIpc
 		{
 			fileMappingHandle = IntPtr.Zero;
 			senderHandle = IntPtr.Zero;
+			timeout = uint.MaxValue;
 			capacity = 1024;
 			clearBeforeWrite = true;
 			sharedMemoryName = "";
@@ -410,6 +411,8 @@ namespace SharedMemoryIpc
 			catch
 			{
 				WinApi.CloseHandle((uint)(int)fileMappingHandle);
+				fileMappingHandle = IntPtr.Zero;
+				throw;
 			}
 		}
 
