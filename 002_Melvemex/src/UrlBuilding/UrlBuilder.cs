@@ -52,7 +52,7 @@ namespace UrlBuilding
 			var stringBuilder = new StringBuilder();
 			if (!string.IsNullOrWhiteSpace(format))
 			{
-				stringBuilder.AppendFormat(format, formatArguments);
+				stringBuilder.AppendFormat(format, formatArguments ?? new object[0]);
 			}
 			if (parameters.Count > 0)
 			{
