@@ -89,7 +89,7 @@ internal class BrowserAuthorizer : IBrowserAuthorizer
                 // The flag must be set before Navigate, because the reissued navigation raises
                 // Navigating again and must pass through unchanged.
                 SetHeaderAdded(c, true);
-                c.Navigate(b.Url, null, null, d);
+                c.Navigate(b.Url, b.TargetFrameName, null, d);
             }
             else
             {
