@@ -18,7 +18,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Install, Display.Passive, ResumeType.None, "Install", false)]
         [InlineData(LaunchAction.Install, Display.Full, ResumeType.Arp, "Repair", true)] // started from Add/Remove Programs
         [InlineData(LaunchAction.Uninstall, Display.None, ResumeType.None, "Uninstall", true)]
-        public void J5_J8_ModelStartsFromCommandAndVariables(LaunchAction action, Display display, ResumeType resume, string operation, bool installed)
+        public void ModelStartsFromCommandAndVariables(LaunchAction action, Display display, ResumeType resume, string operation, bool installed)
         {
             var w = new Wizard();
             w.Engine["INCLUDEACAD"] = "TRUE";
@@ -33,7 +33,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J2_AnElevatedProcessAsksForNoElevation_EvenWithOnlyAPerMachineBundleInstalled()
+        public void AnElevatedProcessAsksForNoElevation_EvenWithOnlyAPerMachineBundleInstalled()
         {
             // Mono counts root as elevated and the tests run as root, so only this branch is reached here; the
             // per-user/per-machine rule behind it runs only in a process that isn't elevated.
@@ -47,7 +47,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J7_MsiOfARegisteredBundleIsNotAnMsiOnlyInstall()
+        public void MsiOfARegisteredBundleIsNotAnMsiOnlyInstall()
         {
             var w = new Wizard();
             const string product = "{6B2D0A55-3C1E-4F7A-9D84-1E5C7B9A2F30}";
@@ -67,7 +67,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Install, RelatedOperation.MinorUpdate, "1.3.0.4", "Update", false, null)]
         [InlineData(LaunchAction.Install, RelatedOperation.Repair, "2.0.0.1", "Repair", false, null)]
         [InlineData(LaunchAction.Uninstall, RelatedOperation.Downgrade, "3.0.0.0", "Uninstall", false, "1")] // superseded bundle removed
-        public void J10_RelatedBundleSetsOperationAndCloseApps(LaunchAction action, RelatedOperation related, string version, string operation, bool closeApps, string burnRelatedUpgrade)
+        public void RelatedBundleSetsOperationAndCloseApps(LaunchAction action, RelatedOperation related, string version, string operation, bool closeApps, string burnRelatedUpgrade)
         {
             var w = new Wizard();
             var m = w.Start(action);
@@ -81,7 +81,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J11_RelatedMsiSetsScopeAndCloseAppsAndPerUserEndsMsiDetection()
+        public void RelatedMsiSetsScopeAndCloseAppsAndPerUserEndsMsiDetection()
         {
             var w = new Wizard();
             var m = w.Start();
@@ -98,7 +98,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J12_MinimumVersionTables()
+        public void MinimumVersionTables()
         {
             var table = new AppsBaseVersions();
             Assert.Equal(new Version("11.15.0.1237"), table.FindVersionByBundleUpgCode("4a007289-3fce-45e4-8706-f8587e6479e9"));
@@ -113,7 +113,7 @@ namespace AppsCustomBA.Tests
         [InlineData(@"<WixPackageProperties Package=""NetFx48"" InstalledSize=""7"" /><WixPackageProperties Package=""APPMSI"" InstalledSize=""5242880"" />", 5242880)]
         [InlineData(@"<WixPackageProperties Package=""APPMSI_PERUSER"" InstalledSize=""5242880"" />", 0)]
         [InlineData(null, 0)] // no BootstrapperApplicationData.xml
-        public void J20_InstallSizeIsTheMainMsisFromBundleData(string packages, long size)
+        public void InstallSizeIsTheMainMsisFromBundleData(string packages, long size)
         {
             var w = new Wizard();
             if (packages == null) File.Delete(Wizard.DataFile);

@@ -19,9 +19,9 @@ namespace AppsCustomBA.Tests
 
         [Theory]
         [InlineData(LaunchAction.Repair, Display.Passive, "-repair -passive")]
-        [InlineData(LaunchAction.Uninstall, Display.None, "-uninstall -silent")] // S4
+        [InlineData(LaunchAction.Uninstall, Display.None, "-uninstall -silent")]
         [InlineData(LaunchAction.Modify, Display.Full, "-modify")]
-        public void J3_S4_ElevatedCopyGetsTheActionAndDisplayBack(LaunchAction action, Display display, string switches)
+        public void ElevatedCopyGetsTheActionAndDisplayBack(LaunchAction action, Display display, string switches)
         {
             var w = new Wizard();
             string source = Directory.CreateDirectory(Path.Combine(w.Dir, "source")).FullName;
@@ -41,12 +41,12 @@ namespace AppsCustomBA.Tests
         }
 
         [Theory]
-        [InlineData(Display.None, 0, 0, InstallFailure, "Plan(Install),Apply", InstallFailure)] // S2: the failure is the exit code
+        [InlineData(Display.None, 0, 0, InstallFailure, "Plan(Install),Apply", InstallFailure)] // the failure is the exit code
         [InlineData(Display.Passive, 0, 0, 0, "Plan(Install),Apply", 0)]
         [InlineData(Display.None, 0, InstallFailure, 0, "Plan(Install)", InstallFailure)] // a failed plan is not applied
-        [InlineData(Display.None, InstallFailure, 0, 0, "", 1603)] // S2: failed detection exits 1603 only
+        [InlineData(Display.None, InstallFailure, 0, 0, "", 1603)] // failed detection exits 1603 only
         [InlineData(Display.Full, 0, 0, 0, "", 0)] // the screens drive a full-UI run
-        public void J14_S2_SilentRunGoesFromDetectToExitCode(Display display, int detectStatus, int planStatus, int applyStatus, string calls, int exitCode)
+        public void SilentRunGoesFromDetectToExitCode(Display display, int detectStatus, int planStatus, int applyStatus, string calls, int exitCode)
         {
             var w = new Wizard();
             var m = w.Start(LaunchAction.Install, display);
@@ -71,7 +71,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Repair, null, "Repair")]
         [InlineData(LaunchAction.Uninstall, null, "Uninstall")]
         [InlineData(LaunchAction.Modify, null, "Unknown")]
-        public void J15_ProcessingScreenPlansTheOperation(LaunchAction action, RelatedOperation? related, string planned)
+        public void ProcessingScreenPlansTheOperation(LaunchAction action, RelatedOperation? related, string planned)
         {
             var w = new Wizard();
             w.Start(action);
@@ -83,7 +83,7 @@ namespace AppsCustomBA.Tests
         [Theory]
         [InlineData("1", "APPMSI_PERUSER", "APPMSI")]
         [InlineData("0", "APPMSI", "APPMSI_PERUSER")]
-        public void J15_OnlyTheMsiOfTheChosenScopeIsPlanned(string perUser, string planned, string dropped)
+        public void OnlyTheMsiOfTheChosenScopeIsPlanned(string perUser, string planned, string dropped)
         {
             var w = new Wizard();
             w.Engine["PERUSER"] = perUser;
@@ -99,7 +99,7 @@ namespace AppsCustomBA.Tests
         [Theory]
         [InlineData("0", FeatureState.Local)]
         [InlineData("2", FeatureState.Absent)]
-        public void J15_PerUserRepairAddsTheUserCertificateOnlyWithoutMachineCertificate(string machineCertificate, FeatureState state)
+        public void PerUserRepairAddsTheUserCertificateOnlyWithoutMachineCertificate(string machineCertificate, FeatureState state)
         {
             var w = new Wizard();
             w.Engine["CERTINSTALLEDATMACHINELEVEL"] = machineCertificate;
@@ -112,7 +112,7 @@ namespace AppsCustomBA.Tests
         [Theory]
         [InlineData("0", "1")] // per machine: not checked
         [InlineData("1", "0")] // per user, and no Melvemex certificate in the machine's TrustedPublisher store
-        public void J17_CertificateStateBeforePlanning(string perUser, string state)
+        public void CertificateStateBeforePlanning(string perUser, string state)
         {
             var w = new Wizard();
             w.Engine["PERUSER"] = perUser;
@@ -122,7 +122,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J28_ProgressAndStatusDuringApply()
+        public void ProgressAndStatusDuringApply()
         {
             var w = new Wizard();
             var m = w.Start();
@@ -136,7 +136,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J28_S1_CancelBeforeApplyIsPassedToTheEngine()
+        public void CancelBeforeApplyIsPassedToTheEngine()
         {
             var w = new Wizard();
             var m = w.Start();
@@ -154,7 +154,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Install, RegistryHive.CurrentUser, 1536)]
         [InlineData(LaunchAction.Install, RegistryHive.LocalMachine, 1536)]
         [InlineData(LaunchAction.Uninstall, RegistryHive.CurrentUser, 1)] // not corrected on uninstall
-        public void J18_RegistrationSizeIsTheMsisInstalledSize(LaunchAction action, RegistryHive hive, int kilobytes)
+        public void RegistrationSizeIsTheMsisInstalledSize(LaunchAction action, RegistryHive hive, int kilobytes)
         {
             var w = new Wizard();
             Wizard.Register(hive, Wizard.NewBundle, "2.0.0.1", "EstimatedSize", 1);
@@ -168,7 +168,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Uninstall, true, 0, "PROGRAMDATA", RegistryHive.LocalMachine)]
         [InlineData(LaunchAction.Uninstall, true, InstallFailure, null, null)] // a failed apply leaves them
         [InlineData(LaunchAction.Install, false, 0, null, null)]
-        public void J19_AfterApplyTheLeftoverCacheAndRegistrationAreRemoved(LaunchAction action, bool perMachine, int applyStatus, string removedCache, RegistryHive? removedRegistration)
+        public void AfterApplyTheLeftoverCacheAndRegistrationAreRemoved(LaunchAction action, bool perMachine, int applyStatus, string removedCache, RegistryHive? removedRegistration)
         {
             var w = new Wizard();
             var hives = new[] { RegistryHive.CurrentUser, RegistryHive.LocalMachine };
@@ -187,7 +187,7 @@ namespace AppsCustomBA.Tests
         [Theory]
         [InlineData(RegistryHive.LocalMachine)]
         [InlineData(RegistryHive.Users)] // registered by another user, who does not have the app himself
-        public void J21_UpdateUninstallsThePreviousPerMachineBundle(RegistryHive source)
+        public void UpdateUninstallsThePreviousPerMachineBundle(RegistryHive source)
         {
             var w = new Wizard();
             string args = Path.Combine(w.Dir, "args.txt");
@@ -211,7 +211,7 @@ namespace AppsCustomBA.Tests
         [Theory]
         [InlineData(RegistryHive.CurrentUser, "")]
         [InlineData(RegistryHive.Users, @"S-1-5-21-1000\")]
-        public void J22_PerMachineNormalisationCopiesRegistrationAndCacheToTheMachine(RegistryHive hive, string user)
+        public void PerMachineNormalisationCopiesRegistrationAndCacheToTheMachine(RegistryHive hive, string user)
         {
             var w = new Wizard();
             string exe = w.Folder(Path.Combine("LOCALAPPDATA", "Package Cache", Wizard.NewBundle));

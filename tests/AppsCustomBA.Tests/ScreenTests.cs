@@ -26,7 +26,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Install, false, null, "Installation will install approx. 1,5 MB to:")] // folder from INSTALLDIRAPP
         [InlineData(LaunchAction.Install, true, true, "Installation will install approx. 1,5 MB to:")]  // installed: default folder of its scope
         [InlineData(LaunchAction.Uninstall, true, false, "Uninstallation will uninstall approx. 1,5 MB from:")]
-        public void J24_InstallScreenShowsSizeAndFolder(LaunchAction action, bool installed, bool? perMachine, string sizeText)
+        public void InstallScreenShowsSizeAndFolder(LaunchAction action, bool installed, bool? perMachine, string sizeText)
         {
             var w = new Wizard();
             var m = w.Start(action);
@@ -51,7 +51,7 @@ namespace AppsCustomBA.Tests
         [Theory]
         [InlineData(true, "0", "1", " ", "1")]
         [InlineData(false, "1", "2", "1", "0")]
-        public void J24_InstallButtonWritesTheChoicesAndStartsProcessing(bool perMachine, string perUser, string allUsers, string msiInstallPerUser, string machineCertificate)
+        public void InstallButtonWritesTheChoicesAndStartsProcessing(bool perMachine, string perUser, string allUsers, string msiInstallPerUser, string machineCertificate)
         {
             var w = new Wizard();
             var m = w.Start();
@@ -74,7 +74,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Install, "true", "true", true)]
         [InlineData(LaunchAction.Install, "true", "false", false)] // a one-platform bundle offers no platform choice
         [InlineData(LaunchAction.Uninstall, "true", "true", false)] // installed: nothing can be changed
-        public void J25_MoreOptionsOffersScopeAndPlatformsOnlyBeforeInstall(LaunchAction action, string acad, string revit, bool platformChoice)
+        public void MoreOptionsOffersScopeAndPlatformsOnlyBeforeInstall(LaunchAction action, string acad, string revit, bool platformChoice)
         {
             var w = new Wizard();
             w.Engine["INCLUDEACAD"] = acad;
@@ -90,7 +90,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J26_ScopeFromMoreOptionsResetsTheFolderOnlyWhenTheScopeChanges()
+        public void ScopeFromMoreOptionsResetsTheFolderOnlyWhenTheScopeChanges()
         {
             var w = new Wizard();
             var m = w.Start();
@@ -127,7 +127,7 @@ namespace AppsCustomBA.Tests
         [InlineData(true, "yes", "CloseProgramsView")]
         [InlineData(false, "yes", "ProcessingView")] // a fresh install never waits
         [InlineData(true, "no", "ProcessingView")]  // this update does not need Revit closed
-        public void J27_RunningRevitHoldsBackOnlyAnUpdateThatNeedsItClosed(bool update, string restartRequired, string next)
+        public void RunningRevitHoldsBackOnlyAnUpdateThatNeedsItClosed(bool update, string restartRequired, string next)
         {
             var w = new Wizard();
             w.Engine["PLATFORMRESTARTREQD"] = restartRequired;
@@ -146,7 +146,7 @@ namespace AppsCustomBA.Tests
         }
 
         [Fact]
-        public void J27_S3_ContinueAfterClosingRevitGoesOnAndPlansOnce()
+        public void ContinueAfterClosingRevitGoesOnAndPlansOnce()
         {
             var w = new Wizard();
             w.Engine["PLATFORMRESTARTREQD"] = "yes";
@@ -178,7 +178,7 @@ namespace AppsCustomBA.Tests
         [InlineData(false, true, "Autocad")]
         [InlineData(true, false, "Revit")]
         [InlineData(false, false, "")]
-        public void J29_CompletionSentenceNamesTheSelectedPlatforms(bool revit, bool acad, string platforms)
+        public void CompletionSentenceNamesTheSelectedPlatforms(bool revit, bool acad, string platforms)
         {
             var m = new Wizard().Start();
             m.IsRevitSelected = revit;
@@ -192,7 +192,7 @@ namespace AppsCustomBA.Tests
         [InlineData(LaunchAction.Uninstall, null, 0, "Uninstallation completed", "The application Melvemex Tools and all of its components have been removed from your computer.", 0)]
         [InlineData(LaunchAction.Repair, null, 0, "Repair completed", "The application Melvemex Tools has been successfully repaired. If there were any missing components these have been successfully restored.", 0)]
         [InlineData(LaunchAction.Install, RelatedOperation.Downgrade, 0, "Downgrade has been detected", "A newer version (  ) of the Melvemex Tools has already been installed. Version 2.0.0.1 cannot be installed over this version. ", 0)]
-        public void J30_MessageScreenTellsTheOutcome(LaunchAction action, RelatedOperation? related, int result, string header, string body, int logs)
+        public void MessageScreenTellsTheOutcome(LaunchAction action, RelatedOperation? related, int result, string header, string body, int logs)
         {
             var w = new Wizard();
             foreach (string log in new[] { "Melvemex_Tools.log", "Melvemex_Tools_000_APPMSI.log", "Other.log" })
@@ -211,7 +211,7 @@ namespace AppsCustomBA.Tests
         [Theory]
         [InlineData(1223, "The Melvemex Tools setup was interrupted. Your system has been modified. However, the previous version() is not uninstalled. Please remove it manually from the Control Panel.")]
         [InlineData(0, "The Melvemex Tools setup was interrupted. Your system has not been modified. To install this app again at a later time, please run the setup again.")]
-        public void J31_AbortedScreenTellsWhetherThePreviousVersionStayed(int previousUninstall, string text)
+        public void AbortedScreenTellsWhetherThePreviousVersionStayed(int previousUninstall, string text)
         {
             var w = new Wizard();
             w.Start().iStatusPreviousUninstall = previousUninstall;

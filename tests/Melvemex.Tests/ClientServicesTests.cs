@@ -21,7 +21,7 @@ using Xunit;
 
 namespace Melvemex.Tests
 {
-    /// <summary>Client-side services around the commands: settings refresher (J8), change tracking and save watching (J17), select-and-post (J3).</summary>
+    /// <summary>Client-side services around the commands: settings refresher, change tracking and save watching, select-and-post.</summary>
     public class ClientServicesTests : IDisposable
     {
         private readonly string appName = "MelvemexTests-" + Guid.NewGuid().ToString("N");

@@ -9,7 +9,7 @@ using Xunit;
 namespace Melvemex.Tests
 {
     /// <summary>
-    /// Place a product (J3): when a family loader makes a fitting's or type-based content's family, it writes the
+    /// Place a product: when a family loader makes a fitting's or type-based content's family, it writes the
     /// content's values into the new family document's current type through FamilyParameterWriter (FamilyLoaderBase),
     /// each value to the family parameter that the definition under the value's GUID names.
     /// </summary>

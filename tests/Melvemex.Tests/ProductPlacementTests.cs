@@ -14,7 +14,7 @@ using Xunit;
 namespace Melvemex.Tests
 {
     /// <summary>
-    /// Place a product (J3): before the placer inserts an instance of a fitting or type-based content the web service
+    /// Place a product: before the placer inserts an instance of a fitting or type-based content the web service
     /// returned, the family type creator (AutoroutingFamilyPlacer over the family loader, built as the command setup
     /// LLALAFMO….IFDBHGFL… builds them) finds the content's family in the document of the Revit stand-in or makes it
     /// from its template and loads it. The placer's own entry and insertion routines take WPF types (the progress ring,

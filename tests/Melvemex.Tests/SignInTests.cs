@@ -17,7 +17,7 @@ using Xunit;
 namespace Melvemex.Tests
 {
     /// <summary>
-    /// Sign-in and sign-out (J9) through the session the loader builds, its OpenID Connect authenticator and the
+    /// Sign-in and sign-out through the session the loader builds, its OpenID Connect authenticator and the
     /// refresh-token file, with the identity provider's endpoints answered by a local handler.
     /// </summary>
     [Collection("ServiceRegistry")]

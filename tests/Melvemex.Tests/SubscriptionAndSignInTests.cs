@@ -12,10 +12,10 @@ using Xunit;
 
 namespace Melvemex.Tests
 {
-    /// <summary>The licence lock and trial/expiry gate (J10).</summary>
+    /// <summary>The licence lock and trial/expiry gate.</summary>
     public class SubscriptionAndSignInTests
     {
-        // ---- J10 doubles: the subscription API client, the notice-state store and a recording presenter ----
+        // ---- doubles: the subscription API client, the notice-state store and a recording presenter ----
 
         private sealed class FakeSubscriptionClient : ALILDLPHGODPKPAFPOHEEBGHAHEIALMCPPNN
         {
@@ -94,7 +94,7 @@ namespace Melvemex.Tests
             };
         }
 
-        // ---- J10: token + machine lock ----
+        // ---- token + machine lock ----
 
         [Fact]
         public void LicenceToken_IsRenewedWithTheLockOnlyWhenUnderTwoMinutesRemain()
@@ -136,7 +136,7 @@ namespace Melvemex.Tests
             Assert.Same(unreachable, ex.InnerException);
         }
 
-        // ---- J10: pre-trial / expired / expiry warning ----
+        // ---- pre-trial / expired / expiry warning ----
 
         [Fact]
         public void PreTrial_IsRefused_UnlessTheStartTrialDialogStartsATrial()
@@ -205,7 +205,7 @@ namespace Melvemex.Tests
             Assert.Empty(quietPresenter.Calls);
         }
 
-        // ---- J10: the main form's answers are the registered licence object's ----
+        // ---- the main form's answers are the registered licence object's ----
 
         [Fact]
         public void MainForm_LockRoleAndWindowCheck_AreTheRegisteredLicencesAnswers()
