@@ -7,24 +7,24 @@ using Autodesk.Revit.DB;
 namespace ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK
 {
     /// <summary>A family document with the reference elements of its kind.</summary>
-    public class FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ
+    public class FamilyDescription
     {
         private readonly Document document;
         private readonly FamilyReferences references;
 
-        public FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ(Document document, FamilyReferences references)
+        public FamilyDescription(Document document, FamilyReferences references)
         {
             this.document = document;
             this.references = references;
         }
 
-        public FamilyReferences ICENOJNIEKGKDBKKEECNIIPFGNAJEAFIFNKJ()
+        public FamilyReferences GetReferences()
         {
             return references;
         }
 
         /// <summary>True when the extrusion's start offset is tied to a parameter of the family.</summary>
-        public bool JLIPGALECCNLPBLOMEJDNOBADFMLONKKMJDL(Extrusion extrusion)
+        public bool HasStartOffsetParameter(Extrusion extrusion)
         {
             Parameter startOffset = extrusion.get_Parameter(BuiltInParameter.EXTRUSION_START_PARAM);
             return startOffset != null && document.FamilyManager != null
@@ -42,7 +42,7 @@ namespace ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK
             this.main = main;
         }
 
-        public Element LPCEIDEJILDNBFIJOOMDICOPBGOINILFGMEA()
+        public Element GetMainReference()
         {
             return main;
         }
@@ -54,16 +54,16 @@ namespace ALNativeApi.HBOPHODGLDEEEKGIDBNIOBGLFNAECJKHPGNO
     using ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK;
 
     /// <summary>A family kind with one more reference element.</summary>
-    public class DOFAFDOFKDAICLMHLMEBMBMBGCCFHBDPCCMI : FamilyReferences
+    public class TwoElementFamilyReferences : FamilyReferences
     {
         private readonly Element second;
 
-        public DOFAFDOFKDAICLMHLMEBMBMBGCCFHBDPCCMI(Element main, Element second) : base(main)
+        public TwoElementFamilyReferences(Element main, Element second) : base(main)
         {
             this.second = second;
         }
 
-        public Element PPANKBFGMCCHEGDPGCMADFLGOIOIPLHPKMBK()
+        public Element GetSecondReference()
         {
             return second;
         }
@@ -75,30 +75,30 @@ namespace ALNativeApi.KCMGNNLKLIFNIBJGIJNJNLIJCANDBPECKDEP
     using ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK;
 
     /// <summary>A family kind with three more reference elements.</summary>
-    public class ACOBMINKPEGAFGKNEKOMPHMLDIKAKNJOCALC : FamilyReferences
+    public class FourElementFamilyReferences : FamilyReferences
     {
         private readonly Element first;
         private readonly Element second;
         private readonly Element third;
 
-        public ACOBMINKPEGAFGKNEKOMPHMLDIKAKNJOCALC(Element main, Element first, Element second, Element third) : base(main)
+        public FourElementFamilyReferences(Element main, Element first, Element second, Element third) : base(main)
         {
             this.first = first;
             this.second = second;
             this.third = third;
         }
 
-        public Element FBIPPMMJACGMEEHJBICBIGHLBDINNIKGPEOB()
+        public Element GetFirstReference()
         {
             return first;
         }
 
-        public Element BDDJDCEHBCNFLBENIBGNFGMBKKLENLNFDAGE()
+        public Element GetSecondReference()
         {
             return second;
         }
 
-        public Element LPAANLLOGHMIPMBOKHGDHKHGAOOEAMHBBOFO()
+        public Element GetThirdReference()
         {
             return third;
         }

@@ -142,7 +142,7 @@ namespace Autorouter.Runtime
     internal sealed class RuntimeInitializer : RuntimeInitializerShape { }
 }
 
-namespace KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML
+namespace RevitModelTools
 {
     internal sealed class RuntimeInitializer : RuntimeInitializerShape { }
 }

@@ -7,7 +7,7 @@
 using System;
 using Melvemex.LanguageSystem;
 using Melvemex.Shared.General.LanguageSystem;
-using LanguageInfo = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ;
+using LanguageInfo = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.LanguageTextEntry;
 
 namespace LanguageServices
 {

@@ -69,7 +69,7 @@ namespace Melvemex.Tests
         public void SwitcherPointsRevitAtTheGeneratedFileOnceAndRestoresThePreviousOne()
         {
             var app = new Autodesk.Revit.ApplicationServices.Application { SharedParametersFilename = "user.txt" };
-            var switcher = new KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.SharedParameterFileSwitcher(app);
+            var switcher = new RevitModelTools.SharedParameterFileSwitcher(app);
             switcher.SetDaltavoSharedParameterFile();
 
             Assert.Equal(SharedParameters.SharedParameterFile.GetInstance().GetFile().FullName, app.SharedParametersFilename);

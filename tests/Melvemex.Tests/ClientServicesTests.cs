@@ -7,10 +7,10 @@ using Autodesk.Revit.UI;
 using BrarivoPlPlacer.ChangeTracking;
 using BrarivoPlPlacer.DocumentEvents;
 using CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL;
-using DFIAHOECOFLNIKNAEANCFMIMOONCNIGLJJIO;
-using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
-using LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC;
-using MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG;
+using ClientHelpers;
+using ServiceLocation;
+using WebApiClients;
+using RevitServices;
 using Melvemex.Autorouting.TL;
 using Melvemex.MiriNor.Shared.Revit.BL.General.SafeDocument;
 using Melvemex.Platform.Container;
@@ -32,7 +32,7 @@ namespace Melvemex.Tests
             if (System.IO.Directory.Exists(folder)) System.IO.Directory.Delete(folder, true);
         }
 
-        private class WindowManager : DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI
+        private class WindowManager : IAddinWindowManager
         {
             public readonly List<IList<DTOLocalizationTranslation>> Opened = new List<IList<DTOLocalizationTranslation>>();
             public bool Fails;
@@ -48,25 +48,25 @@ namespace Melvemex.Tests
             public SchedulesViewModel SchedulesView(bool newAvailable, List<string> validSchedules) => throw new NotSupportedException();
             public TagsViewModel TagsView() => throw new NotSupportedException();
             public void CloseApplicationView() { }
-            public void LFKEBDHJCAMPDPPCPFPAJHDODHPGOEMGCODK() { }
-            public void LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA() { }
+            public void CloseOpenDialogs() { }
+            public void CloseContentBrowser() { }
             public void ShowContentBrowser() { }
-            public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution solution) => throw new NotSupportedException();
+            public NodeSolverViewModels.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution solution) => throw new NotSupportedException();
             public void CloseModals() { }
         }
 
-        private class WebApi : AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME
+        private class WebApi : IWebApiServiceClient
         {
             public readonly IList<DTOLocalizationTranslation> Translations = new List<DTOLocalizationTranslation>();
-            public IList<DTOLocalizationTranslation> NKBFJOGLPANGCCBCAFDOPGGKEAAIIGMKJLFH() => Translations;
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> JBGOMHGNOPMMNPKELCIMCLFJLJOHBDHHACMK(int p, string t, string a, string b) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> IJOOBMMANFIHFDOPHIDPOMLMNMHIOILBNLKC(int p, string t, string a, string b) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> MMJKHPJBFPFHLOLIKHAOAAGNNFBDDFKOGCAN(int p, string t, string a, string b) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> LMDBHELHBLNEKFACHPABFGBEEMPFLBBHNPBP(int p, string t, string a) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> NGCNHDIKGJBBEEBFDJKLDKCBDAJGPFMMKODM(int p, string t, string a, string b, string s) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> NFEOMLBKDOMAHLFMPEDIDBEOLNIAAHMINAAB(int p, string t, string a, string b) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GEGGFGFHDELHCJLLLOGNAHLJPCKGHELOKDDK(int p, string t, string a, string b, string c) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> FEPIHDAAGOIBHLMIODPNHCNHHBPAPOAMMFFD(int p, string t, string a, string b, string c, string d) => throw new NotSupportedException();
+            public IList<DTOLocalizationTranslation> GetTranslations() => Translations;
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetBendFamiliesAsync(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetConnectionPieceFamiliesAsync(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetCouplingFamiliesAsync(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetEndpieceCoverFamiliesAsync(int p, string t, string a) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlangeFamiliesAsync(int p, string t, string a, string b, string s) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetReducerFamiliesAsync(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetTeeFamiliesAsync(int p, string t, string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetDTeeFamiliesAsync(int p, string t, string a, string b, string c, string d) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<DTOFlowpathInfo>> GetFlowpathInfo(string a, string b) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlowpathBendInfo(string a, string b, string c) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetBracketInfo(string a, string b) => throw new NotSupportedException();
@@ -83,8 +83,8 @@ namespace Melvemex.Tests
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetDTeeInfo(string a, string b, string c, string d, string e) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetFlangeInfo(string a, string b, string c, string d) => throw new NotSupportedException();
             public Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetConnectionpieceInfo(string a, string b, string c) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> IPKJOJGDECPNONFDCJACHAOMLFNGINLJGCEG(int p, string t, string a, string b) => throw new NotSupportedException();
-            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> BEKOINHBLOKPHNHGIKDABEDMJIIIAOAFPMHH(int p, string t, string a, string b, string c) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetSaddleFamiliesAsync(int p, string t, string a, string b) => throw new NotSupportedException();
+            public Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetValveBallFamiliesAsync(int p, string t, string a, string b, string c) => throw new NotSupportedException();
         }
 
         private class Handler : IChangeHandler
@@ -103,18 +103,18 @@ namespace Melvemex.Tests
         {
             var windows = new WindowManager();
             var api = new WebApi();
-            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
-            registry.Register(ContainerKeys.Default, typeof(DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI), windows);
-            registry.Register(ContainerKeys.Default, typeof(AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME), api);
+            var registry = ServiceRegistryProvider.GetInstance();
+            registry.Register(ContainerKeys.Default, typeof(IAddinWindowManager), windows);
+            registry.Register(ContainerKeys.Default, typeof(IWebApiServiceClient), api);
             return (windows, api);
         }
 
-        private AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO CompleteSavedStore()
+        private IUserSettingsStore CompleteSavedStore()
         {
             var store = new Melvemex.PlPlacer.Implementation.MyResources(appName, true);
             store.Language = "en";
-            store.CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM("GB");
-            store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
+            store.SetLocalization("GB");
+            store.WriteSettingsFile();
             return store;
         }
 
@@ -123,17 +123,17 @@ namespace Melvemex.Tests
         {
             var (windows, api) = RegisterDoubles();
             var store = CompleteSavedStore();
-            var refresher = new GBOGOEACDACCKKMPDBKMOMBBEEAMGCPLBMPH(store);
+            var refresher = new SettingsRefresher(store);
 
-            refresher.ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI();
+            refresher.RefreshSettings();
             Assert.Empty(windows.Opened);
 
-            store.ENCNOAAOLJGKKDBBBMLEOBHGANEFEFEJNCBL(true);
-            store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
-            refresher.ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI();
+            store.SetSettingsWindowRequested(true);
+            store.WriteSettingsFile();
+            refresher.RefreshSettings();
 
             Assert.Same(api.Translations, Assert.Single(windows.Opened));
-            Assert.False(new Melvemex.PlPlacer.Implementation.MyResources(appName, true).FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK());
+            Assert.False(new Melvemex.PlPlacer.Implementation.MyResources(appName, true).IsSettingsWindowRequested());
         }
 
         [Fact]
@@ -142,11 +142,11 @@ namespace Melvemex.Tests
             var (windows, _) = RegisterDoubles();
             windows.Fails = true;
             var store = CompleteSavedStore();
-            store.ENCNOAAOLJGKKDBBBMLEOBHGANEFEFEJNCBL(true);
+            store.SetSettingsWindowRequested(true);
 
-            Assert.Throws<InvalidOperationException>(() => new GBOGOEACDACCKKMPDBKMOMBBEEAMGCPLBMPH(store).ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI());
+            Assert.Throws<InvalidOperationException>(() => new SettingsRefresher(store).RefreshSettings());
             Assert.Single(windows.Opened);
-            Assert.True(store.FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK());
+            Assert.True(store.IsSettingsWindowRequested());
         }
 
         [Fact]
@@ -226,7 +226,7 @@ namespace Melvemex.Tests
             var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application()) { ActiveUIDocument = new UIDocument(document) };
             var element = new Element(document) { Id = new ElementId(42) };
 
-            new LLLMGOPNHGBDACBPOLIKNOIDLKIMDJAMOGLC(uiApplication).NDOEJDPPKNDGICBGINDLJGDMHCDHBKEEFCHA<Element>(element);
+            new PlacedElementSelector(uiApplication).SelectAndPostCommands<Element>(element);
 
             Assert.Equal(new[] { new ElementId(42) }, uiApplication.ActiveUIDocument.Selection.GetElementIds());
         }

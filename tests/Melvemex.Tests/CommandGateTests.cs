@@ -1,11 +1,11 @@
 using System;
 using System.Net.Http;
 using System.Windows.Forms;
-using GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO;
-using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
+using CommandServices;
+using ServiceLocation;
 using KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ;
 using Melvemex.Platform.Container;
-using OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK;
+using SignIn;
 using Xunit;
 
 namespace Melvemex.Tests
@@ -13,27 +13,27 @@ namespace Melvemex.Tests
     /// <summary>The gate every placer and node-solver command passes: sign-in first, then the licence check, then the command's own steps.</summary>
     public class CommandGateTests
     {
-        private class Session : OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH
+        private class Session : ISignInSession
         {
             public bool SignedIn;
-            public string ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH() => null;
-            public bool DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF() => SignedIn;
-            public DelegatingHandler ECBLJMKAIDBGHKDFMFNPHEPLPLAIFPCEABKH(HttpMessageHandler innerHandler) => null;
-            public void EJOOJGIJHJCIGPEBGCBMNPLOJGJNHKIDHGAL(WebBrowser browser) { }
-            public void IMENMNPECEEOOIBHLFPHJCNCGKCJMAGGLONI(WebBrowser browser) { }
+            public string GetAccessToken() => null;
+            public bool Login() => SignedIn;
+            public DelegatingHandler CreateAuthorizationHandler(HttpMessageHandler innerHandler) => null;
+            public void AttachBrowser(WebBrowser browser) { }
+            public void DetachBrowser(WebBrowser browser) { }
         }
 
-        private class Command : PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE
+        private class Command : GatedCommandBase
         {
             public bool Ran;
-            protected override void JEEDLHKIDFKNBGDFCPODFPCBKFACCHHBDPGI() { Ran = true; }
-            protected override void AFEEHHFMKINLPKGIKCAFNIOCBODDCOINEIKF() { Ran = true; }
+            protected override void EndUsageTracking() { Ran = true; }
+            protected override void BeginUsageTracking() { Ran = true; }
         }
 
         private static void Register(bool signedIn, JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM licence)
         {
-            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
-            registry.Register(ContainerKeys.Default, typeof(OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH), new Session { SignedIn = signedIn });
+            var registry = ServiceRegistryProvider.GetInstance();
+            registry.Register(ContainerKeys.Default, typeof(ISignInSession), new Session { SignedIn = signedIn });
             registry.Register(ContainerKeys.Default, typeof(JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM), licence);
         }
 
@@ -48,7 +48,7 @@ namespace Melvemex.Tests
             Register(false, RefusingServerLicence());
             var command = new Command();
 
-            Assert.False(command.EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN());
+            Assert.False(command.TryRunCommand());
             Assert.False(command.Ran);
         }
 
@@ -58,7 +58,7 @@ namespace Melvemex.Tests
             Register(true, RefusingServerLicence());
             var command = new Command();
 
-            var refusal = Assert.Throws<AggregateException>(() => command.EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN());
+            var refusal = Assert.Throws<AggregateException>(() => command.TryRunCommand());
             Assert.IsType<ACDLNHBIMCKDBEFPHJNPNKHPHBLAEBEHKCCI.CBHMAELNCBKDCAFCMKDMFOHHBJNOEAACFCBC>(refusal.InnerException);
             Assert.False(command.Ran);
         }

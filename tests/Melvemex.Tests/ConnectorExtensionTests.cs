@@ -1,5 +1,5 @@
 using Autodesk.Revit.DB;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 using Xunit;
 
 namespace Melvemex.Tests

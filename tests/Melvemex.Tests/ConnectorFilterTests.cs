@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Plumbing;
 using ConnectorFilters;
-using MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB;
+using ConnectorTools;
 using Xunit;
 
 namespace Melvemex.Tests

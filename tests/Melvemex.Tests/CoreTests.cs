@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using BPNMBILDGJGLGEEPKFEJGNFFEGPKLCMLFJEF;
-using FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH;
-using GGOEPIMGGGINAJGBHIMOPAOPMEIJBKPEACKG;
-using GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using ExceptionHandlers;
+using ExceptionHandlingPolicies;
+using ExceptionPolicyConfiguration;
+using ExceptionManagement;
+using RevitModelTools;
 using Melvemex.Core.Runtime;
 using Melvemex.ErrorHandler;
 using Melvemex.ErrorHandler.Utils;
@@ -23,7 +23,7 @@ namespace Melvemex.Tests
         {
             // Configure's policy entries need the branding, whose WPF logo can't load here: only this refusal, which
             // comes first, is reached. Without it Configure would go on to the branding lookup and fail otherwise.
-            Assert.Throws<ArgumentOutOfRangeException>(() => new ONKIHCEOPMGJLIENKBAPAEKEJCGGHLLHNHEP().Configure("2023", IntPtr.Zero));
+            Assert.Throws<ArgumentOutOfRangeException>(() => new ExceptionPolicyConfigurator().Configure("2023", IntPtr.Zero));
         }
 
         [Fact]
@@ -75,22 +75,22 @@ namespace Melvemex.Tests
         [Fact]
         public void ExistingFamilyParameterIsFoundOnlyAsTheFamilysOwnParameter()
         {
-            var width = new ExistingFamilyParameter(new MBGOBBBLELKJEMPIGJOAEKDMJGJDEFFBOHPG("Width"), true,
+            var width = new ExistingFamilyParameter(new ParameterIdentification("Width"), true,
                 RevitDB.BuiltInParameterGroup.INVALID, RevitDB.ParameterType.Length, null, false);
             var ownFamily = new RevitDB.FamilyManager();
             var own = ownFamily.AddParameter("Width", RevitDB.BuiltInParameterGroup.INVALID, RevitDB.ParameterType.Length, true);
             var sharedFamily = new RevitDB.FamilyManager();
             sharedFamily.Parameters.Insert(new RevitDB.FamilyParameter(new RevitDB.ExternalDefinition { Name = "Width" }, RevitDB.StorageType.Double, true));
 
-            Assert.Same(own, width.DLBMPGDFFGFBCHPKEFHMJEHALIEBAPEMPHJP(ownFamily));
-            Assert.Null(width.DLBMPGDFFGFBCHPKEFHMJEHALIEBAPEMPHJP(sharedFamily));
+            Assert.Same(own, width.GetFamilyParameter(ownFamily));
+            Assert.Null(width.GetFamilyParameter(sharedFamily));
         }
 
         [Fact]
         public void StandardHandlerInThePolicyLogsTheExceptionAsAnError()
         {
             var policy = "CoreTests." + Guid.NewGuid();
-            NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.MNLMFHIFOHLNLMFNPANDKMOFFNHBEKJLJMOL(new FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC(policy, new[]
+            ExceptionPolicies.RegisterPolicy(new ExceptionPolicy(policy, new[]
             {
                 Entry(typeof(Exception), PostHandlingAction.None, new MelvemexStandardHandler())
             }));
@@ -99,7 +99,7 @@ namespace Melvemex.Tests
             ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.AddAppender(memory);
             try
             {
-                NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policy, new TimeoutException("no answer"));
+                ExceptionPolicies.HandleException(policy, new TimeoutException("no answer"));
 
                 var logged = Assert.Single(memory.GetEvents());
                 Assert.Equal(log4net.Core.Level.Error, logged.Level);
@@ -118,7 +118,7 @@ namespace Melvemex.Tests
             var level = new RevitDB.Level(document) { Elevation = 10 };
             var space = new RevitDB.Mechanical.Space(document) { LevelId = level.Id, BaseOffset = 0.5 };
 
-            Assert.Equal(3200.4, space.JCLEADOHLICEKDBEFMGGACKHABGEEOFBBPKM(), 6);
+            Assert.Equal(3200.4, space.GetBaseElevation(), 6);
         }
 
         [Fact]
@@ -159,9 +159,9 @@ namespace Melvemex.Tests
             Assert.Null(file.FindDefinitionByName("Depth"));
         }
 
-        private static EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA Entry(Type type, PostHandlingAction action, DGBAFPDDFCECEMPOCNGDKFIMPCNJLDELANOC handler)
+        private static ExceptionPolicyEntry Entry(Type type, PostHandlingAction action, IPolicyExceptionHandler handler)
         {
-            return new EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA(type, action, new[] { handler });
+            return new ExceptionPolicyEntry(type, action, new[] { handler });
         }
     }
 }

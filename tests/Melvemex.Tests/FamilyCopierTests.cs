@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK;
 using Autodesk.Revit.DB;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 using Xunit;
 
 namespace Melvemex.Tests
@@ -16,11 +16,11 @@ namespace Melvemex.Tests
             return document;
         }
 
-        private static KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB Context(Document source, Document target)
+        private static FamilyCopyContext Context(Document source, Document target)
         {
-            return new KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB(source, target,
-                new FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ(source, new FamilyReferences(new ReferencePlane(source))),
-                new FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ(target, new FamilyReferences(new ReferencePlane(target))));
+            return new FamilyCopyContext(source, target,
+                new FamilyDescription(source, new FamilyReferences(new ReferencePlane(source))),
+                new FamilyDescription(target, new FamilyReferences(new ReferencePlane(target))));
         }
 
         [Fact]
@@ -30,13 +30,13 @@ namespace Melvemex.Tests
             Document target = FamilyDocument();
             ReferencePlane plane = new ReferencePlane(source) { Name = "Left", BubbleEnd = new XYZ(1, 0, 0), FreeEnd = new XYZ(1, 5, 0) };
             new ReferencePlane(target) { Name = "Left" };
-            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
+            FamilyCopyContext context = Context(source, target);
 
-            ReferencePlane copy = new ReferencePlaneCopier(context).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(plane);
+            ReferencePlane copy = new ReferencePlaneCopier(context).Copy(plane);
 
             Assert.Same(target, copy.Document);
             Assert.Equal("Left（2）", copy.Name);
-            Assert.Same(copy, context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(plane));
+            Assert.Same(copy, context.GetIdMap().GetMappedElement(plane));
             Assert.False(target.IsModifiable);
         }
 
@@ -49,15 +49,15 @@ namespace Melvemex.Tests
             ModelCurve line = new ModelCurve(source) { GeometryCurve = Line.CreateBound(XYZ.Zero, XYZ.BasisX), SketchPlane = sketchPlane };
             line.Category = new Category { Id = new ElementId(BuiltInCategory.OST_Lines) };
             new ModelCurve(source) { GeometryCurve = Line.CreateBound(XYZ.Zero, XYZ.BasisY), SketchPlane = sketchPlane };
-            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
+            FamilyCopyContext context = Context(source, target);
 
-            ModelCurve copy = Assert.Single(new ModelCurveCopier(context).EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO());
+            ModelCurve copy = Assert.Single(new ModelCurveCopier(context).CopyAll());
 
             Assert.Same(target, copy.Document);
             Assert.Same(line.GeometryCurve, copy.GeometryCurve);
             Assert.Same(target, copy.SketchPlane.Document);
-            Assert.Same(copy.SketchPlane, context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(sketchPlane));
-            Assert.Empty(context.OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF());
+            Assert.Same(copy.SketchPlane, context.GetIdMap().GetMappedElement(sketchPlane));
+            Assert.Empty(context.GetErrors());
         }
 
         [Fact]
@@ -72,10 +72,10 @@ namespace Melvemex.Tests
             AddParameter(curve, "Mapped", StorageType.ElementId, linked.Id);
             AddParameter(curve, "Unmapped", StorageType.ElementId, new ElementId(4711));
             AddParameter(curve, "Locked", StorageType.String, "new");
-            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
-            context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().IONDIDBIAEPBJCOJHDOHBBFCMGIGJHMHGNHF(linked.Id, linkedCopy.Id);
+            FamilyCopyContext context = Context(source, target);
+            context.GetIdMap().Register(linked.Id, linkedCopy.Id);
 
-            ModelCurve copy = new CopierWithParameters(context).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(curve);
+            ModelCurve copy = new CopierWithParameters(context).Copy(curve);
 
             Assert.Equal("kept", copy.LookupParameter("Comment").AsString());
             Assert.Equal(linkedCopy.Id, copy.LookupParameter("Mapped").AsElementId());
@@ -97,13 +97,13 @@ namespace Melvemex.Tests
         /// </summary>
         private sealed class CopierWithParameters : MVVMSidV3.Data.Elements.ElementCopierBase<ModelCurve>
         {
-            public CopierWithParameters(KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB a) : base(a) { }
+            public CopierWithParameters(FamilyCopyContext a) : base(a) { }
 
-            public override List<ModelCurve> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO() => new List<ModelCurve>();
+            public override List<ModelCurve> CopyAll() => new List<ModelCurve>();
 
-            public override ModelCurve CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(ModelCurve a)
+            public override ModelCurve Copy(ModelCurve a)
             {
-                ModelCurve b = new ModelCurve(JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ());
+                ModelCurve b = new ModelCurve(GetTargetDocument());
                 foreach (Parameter parameter in a.Parameters)
                 {
                     Parameter copy = new Parameter(new Definition { Name = parameter.Definition.Name }, parameter.StorageType);
@@ -114,7 +114,7 @@ namespace Melvemex.Tests
                     }
                     b.Parameters.Insert(copy);
                 }
-                PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(a, b);
+                CopyParameterValues(a, b);
                 return b;
             }
         }
@@ -136,15 +136,15 @@ namespace Melvemex.Tests
             Document source = FamilyDocument();
             Document target = FamilyDocument();
             Extrusion extrusion = DownwardExtrusion(source);
-            KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB context = Context(source, target);
+            FamilyCopyContext context = Context(source, target);
 
-            Extrusion copy = (Extrusion)new HJKPONCNCKLOEMHAPPLLJAFINGDMKFINOMHJ(context).CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(extrusion);
+            Extrusion copy = (Extrusion)new GenericFormCopier(context).Copy(extrusion);
 
             Assert.Same(target, copy.Document);
             Assert.Equal(1, copy.StartOffset);
             Assert.Equal(4, copy.EndOffset);
             Assert.True(copy.Sketch.SketchPlane.GetPlane().Normal.IsAlmostEqualTo(XYZ.BasisZ));
-            Assert.Same(copy, context.IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(extrusion));
+            Assert.Same(copy, context.GetIdMap().GetMappedElement(extrusion));
         }
 
         [Fact]
@@ -154,24 +154,24 @@ namespace Melvemex.Tests
             Document target = FamilyDocument();
             Level lone = new Level(source) { Name = "Ref. Level" };
             Level other = new Level(target) { Name = "Level 0" };
-            Assert.Same(other, Context(source, target).IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN().GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(lone));
+            Assert.Same(other, Context(source, target).GetIdMap().GetMappedElement(lone));
 
             Level upper = new Level(source) { Name = "Upper" };
             Level targetUpper = new Level(target) { Name = "Upper" };
             new Level(target) { Name = "upper" };
-            NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG map = Context(source, target).IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN();
-            Assert.Same(targetUpper, map.GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(upper));
-            Assert.Null(map.GMKEDANDNOFLGBCDJALECIECHFOKOGKPMOFH(lone));
+            ElementIdMap map = Context(source, target).GetIdMap();
+            Assert.Same(targetUpper, map.GetMappedElement(upper));
+            Assert.Null(map.GetMappedElement(lone));
         }
 
         [Fact]
         public void IdMap_KeepsAbsentLinksAbsent()
         {
-            NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG map = Context(FamilyDocument(), FamilyDocument()).IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN();
+            ElementIdMap map = Context(FamilyDocument(), FamilyDocument()).GetIdMap();
 
-            Assert.Null(map.DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(null));
-            Assert.Equal(ElementId.InvalidElementId, map.DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(ElementId.InvalidElementId));
-            Assert.Null(map.DHAGCFJOOGHLKJDKGIDKJKBAAOCPCGPNOFED(new ElementId(12345)));
+            Assert.Null(map.GetMappedId(null));
+            Assert.Equal(ElementId.InvalidElementId, map.GetMappedId(ElementId.InvalidElementId));
+            Assert.Null(map.GetMappedId(new ElementId(12345)));
         }
 
         [Fact]

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using GPMECENAHLDHCMOEMJBCMBHNBFDENKKJKDHP;
+using DocumentFamilies;
 using Melvemex.Autorouting.TL;
 using PlPlacer.FamilyLoading;
 using Xunit;
@@ -37,7 +37,7 @@ namespace Melvemex.Tests
             };
             var content = new TLOParametersContent(new Dictionary<Guid, object> { { articleDefinition.MepSchemaPropertyDefinitionGuid, "4711" } }, new List<TLOLookupTable>());
 
-            new FamilyParameterWriter(new AHMCOIENILKBDMLEEKIDAJJGLHHHIMCCCCBG(familyDocument)).SetParameterValues(familyDocument, definitions, content);
+            new FamilyParameterWriter(new TemporaryFamilyFileProvider(familyDocument)).SetParameterValues(familyDocument, definitions, content);
 
             Assert.Equal("4711", current.AsString(article));
             Assert.False(current.HasValue(series));

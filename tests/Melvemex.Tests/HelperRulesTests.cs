@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 using BrarivoPlPlacer;
 using BrarivoPlPlacer.Extensions;
 using Autodesk.Revit.DB.Plumbing;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 using Xunit;
 
 namespace Melvemex.Tests

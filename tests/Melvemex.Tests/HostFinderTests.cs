@@ -2,10 +2,10 @@ using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 using PlPlacer;
 using Xunit;
-using FloorFinder = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.GCPACGCJJCDOGDAGIEFLMMJHCAHAHHCHEIHJ;
+using FloorFinder = RevitModelTools.FloorHostFinder;
 
 namespace Melvemex.Tests
 {
@@ -58,11 +58,11 @@ namespace Melvemex.Tests
             Activate(new View3D(doc));
 
             // the 3D view is newer, but only plan views count: the upper plan is the last one
-            Assert.Same(upperFloor, new FloorFinder(doc).ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(new XYZ(1, 1, 2)).GetHost());
+            Assert.Same(upperFloor, new FloorFinder(doc).FindHost(new XYZ(1, 1, 2)).GetHost());
 
             // activating a view again moves it to the end of the history
             Activate(groundPlan);
-            Assert.Same(groundFloor, new FloorFinder(doc).ELCIJIFGKPIIMBPGFFODCLJKBNHGHGAPCLKG(new XYZ(1, 1, 2)).GetHost());
+            Assert.Same(groundFloor, new FloorFinder(doc).FindHost(new XYZ(1, 1, 2)).GetHost());
         }
 
         [Fact]

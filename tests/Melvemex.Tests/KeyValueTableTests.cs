@@ -9,22 +9,22 @@ namespace Melvemex.Tests
         [Fact]
         public void TableIsSharedAndIgnoresUseWhileSwitchedOff()
         {
-            HMBELNBKNOHHCCNJCNHAGGEDCCAMOLHBNBND writer = new IADFLMIOBOPAJHCJAOBJGFGMENOKAJDGIDAH();
-            HMBELNBKNOHHCCNJCNHAGGEDCCAMOLHBNBND reader = new IADFLMIOBOPAJHCJAOBJGFGMENOKAJDGIDAH();
+            IKeyValueTable writer = new KeyValueTable();
+            IKeyValueTable reader = new KeyValueTable();
 
-            writer.EOCIPMDPAKHJFEBFMFBBKHHENKLMHLFPAPEG();
-            writer.JKAANAEGKIICLJNAPFJPBKGJLOIAIMDBLNNK("key", "dropped");
-            Assert.False(reader.CFOCOAMPJILFPFDAOIHPLMLENLDMOFNBAPDA());
-            Assert.Null(reader.BLDMKJPKKJDGPADDBPMPDAAHNCFOBDFCBCNJ("key"));
+            writer.Disable();
+            writer.SetValue("key", "dropped");
+            Assert.False(reader.IsEnabled());
+            Assert.Null(reader.GetValue("key"));
 
-            writer.GJBNLBIKMJJMOOFLOIELECBNEPLOKDEJPHNJ();
-            writer.JKAANAEGKIICLJNAPFJPBKGJLOIAIMDBLNNK("key", "kept");
-            Assert.Equal("kept", reader.BLDMKJPKKJDGPADDBPMPDAAHNCFOBDFCBCNJ("key"));
+            writer.Enable();
+            writer.SetValue("key", "kept");
+            Assert.Equal("kept", reader.GetValue("key"));
 
             // switching on again starts an empty table
-            reader.GJBNLBIKMJJMOOFLOIELECBNEPLOKDEJPHNJ();
-            Assert.Null(writer.BLDMKJPKKJDGPADDBPMPDAAHNCFOBDFCBCNJ("key"));
-            writer.EOCIPMDPAKHJFEBFMFBBKHHENKLMHLFPAPEG();
+            reader.Enable();
+            Assert.Null(writer.GetValue("key"));
+            writer.Disable();
         }
     }
 }

@@ -9,7 +9,7 @@ using System.Security;
 using System.Threading;
 using System.Threading.Tasks;
 using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
-using IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK;
+using NotificationMonitoring;
 using Melvemex.PlPlacer.TransferLayer;
 using Melvemex.UIPlPlacer.Client.BL.Authentication;
 using Melvemex.UIPlPlacer.Client.BL.CommunicationChannel;
@@ -74,7 +74,7 @@ namespace Melvemex.Tests
         public void SettingsSavedInTheDialog_AreReadBackByTheStoresOtherReaders()
         {
             var store = FreshStore("MenuServicesTests.Settings");
-            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), store);
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(IUserSettingsStore), store);
             ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ISettingsManager), store);
             ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ITranslationManager), new TranslationManager());
             var dialog = new SettingsViewModel(new List<DTOLocalizationTranslation> { new DTOLocalizationTranslation { Code = "AT" } });
@@ -114,11 +114,11 @@ namespace Melvemex.Tests
                 return new HttpResponseMessage(HttpStatusCode.OK) { Content = content };
             });
             var analyticsServer = new Server(() => new HttpResponseMessage(HttpStatusCode.OK));
-            var monitor = new IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL("https://news.example.test/", store.GetCommunicationChannelLastUpdatedDate(), null, newsServer, "DE", "de", 0, 30, 20);
+            var monitor = new NotificationMonitor("https://news.example.test/", store.GetCommunicationChannelLastUpdatedDate(), null, newsServer, "DE", "de", 0, 30, 20);
             ServiceRegistry.Instance().Register(MenuKey, typeof(IAnalyticsManager), new Odyssey.Service.AnalyticsService(
-                (LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB(), analyticsServer));
-            ServiceRegistry.Instance().Register(MenuKey, typeof(IAuthenticationManager), new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(
-                new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH { ClientId = "addin", Scope = "openid", ClientSecret = "secret", ServiceUrl = "https://login.example.test" }, newsServer, new IntPtr(1)));
+                (ServiceContracts.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new AnalyticsModels.AnalyticsModel(), analyticsServer));
+            ServiceRegistry.Instance().Register(MenuKey, typeof(IAuthenticationManager), new SignIn.SignInSession(
+                new SignIn.SignInSettings { ClientId = "addin", Scope = "openid", ClientSecret = "secret", ServiceUrl = "https://login.example.test" }, newsServer, new IntPtr(1)));
             ServiceRegistry.Instance().Register(MenuKey, typeof(ICommunicationChannelManager), monitor);
             ServiceRegistry.Instance().Register(MenuKey, typeof(ISettingsManager), store);
 
@@ -136,11 +136,11 @@ namespace Melvemex.Tests
         public void News_AClosedMainFormsChannel_LeavesTheSharedMonitorChecking_ForTheNextForm()
         {
             var newsServer = new Server(() => new HttpResponseMessage(HttpStatusCode.NotModified));
-            var monitor = new IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL("https://news.example.test/", DateTime.Now, null, newsServer, "DE", "de", 0, 30, 20);
+            var monitor = new NotificationMonitor("https://news.example.test/", DateTime.Now, null, newsServer, "DE", "de", 0, 30, 20);
             ServiceRegistry.Instance().Register(MenuKey, typeof(IAnalyticsManager), new Odyssey.Service.AnalyticsService(
-                (LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB(), newsServer));
-            ServiceRegistry.Instance().Register(MenuKey, typeof(IAuthenticationManager), new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(
-                new OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH { ClientId = "addin", Scope = "openid", ClientSecret = "secret", ServiceUrl = "https://login.example.test" }, newsServer, new IntPtr(1)));
+                (ServiceContracts.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new AnalyticsModels.AnalyticsModel(), newsServer));
+            ServiceRegistry.Instance().Register(MenuKey, typeof(IAuthenticationManager), new SignIn.SignInSession(
+                new SignIn.SignInSettings { ClientId = "addin", Scope = "openid", ClientSecret = "secret", ServiceUrl = "https://login.example.test" }, newsServer, new IntPtr(1)));
             ServiceRegistry.Instance().Register(MenuKey, typeof(ICommunicationChannelManager), monitor);
             ServiceRegistry.Instance().Register(MenuKey, typeof(ISettingsManager), FreshStore("MenuServicesTests.NewsClosed"));
             Localization.LanguageManager.LanguageCode = "DE_DE";

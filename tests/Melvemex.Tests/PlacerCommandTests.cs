@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Autodesk.Revit.DB;
-using LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC;
+using WebApiClients;
 using Xunit;
 
 namespace Melvemex.Tests
@@ -34,10 +34,10 @@ namespace Melvemex.Tests
         /// constructor sets the Accept header from a hidden string (a media type), which the string stand-in's
         /// placeholder can't stand for. The service address has a path and no closing slash, as in the settings file.
         /// </summary>
-        internal static IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ NewClient(Service service)
+        internal static WebApiServiceClient NewClient(Service service)
         {
-            var client = (IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ)FormatterServices.GetUninitializedObject(typeof(IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ));
-            typeof(IGIEBNDJJMEFIDDFFIKAHJJBLPJJIMBPJHAJ).GetField("_httpClient", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, new HttpClient(service) { BaseAddress = new Uri("http://catalogue.test/OnlineService2") });
+            var client = (WebApiServiceClient)FormatterServices.GetUninitializedObject(typeof(WebApiServiceClient));
+            typeof(WebApiServiceClient).GetField("_httpClient", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, new HttpClient(service) { BaseAddress = new Uri("http://catalogue.test/OnlineService2") });
             return client;
         }
 
@@ -64,8 +64,8 @@ namespace Melvemex.Tests
             var service = new Service { Status = HttpStatusCode.InternalServerError };
             var client = NewClient(service);
 
-            var error = Assert.Throws<EKEFDMODHPAGMDHAEOMEDGAOBHBOJNGDPFHN.CGHCOJJOLDPAPJNCDKOMCDBBBBPEDCPONNEJ>(() => client.GetProductsMetaDataFlowpath(7, "G", "T", "110"));
-            Assert.Equal(HttpStatusCode.InternalServerError, error.IAELHBPBKBLMBEAAJNOKCBPGLBHCPLJKHGBN());
+            var error = Assert.Throws<WebServiceExceptions.UnsuccessfulResponseException>(() => client.GetProductsMetaDataFlowpath(7, "G", "T", "110"));
+            Assert.Equal(HttpStatusCode.InternalServerError, error.GetStatusCode());
         }
 
         [Fact]
@@ -77,13 +77,13 @@ namespace Melvemex.Tests
             schedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "old"));
             var userSchedule = new ViewSchedule(document) { Name = "My pipes" };
             userSchedule.Definition.AddFilter(new ScheduleFilter(new ScheduleFieldId(1), ScheduleFilterType.Equal, "mine"));
-            var schedules = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.GHJLEEMOJEAHKLJOBEOHPDJJCBPNHALFLAFH(document);
-            var bendable = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JNAJPGFALJPCBAANOPJOFDKNOGAPGBDBELAE(document, schedules, "Brand");
-            var setter = new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.MPCBJPLMEMKAJKBKAPNKDIOAGJCBNPBDAONE(document, new PDHEBFEGIIMNFBAMFBGHFMIHIFHCGKACHEII.JKIEDLJEEGOBGHFMKNKGBCMDDOAIACMNHIDG(schedules, bendable), schedules);
+            var schedules = new BendableSchedules.ScheduleProvider(document);
+            var bendable = new BendableSchedules.BendableScheduleProvider(document, schedules, "Brand");
+            var setter = new BendableSchedules.BendableScheduleParamsSetter(document, new BendableSchedules.ScheduleFilterValueProvider(schedules, bendable), schedules);
 
-            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(false, new List<string> { "A", "B" });
+            setter.SetFilters(false, new List<string> { "A", "B" });
             Assert.Equal("A;B", schedule.Definition.GetFilter(0).GetStringValue());
-            setter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(true, new List<string> { "A", "B" });
+            setter.SetFilters(true, new List<string> { "A", "B" });
             Assert.Equal(string.Empty, schedule.Definition.GetFilter(0).GetStringValue());
             Assert.Equal("mine", userSchedule.Definition.GetFilter(0).GetStringValue());
         }

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Microsoft.Win32;
-using KCAEKJPANKNPIMNJPLKLHALKLCOLOJNHNEJL;
+using ApplicationDetection;
 using ProductDetection;
 using Xunit;
 

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
-using GPMECENAHLDHCMOEMJBCMBHNBFDENKKJKDHP;
-using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
-using MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG;
+using DocumentFamilies;
+using ServiceLocation;
+using RevitServices;
 using Melvemex.Autorouting.TL;
 using Melvemex.Platform.Container;
 using PlPlacer.FamilyLoading;
@@ -35,8 +35,8 @@ namespace Melvemex.Tests
             templates = Path.Combine(store.GetTemplateFolder(), "Module");
             Directory.CreateDirectory(templates);
             File.WriteAllText(Path.Combine(templates, "Base.rft"), string.Empty);
-            var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
-            registry.Register(ContainerKeys.Default, typeof(CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM), progress);
+            var registry = ServiceRegistryProvider.GetInstance();
+            registry.Register(ContainerKeys.Default, typeof(PlacementProgress.IExtendedCircularProgressBarViewModel), progress);
             registry.Register(ContainerKeys.Default, typeof(global::PlPlacer.Download.IFamilyFileStore), store);
         }
 
@@ -58,13 +58,13 @@ namespace Melvemex.Tests
         /// <summary>The family type the placer inserts an instance of (PlaceFittingFamilyInstance, PlaceTypeBasedFamilyInstance).</summary>
         private FamilySymbol FamilyTypeFor(TLOFamilyContentBase content, string typeName)
         {
-            var documentSettings = new AHMCOIENILKBDMLEEKIDAJJGLHHHIMCCCCBG(document);
-            var documentContext = new MDNCKABGDHIBDOFINIOKDBKHIOJHCHLCMCEK(document, documentSettings);
-            var helper = new LFMNOLBPBHALACIEJEMFFPNNODGADGMOCHJM();
-            var familyLoader = new RevitFamilyLoader(new PGAAKBKFAMFHBLCDPLGOFJDAINMGKHBJEEKI(document), documentSettings, documentContext, helper);
-            AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA familyTypeCreator =
+            var documentSettings = new TemporaryFamilyFileProvider(document);
+            var documentContext = new DocumentFamilyServices(document, documentSettings);
+            var helper = new FamilyLoadProgressMonitor();
+            var familyLoader = new RevitFamilyLoader(new FamilyTemplateProvider(document), documentSettings, documentContext, helper);
+            FamilyTypeCreation.IFamilyTypeCreator familyTypeCreator =
                 new global::Placer.Autorouting.AutoroutingFamilyPlacer(new global::PlPlacer.Placement.AlwaysUpdateAutoRoutingPolicy(), documentContext, familyLoader, helper);
-            return familyTypeCreator.KGACJMLIJEHBIALEMEJLEANKLMANCPECEBIK(document, content, typeName);
+            return familyTypeCreator.LoadFamilySymbol(document, content, typeName);
         }
 
         [Fact]
@@ -79,9 +79,9 @@ namespace Melvemex.Tests
             service.Body = Newtonsoft.Json.JsonConvert.SerializeObject(new Melvemex.PlPlacer.TransferLayer.DTOContentPlaceholder<TLOFittingFamilyInstanceContent> { Content = Coupling() });
             TLOFittingFamilyContent content = client.GetCouplingInfo("T", "110", "110").GetAwaiter().GetResult().Content.FittingFamilyContent;
 
-            GPPOEEJLNBBPEGKPLJKCADBBNIGMJJLIDIDI.LLALAFMOMDJNEELNEMLGEJEKILMIPPGGIFKD.IFDBHGFLIBMFMAFJMJMICALOGJANBFPGIGJF(document);
-            FamilySymbol symbol = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
-                .Resolve<AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA>(ContainerKeys.Default).KGACJMLIJEHBIALEMEJLEANKLMANCPECEBIK(document, content, "Coupling 110");
+            CommandSetup.CommandServiceInitializer.RegisterPlacementServices(document);
+            FamilySymbol symbol = ServiceRegistryProvider.GetInstance()
+                .Resolve<FamilyTypeCreation.IFamilyTypeCreator>(ContainerKeys.Default).LoadFamilySymbol(document, content, "Coupling 110");
 
             Assert.Equal("http://catalogue.test/OnlineService2/api/PlPlacterContent/productlines/7/types/T/families?diameterIn=110&diameterOut=110", service.Requests[1]);
             Assert.Equal("Coupling 110", symbol.Family.Name);
@@ -137,7 +137,7 @@ namespace Melvemex.Tests
                 Transform transform = Transform.CreateTranslation(new XYZ(radius * 10, 0, 0));
                 transition.MEPModel.ConnectorManager.Connectors.Insert(new Connector { Owner = transition, Radius = radius, Origin = transform.Origin, CoordinateSystem = transform });
             }
-            var replacer = new TransitionReplacer(document, new CMKPDCBOFJICKAJNJELHIDPJAAKFEDMCFLNB(document, new global::PlPlacer.Parsing.DiameterParser()));
+            var replacer = new TransitionReplacer(document, new PipeTypeRepository(document, new global::PlPlacer.Parsing.DiameterParser()));
 
             IDictionary<int, ElementId> replaced = replacer.ReplaceTransitions(new List<ElementId> { transition.Id }, 50, 32);
 
@@ -153,7 +153,7 @@ namespace Melvemex.Tests
         }
 
         /// <summary>The progress ring's steps (the WPF one can't load here).</summary>
-        private sealed class Progress : CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM
+        private sealed class Progress : PlacementProgress.IExtendedCircularProgressBarViewModel
         {
             public readonly List<string> Shown = new List<string>();
             public int Steps { get; set; }

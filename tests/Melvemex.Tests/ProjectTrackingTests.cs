@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK;
 using Autodesk.Revit.DB;
-using KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL;
+using ProjectTracking;
 using Melvemex.PlPlacer.TransferLayer;
 using PlPlacer;
 using PlPlacer.Utils;

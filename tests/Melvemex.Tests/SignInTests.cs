@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 using IdentityModel.OidcClient;
 using IdentityModel.OidcClient.Results;
 using Melvemex.UIPlPlacer.Client.BL.Authentication;
-using OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK;
+using SignIn;
 using Xunit;
 
 namespace Melvemex.Tests
@@ -75,20 +75,20 @@ namespace Melvemex.Tests
         }
 
         /// <summary>The loader's authenticator for everything but the login window, whose logins it counts.</summary>
-        private sealed class WindowlessAuthenticator : BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB
+        private sealed class WindowlessAuthenticator : BRARENO.IOidcAuthenticator
         {
-            private readonly BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB authenticator;
+            private readonly BRARENO.IOidcAuthenticator authenticator;
             public int Logins;
-            public WindowlessAuthenticator(BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB authenticator) { this.authenticator = authenticator; }
+            public WindowlessAuthenticator(BRARENO.IOidcAuthenticator authenticator) { this.authenticator = authenticator; }
 
-            public LoginResult DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF() { Logins++; return new BrowserLoginResult(); }
-            public Task<LoginResult> NODGHNIBAAJJKIKJGDFGMNIGJLHABKJFFMMF() => Task.FromResult(DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
-            public void PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(string refreshToken) => authenticator.PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(refreshToken);
-            public Task BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(string refreshToken) => authenticator.BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(refreshToken);
-            public RefreshTokenResult AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(string refreshToken) => authenticator.AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(refreshToken);
-            public Task<RefreshTokenResult> KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(string refreshToken) => authenticator.KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(refreshToken);
-            public IList<Claim> CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(string accessToken) => authenticator.CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(accessToken);
-            public Task<IList<Claim>> BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken) => authenticator.BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(accessToken);
+            public LoginResult Login() { Logins++; return new BrowserLoginResult(); }
+            public Task<LoginResult> LoginAsync() => Task.FromResult(Login());
+            public void Logout(string refreshToken) => authenticator.Logout(refreshToken);
+            public Task LogoutAsync(string refreshToken) => authenticator.LogoutAsync(refreshToken);
+            public RefreshTokenResult RefreshToken(string refreshToken) => authenticator.RefreshToken(refreshToken);
+            public Task<RefreshTokenResult> RefreshTokenAsync(string refreshToken) => authenticator.RefreshTokenAsync(refreshToken);
+            public IList<Claim> GetClaims(string accessToken) => authenticator.GetClaims(accessToken);
+            public Task<IList<Claim>> GetClaimsAsync(string accessToken) => authenticator.GetClaimsAsync(accessToken);
         }
 
         /// <summary>A handler chain that ends at the provider.</summary>
@@ -98,25 +98,25 @@ namespace Melvemex.Tests
         }
 
         /// <summary>The session as Loader.Initialize builds it, over the provider and a non-zero window handle.</summary>
-        private static FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC LoaderSession(IdentityProvider provider)
+        private static SignInSession LoaderSession(IdentityProvider provider)
         {
-            return new FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC(Settings(), provider, new IntPtr(1));
+            return new SignInSession(Settings(), provider, new IntPtr(1));
         }
 
-        private static PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH Settings()
+        private static SignInSettings Settings()
         {
-            return new PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH { ClientId = "addin", Scope = "openid profile offline_access", ClientSecret = "secret", ServiceUrl = IdentityProvider.Authority };
+            return new SignInSettings { ClientId = "addin", Scope = "openid profile offline_access", ClientSecret = "secret", ServiceUrl = IdentityProvider.Authority };
         }
 
-        private static object Field(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC session, string name)
+        private static object Field(SignInSession session, string name)
         {
-            return typeof(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(session);
+            return typeof(SignInSession).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(session);
         }
 
         /// <summary>The session's refresh-token file.</summary>
-        private static OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK Store(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC session)
+        private static TokenStorage.IRefreshTokenStorage Store(SignInSession session)
         {
-            return (OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK)Field(session, "tokenStorage");
+            return (TokenStorage.IRefreshTokenStorage)Field(session, "tokenStorage");
         }
 
         [Fact]
@@ -127,8 +127,8 @@ namespace Melvemex.Tests
             Store(session).RefreshToken = "stored-refresh";
 
             // An interactive login would need the WPF login window, which cannot be shown here.
-            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
-            Assert.Equal("access-1", session.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
+            Assert.True(session.Login());
+            Assert.Equal("access-1", session.GetAccessToken());
             Assert.Contains(provider.Requests, r => r.StartsWith("/token ") && r.Contains("grant_type=refresh_token") && r.Contains("refresh_token=stored-refresh"));
             Assert.Equal("refresh-2", Store(LoaderSession(provider)).RefreshToken);
 
@@ -143,7 +143,7 @@ namespace Melvemex.Tests
             var provider = new IdentityProvider();
             var session = LoaderSession(provider);
             Store(session).RefreshToken = "stored-refresh";
-            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            Assert.True(session.Login());
 
             ((IAuthenticationManager)session).SignOut();
 
@@ -168,10 +168,10 @@ namespace Melvemex.Tests
             var provider = new IdentityProvider();
             var session = LoaderSession(provider);
             Store(session).RefreshToken = "stored-refresh";
-            var monitor = new IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK.IGEFLNMGHNMNDKKOMCCJDKBJBOAOAEIEKDOL(IdentityProvider.Authority, DateTime.Now, null, new Chain(new IdentityProvider()), "DE", "de", 0, 30, 20);
+            var monitor = new NotificationMonitoring.NotificationMonitor(IdentityProvider.Authority, DateTime.Now, null, new Chain(new IdentityProvider()), "DE", "de", 0, 30, 20);
             var registry = GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.ServiceRegistry.Instance();
             registry.Register(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.Managers.IAnalyticsManager), new Odyssey.Service.AnalyticsService(
-                (LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB(), new Chain(provider)));
+                (ServiceContracts.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), new AnalyticsModels.AnalyticsModel(), new Chain(provider)));
             registry.Register(menuKey, typeof(IAuthenticationManager), session);
             registry.Register(menuKey, typeof(Melvemex.UIPlPlacer.Client.BL.CommunicationChannel.ICommunicationChannelManager), monitor);
             registry.Register(menuKey, typeof(global::PlPlacer.Settings.ISettingsManager), new Melvemex.PlPlacer.Implementation.MyResources("SignInTests.SignOut", false));
@@ -194,16 +194,16 @@ namespace Melvemex.Tests
             var loaderSession = LoaderSession(provider);
             var store = Store(loaderSession);
             store.RefreshToken = "revoked-refresh";
-            var authenticator = new WindowlessAuthenticator((BRARENO.BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB)Field(loaderSession, "oidcClient"));
-            var session = (FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC)typeof(FNFIEBLONAJPMJLEGHCMGKBCDKBDBHIHLLJC)
+            var authenticator = new WindowlessAuthenticator((BRARENO.IOidcAuthenticator)Field(loaderSession, "oidcClient"));
+            var session = (SignInSession)typeof(SignInSession)
                 .GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic).Single()
                 .Invoke(new object[] { Settings(), authenticator, store, null });
 
-            Assert.True(session.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF());
+            Assert.True(session.Login());
 
             Assert.Contains(provider.Requests, r => r.StartsWith("/token ") && r.Contains("refresh_token=revoked-refresh"));
             Assert.Equal(1, authenticator.Logins);
-            Assert.Equal("browser-access", session.ANBPPENJLDNIBECCGKLICIGLHCEPEODDDAMH());
+            Assert.Equal("browser-access", session.GetAccessToken());
             Assert.Equal("browser-refresh", Store(LoaderSession(provider)).RefreshToken);
             var user = (IAuthenticationManager)session;
             Assert.Equal("browser@example.test", user.GetClaims("Email")[0].Value);

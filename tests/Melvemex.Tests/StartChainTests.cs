@@ -9,9 +9,9 @@ using Autodesk.Revit.UI;
 using BrarivoPlPlacer.EntryPoint;
 using CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
-using KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE;
-using KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL;
-using MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG;
+using UpdateServices;
+using ProjectTracking;
+using RevitServices;
 using Melvemex.AlviNixBrowser;
 using Melvemex.AutoUpdate;
 using Melvemex.Platform.Container;
@@ -27,13 +27,13 @@ namespace Melvemex.Tests
     /// </summary>
     public class StartChainTests
     {
-        private class Tracker : NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP
+        private class Tracker : IUsageTracker
         {
             public readonly List<DTOMCBTrackingInfo> Downloads = new List<DTOMCBTrackingInfo>();
-            public void EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(string eventId, string value) { }
-            public void ENLFAHBDEMDEONKOFMIHNEAMJLFLEJPFAKNN(DTOTrackingInfo trackingInfo) { }
-            public void KABIPGNIJDGFNOCLFGOAKBMHIAPCDOLPHFIE(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) { }
-            public void IDEOINNPHNFMIEJJOEIFMKMKJLMBGJBFBMKJ(DTOMCBTrackingInfo trackingInfo) { Downloads.Add(trackingInfo); }
+            public void TrackEvent(string eventId, string value) { }
+            public void TrackArticlePlacement(DTOTrackingInfo trackingInfo) { }
+            public void TrackNodeSolverFitting(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo) { }
+            public void TrackContentBrowserDownload(DTOMCBTrackingInfo trackingInfo) { Downloads.Add(trackingInfo); }
         }
 
         private class LicensingData : PluginLicensingData
@@ -66,14 +66,14 @@ namespace Melvemex.Tests
             var tracker = new ProjectInfoTracker();
             registry.Register(ContainerKeys.Default, typeof(ProjectInfoTracker), tracker);
 
-            Assert.Same(tracker, registry.Resolve<OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC>(ContainerKeys.Default));
-            Assert.Throws<KeyNotFoundException>(() => registry.Resolve<OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC>("another key"));
+            Assert.Same(tracker, registry.Resolve<IProjectInfoTracker>(ContainerKeys.Default));
+            Assert.Throws<KeyNotFoundException>(() => registry.Resolve<IProjectInfoTracker>("another key"));
             Assert.Throws<KeyNotFoundException>(() => registry.Resolve<IDisposable>(ContainerKeys.Default + " of no disposable"));
 
             // an object registered under the asked type itself comes first
             var own = new ProjectInfoTracker();
-            registry.Register(ContainerKeys.Default, typeof(OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC), own);
-            Assert.Same(own, registry.Resolve<OKANPMJJDHDEKCIAILJCOMJFBCCCBAAIGFGC>(ContainerKeys.Default));
+            registry.Register(ContainerKeys.Default, typeof(IProjectInfoTracker), own);
+            Assert.Same(own, registry.Resolve<IProjectInfoTracker>(ContainerKeys.Default));
         }
 
         [Fact]
@@ -84,13 +84,13 @@ namespace Melvemex.Tests
             try
             {
                 var configuration = new UpdateConfiguration("http://localhost:5000/update/manifest.xml", typeof(AutoUpdateManager).Assembly, appName);
-                EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD client = new AutoUpdateManager(configuration, null, 0, null);
+                IUpdateClient client = new AutoUpdateManager(configuration, null, 0, null);
                 var heard = new ManualResetEventSlim();
                 bool detachedHeard = false;
                 EventHandler detached = (s, e) => detachedHeard = true;
-                client.BDIBPNANOGELMPDCBOABODOCMGFKAHAEENFK(detached);
-                client.BDIBPNANOGELMPDCBOABODOCMGFKAHAEENFK((s, e) => heard.Set());
-                client.IDDPLIILBGJPGMPDOAHCAKAKOLJIDEOCBBEA(detached);
+                client.AddStatusChangedHandler(detached);
+                client.AddStatusChangedHandler((s, e) => heard.Set());
+                client.RemoveStatusChangedHandler(detached);
 
                 Directory.Delete(configuration.UpdateDirectory());
 
@@ -106,8 +106,8 @@ namespace Melvemex.Tests
         [Fact]
         public void AnEventTheLoadersAnalyticsServiceTracksReachesTheApplicationServiceAddress()
         {
-            var model = new PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP.OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB { ApplicationName = "Placer", RevitVersion = "2023" };
-            model.HEBEMBFPHHOFFCCNHMIGHDLHMBKFLEOLMEAG("1.0");
+            var model = new AnalyticsModels.AnalyticsModel { ApplicationName = "Placer", RevitVersion = "2023" };
+            model.SetApplicationVersion("1.0");
             using (var listener = new System.Net.HttpListener())
             {
                 // the settings file points the application service at this machine
@@ -115,7 +115,7 @@ namespace Melvemex.Tests
                 listener.Start();
                 var heard = listener.GetContextAsync();
 
-                Loader.CreateAnalyticsService((LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), model).TrackEvent("menu", null);
+                Loader.CreateAnalyticsService((ServiceContracts.IAuthenticationInfo)global::PlPlacer.Model.AnalyticsAccount.GetDefault(), model).TrackEvent("menu", null);
 
                 Assert.True(heard.Wait(TimeSpan.FromSeconds(20)), "no event reached the listener");
                 Assert.Contains("&ec=MENU", heard.Result.Request.RawUrl);
@@ -139,22 +139,22 @@ namespace Melvemex.Tests
         public void AnActionInTheContentBrowserIsTrackedLoadedInTheDocumentAndOfferedForPlacement()
         {
             var tracker = new Tracker();
-            ServiceRegistry.GetInstance().Register(ContainerKeys.Default, typeof(NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP), tracker);
+            ServiceRegistry.GetInstance().Register(ContainerKeys.Default, typeof(IUsageTracker), tracker);
             var document = new Document();
             var family = new Family(document) { Name = "pump" };
             var symbol = new FamilySymbol(document) { Name = "A", Family = family };
             var uiApplication = new UIApplication(new Autodesk.Revit.ApplicationServices.Application { VersionNumber = "2023" }) { ActiveUIDocument = new UIDocument(document) };
-            var browser = new HCKLIFNPHFPOJFHLPFIMJONNIOIDIPKLIHKD(uiApplication, "de", "placer 1.0");
+            var browser = new ContentBrowserService(uiApplication, "de", "placer 1.0");
             var element = new DTOContentBrowserElement { Article = "Pump", TypeName = "A", DownloadedFilePath = Path.Combine(Path.GetTempPath(), "pump.rfa") };
 
-            browser.GEPHDBCPKHKFOBGCMLELCDJLKPKGHNGPGDKL(ActionType.Load, new List<DTOContentBrowserElement> { element });
+            browser.HandleAction(ActionType.Load, new List<DTOContentBrowserElement> { element });
             Assert.Empty(uiApplication.ActiveUIDocument.PlacementPrompts);
 
-            browser.GEPHDBCPKHKFOBGCMLELCDJLKPKGHNGPGDKL(ActionType.Place, new List<DTOContentBrowserElement> { element });
+            browser.HandleAction(ActionType.Place, new List<DTOContentBrowserElement> { element });
             Assert.Same(symbol, Assert.Single(uiApplication.ActiveUIDocument.PlacementPrompts));
             Assert.Equal(new[] { "Pump", "Pump" }, tracker.Downloads.Select(d => d.Name));
             Assert.All(tracker.Downloads, d => Assert.Equal("de", d.Language));
-            Assert.Equal("http://localhost:5000/content/", browser.BJMCMAFNIPPAIOAPBOPDIONGPCBMDNAJEHBC().GetBaseUrl());
+            Assert.Equal("http://localhost:5000/content/", browser.GetBrowserSettings().GetBaseUrl());
         }
     }
 }

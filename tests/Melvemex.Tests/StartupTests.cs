@@ -5,8 +5,8 @@ using System.Windows.Threading;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
-using KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE;
-using MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG;
+using UpdateServices;
+using RevitServices;
 using Melvemex.Platform.Container;
 using Xunit;
 
@@ -19,15 +19,15 @@ namespace Melvemex.Tests
     /// </summary>
     public class StartupTests
     {
-        private class UpdateClient : EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD
+        private class UpdateClient : IUpdateClient
         {
             public readonly List<EventHandler> Detached = new List<EventHandler>();
-            public void BDIBPNANOGELMPDCBOABODOCMGFKAHAEENFK(EventHandler handler) { }
-            public void IDDPLIILBGJPGMPDOAHCAKAKOLJIDEOCBBEA(EventHandler handler) { Detached.Add(handler); }
-            public System.Net.Http.DelegatingHandler MPNMPFMDGGJDADGJGDFNAOEBHOGAJGIJFOIH(System.Net.Http.HttpMessageHandler innerHandler) => null;
+            public void AddStatusChangedHandler(EventHandler handler) { }
+            public void RemoveStatusChangedHandler(EventHandler handler) { Detached.Add(handler); }
+            public System.Net.Http.DelegatingHandler WrapHandler(System.Net.Http.HttpMessageHandler innerHandler) => null;
         }
 
-        private class WindowManager : CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI
+        private class WindowManager : CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager
         {
             public readonly List<string> Calls = new List<string>();
             public Melvemex.UIPlPlacer.Client.UL.ViewModels.SettingsViewModel SettingsView(IList<Melvemex.PlPlacer.TransferLayer.DTOLocalizationTranslation> language) => throw new NotSupportedException();
@@ -37,9 +37,9 @@ namespace Melvemex.Tests
             public void CloseModals() { }
             public void CloseApplicationView() { }
             public void ShowContentBrowser() { }
-            public void LFKEBDHJCAMPDPPCPFPAJHDODHPGOEMGCODK() { Calls.Add("close dialogs"); }
-            public void LDEKFLCMGEDFOEJLOGMOLBIJOONDLNKMIMLA() { Calls.Add("close browser"); }
-            public ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution solution) => throw new NotSupportedException();
+            public void CloseOpenDialogs() { Calls.Add("close dialogs"); }
+            public void CloseContentBrowser() { Calls.Add("close browser"); }
+            public NodeSolverViewModels.SolutionSelectionViewModel EvalView(Melvemex.NodeSolver.TransferLayer.DTO.DTOVirtualNodeSolution solution) => throw new NotSupportedException();
         }
 
         [Fact]
@@ -47,11 +47,11 @@ namespace Melvemex.Tests
         {
             var client = new UpdateClient();
             var windows = new WindowManager();
-            ServiceRegistry.GetInstance().Register(ContainerKeys.Default, typeof(EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD), client);
-            ServiceRegistry.GetInstance().Register(ContainerKeys.Default, typeof(CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI), windows);
+            ServiceRegistry.GetInstance().Register(ContainerKeys.Default, typeof(IUpdateClient), client);
+            ServiceRegistry.GetInstance().Register(ContainerKeys.Default, typeof(CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager), windows);
             var revit = new UIControlledApplication { ControlledApplication = new ControlledApplication() };
 
-            Assert.Equal(Result.Succeeded, JBBKPCGJKCPEGABCCCCJACIDJJHDGKMMOHCH.OnShutdown(revit));
+            Assert.Equal(Result.Succeeded, PlacerStartup.OnShutdown(revit));
             EventHandler onClientEvent = Assert.Single(client.Detached);
 
             // what OnStartup keeps for the handler: Revit's application and the UI thread's dispatcher
@@ -63,8 +63,8 @@ namespace Melvemex.Tests
             var other = new RibbonItem { Name = "STR_16184 of another copy" };
             var otherPushButton = new RibbonItem { Name = "str_16196 of another copy" };
             panel.Items.AddRange(new[] { own, other, otherPushButton });
-            typeof(JBBKPCGJKCPEGABCCCCJACIDJJHDGKMMOHCH).GetField("application", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, revit);
-            typeof(JBBKPCGJKCPEGABCCCCJACIDJJHDGKMMOHCH).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Dispatcher.CurrentDispatcher);
+            typeof(PlacerStartup).GetField("application", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, revit);
+            typeof(PlacerStartup).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Dispatcher.CurrentDispatcher);
 
             onClientEvent(client, EventArgs.Empty);
             var frame = new DispatcherFrame();

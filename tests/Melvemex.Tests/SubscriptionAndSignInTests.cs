@@ -210,7 +210,7 @@ namespace Melvemex.Tests
         [Fact]
         public void MainForm_LockRoleAndWindowCheck_AreTheRegisteredLicencesAnswers()
         {
-            var registry = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
+            var registry = ServiceLocation.ServiceRegistryProvider.GetInstance();
             var mainForm = new Melvemex.PlPlacer.UIClient.BL.ClientSubscriptionService();
 
             var expired = new FakeSubscriptionClient { Lock = () => LockFor(SubscriptionType.Trial, 0, Expired(true)) };

@@ -114,7 +114,7 @@ namespace Melvemex.Tests
             public bool IsDebugModeActive() => Debug;
         }
 
-        private sealed class Store : AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO
+        private sealed class Store : IUserSettingsStore
         {
             public string Address;
             public string Language => "de-DE";
@@ -122,16 +122,16 @@ namespace Melvemex.Tests
             public string ProxyUserName => null;
             public string Version => "1.2";
             public string PluginFolder() => null;
-            public SecureString BJBDOHACOCGIIHOOFGOEJGKDNFDFNOPPKDDK() => null;
+            public SecureString GetProxyPassword() => null;
             public string BKLBADFBFGBONDNJFCOIOPDEEAGLPJAFHKEEF() => Address;
-            public bool KCCHLIKPELKLNLHNKHBLADKFNDJPAKBDPMPK() => false;
-            public bool BPECMBGJCKFFCCKGBLAGKCLBNHIDLDLGGNBI() => false;
-            public bool FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK() => false;
-            public void ENCNOAAOLJGKKDBBBMLEOBHGANEFEFEJNCBL(bool value) { }
-            public void CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM(string localization) { }
-            public DateTime NFIDEIAOBKIEIODOMPIGIHNAEMKMKKLNOGDP() => DateTime.MinValue;
-            public void PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE() { }
-            public void ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI() { }
+            public bool IsCacheEnabled() => false;
+            public bool IsSettingsInputRequired() => false;
+            public bool IsSettingsWindowRequested() => false;
+            public void SetSettingsWindowRequested(bool value) { }
+            public void SetLocalization(string localization) { }
+            public DateTime GetNewsLastSeenDate() => DateTime.MinValue;
+            public void WriteSettingsFile() { }
+            public void RefreshSettings() { }
         }
 
         private static AboutViewModel OpenAbout(string serviceAddress, bool debug)
@@ -139,7 +139,7 @@ namespace Melvemex.Tests
             ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(IAppSettingsManager), new AppSettings());
             ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(ITranslationManager), new Texts());
             ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(IAppEnvironment), new Environment { Debug = debug });
-            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO), new Store { Address = serviceAddress });
+            ServiceRegistry.Instance().Register(ContainerKeys.Default, typeof(IUserSettingsStore), new Store { Address = serviceAddress });
             return new AboutViewModel();
         }
 

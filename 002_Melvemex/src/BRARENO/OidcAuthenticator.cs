@@ -19,9 +19,9 @@ namespace BRARENO {
     /// <summary>
     /// 認証機能を持つオブジェクトを実装します。
     /// </summary>
-    internal class OidcAuthenticator : BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB {
+    internal class OidcAuthenticator : IOidcAuthenticator {
         private readonly System.Net.Http.HttpMessageHandler messageHandler;
-        private readonly OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH connectionOption;
+        private readonly SignIn.SignInSettings connectionOption;
         private readonly IntPtr windowHandle;
         /// <summary>
         /// 新しい<see cref="OidcAuthenticator" />クラスのインスタンスを初期化します。
@@ -29,7 +29,7 @@ namespace BRARENO {
         /// <param name="option">接続オプション。</param>
         /// <param name="hWnd">ダイアログ表示に使用するウィンドウのハンドル。</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public OidcAuthenticator(OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH option, IntPtr hWnd)
+        public OidcAuthenticator(SignIn.SignInSettings option, IntPtr hWnd)
             : this(option, null as System.Net.Http.HttpMessageHandler, hWnd) { }
         /// <summary>
         /// 新しい<see cref="OidcAuthenticator" />クラスのインスタンスを初期化します。
@@ -38,7 +38,7 @@ namespace BRARENO {
         /// <param name="handler">HTTP リクエストを処理するために使用するメッセージ ハンドラ。nullの場合は既定の値が使用されます。</param>
         /// <param name="hWnd">ダイアログ表示に使用するウィンドウのハンドル。</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public OidcAuthenticator(OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.PKFIDDEPCJMNGLHNGGFAMECIPBLHKPIPDDHH option, System.Net.Http.HttpMessageHandler handler, IntPtr hWnd) {
+        public OidcAuthenticator(SignIn.SignInSettings option, System.Net.Http.HttpMessageHandler handler, IntPtr hWnd) {
             // All four option strings must be non-blank and the window handle must be non-zero.
             // Each is checked here, so later calls can rely on them without checking again.
             if (option == null) {
@@ -171,7 +171,7 @@ namespace BRARENO {
                 // Two exception types pass straight through to the caller. Any other exception is
                 // first checked for a token-time cause and only then rethrown as it is.
                 if (exception is PlPlacer.Exceptions.ServiceException ||
-                    exception is HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI) {
+                    exception is SignInExceptions.WrappedSignInException) {
                     ExceptionDispatchInfo.Capture(exception).Throw();
                 }
                 ThrowIfTokenTimeInvalid(exception);
@@ -249,7 +249,7 @@ namespace BRARENO {
                 ThrowIfError(revocation.IsError, revocation.Error, revocation.Exception);
             } catch(PlPlacer.Exceptions.ServiceException) {
                 throw;
-            } catch(HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI) {
+            } catch(SignInExceptions.WrappedSignInException) {
                 throw;
             } catch(Exception ex) {
                 ThrowIfTokenTimeInvalid(ex);
@@ -334,7 +334,7 @@ namespace BRARENO {
             // the caller continues.
             var current = exception;
             while (current != null &&
-                    !(current is HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.FOHLMIOFJMDDHPHKOFPPJONNDPDJPKBPAHEI)) {
+                    !(current is SignInExceptions.WrappedSignInException)) {
                 current = current.InnerException;
             }
             if (current != null) {
@@ -352,7 +352,7 @@ namespace BRARENO {
             for (Exception current = exception; current != null; current = current.InnerException) {
                 if (current is SecurityTokenNotYetValidException ||
                     current is SecurityTokenExpiredException) {
-                    throw new HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), 1397948417), exception);
+                    throw new SignInExceptions.TokenTimeInvalidException(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), 1397948417), exception);
                 }
             }
         }
@@ -366,10 +366,10 @@ namespace BRARENO {
             // "Microsoft.IdentityModel.Tokens.SecurityTokenExpiredException", anywhere in the
             // provider's error text. Not-yet-valid is checked before expired.
             if (message.IndexOf(typeof(SecurityTokenNotYetValidException).FullName, StringComparison.OrdinalIgnoreCase) >= 0) {
-                throw new HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), 1397948417), new SecurityTokenNotYetValidException(message));
+                throw new SignInExceptions.TokenTimeInvalidException(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), 1397948417), new SecurityTokenNotYetValidException(message));
             }
             if (message.IndexOf(typeof(SecurityTokenExpiredException).FullName, StringComparison.OrdinalIgnoreCase) >= 0) {
-                throw new HLHFDEIMGIKPALJOLELMBOPLNEBCEOCKIDPL.NKCOFBJAFIKLLHMEEJMHJLDKNLHGEOLIADIG(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), 1397948417), new SecurityTokenExpiredException(message));
+                throw new SignInExceptions.TokenTimeInvalidException(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), 1397948417), new SecurityTokenExpiredException(message));
             }
         }
         /// <summary>
@@ -411,13 +411,13 @@ namespace BRARENO {
             }
             return current ?? exception;
         }
-        LoginResult BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.DNBNACNGKGKCHGCHBPDDJFGGFADPOLENPODF() => Login();
-        Task<LoginResult> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.NODGHNIBAAJJKIKJGDFGMNIGJLHABKJFFMMF() => LoginAsync();
-        void BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.PJKIHHICDLHGEDKACIGCJAABFEEPEHMGHFLI(string refreshToken) => RevokeRefreshToken(refreshToken);
-        Task BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.BEMPLAGBKFANIGNFNLOPMGFBIIFPJLCKFKBC(string refreshToken) => RevokeRefreshTokenAsync(refreshToken);
-        RefreshTokenResult BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.AEDLMDOHIMHLMCNNEAEDGCBDLNFGLFBMCABM(string refreshToken) => RefreshToken(refreshToken);
-        Task<RefreshTokenResult> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.KBGGIBCMDKLJFILMEGKGEJMGANCLNGFBLNBJ(string refreshToken) => RefreshTokenAsync(refreshToken);
-        IList<Claim> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.CADAAMOKPJLEEKAFAGCDKPACNOGAGANGHALF(string accessToken) => GetClaims(accessToken);
-        Task<IList<Claim>> BAEMOCGOLIFCJFALLJMNMOHOHCHKOMBOFADB.BJGEPHPFDOIALNMEPLHEFJIEJFFLFFMPKNON(string accessToken) => GetClaimsAsync(accessToken);
+        LoginResult IOidcAuthenticator.Login() => Login();
+        Task<LoginResult> IOidcAuthenticator.LoginAsync() => LoginAsync();
+        void IOidcAuthenticator.Logout(string refreshToken) => RevokeRefreshToken(refreshToken);
+        Task IOidcAuthenticator.LogoutAsync(string refreshToken) => RevokeRefreshTokenAsync(refreshToken);
+        RefreshTokenResult IOidcAuthenticator.RefreshToken(string refreshToken) => RefreshToken(refreshToken);
+        Task<RefreshTokenResult> IOidcAuthenticator.RefreshTokenAsync(string refreshToken) => RefreshTokenAsync(refreshToken);
+        IList<Claim> IOidcAuthenticator.GetClaims(string accessToken) => GetClaims(accessToken);
+        Task<IList<Claim>> IOidcAuthenticator.GetClaimsAsync(string accessToken) => GetClaimsAsync(accessToken);
     }
 }

@@ -186,7 +186,7 @@ namespace BrarivoPlPlacer
             {
                 // From here on endConnector is the neighbour's connector, not the pipe's own, so
                 // the copy can be joined to it later.
-                endConnector = MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB.ConnectorUtils.FindConnectedConnectorOfOtherType(endConnector, ConnectorType.AllModes);
+                endConnector = ConnectorTools.ConnectorUtils.FindConnectedConnectorOfOtherType(endConnector, ConnectorType.AllModes);
             }
 
             // Both steps run inside one group so the shortening and the copy are undone together
@@ -260,7 +260,7 @@ namespace BrarivoPlPlacer
             try
             {
                 List<Connector> usedConnectors = new List<Connector>();
-                ConnectorManager mepConnectorManager = MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB.ConnectorUtils.GetConnectorManager(mepElement);
+                ConnectorManager mepConnectorManager = ConnectorTools.ConnectorUtils.GetConnectorManager(mepElement);
                 if (mepConnectorManager == null || mepConnectorManager.Connectors == null)
                 {
                     return usedConnectors;

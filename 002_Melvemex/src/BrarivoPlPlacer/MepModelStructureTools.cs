@@ -13,7 +13,7 @@ namespace BrarivoPlPlacer
         /// </summary>
         public static Connector GetNearestConnector(Element element, XYZ point)
         {
-            ConnectorManager manager = MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB.ConnectorUtils.GetConnectorManager(element);
+            ConnectorManager manager = ConnectorTools.ConnectorUtils.GetConnectorManager(element);
             if (manager == null || manager.Connectors == null)
             {
                 return null;

@@ -80,13 +80,13 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     }
 }
 
-namespace ANFKCOBBKHAONNJFHKIEBEOJIKBMPHHFKALN
+namespace NodeSolverViewModels
 {
     /// <summary>
     /// View model of the connection options dialog (AEMDLNKA….ConnectionOptionView). Nothing in the
     /// tree reads a member of it besides the dialog result.
     /// </summary>
-    public class LOIBPILLOOCKGJAFPBKAFALCPGMICFBODAJC : Melvemex.Apps.PresentationFramework.MVVM.BaseViewModel
+    public class ConnectionOptionsViewModel : Melvemex.Apps.PresentationFramework.MVVM.BaseViewModel
     {
     }
 }

@@ -11,7 +11,7 @@ namespace ConnectorFilters
         /// </summary>
         public static bool IsExcluded(Connector a, Connector b)
         {
-            return MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB.ConnectorUtils.HaveSameOwner(a, b);
+            return ConnectorTools.ConnectorUtils.HaveSameOwner(a, b);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Autodesk.Revit.UI;
-using JFPICECCDEOGMIHAKMLBJFBHEHNLBDNPMAEH;
+using TaskRunners;
 using TaskQueue;
 
 namespace ExternalEvents

@@ -17,7 +17,7 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 
 		private static readonly object SyncRoot = new object();
 
-		private readonly Dictionary<string, LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ> resourceFiles;
+		private readonly Dictionary<string, LanguageResourceFile> resourceFiles;
 
 		[DllImport("Kernel32.dll", EntryPoint = "SearchPath", CharSet = CharSet.Auto, SetLastError = true)]
 		private static extern uint SearchPath(string path, string fileName, string extension, int bufferLength, [MarshalAs(UnmanagedType.LPTStr)] StringBuilder buffer, out IntPtr filePart);
@@ -25,7 +25,7 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ResourceFileManager()
 		{
-			resourceFiles = new Dictionary<string, LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ>();
+			resourceFiles = new Dictionary<string, LanguageResourceFile>();
 		}
 
 		public static ResourceFileManager Instance
@@ -57,7 +57,7 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 			string text = string.Empty;
 			if (!TryGetString(key, language, flag, ref text))
 			{
-				throw new KGFBBAPKMJDIPGGGKMFLFJAHGCIAMGDIBDMM(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222422) + key + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222434));
+				throw new LanguageResourceNotFoundException(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222422) + key + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222434));
 			}
 			return text;
 		}
@@ -69,7 +69,7 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 			string text = string.Empty;
 			if (!TryGetString(id, language, flag, ref text))
 			{
-				throw new KGFBBAPKMJDIPGGGKMFLFJAHGCIAMGDIBDMM(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222476) + id + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222434));
+				throw new LanguageResourceNotFoundException(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222476) + id + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222434));
 			}
 			return text;
 		}
@@ -78,17 +78,17 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		public string GetString(int id, string language, bool flag, params object[] parameters)
 		{
 			// The plain lookup runs first, so a missing text throws before any formatting happens.
-			MKKMKJMJIGBFBGLIAMDANDFMNCDHIEJDCPLC formatter = new MKKMKJMJIGBFBGLIAMDANDFMNCDHIEJDCPLC(GetString(id, language, flag), language);
-			formatter.JBCBIAIOEPJOFJEFLOFGICFGGLOBPDPKLEKI(parameters);
-			return formatter.KIKAGDCKGFOJGBNPKHNEHNFEPAEMPGDACHHK(flag);
+			TextFormatter formatter = new TextFormatter(GetString(id, language, flag), language);
+			formatter.SetParameters(parameters);
+			return formatter.Format(flag);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetString(string key, string language, bool flag, params object[] parameters)
 		{
-			MKKMKJMJIGBFBGLIAMDANDFMNCDHIEJDCPLC formatter = new MKKMKJMJIGBFBGLIAMDANDFMNCDHIEJDCPLC(GetString(key, language, flag), language);
-			formatter.JBCBIAIOEPJOFJEFLOFGICFGGLOBPDPKLEKI(parameters);
-			return formatter.KIKAGDCKGFOJGBNPKHNEHNFEPAEMPGDACHHK(flag);
+			TextFormatter formatter = new TextFormatter(GetString(key, language, flag), language);
+			formatter.SetParameters(parameters);
+			return formatter.Format(flag);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,13 +96,13 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		{
 			// The id is set to -1 before any check, so callers see -1 whenever this returns false.
 			id = -1;
-			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.NODLMJIMCCMCDIMBHNPBPGBAMFFMIIPKCDII.HDEOFHIKBKMLHBECHCEKBKIAEDDNKHIPKOKF(key);
+			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.ResourceFileIndex.GetResourceFileName(key);
 			if (!string.IsNullOrWhiteSpace(text))
 			{
-				LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ resourceFile = GetResourceFile(text);
+				LanguageResourceFile resourceFile = GetResourceFile(text);
 				if (resourceFile != null)
 				{
-					id = resourceFile.GHENPBDADBIJHAKDKFDMEJJHHHHAAAHJFPLB(key);
+					id = resourceFile.GetCodeByName(key);
 					return true;
 				}
 			}
@@ -142,12 +142,12 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected bool TryGetString(int id, string language, bool flag, ref string result)
 		{
-			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.NODLMJIMCCMCDIMBHNPBPGBAMFFMIIPKCDII.HDEOFHIKBKMLHBECHCEKBKIAEDDNKHIPKOKF(id);
+			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.ResourceFileIndex.GetResourceFileName(id);
 			if (string.IsNullOrWhiteSpace(text))
 			{
-				throw new KGFBBAPKMJDIPGGGKMFLFJAHGCIAMGDIBDMM(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222490));
+				throw new LanguageResourceNotFoundException(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222490));
 			}
-			LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ resourceFile = GetResourceFile(text);
+			LanguageResourceFile resourceFile = GetResourceFile(text);
 			if (resourceFile == null)
 			{
 				throw new InvalidOperationException(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222568) + text + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222372));
@@ -161,12 +161,12 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected bool TryGetString(string key, string language, bool flag, ref string result)
 		{
-			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.NODLMJIMCCMCDIMBHNPBPGBAMFFMIIPKCDII.HDEOFHIKBKMLHBECHCEKBKIAEDDNKHIPKOKF(key);
+			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.ResourceFileIndex.GetResourceFileName(key);
 			if (string.IsNullOrWhiteSpace(text))
 			{
-				throw new KGFBBAPKMJDIPGGGKMFLFJAHGCIAMGDIBDMM(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222490));
+				throw new LanguageResourceNotFoundException(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222490));
 			}
-			LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ resourceFile = GetResourceFile(text);
+			LanguageResourceFile resourceFile = GetResourceFile(text);
 			if (resourceFile == null)
 			{
 				throw new InvalidOperationException(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222568) + text + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222372));
@@ -176,16 +176,16 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ GetEntry(string key)
+		internal LanguageTextEntry GetEntry(string key)
 		{
-			MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ entry = null;
-			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.NODLMJIMCCMCDIMBHNPBPGBAMFFMIIPKCDII.HDEOFHIKBKMLHBECHCEKBKIAEDDNKHIPKOKF(key);
+			LanguageTextEntry entry = null;
+			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.ResourceFileIndex.GetResourceFileName(key);
 			if (!string.IsNullOrWhiteSpace(text))
 			{
-				LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ resourceFile = GetResourceFile(text);
+				LanguageResourceFile resourceFile = GetResourceFile(text);
 				if (resourceFile != null)
 				{
-					entry = resourceFile.HLMDKFMACHDGIPJLKHAGBMCMADNGKJDBPCOC(key);
+					entry = resourceFile.GetEntryByName(key);
 				}
 			}
 			return entry;
@@ -194,18 +194,18 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private int GetStringIdInternal(string key)
 		{
-			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.NODLMJIMCCMCDIMBHNPBPGBAMFFMIIPKCDII.HDEOFHIKBKMLHBECHCEKBKIAEDDNKHIPKOKF(key);
+			string text = ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.ResourceFileIndex.GetResourceFileName(key);
 			if (!string.IsNullOrWhiteSpace(text))
 			{
-				LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ resourceFile = GetResourceFile(text);
+				LanguageResourceFile resourceFile = GetResourceFile(text);
 				if (resourceFile != null)
 				{
-					return resourceFile.GHENPBDADBIJHAKDKFDMEJJHHHHAAAHJFPLB(key);
+					return resourceFile.GetCodeByName(key);
 				}
 			}
 			else
 			{
-				throw new KGFBBAPKMJDIPGGGKMFLFJAHGCIAMGDIBDMM(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222422) + key + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222434));
+				throw new LanguageResourceNotFoundException(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222422) + key + OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222434));
 			}
 			// This is reached when the file name resolves but the resource file is not found. In
 			// that case -1 is returned rather than an exception being thrown.
@@ -213,7 +213,7 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ GetResourceFile(string fileName)
+		private LanguageResourceFile GetResourceFile(string fileName)
 		{
 			if (string.IsNullOrWhiteSpace(fileName))
 			{
@@ -223,7 +223,7 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 			}
 			// Every lookup takes the lock, so two threads that miss at the same time create
 			// only one entry for each name, and no read overlaps an add.
-			LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ value;
+			LanguageResourceFile value;
 			lock (SyncRoot)
 			{
 				if (!resourceFiles.TryGetValue(fileName, out value))
@@ -250,7 +250,7 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 						// null.
 						if (File.Exists(text))
 						{
-							value = new LKEDDJNJFNLJLODEPBFHPNHIIJJFBAKPDEOJ(text);
+							value = new LanguageResourceFile(text);
 							resourceFiles.Add(fileName, value);
 						}
 					}

@@ -9,13 +9,13 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
     public static class NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL
     {
         /// <summary>The value must not be null.</summary>
-        public static void DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(object value, string name = null)
+        public static void NotNull(object value, string name = null)
         {
             Guarding.Guard.ArgumentNotNull(value, name ?? string.Empty);
         }
 
         /// <summary>The text must be neither null nor empty.</summary>
-        public static void IPCCCKOFDGPFLBHLNEPFGNMHLIONNCFICHJM(string value)
+        public static void NotNullOrEmpty(string value)
         {
             Guarding.Guard.ArgumentNotNullOrEmpty(value, nameof(value));
         }
@@ -31,7 +31,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
         }
 
         /// <summary>The actual count must be the expected one.</summary>
-        public static void GGKHLOACAEAGOOFBKHCJIGNFBEAPODCFDAMB(int expected, int actual)
+        public static void AreEqual(int expected, int actual)
         {
             if (expected != actual)
             {
@@ -40,7 +40,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
         }
 
         /// <summary>The value must not be below the lower bound.</summary>
-        public static void HOJCPNAFOLADJBPHKAHMOHLKOJENNKOCGDBF(int lowerBound, int value)
+        public static void NotBelow(int lowerBound, int value)
         {
             if (value < lowerBound)
             {
@@ -49,7 +49,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
         }
 
         /// <summary>The value must be below the (exclusive) upper bound, as an index into a count.</summary>
-        public static void MPCHCJFEHJFFGCKLGNBNPPAIIBJIDGLMGLCN(int upperBound, int value)
+        public static void Below(int upperBound, int value)
         {
             if (value >= upperBound)
             {

@@ -150,8 +150,8 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
             }
         }
 
-        public void HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(string key, System.Type type, object service) => Register(key, type, service);
+        public void Add(string key, System.Type type, object service) => Register(key, type, service);
 
-        public T CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<T>(string key) => Resolve<T>(key);
+        public T GetService<T>(string key) => Resolve<T>(key);
     }
 }

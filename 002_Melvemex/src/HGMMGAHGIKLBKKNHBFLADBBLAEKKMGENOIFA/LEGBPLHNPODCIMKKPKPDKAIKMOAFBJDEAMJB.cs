@@ -8,16 +8,16 @@ namespace HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA
     /// Message boxes of the add-in (resolved under the container key by the placer and the
     /// ribbon): text, caption, buttons and image; the answer is the button pressed.
     /// </summary>
-    public interface INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG
+    public interface IMessageBoxProvider
     {
-        MessageBoxResult LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(string text, string caption, MessageBoxButton buttons, MessageBoxImage image);
+        MessageBoxResult ShowMessageBox(string text, string caption, MessageBoxButton buttons, MessageBoxImage image);
     }
 
     /// <summary>
     /// Shows message boxes owned by a native window (Revit's main window handle), so that they stay
     /// in front of it. The WPF button, image and result values are the Win32 ones.
     /// </summary>
-    public class LEGBPLHNPODCIMKKPKPDKAIKMOAFBJDEAMJB : INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG
+    public class LEGBPLHNPODCIMKKPKPDKAIKMOAFBJDEAMJB : IMessageBoxProvider
     {
         private readonly nint ownerHandle;
 
@@ -44,7 +44,7 @@ namespace HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA
             new System.Windows.Interop.WindowInteropHelper(window).Owner = ownerHandle;
         }
 
-        public virtual MessageBoxResult LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(string text, string caption, MessageBoxButton buttons, MessageBoxImage image)
+        public virtual MessageBoxResult ShowMessageBox(string text, string caption, MessageBoxButton buttons, MessageBoxImage image)
         {
             return (MessageBoxResult)MessageBox(ownerHandle, text, caption, (uint)buttons | (uint)image);
         }

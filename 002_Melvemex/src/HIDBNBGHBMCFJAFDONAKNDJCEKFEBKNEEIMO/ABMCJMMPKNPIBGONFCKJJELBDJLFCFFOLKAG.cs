@@ -18,7 +18,7 @@ namespace HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO
         }
 
         /// <summary>The text with the given number in the current language, with its arguments.</summary>
-        public static string FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(int id, params object[] arguments) =>
+        public static string GetText(int id, params object[] arguments) =>
             FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(HLGBGHPMGDDCJKBNNGCADDJOHBKOHNKDHNDB(), id, arguments);
 
         /// <summary>The text with the given number in the given language, with its arguments.</summary>
@@ -34,7 +34,7 @@ namespace HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO
         }
 
         /// <summary>The text with the given key in the current language; the fallback when the key is unknown.</summary>
-        public static string BDEJHJPEAPHOHIOJCEDAHILAMBINGMPLCOGG(string fallbackValue, string key)
+        public static string GetTextByKey(string fallbackValue, string key)
         {
             string text = null;
             string error = null;

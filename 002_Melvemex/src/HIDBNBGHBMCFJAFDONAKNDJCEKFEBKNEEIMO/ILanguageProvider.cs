@@ -26,7 +26,7 @@ namespace HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO
         /// Texts can be reached either by name or by a numeric id; this maps the name to the id.
         /// </summary>
         int GetTextId(string name);
-        MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ GetTextEntry(string name);
+        LanguageTextEntry GetTextEntry(string name);
         /// <summary>
         /// This is the ref-and-bool form of the name-to-id lookup, for callers that must handle a
         /// missing name.

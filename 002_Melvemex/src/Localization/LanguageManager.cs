@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using LanguageContracts;
-using TextEntry = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ;
+using TextEntry = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.LanguageTextEntry;
 
 namespace Localization {
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using MHKCGKLJPMPMFEGLJOGAJIJIDGDFMNBOCKHB;
+using ConnectorTools;
 
 namespace PlPlacer
 {

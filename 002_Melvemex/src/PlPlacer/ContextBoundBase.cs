@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using ALDLXMLSystem.ALR;
-using PlacerContext = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB;
+using PlacerContext = RevitModelTools.FamilyCopyContext;
 
 namespace PlPlacer
 {

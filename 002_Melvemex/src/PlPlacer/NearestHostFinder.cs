@@ -1,7 +1,7 @@
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using System.Linq;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 
 namespace PlPlacer
 {
@@ -25,15 +25,15 @@ namespace PlPlacer
 
         public HostProjection<HostObject> FindNearest(XYZ point)
         {
-            var maxDistanceFeet = GLLILDDOEFPGCJLOODOAFPMGCPNLHPNBADIJ.IMFAGOBMJLCKAAOOLMKAHBCNCGBCJEILOELF(maxDistance);
+            var maxDistanceFeet = LengthConversion.MillimetresToFeet(maxDistance);
             // Candidates are kept only when the first intersection lies closer than the limit,
             // which is converted to feet first.
-            var baseMatch = base.FindHostProjections(point).FirstOrDefault(item => item.GetFaceProjections().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < maxDistanceFeet);
+            var baseMatch = base.FindHostProjections(point).FirstOrDefault(item => item.GetFaceProjections().First().GetProjection().Distance < maxDistanceFeet);
             var closestMatch = FindNearestInLinks(point, maxDistance);
             if (baseMatch == null) { return closestMatch; }
             if (closestMatch == null) { return baseMatch; }
             // When the two distances are equal, the result of FindNearestInLinks is returned.
-            if (!(baseMatch.GetFaceProjections().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance < closestMatch.GetFaceProjections().First().HGENIGFLKAIPMMJGNFJGPPMKDCJJKBFLFKGG().Distance)) { return closestMatch; }
+            if (!(baseMatch.GetFaceProjections().First().GetProjection().Distance < closestMatch.GetFaceProjections().First().GetProjection().Distance)) { return closestMatch; }
             return baseMatch;
         }
     }

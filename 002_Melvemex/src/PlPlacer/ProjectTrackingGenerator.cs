@@ -5,7 +5,7 @@ using PlPlacer.Analytics;
 using PlPlacer.Utils;
 using PlPlacer.Xml;
 using AnalyticsManager = GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.ServiceRegistry;
-using DocumentIdProvider = KODLGMKHFKHCIJPIFHLFNFONKEFMCAIHNEFL.ProjectInfoTracker;
+using DocumentIdProvider = ProjectTracking.ProjectInfoTracker;
 using PlPlacerSettings = PlPlacer.Settings.ISettingsManager;
 namespace PlPlacer 
 {

@@ -11,7 +11,7 @@ namespace Selection
     /// <summary>
     /// Collects model elements by scope, optionally narrowed by category and an extra filter.
     /// </summary>
-    public class ElementSelector : AMGOGIHNLIADGPMIJIMKEJNABFHPCBKKCDNG
+    public class ElementSelector : ICategoryElementSelector
     {
         private readonly UIApplication uiApplication;
 

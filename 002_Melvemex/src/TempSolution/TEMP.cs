@@ -11,7 +11,7 @@ using Autodesk.Revit.ApplicationServices;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
 using Melvemex.MiriNor.Shared.Revit.BL.Platform;
 using Melvemex.RevitAPI.Platform;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 
 namespace TempSolution
 {
@@ -50,7 +50,7 @@ namespace TempSolution
             Utilities.TransactionHelper.Execute(a.Document, c, () =>
             {
                 Parameter p = GetFlagParameter(a);
-                GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252104));
+                GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.NotNull(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252104));
                 p.Set(b);
             });
         }
@@ -75,7 +75,7 @@ namespace TempSolution
                 // The raw double is passed through a conversion before it is returned. SetLength
                 // applies the matching conversion before writing, so the values passed in and
                 // returned use the same units.
-                result = ((Double?)GLLILDDOEFPGCJLOODOAFPMGCPNLHPNBADIJ.LOBFOIFEKAECMGFMIJKMHABDFFNNGONIKGKN(p.AsDouble()));
+                result = ((Double?)LengthConversion.FeetToMillimetres(p.AsDouble()));
             }
 
             return result;
@@ -86,9 +86,9 @@ namespace TempSolution
             Utilities.TransactionHelper.Execute(a.Document, c, () =>
             {
                 Parameter p = GetLengthParameter(a);
-                GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252146));
+                GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.NotNull(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252146));
                 // Converted before writing, in the same way GetLength converts on reading.
-                p.Set(GLLILDDOEFPGCJLOODOAFPMGCPNLHPNBADIJ.IMFAGOBMJLCKAAOOLMKAHBCNCGBCJEILOELF(b));
+                p.Set(LengthConversion.MillimetresToFeet(b));
             });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -109,7 +109,7 @@ namespace TempSolution
             Parameter p = GetSizeParameter(a);
             if (p is not null)
             {
-                result = ((Double?)GLLILDDOEFPGCJLOODOAFPMGCPNLHPNBADIJ.LOBFOIFEKAECMGFMIJKMHABDFFNNGONIKGKN(p.AsDouble()));
+                result = ((Double?)LengthConversion.FeetToMillimetres(p.AsDouble()));
             }
 
             return result;
@@ -120,8 +120,8 @@ namespace TempSolution
             Utilities.TransactionHelper.Execute(a.Document, c, () =>
             {
                 Parameter p = GetSizeParameter(a);
-                GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.DKHFDIBDPFODEPGFPABIKBKNLCLHHHCOKDBF(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252192));
-                p.Set(GLLILDDOEFPGCJLOODOAFPMGCPNLHPNBADIJ.IMFAGOBMJLCKAAOOLMKAHBCNCGBCJEILOELF(b));
+                GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.NAKNNBMIBLKNGGNAAAAPJPFNLMMACELCGNCL.NotNull(p, MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(252192));
+                p.Set(LengthConversion.MillimetresToFeet(b));
             });
         }
     }

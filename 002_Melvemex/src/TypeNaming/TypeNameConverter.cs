@@ -2,7 +2,7 @@ namespace TypeNaming
 {
     using System;
     using System.Runtime.CompilerServices;
-    using GAEHDPGLPNLCACPBGOLKOBFFHKBLMFGIKBBH;
+    using TypeNameParsing;
     using TypeNameConversion;
 
     /// <summary>
@@ -38,12 +38,12 @@ namespace TypeNaming
         {
             // The name is wrapped in the two strings below before parsing, so the parser always
             // sees it as a single group at the root.
-            LHNDEOPLCMMAILGCCNHDCHIEJHACHDCDDFHM parser =
-                new LHNDEOPLCMMAILGCCNHDCHIEJHACHDCDDFHM(
+            TypeNameParser parser =
+                new TypeNameParser(
                     MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(22204) + GetTypeName() + 
                     MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(22210));
-            TypeNameNodeConverter nodeConverter = new TypeNameNodeConverter(parser.BLMHHKHBJAIIDHLIABGGDBJGMGMPLIOIILIC());
-            return nodeConverter.GetTypeName().GFFNDKKJNNPJJKONBEDLCMEHFMJMNBMBJEIE();
+            TypeNameNodeConverter nodeConverter = new TypeNameNodeConverter(parser.GetRoot());
+            return nodeConverter.GetTypeName().ToStringWithoutAssembly();
         }
     }
 }

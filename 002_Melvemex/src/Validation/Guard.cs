@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
-using ArgumentGuard = DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard;
+using ArgumentGuard = ArgumentGuards.Guard;
 
 namespace Validation
 {

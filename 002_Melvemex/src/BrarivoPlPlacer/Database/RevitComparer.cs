@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 using Melvemex.Shared.General.BL.ComparerSystem;
 
 namespace BrarivoPlPlacer.Database

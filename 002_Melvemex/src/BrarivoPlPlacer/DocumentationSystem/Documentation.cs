@@ -29,7 +29,7 @@ namespace BrarivoPlPlacer.DocumentationSystem
         private readonly int DaysToNextCheck;
         private readonly IntPtr RevitHandle;
 
-        private readonly IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK.IBrowserHandler CollapseHandler;
+        private readonly NotificationMonitoring.IBrowserHandler CollapseHandler;
 
         private string ProductName;
         private string ProductVersion;
@@ -58,7 +58,7 @@ namespace BrarivoPlPlacer.DocumentationSystem
 
             string linkToDoc,
             int daysToNextCheck,
-            IEMMPJLHMMIDANMMMALDMHEFAGCODPDGPLFK.IBrowserHandler collapseHandler,
+            NotificationMonitoring.IBrowserHandler collapseHandler,
             IntPtr revitHandle,
 
             string productName,

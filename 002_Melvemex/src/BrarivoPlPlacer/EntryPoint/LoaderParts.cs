@@ -1,12 +1,12 @@
 // The loader's missing pieces, written from their callers (Loader.Initialize and the placer).
 
-namespace CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH
+namespace PlacementProgress
 {
     /// <summary>
     /// The progress indicator the loader registers (ExtendedCircularProgressBarViewModel) as the
     /// placer drives it: step count, indeterminate mode, description text, and the step methods.
     /// </summary>
-    public interface LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM : Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar.ICircularProgressBarViewModel
+    public interface IExtendedCircularProgressBarViewModel : Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar.ICircularProgressBarViewModel
     {
         int Steps { get; set; }
 
@@ -16,7 +16,7 @@ namespace CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH
     }
 }
 
-namespace PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP
+namespace AnalyticsModels
 {
     using System.Collections.Generic;
     using Melvemex.Statistics.Interfaces;
@@ -25,17 +25,17 @@ namespace PEKMCIDMGJKOPKBIKHPJFOKDGMJBJAFACGMP
     /// What the loader tells the analytics service about this add-in (the container key, the
     /// application name and version, the Revit version), handed to it as its request filter.
     /// </summary>
-    public class OCDHJAKGBBEIHICJBDELGFJFPNPHEPKCNONB : IAnalyticsRequestFilter
+    public class AnalyticsModel : IAnalyticsRequestFilter
     {
         public string ApplicationName { get; set; }
 
         public string RevitVersion { get; set; }
 
-        public void PJLAIAMHFBCIFMPAKGIBFAAAPHBPHKCCDIOI(string key)
+        public void SetContainerKey(string key)
         {
         }
 
-        public void HEBEMBFPHHOFFCCNHMIGHDLHMBKFLEOLMEAG(string version)
+        public void SetApplicationVersion(string version)
         {
         }
 

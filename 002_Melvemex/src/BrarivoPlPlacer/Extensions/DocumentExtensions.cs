@@ -15,7 +15,7 @@ namespace BrarivoPlPlacer.Extensions
         {
             // The name comparison uses the given comparison rule; any number of matches, including
             // none, may be returned.
-            return KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.JJHENNOBFBDEJNBJHGEIJDEADCGFMOIAEGEJ.DJDOEOKFNFNJHKONIBLEFIEEGMDHBHHEFFGK<T>(document).Where(item => item.Name.Equals(strName, stringComparison));
+            return RevitModelTools.ElementQueries.GetElementsOfClass<T>(document).Where(item => item.Name.Equals(strName, stringComparison));
         }
 
     }

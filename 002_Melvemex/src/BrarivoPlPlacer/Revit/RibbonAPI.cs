@@ -12,7 +12,7 @@ namespace BrarivoPlPlacer.Revit
     /// Puts add-in panels on a named ribbon tab, falls back to the standard add-ins tab when that
     /// fails, and queues user messages until Revit has finished starting.
     /// </summary>
-    public class RibbonAPI : DDMEPFLDOKIFIBLEOOLEPMGKCANMPOIKEIIG
+    public class RibbonAPI : IRibbonPanelProvider
     {
         #region Fields.
 
@@ -98,7 +98,7 @@ namespace BrarivoPlPlacer.Revit
         /// Returns the panel on the requested tab, or on the default tab if the requested one
         /// cannot be used; returns null only when neither placement works, after telling the user.
         /// </summary>
-        RibbonPanel DDMEPFLDOKIFIBLEOOLEPMGKCANMPOIKEIIG.MBKFLEJAEMONGFBPHONAGEPOHCPDHMLKEGIK(string tabText, string panelText) => GetOrCreateRibbonPanel(tabText, panelText);
+        RibbonPanel IRibbonPanelProvider.EnsureRibbonPanel(string tabText, string panelText) => GetOrCreateRibbonPanel(tabText, panelText);
         public RibbonPanel GetOrCreateRibbonPanel(string tabText, string panelText)
         {
             if (string.IsNullOrWhiteSpace(tabText))
@@ -144,7 +144,7 @@ namespace BrarivoPlPlacer.Revit
 
                 if (ribPanel != null)
                 {
-                    var information = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1381105667, tabText, panelText, messageCaption, recordFirstTab.Title);
+                    var information = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetText(1381105667, tabText, panelText, messageCaption, recordFirstTab.Title);
 
                     NotifyMessage(information);
 
@@ -158,7 +158,7 @@ namespace BrarivoPlPlacer.Revit
                 }
                 else
                 {
-                    var message = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1381105666, recordFirstTab.Title, tabText, panelText, messageCaption);
+                    var message = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetText(1381105666, recordFirstTab.Title, tabText, panelText, messageCaption);
 
                     NotifyMessage(message);
 
@@ -175,7 +175,7 @@ namespace BrarivoPlPlacer.Revit
 
                 if (panel != null)
                 {
-                    var information = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1381105665, panelText, messageCaption, recordFirstTab.Title, tabText);
+                    var information = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetText(1381105665, panelText, messageCaption, recordFirstTab.Title, tabText);
 
                     NotifyMessage(information);
 
@@ -187,7 +187,7 @@ namespace BrarivoPlPlacer.Revit
                 }
                 else
                 {
-                    var message = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1381105666, recordFirstTab.Title, tabText, panelText, messageCaption);
+                    var message = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetText(1381105666, recordFirstTab.Title, tabText, panelText, messageCaption);
 
                     NotifyMessage(message);
 
@@ -329,8 +329,8 @@ namespace BrarivoPlPlacer.Revit
         }
         private void ShowMessage(string message)
         {
-            HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG messenger = new HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.LEGBPLHNPODCIMKKPKPDKAIKMOAFBJDEAMJB(Autodesk.Windows.ComponentManager.ApplicationWindow);
-            messenger.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(message, messageCaption, MessageBoxButton.OK, MessageBoxImage.None);
+            HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider messenger = new HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.LEGBPLHNPODCIMKKPKPDKAIKMOAFBJDEAMJB(Autodesk.Windows.ComponentManager.ApplicationWindow);
+            messenger.ShowMessageBox(message, messageCaption, MessageBoxButton.OK, MessageBoxImage.None);
         }
 
 

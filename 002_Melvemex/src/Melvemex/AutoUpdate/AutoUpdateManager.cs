@@ -13,7 +13,7 @@ namespace Melvemex.AutoUpdate
     /// <summary>
     /// Aktiviert die automatischen Updates für das gerade ausgeführte Programm und prüft ob Updates vorhanden sind.
     /// </summary>
-    public sealed class AutoUpdateManager : IAutoUpdateManager, IUpdateManager, KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD
+    public sealed class AutoUpdateManager : IAutoUpdateManager, IUpdateManager, UpdateServices.IUpdateClient
     {
         private readonly UpdateConfiguration _configuration;
         private readonly ILogger _logger;
@@ -25,7 +25,7 @@ namespace Melvemex.AutoUpdate
         private UpdateResult _updateResult;
         private UpdateStatusInternal _status;
         private EventHandler _changedEvent;
-        private readonly HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG _messageBoxes;
+        private readonly HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider _messageBoxes;
 
         /// <summary>
         /// The update client as the add-in's startup builds it: the product is named after its
@@ -34,7 +34,7 @@ namespace Melvemex.AutoUpdate
         /// </summary>
         public AutoUpdateManager(
             UpdateConfiguration configuration,
-            HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG messageBoxes,
+            HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider messageBoxes,
             int checkRepeatInterval,
             DelegatingHandler mockDelegatingHandler)
             : this(new ProductSettings(configuration?.ProductAssembly().GetName().Name), configuration, Melvemex.Core.Runtime.Log.Instance, checkRepeatInterval, mockDelegatingHandler)
@@ -190,7 +190,7 @@ namespace Melvemex.AutoUpdate
                 case UpdateStatusInternal.CheckNotCompleted:
                     status = UpdateStatus.CheckInProgress;
                     if (_messageBoxes != null)
-                        _messageBoxes.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089602), LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089601), MessageBoxButton.OK, MessageBoxImage.None);
+                        _messageBoxes.ShowMessageBox(LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089602), LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089601), MessageBoxButton.OK, MessageBoxImage.None);
                     else
                         _logger.DisplayDialog(LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089601), LanguageSystem.GetText(LanguageSystem.GetCurrentLanguage(), 1096089602), MessageBoxButton.OK, MessageBoxImage.None);
                     break;
@@ -206,11 +206,11 @@ namespace Melvemex.AutoUpdate
             return status;
         }
 
-        void KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD.BDIBPNANOGELMPDCBOABODOCMGFKAHAEENFK(EventHandler handler) => ChangedEvent += handler;
+        void UpdateServices.IUpdateClient.AddStatusChangedHandler(EventHandler handler) => ChangedEvent += handler;
 
-        void KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD.IDDPLIILBGJPGMPDOAHCAKAKOLJIDEOCBBEA(EventHandler handler) => ChangedEvent -= handler;
+        void UpdateServices.IUpdateClient.RemoveStatusChangedHandler(EventHandler handler) => ChangedEvent -= handler;
 
-        DelegatingHandler KFEDFDOCDLHKFEBLGLMMCKNHGKGLMOPEBCPE.EECOINFFHGBNKINKEJEMJCECFEDHPCOOHDDD.MPNMPFMDGGJDADGJGDFNAOEBHOGAJGIJFOIH(HttpMessageHandler innerHandler) => CreateMockDelegatingHandler(innerHandler);
+        DelegatingHandler UpdateServices.IUpdateClient.WrapHandler(HttpMessageHandler innerHandler) => CreateMockDelegatingHandler(innerHandler);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void IUpdateManager.UnblockRemindMe()

@@ -4,7 +4,7 @@ namespace Melvemex.ErrorHandler
     /// The handlers under Melvemex.ErrorHandler and Melvemex.ErrataGarden; being policy handlers,
     /// they can be listed in an exception policy entry.
     /// </summary>
-    public interface IExceptionHandler : BPNMBILDGJGLGEEPKFEJGNFFEGPKLCMLFJEF.DGBAFPDDFCECEMPOCNGDKFIMPCNJLDELANOC
+    public interface IExceptionHandler : ExceptionHandlers.IPolicyExceptionHandler
     {
     }
 }

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using LanguageStrings;
 using LanguageContracts;
 using LanguageServices;
-using LanguageInfo = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.MFEMLBLPKOFMHEBJDNNGCHNDFCKAMKLBOECJ;
+using LanguageInfo = HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.LanguageTextEntry;
 
 namespace Melvemex.LanguageSystem
 {

@@ -9,7 +9,7 @@ namespace PlPlacer.Authentication
     /// Keeps one refresh token in a file under the local application data folder. It reads the file
     /// lazily on first access and writes it again on every change.
     /// </summary>
-    internal class RefreshTokenStore : IRefreshTokenStore, OKCCDHFBPFALGOKMNPKPNBPNNLCCAOAPINCK.FIBNLBLKOBICKLLODHIMPDANCAEIEFCINONK
+    internal class RefreshTokenStore : IRefreshTokenStore, TokenStorage.IRefreshTokenStorage
     {
         private readonly string _fileName;
         private bool _isLoaded;

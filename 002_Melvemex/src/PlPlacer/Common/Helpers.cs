@@ -9,7 +9,7 @@ namespace PlPlacer.Common
         /// <summary>Null throws ArgumentNullException, an empty text ArgumentException (the check of DHFNMGBJ….Guard).</summary>
         public static void EnsureNotNullOrEmpty(string value)
         {
-            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNullOrEmpty(value, string.Empty);
+            ArgumentGuards.Guard.NotNullOrEmpty(value, string.Empty);
         }
 
         /// <summary>Numbers written into the preference hash don't depend on the user's culture.</summary>

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using HBLBICGHLENCJEGLKBLDHHOEOBDFMADKPMFG = SerializationBinding.CustomSerializationBinder;
+using JsonTypeBinder = SerializationBinding.CustomSerializationBinder;
 using CustomSerializationBinding = Melvemex.CustomSerializationBinding;
-using GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH;
+using ExceptionManagement;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
@@ -67,7 +67,7 @@ namespace PlPlacer.Common
                 TypeNameHandling = TypeNameHandling.Auto,
                 TypeNameAssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Full,
                 PreserveReferencesHandling = PreserveReferencesHandling.Objects,
-                Binder = new HBLBICGHLENCJEGLKBLDHHOEOBDFMADKPMFG(CustomSerializationBinding.BindToNameFormat
+                Binder = new JsonTypeBinder(CustomSerializationBinding.BindToNameFormat
                     .WithoutAssembly)
             };
 
@@ -272,7 +272,7 @@ namespace PlPlacer.Common
             standard = standard.Trim();
             if (!Standards.Contains(standard))
             {
-                throw new ODJEHAHPJHIHECOKHJHGDKHIBHFKNGDDCOLG(standard);
+                throw new UnknownStandardException(standard);
             }
         }
 

@@ -84,7 +84,7 @@ namespace PlPlacer.CurveTypes
             }
             catch (Exception)
             {
-                throw new GFFAHOBGCHHJPHJMGOPNDGABDJPLGDPNELMH.AKHCBHIGBPIFCLMNJGPCOKFLHMLDEFCEKAHK(1347420192, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1347420192, productlineName, type));
+                throw new PlacementErrors.PlacementErrorException(1347420192, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetText(1347420192, productlineName, type));
             }
             return curveTypeList;
         }

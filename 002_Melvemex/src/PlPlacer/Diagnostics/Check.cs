@@ -1,4 +1,4 @@
-using ArgumentGuard = DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard;
+using ArgumentGuard = ArgumentGuards.Guard;
 
 namespace PlPlacer.Diagnostics
 {

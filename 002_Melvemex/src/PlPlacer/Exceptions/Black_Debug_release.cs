@@ -26,7 +26,7 @@ using Path = System.IO.Path;
 using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxImage = System.Windows.MessageBoxImage;
 using ServiceRegistry = GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP.ServiceRegistry;
-using ITextProvider = PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP;
+using ITextProvider = TextServices.ITextTranslator;
 
 namespace PlPlacer.Exceptions
 {

@@ -6,10 +6,10 @@ using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using Melvemex.Autorouting.TL;
 using PlPlacer.RevitSupport;
-using IFamilyTemplateProvider = FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBJNFANCIPHHGCMHFDMJJNMLJNGGNKHOPINO;
-using IUnitConverter = FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.EJPJOBELEJJNHMPDANELDICGJCHOKLFIBJIA;
-using IFamilyGeometryBuilder = FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ;
-using IFamilyLoadMonitor = FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA;
+using IFamilyTemplateProvider = FamilyLoadingServices.IFamilyTemplateLocator;
+using IUnitConverter = FamilyLoadingServices.IFamilyFileProvider;
+using IFamilyGeometryBuilder = FamilyLoadingServices.IFamilyContentBuilder;
+using IFamilyLoadMonitor = FamilyLoadingServices.IFamilyLoadListener;
 
 namespace PlPlacer.FamilyLoading
 {
@@ -108,7 +108,7 @@ namespace PlPlacer.FamilyLoading
         {
             if (familyContent is TLOCompositeFittingFamilyContent)
             {
-                return new KGKICIFJCHAOCFFDCINGEENJDMGGABIDDKFI.MPIMAEJPBFINJHEAMMGIGGIIILALEAKLFCMB(document, isReplaceSpecified, templateProvider, converter, geometryBuilder, loadMonitor);
+                return new CompositeFittings.CompositeFittingFamilyLoader(document, isReplaceSpecified, templateProvider, converter, geometryBuilder, loadMonitor);
             }
             if (familyContent is TLOTypeBasedFamilyContent)
             {

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using ParameterDefinitionExtensions = ParameterMapping.ParameterDefinitionExtensions;
 using ParameterValueSetter = Melvemex.Placer.Revit.Business.FamilyParametersWriter;
-using IUnitConverter = FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB.EJPJOBELEJJNHMPDANELDICGJCHOKLFIBJIA;
+using IUnitConverter = FamilyLoadingServices.IFamilyFileProvider;
 using Melvemex.Autorouting.TL;
 using Melvemex.General;
 using PlPlacer.Infrastructure;

@@ -1,6 +1,6 @@
 using Autodesk.Revit.DB;
 using Melvemex.Autorouting.TL;
-using InstanceParameterColumn = OJDMMPFLMALLOGCNJIDADNEFLCJOCMGPHHAE.InstanceParameterColumn;
+using InstanceParameterColumn = ParameterColumns.InstanceParameterColumn;
 
 namespace PlPlacer.FamilyLoading
 {
@@ -19,15 +19,15 @@ namespace PlPlacer.FamilyLoading
                 column = new InstanceParameterColumn(symbol, definition);
             }
 
-            public Document GetDocument() => column.BIJAGADOKEKHCBMAFNLFOMHPOOPDANCPBEDK();
-            public TLOParameterDefinition GetDefinition() => column.DKBBKBOIBLMBFLDPJPGBCJPIMNCLEAPDHKAI();
-            public StorageType GetStorageType() => column.PHOFFFBBPJAFJIEAJIKFDBFBIJLINNAOFIHG();
-            public bool CanSetFormula() => column.CAIHPOGNHFKKMHOIMDGONEKOLJGGGIFOCKAF();
-            public void SetFormula(string formula) => column.ODJEKNMBINAPOKIAALCIKMFAHNFAHPBJALGL(formula);
-            public void Set(int value) => column.MIJIMKOONHJDAPPPIFNIMLPBNAMLCFKEGOJB(value);
-            public void Set(double value) => column.MIJIMKOONHJDAPPPIFNIMLPBNAMLCFKEGOJB(value);
-            public void Set(string value) => column.MIJIMKOONHJDAPPPIFNIMLPBNAMLCFKEGOJB(value);
-            public void Set(ElementId value) => column.MIJIMKOONHJDAPPPIFNIMLPBNAMLCFKEGOJB(value);
+            public Document GetDocument() => column.GetDocument();
+            public TLOParameterDefinition GetDefinition() => column.GetParameterDefinition();
+            public StorageType GetStorageType() => column.GetStorageType();
+            public bool CanSetFormula() => column.CanSetFormula();
+            public void SetFormula(string formula) => column.SetFormula(formula);
+            public void Set(int value) => column.SetValue(value);
+            public void Set(double value) => column.SetValue(value);
+            public void Set(string value) => column.SetValue(value);
+            public void Set(ElementId value) => column.SetValue(value);
         }
     }
 }

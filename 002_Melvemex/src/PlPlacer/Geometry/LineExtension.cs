@@ -1,4 +1,4 @@
-using JIDEAOFLCFLACHPFBAAHAOFGMGDHNDBIKHMM;
+using NodeSolverModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Media.Media3D;
 
@@ -12,17 +12,17 @@ namespace PlPlacer.Geometry
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsNotAlignedWith(
-          this HOIBPPLCIBDGBABJCJOGBNAOAMCNPEIJAGDB a,
-          HOIBPPLCIBDGBABJCJOGBNAOAMCNPEIJAGDB b,
+          this NSConnector a,
+          NSConnector b,
           out bool isParallel)
         {
             isParallel = false;
             // Directions are used as returned, not normalised; only whether the cross products are
             // zero matters.
-            Vector3D direction1 = a.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO();
-            Vector3D direction2 = b.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO();
-            Point3D point3D1 = new Point3D(a.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO().X, a.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO().Y, a.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO().Z);
-            Point3D point3D2 = new Point3D(b.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO().X, b.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO().Y, b.GELPPOBOHCEFAIJMJPOEDDLHDLENIBMLKGIO().Z);
+            Vector3D direction1 = a.GetDirection();
+            Vector3D direction2 = b.GetDirection();
+            Point3D point3D1 = new Point3D(a.GetDirection().X, a.GetDirection().Y, a.GetDirection().Z);
+            Point3D point3D2 = new Point3D(b.GetDirection().X, b.GetDirection().Y, b.GetDirection().Z);
             Vector3D vector3D1 = new Vector3D(point3D2.X - point3D1.X, point3D2.Y - point3D1.Y, point3D2.Z - point3D1.Z);
             Vector3D vector3D2 = Vector3D.CrossProduct(direction2, vector3D1);
             Vector3D vector3D3 = Vector3D.CrossProduct(direction2, direction1);

@@ -8,7 +8,7 @@ namespace PlPlacer.Model {
     /// Analytics account with one shared default instance. The default is created once per
     /// AppDomain, so its client id stays the same for the session and changes on the next load.
     /// </summary>
-    public class AnalyticsAccount : IAnalyticsAccount, LICDAKJBKEFLEELHDHCCBJODOBOKBGNKNPJI.IAuthenticationInfo {
+    public class AnalyticsAccount : IAnalyticsAccount, ServiceContracts.IAuthenticationInfo {
         
         private string account;
         

@@ -3,14 +3,14 @@ using System.Globalization;
 using System.Runtime.CompilerServices;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 using PlPlacer.Common;
-using PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG;
+using TextServices;
 
 namespace PlPlacer.Parsing
 {
     /// <summary>
     /// Turns pipe-size text into millimetres, trying nominal and inch forms before a plain number.
     /// </summary>
-    public class DiameterParser : EKDPPJNDIEGHNGHEBHNOCALOKNEJPPPNALAE
+    public class DiameterParser : IDiameterParser
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool TryParse(string text, out double diameter)
@@ -59,7 +59,7 @@ namespace PlPlacer.Parsing
             var num = text.IndexOf(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(81894));
             if (num > -1)
             {
-                var parser = new OBGIGGIMLBPCOMDBCFCNJBJPMAALIGIFKPBF.NaturalStringComparer();
+                var parser = new CommonHelpers.NaturalStringComparer();
                 var i = 0;
                 var number = parser.ParseFollowingNumber(text.Substring(0, num), ref i);
                 // 25.4 mm per inch, e.g. 1.5 becomes 38.1 after rounding to one decimal.

@@ -99,7 +99,7 @@ namespace PlPlacer.Pipes
 			PipeType templatePipeType = FindTemplatePipeType(document, strTemplatePipeTypeName, strMaterial);
 			if (templatePipeType == null)
 			{
-				throw new GFFAHOBGCHHJPHJMGOPNDGABDJPLGDPNELMH.AKHCBHIGBPIFCLMNJGPCOKFLHMLDEFCEKAHK(1347420187, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1347420187, strNewPipeTypeName, strTemplatePipeTypeName));
+				throw new PlacementErrors.PlacementErrorException(1347420187, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetText(1347420187, strNewPipeTypeName, strTemplatePipeTypeName));
 			}
 			PipeSegment pipeSegment = GetOrCreatePipeSegment(document, strNewPipeTypeName, strMaterial, flowPaths, functionGetDiameter, strColor);
 			if (pipeSegment == null)
@@ -118,7 +118,7 @@ namespace PlPlacer.Pipes
 			PipeType pipeType = (PipeType)templatePipeType.Duplicate(strNewPipeTypeName);
 			if (pipeType == null)
 			{
-				throw new GFFAHOBGCHHJPHJMGOPNDGABDJPLGDPNELMH.AKHCBHIGBPIFCLMNJGPCOKFLHMLDEFCEKAHK(1347420189, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FMAENODEEPBCFFEKLFOJIFKCNBKKNLMJMJNK(1347420189, templatePipeType.Name, strNewPipeTypeName));
+				throw new PlacementErrors.PlacementErrorException(1347420189, HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetText(1347420189, templatePipeType.Name, strNewPipeTypeName));
 			}
 			RoutingPreferenceManager routingPreferenceManager = pipeType.RoutingPreferenceManager;
 			// Removes every existing segment rule by always deleting index 0, so the duplicated
@@ -183,8 +183,8 @@ namespace PlPlacer.Pipes
 			{
 				return null;
 			}
-			MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ECCEOMEGGBIMBDIIHIDBFNONCNOPCMLBGCGI materialManager = new MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ECCEOMEGGBIMBDIIHIDBFNONCNOPCMLBGCGI();
-			Material material = materialManager.BHICNBKIPDEBNFBDAOBEKPFHBABNBGGJFDOO(document, strMaterial, strColor);
+			RevitServices.MaterialManager materialManager = new RevitServices.MaterialManager();
+			Material material = materialManager.GetOrCreateMaterial(document, strMaterial, strColor);
 			List<MEPSize> list = CreateSizes(flowPaths, functionGetDiameter);
 			if (list == null)
 			{

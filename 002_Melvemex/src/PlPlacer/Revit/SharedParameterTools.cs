@@ -63,7 +63,7 @@ namespace PlPlacer.Revit
 				throw new EDaltavoException(1381369873);
 			}
 
-			ExternalDefinition definition = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.DefinitionFileRcExtensions.FindDefinitionByGuid(definitionFile, parameterGuid);
+			ExternalDefinition definition = RevitModelTools.DefinitionFileRcExtensions.FindDefinitionByGuid(definitionFile, parameterGuid);
 
 			if( definition == null )
 			{
@@ -154,7 +154,7 @@ namespace PlPlacer.Revit
 				throw new EDaltavoException(1381369873);
 			}
 
-			ExternalDefinition definition = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.DefinitionFileRcExtensions.FindDefinitionByGuid(definitionFile, parameterGuid);
+			ExternalDefinition definition = RevitModelTools.DefinitionFileRcExtensions.FindDefinitionByGuid(definitionFile, parameterGuid);
 
 			// Unlike AddSharedParameter, a missing definition here fails the check instead of
 			// raising the catalog-name exception.

@@ -4,7 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Plumbing;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 using Melvemex.Platform.Container;
 using Melvemex.PlPlacer.UIClient.BL;
 

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF;
-using DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA;
-using FMDHMIGEAHECNAGJHPHCKJNKFGFJMJPKPJOB;
-using LAJGAGBBKAFCMGPNNAMAKMJKGACGKABMODBA;
+using FamilyTypeCreation;
+using ArgumentGuards;
+using FamilyLoadingServices;
+using AutoroutingManagement;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 using Melvemex.Autorouting.TL;
 using Melvemex.Revit.Autorouting.Interfaces;
@@ -15,15 +15,15 @@ namespace Placer.Autorouting {
   /// Places catalogue families and pipe types into a document, then applies any update the placing
   /// strategy reports as needed.
   /// </summary>
-  public class AutoroutingFamilyPlacer : LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA {
+  public class AutoroutingFamilyPlacer : IFamilyTypeCreator {
     readonly PlPlacer.Interfaces.IUpdateActionProvider updateActionProvider;
     readonly AutoroutingManager placingStrategy;
-    readonly GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ namePatterns;
-    readonly HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA mepConverter;
+    readonly IFamilyContentBuilder namePatterns;
+    readonly IFamilyLoadListener mepConverter;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public AutoroutingFamilyPlacer(PlPlacer.Interfaces.IUpdateActionProvider updateActionProvider, GPGCGAPHGCGKNMEEPADMLFALELCILKADJGOJ namePatterns,
-      GKCOOMOIEEANNPNKFDNBGJJEHIEJJJEOCPDH mepCurvesMap, HBMFPLNACDGKMNCMOECNJCOAMMIJAIGNBJGA mepConverter) {
+    public AutoroutingFamilyPlacer(PlPlacer.Interfaces.IUpdateActionProvider updateActionProvider, IFamilyContentBuilder namePatterns,
+      IFamilyDefinitionLoader mepCurvesMap, IFamilyLoadListener mepConverter) {
       // Each dependency is passed to a guard before use; the guard is given a message looked up by
       // number.
       Guard.NotNull(updateActionProvider, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(227178));
@@ -40,7 +40,7 @@ namespace Placer.Autorouting {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void CDGBMLAKALEEMBCHGKNDNPDCCHNHODBDIOFF(Autodesk.Revit.DB.Document document, Autodesk.Revit.DB.MEPCurveType mepCurveType, TLOAutoroutingContainer container) {
+    public void ApplyRoutingPreferences(Autodesk.Revit.DB.Document document, Autodesk.Revit.DB.MEPCurveType mepCurveType, TLOAutoroutingContainer container) {
       Dictionary<string, bool> changes = new Dictionary<string, bool>();
       // The strategy fills the changes map; an entry set to true marks something that already
       // differed in the model.
@@ -76,7 +76,7 @@ namespace Placer.Autorouting {
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public Autodesk.Revit.DB.FamilySymbol KGACJMLIJEHBIALEMEJLEANKLMANCPECEBIK(Autodesk.Revit.DB.Document document, TLOFamilyContentBase familyContent, string symbolName) {
+    public Autodesk.Revit.DB.FamilySymbol LoadFamilySymbol(Autodesk.Revit.DB.Document document, TLOFamilyContentBase familyContent, string symbolName) {
       Dictionary<string, bool> changes = new Dictionary<string, bool>();
       // Changes are collected here but never used to pick the action, so no prompt is shown on
       // this path.
@@ -100,7 +100,7 @@ namespace Placer.Autorouting {
 
       // The symbol is taken from the reloaded family when an update ran, otherwise from the one
       // placed first.
-      Autodesk.Revit.DB.FamilySymbol symbol = namePatterns.JGILMNFPDPIJGIOBONGINFLHGNCJNOIJIHHC(family, symbolName);
+      Autodesk.Revit.DB.FamilySymbol symbol = namePatterns.FindSymbol(family, symbolName);
       return symbol;
     }
   }

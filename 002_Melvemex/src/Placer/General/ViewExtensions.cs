@@ -8,7 +8,7 @@ using Autodesk.Revit.DB;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 using Melvemex.Shared.General.LanguageSystem;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 
 namespace Placer.General
 {
@@ -35,7 +35,7 @@ namespace Placer.General
             // missing.
             int iDiscipline = 0;
 
-            Parameter parDiscipline = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(view, ViewDisciplineParameter);
+            Parameter parDiscipline = ElementHelpers.GetParameter(view, ViewDisciplineParameter);
             if (parDiscipline != null)
                 iDiscipline = parDiscipline.AsInteger();
 
@@ -45,7 +45,7 @@ namespace Placer.General
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetDiscipline(this View view, int discipline)
         {
-            Parameter parDiscipline = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(view, ViewDisciplineParameter);
+            Parameter parDiscipline = ElementHelpers.GetParameter(view, ViewDisciplineParameter);
             // Read-only parameters are skipped silently, so the caller gets no sign the value was
             // not stored.
             if (parDiscipline != null && false == parDiscipline.IsReadOnly)
@@ -117,8 +117,8 @@ namespace Placer.General
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Parameter GetSubDisciplineParameter(this View view)
         {
-            IBJAOHHEGONHCOMFGBCNLIBKPIEAGHKLMAAL languageManager = new IBJAOHHEGONHCOMFGBCNLIBKPIEAGHKLMAAL(view.Document);
-            string subDisciplineParamKey = languageManager.PMHBGLOHGNPFJOALKFAIENKIODPOMCPFAPNH();
+            DocumentLanguage languageManager = new DocumentLanguage(view.Document);
+            string subDisciplineParamKey = languageManager.GetLanguageCode();
 
             // Tries the name loaded for the document's language first, then falls back to the
             // fixed names in list order. Null is returned when none of them exists on the view.
@@ -159,7 +159,7 @@ namespace Placer.General
             // InvalidElementId stands for a view without the reference parameter.
             ElementId elemID = ElementId.InvalidElementId;
 
-            Parameter parVie_RVT_FileRef_Physical = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(view, PhysicalFileReferenceParameter);
+            Parameter parVie_RVT_FileRef_Physical = ElementHelpers.GetParameter(view, PhysicalFileReferenceParameter);
             if (parVie_RVT_FileRef_Physical != null)
                 elemID = parVie_RVT_FileRef_Physical.AsElementId();
 
@@ -169,7 +169,7 @@ namespace Placer.General
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetPhysicalFileReference(this View view, ElementId elementId)
         {
-            Parameter parVie_RVT_FileRef_Physical = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(view, PhysicalFileReferenceParameter);
+            Parameter parVie_RVT_FileRef_Physical = ElementHelpers.GetParameter(view, PhysicalFileReferenceParameter);
             parVie_RVT_FileRef_Physical?.Set(elementId);
         }
 
@@ -178,7 +178,7 @@ namespace Placer.General
         {
             UnderlayOrientationOptions enuOrientation = UnderlayOrientationOptions.Undefined;
 
-            Parameter parOrientation = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(view, UnderlayOrientationParameter);
+            Parameter parOrientation = ElementHelpers.GetParameter(view, UnderlayOrientationParameter);
             // Only a stored 0 maps to Floor; every other integer reads as RoomCeiling. Undefined
             // is returned only when the parameter is absent.
             if (parOrientation != null)
@@ -190,7 +190,7 @@ namespace Placer.General
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetUnderlayOrientation(this View view, UnderlayOrientationOptions orientation)
         {
-            Parameter parOrientation = PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(view, UnderlayOrientationParameter);
+            Parameter parOrientation = ElementHelpers.GetParameter(view, UnderlayOrientationParameter);
             if (parOrientation != null && false == parOrientation.IsReadOnly)
                 parOrientation.Set(orientation == UnderlayOrientationOptions.Floor ? 0 : 1);
         }
@@ -200,7 +200,7 @@ namespace Placer.General
         {
             bool bCatIsVisible = false;
 
-            Category catById = view.Document.Settings.Categories.Cast<Category>().FirstOrDefault(item => item.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(builtInCategory));
+            Category catById = view.Document.Settings.Categories.Cast<Category>().FirstOrDefault(item => item.IsBuiltInCategory(builtInCategory));
             // A category not found in the document reads as not visible.
             if (catById != null)
                 bCatIsVisible = false == view.GetCategoryHidden(catById.Id);
@@ -211,7 +211,7 @@ namespace Placer.General
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetCategoryVisibleIfAllowed(this View view, BuiltInCategory builtInCategory, bool visible)
         {
-            Category catById = view.Document.Settings.Categories.Cast<Category>().FirstOrDefault(item => item.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(builtInCategory));
+            Category catById = view.Document.Settings.Categories.Cast<Category>().FirstOrDefault(item => item.IsBuiltInCategory(builtInCategory));
             // Acts only when the current state differs from the requested one and the view lets
             // the category be hidden. Otherwise the call does nothing.
             if (catById != null && visible == view.GetCategoryHidden(catById.Id) && view.CanCategoryBeHidden(catById.Id))
@@ -221,7 +221,7 @@ namespace Placer.General
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetCategoryVisible(this View view, BuiltInCategory builtInCategory, bool visible)
         {
-            Category catById = view.Document.Settings.Categories.Cast<Category>().FirstOrDefault(item => item.CDMPDCCLIENOCOPCKEDIGCBOINEFOMIMCBEE(builtInCategory));
+            Category catById = view.Document.Settings.Categories.Cast<Category>().FirstOrDefault(item => item.IsBuiltInCategory(builtInCategory));
             // Same state check as SetCategoryVisibleIfAllowed, but without CanCategoryBeHidden, so
             // a view that refuses hiding makes SetCategoryHidden throw.
             if (catById != null && visible == view.GetCategoryHidden(catById.Id))

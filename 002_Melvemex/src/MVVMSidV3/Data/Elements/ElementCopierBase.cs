@@ -16,8 +16,8 @@ using System.Linq.Expressions;
 using System.Windows.Controls;
 using System.Windows;
 using System.Web;
-using PlacerContext = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.KNADMOJIPGKEIBHKMICBAPDLAKHJNGCLHPPB;
-using ElementIdMapper = KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.NHEGMPLKLFPGMNFIFJLBIAMKKMMHEOCECCKG;
+using PlacerContext = RevitModelTools.FamilyCopyContext;
+using ElementIdMapper = RevitModelTools.ElementIdMap;
 
 namespace MVVMSidV3.Data.Elements
 {
@@ -109,10 +109,10 @@ namespace MVVMSidV3.Data.Elements
 
         #region ナンバリング
 
-        public List<TElement> ListElementOrderByTarget() => EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO();
+        public List<TElement> ListElementOrderByTarget() => CopyAll();
 
         public TElement ElementDefOrBlockByModel(
-            TElement defReturn) => CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(defReturn);
+            TElement defReturn) => Copy(defReturn);
 
         #endregion
 
@@ -276,73 +276,73 @@ namespace MVVMSidV3.Data.Elements
         #region aliases
 
         /// <summary>Copies every source element of this kind and returns the copies.</summary>
-        public abstract List<TElement> EBNADMCDLONFNPLCOOMFAEKKHOOCOKINOGOO();
+        public abstract List<TElement> CopyAll();
 
         /// <summary>Copies one source element; null when it could not be made.</summary>
-        public abstract TElement CPDAEPHOGNLBDKAKMFCMMNMPOIOAODMPDEGF(TElement a);
+        public abstract TElement Copy(TElement a);
 
-        protected IEnumerable<TElement> EHHLBCGJOHCAENNIHCJMGAEKOECPENDLBDGK
+        protected IEnumerable<TElement> CachedSourceElements
         {
             get { return docElements; }
             set { docElements = value; }
         }
 
-        protected virtual IEnumerable<TElement> CGNDKJEDMJCFLFMKCBBMBEJLONKEIKOHOJFA()
+        protected virtual IEnumerable<TElement> GetSourceElements()
         {
             return DocElements;
         }
 
-        public TElement BDHPIJPBBNJMHJMJJAHIJBAKBJHLNBAKKLLK(TElement a)
+        public TElement GetMappedOrCopy(TElement a)
         {
             return GetMappedOrDefault(a);
         }
 
-        protected PlacerContext INOPKEECJLEBJAOFOAALLGDDOOGLJCJJJJNG()
+        protected PlacerContext GetContext()
         {
             return Context;
         }
 
-        protected Autodesk.Revit.DB.Document HIOFKBKAMFBNAKCJDOGKHKPPCMMIMPBFKIBH()
+        protected Autodesk.Revit.DB.Document GetSourceDocument()
         {
             return doc;
         }
 
-        protected Autodesk.Revit.DB.Document JCMGOKBCKOKFHOCLPFAFOJLHHFEKABCLHMCJ()
+        protected Autodesk.Revit.DB.Document GetTargetDocument()
         {
             return familydoc;
         }
 
-        protected ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK.FOBCKKJLNGMBHPMMLBCGKPGNPIJIJKFFEOPJ CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO()
+        protected ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK.FamilyDescription GetSourceFamily()
         {
-            return Context.CPOEIGEBKMADMCGIBMMNFGNDJDLAAMBHALMO();
+            return Context.GetSourceFamily();
         }
 
-        protected ElementIdMapper IPECHFKICLHOLLFHBFNOFKDMDCDIIMFOJBNN()
+        protected ElementIdMapper GetIdMap()
         {
             return idMapper;
         }
 
-        protected List<string> OLHJGANBPJFEDHLFONKCPDNGONIBBMNMHHLF()
+        protected List<string> GetErrors()
         {
             return strBuilder;
         }
 
-        protected Transaction PLJMMIHPDALMMMKICNDBPABJPMJLKBOBFNFJ()
+        protected Transaction GetTransaction()
         {
             return transaction;
         }
 
-        protected TElement LADAFNEOFKJAHADBCAKOHABKBCCOELJBIEOE(TElement a)
+        protected TElement FindMappedElement(TElement a)
         {
             return GetMappedElement(a);
         }
 
-        protected string DCDPDNLJEDNNMNPHCFEANGGEFEEEDPBFACEA(string a)
+        protected string MakeUniqueName(string a)
         {
             return GetUniqueName(a);
         }
 
-        protected void PGGAFOCPJHLABBOAKOBJHNMJEOBADLALLBMI(TElement a, TElement b)
+        protected void CopyParameterValues(TElement a, TElement b)
         {
             CopyParameters(a, b);
         }

@@ -106,7 +106,7 @@ namespace Melvemex.ExchangeModel.Structure
         /// A request address relative to the service address: the web API client's request builder
         /// (KIAAPPGO….KOPKGKLM…) under the names the service client calls.
         /// </summary>
-        public class RequestBuilder : KIAAPPGONDBNPGBLEJKPLOIALFKAPMOKFIPB.KOPKGKLMLDJBHEEGGPLIJKONPHHPPOPNLEPD
+        public class RequestBuilder : RequestAddressing.RequestUriBuilder
         {
             public RequestBuilder(string path) : base(path)
             {
@@ -114,13 +114,13 @@ namespace Melvemex.ExchangeModel.Structure
 
             public RequestBuilder WithArguments(params object[] args)
             {
-                KHCBMFFOCFLGNPOHDFMOJDEJEFCHBDADFKGJ(args);
+                FormatPath(args);
                 return this;
             }
 
             public RequestBuilder AddQueryParameter(string name, string value)
             {
-                IOLAIIKFNKBENKCHDMJPHIIOMMFBINICIGLG(name, value);
+                AppendQuery(name, value);
                 return this;
             }
         }

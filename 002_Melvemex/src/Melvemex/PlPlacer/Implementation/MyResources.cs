@@ -16,7 +16,7 @@ namespace Melvemex.PlPlacer.Implementation
 	/// <summary>
 	/// Represents loadable localization resource.
 	/// </summary>
-	public class MyResources : Resources, ISettingsProvider, AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO, KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP,
+	public class MyResources : Resources, ISettingsProvider, AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore, KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.JJGBNBDDLENBIGBEMPHCBJPEENPJDOHFEILP,
 		global::PlPlacer.Settings.ISettingsManager, Melvemex.Apps.PresentationFramework.Settings.IAppSettingsManager, Melvemex.ExchangeModel.Structure.UserSettings.LanguageSettings
 	{
 		/// <summary>
@@ -536,12 +536,12 @@ namespace Melvemex.PlPlacer.Implementation
 		}
 
 		/// <summary>The flag the store was built with (the loader hands it the branding's).</summary>
-		public bool KCCHLIKPELKLNLHNKHBLADKFNDJPAKBDPMPK()
+		public bool IsCacheEnabled()
 		{
 			return this._isBeta;
 		}
 
-		public SecureString BJBDOHACOCGIIHOOFGOEJGKDNFDFNOPPKDDK()
+		public SecureString GetProxyPassword()
 		{
 			return this.ProxyPassword;
 		}
@@ -562,7 +562,7 @@ namespace Melvemex.PlPlacer.Implementation
 			return this.IsSettingsFileMissing();
 		}
 
-		public bool BPECMBGJCKFFCCKGBLAGKCLBNHIDLDLGGNBI()
+		public bool IsSettingsInputRequired()
 		{
 			return this.IsUpdatingNecessary();
 		}
@@ -577,7 +577,7 @@ namespace Melvemex.PlPlacer.Implementation
 			return this.OpenSettingsWindow;
 		}
 
-		public bool FJMBFJOHDENCMKDONICPFGNOKMDAPMAIAHCK()
+		public bool IsSettingsWindowRequested()
 		{
 			return this.OpenSettingsWindow;
 		}
@@ -587,12 +587,12 @@ namespace Melvemex.PlPlacer.Implementation
 			this.OpenSettingsWindow = value;
 		}
 
-		public void ENCNOAAOLJGKKDBBBMLEOBHGANEFEFEJNCBL(bool value)
+		public void SetSettingsWindowRequested(bool value)
 		{
 			this.OpenSettingsWindow = value;
 		}
 
-		public void CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM(string localization)
+		public void SetLocalization(string localization)
 		{
 			this.Localization = localization;
 		}
@@ -607,7 +607,7 @@ namespace Melvemex.PlPlacer.Implementation
 			return this.CommunicationChannelUpdateDate;
 		}
 
-		public DateTime NFIDEIAOBKIEIODOMPIGIHNAEMKMKKLNOGDP()
+		public DateTime GetNewsLastSeenDate()
 		{
 			return this.CommunicationChannelUpdateDate;
 		}
@@ -627,12 +627,12 @@ namespace Melvemex.PlPlacer.Implementation
 			this.SaveCustomSettings();
 		}
 
-		public void PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE()
+		public void WriteSettingsFile()
 		{
 			this.SaveCustomSettings();
 		}
 
-		public void ONPHFMNFNIJBFKOGHFANDFICDICKOGABMEAI()
+		public void RefreshSettings()
 		{
 			this.LoadCustomSettings();
 		}

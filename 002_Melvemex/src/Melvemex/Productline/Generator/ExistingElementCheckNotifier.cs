@@ -4,7 +4,7 @@ using Melvemex.Platform.Progress;
 using Melvemex.Platform.Services;
 using Melvemex.Platform.Session;
 using Melvemex.Platform.Workers;
-using UserData = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO;
+using UserData = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore;
 
 namespace Melvemex.Productline.Generator
 {

@@ -11,11 +11,11 @@ namespace Melvemex.RevitPLiP.Nodes
     /// system type. (The add-in's own curve-type provider, PlPlacer/CurveTypes/CurveTypeProvider, needs a
     /// preferences-hash provider and a content folder that nothing in the tree hands in, so the placers take this one.)
     /// </summary>
-    public class NodeCatalog : MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.IFlowpathCurveTypeProvider
+    public class NodeCatalog : RevitServices.IFlowpathCurveTypeProvider
     {
-        private readonly MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP pipeTypes;
+        private readonly RevitServices.IPipeTypeFactory pipeTypes;
 
-        public NodeCatalog(Document document, LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME products, MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP pipeTypes, string language)
+        public NodeCatalog(Document document, WebApiClients.IWebApiServiceClient products, RevitServices.IPipeTypeFactory pipeTypes, string language)
         {
             this.pipeTypes = pipeTypes ?? throw new System.ArgumentNullException(nameof(pipeTypes));
         }

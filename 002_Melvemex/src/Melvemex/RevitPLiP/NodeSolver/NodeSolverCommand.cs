@@ -1,46 +1,46 @@
 using System;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
-using ApplicationCommand = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE;
+using ApplicationCommand = CommandServices.GatedCommandBase;
 using AppSettings = PlPlacer.Common.KeyValueSettings;
-using CommandInitializer = GPPOEEJLNBBPEGKPLJKCADBBNIGMJJLIDIDI.LLALAFMOMDJNEELNEMLGEJEKILMIPPGGIFKD;
+using CommandInitializer = CommandSetup.CommandServiceInitializer;
 using HostEnvironment = CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP;
-using ProjectSettings = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO;
-using IDocumentContext = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.JFJJGCAKOMAJJAJDGKDMGAFJBHAIEKKPEPPO;
-using DocumentContext = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.ViewZoomService;
-using IModelReader = KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.IConnectionBuilder;
-using ModelReader = KMACDJLGJAKLLNFNGJLLEFDEILOPGNPLNBPF.ConnectionBuilder;
-using INodeSolver = OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE;
-using NodeConnectionSolver = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.DGNEODMHAMBBMBENJJMJHDEJENGEMOMIJPEP;
-using NodeRuleSet = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.LLLMGOPNHGBDACBPOLIKNOIDLKIMDJAMOGLC;
-using NodeGeometryService = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.CKOIDAAJDIGKFIIDGLDEMPLEIDFAIGLNJMIN;
-using NodeRepository = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ANDFKNKEBIKEFNLEDJNCNLOINKDOMAMHLPAH;
-using INodeCatalog = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.IFlowpathCurveTypeProvider;
-using ProductDatabase = LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME;
-using NodeTypeProvider = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP;
+using ProjectSettings = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore;
+using IDocumentContext = CommandServices.IViewZoomService;
+using DocumentContext = NodeSolverPlacement.ViewZoomService;
+using IModelReader = NodeConnections.IConnectionBuilder;
+using ModelReader = NodeConnections.ConnectionBuilder;
+using INodeSolver = PlacerContracts.IContentPlacer;
+using NodeConnectionSolver = RevitServices.ProductPlacer;
+using NodeRuleSet = RevitServices.PlacedElementSelector;
+using NodeGeometryService = RevitServices.IIdlingHandlerRegistry;
+using NodeRepository = RevitServices.ITransitionReplacer;
+using INodeCatalog = RevitServices.IFlowpathCurveTypeProvider;
+using ProductDatabase = WebApiClients.IWebApiServiceClient;
+using NodeTypeProvider = RevitServices.IPipeTypeFactory;
 using Melvemex.RevitPLiP.Nodes;
 using Melvemex.Platform.Diagnostics;
-using ToleranceSettings = AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA;
-using INodeSolverPresenter = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.EMCKFOKPDJHHCKGIMLEHIFIOLJCOCENDABAL;
-using NodeSolverPresenter = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.JCKPENCGMDLCKBLCEGBNFFAOLANODOKJJOIO;
-using ProjectStateManager = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP;
-using ServiceClientFactory = OPIPCEALLBAIEAJHKCGELMCBCAENBDJCACNK.OIGMPJKNMOEOJJDGLKOPMFHOEKFAJGLOCEBH;
+using ToleranceSettings = FamilyTypeCreation.IFamilyTypeCreator;
+using INodeSolverPresenter = CommandServices.ISolutionFittingPlacer;
+using NodeSolverPresenter = NodeSolverPlacement.SolutionFittingPlacer;
+using ProjectStateManager = AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUsageTracker;
+using ServiceClientFactory = SignIn.ISignInSession;
 using ServiceProxyFactory = KMKPPFOENKAHGEPNIFEBKCDJLJKGALEODIMJ.JHJJLENGAGCJLIECOKHDAKIHAFCCNLEMNEHM;
 using AnalyticsClient = BrarivoPlPlacer.Regular.Release._2023._3._1._1.MelvemexAPIVirtual;
-using IAnalyticsClient = MEKEFFLFCDHBIJJNCLBPHDFCKKMEJOHFJEDG.JJFOKMIFCDHMBOFCJIMDFALGEAEDFLBMJBFJ;
-using AnalyticsEnvironment = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.INKDEABKDLDKKBPCPLFHHKCPODHIJMOOJCEF;
+using IAnalyticsClient = NodeSolverServices.IVirtualNodeSolver;
+using AnalyticsEnvironment = NodeSolverPlacement.ElementCheckoutValidator;
 using MachineInfoProvider = PlPlacer.Worksharing.WorksharingManager;
-using LicenseInfo = HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG;
-using HttpClientWrapper = OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN.KCHBJECOEDPKHLMJCDCLJNHFJLMEDBIGKOOM;
-using RetryMessageHandler = OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN.EGDDHEIABFNIEJCPJEOKECKDOCKFFMICJECO;
-using DefaultMessageHandler = OEHINCHKFHJPPKLMOCELOEPPDFFMBFBLJFMN.IAHDCLKMDNCJEKBJKMHCHLOPDANEDNCJHIMG;
-using IPlacementSession = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.DHFBJMEKAIIJIECCOHOEFEKIJCHKCEPNGLDA;
-using PlacementSession = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.FittingArticleTransition;
-using SelectionService = LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME;
-using INodeSolverController = GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.CFHBLPBKGNIEBGNGLNAHPKABMHCJDDPODEFF;
-using NodeSolverController = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.FNIKGEHKFIFBNAOJBEECOJEEDKABHNLGNLPP;
-using UserContext = CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI;
-using ExceptionLogger = GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH.NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ;
-using LoggerProvider = HKOKDCDLCCONNIIEDOJGAPJBEJJMAHBKBLFM.PNCJNMAIJNBILAILPAKNPJECEAEJBCDDAIDJ;
+using LicenseInfo = HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider;
+using HttpClientWrapper = HttpHandlers.ProxyErrorHandler;
+using RetryMessageHandler = HttpHandlers.ServiceErrorHandler;
+using DefaultMessageHandler = HttpHandlers.InnerNetworkHandler;
+using IPlacementSession = CommandServices.IFittingArticleProvider;
+using PlacementSession = CommandServices.FittingArticleTransition;
+using SelectionService = WebApiClients.IWebApiServiceClient;
+using INodeSolverController = CommandServices.ICommandBody;
+using NodeSolverController = NodeSolverPlacement.NodeSolutionHandler;
+using UserContext = CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager;
+using ExceptionLogger = ExceptionManagement.ExceptionPolicies;
+using LoggerProvider = ServiceConnection.IExceptionPolicyConfigurator;
 using Melvemex.RevitPLiP.Runtime;
 
 namespace Melvemex.RevitPLiP.NodeSolver
@@ -87,7 +87,7 @@ namespace Melvemex.RevitPLiP.NodeSolver
 				var commandInitializer = new CommandInitializer();
 				// Any result other than Succeeded, such as Cancelled or Failed, is handed straight
 				// to Revit and nothing below is registered.
-				var initiationResult = commandInitializer.ALALKDNIHLACENMDDPGDFLLPCCJNNFDOEJJJ(commandData, uIDocument, projectSettings, hostEnvironment, true);
+				var initiationResult = commandInitializer.Initialize(commandData, uIDocument, projectSettings, hostEnvironment, true);
 				if (initiationResult != Autodesk.Revit.UI.Result.Succeeded)
 				{
 					return initiationResult;
@@ -111,7 +111,7 @@ namespace Melvemex.RevitPLiP.NodeSolver
 
 				// Runs after the catalog is registered and before the solver is built, so anything
 				// the solver resolves sees the prepared document.
-				CommandInitializer.IFDBHGFLIBMFMAFJMJMICALOGJANBFPGIGJF(uIDocument.Document);
+				CommandInitializer.RegisterPlacementServices(uIDocument.Document);
 
 				INodeSolver nodeSolver = new NodeConnectionSolver(uIDocument.Document,
 					ServiceRegistry.Instance().Resolve<NodeRuleSet>(ContainerKey),
@@ -136,7 +136,7 @@ namespace Melvemex.RevitPLiP.NodeSolver
 					GetServiceAddress(),
 					"2.6.4",
 					ServiceRegistry.Instance().Resolve<LicenseInfo>(ContainerKey),
-					serviceProxyFactory.NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(serviceClientFactory.ECBLJMKAIDBGHKDFMFNPHEPLPLAIFPCEABKH(new HttpClientWrapper(new RetryMessageHandler(new DefaultMessageHandler())))),
+					serviceProxyFactory.NPAHDMAKGKLDKOKOMAFLHJIADEIJLPOOHAHH(serviceClientFactory.CreateAuthorizationHandler(new HttpClientWrapper(new RetryMessageHandler(new DefaultMessageHandler())))),
 					new AnalyticsEnvironment(new MachineInfoProvider()));
 
 				IPlacementSession placementSession = new PlacementSession(ServiceRegistry.Instance().Resolve<SelectionService>(ContainerKey));
@@ -158,14 +158,14 @@ namespace Melvemex.RevitPLiP.NodeSolver
 
 				// A false result from RunCommand becomes Cancelled rather than Failed, so Revit
 				// shows no error for it.
-				return EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN() ? Autodesk.Revit.UI.Result.Succeeded : Autodesk.Revit.UI.Result.Cancelled;
+				return TryRunCommand() ? Autodesk.Revit.UI.Result.Succeeded : Autodesk.Revit.UI.Result.Cancelled;
 			}
 			catch (Exception ex)
 			{
 				// The logger is resolved inside the handler. If that resolve throws, the exception
 				// leaves Execute and Failed is never returned, though the finally block still
 				// runs.
-				ExceptionLogger.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(ServiceRegistry.Instance().Resolve<LoggerProvider>(ContainerKey).KFAFCKCEFPAMINHIBOKFEPNLEFLBJLDJLOAL(), ex);
+				ExceptionLogger.HandleException(ServiceRegistry.Instance().Resolve<LoggerProvider>(ContainerKey).GetPolicyName(), ex);
 				return Autodesk.Revit.UI.Result.Failed;
 			}
 			finally
@@ -177,12 +177,12 @@ namespace Melvemex.RevitPLiP.NodeSolver
 			}
 		}
 
-		protected override void AFEEHHFMKINLPKGIKCAFNIOCBODDCOINEIKF()
+		protected override void BeginUsageTracking()
 		{
 			ServiceRegistry.Instance().Resolve<ProjectStateManager>(ContainerKey).StartUsageTracking();
 		}
 
-		protected override void JEEDLHKIDFKNBGDFCPODFPCBKFACCHHBDPGI()
+		protected override void EndUsageTracking()
 		{
 			ServiceRegistry.Instance().Resolve<ProjectStateManager>(ContainerKey).StopUsageTracking();
 		}

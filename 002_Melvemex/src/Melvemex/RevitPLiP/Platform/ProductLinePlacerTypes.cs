@@ -13,17 +13,17 @@ using Melvemex.Platform.Container;
 namespace Melvemex.Revit.Platform
 {
     /// <summary>The command base: RunCommand is the base's gate (sign-in, licence, settings refresh), whose two hooks are the usage tracking.</summary>
-    public abstract class ExternalCommandBase : GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE
+    public abstract class ExternalCommandBase : CommandServices.GatedCommandBase
     {
         protected abstract void StartUsageTracking();
 
         protected abstract void StopUsageTracking();
 
-        protected override void AFEEHHFMKINLPKGIKCAFNIOCBODDCOINEIKF() => StartUsageTracking();
+        protected override void BeginUsageTracking() => StartUsageTracking();
 
-        protected override void JEEDLHKIDFKNBGDFCPODFPCBKFACCHHBDPGI() => StopUsageTracking();
+        protected override void EndUsageTracking() => StopUsageTracking();
 
-        protected bool RunCommand() => EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN();
+        protected bool RunCommand() => TryRunCommand();
     }
 }
 
@@ -32,15 +32,15 @@ namespace Melvemex.Platform.Diagnostics
     /// <summary>The exception policy the startup configured, under the product's policy name.</summary>
     public static class ProductAssemblyExceptionHandler
     {
-        public static bool HandleException(string policyName, Exception exception) => GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH.NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(policyName, exception);
+        public static bool HandleException(string policyName, Exception exception) => ExceptionManagement.ExceptionPolicies.HandleException(policyName, exception);
     }
 
     /// <summary>The command's usage hooks on the usage tracker the setup registers: each records its event (the first commit has no ids for them: the placeholders of their keys).</summary>
     public static class UsageTrackerExtensions
     {
-        public static void StartUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP tracker) => tracker.EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(HiddenStrings.Placeholder.Key("UsageTracker.StartUsageTracking"), string.Empty);
+        public static void StartUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUsageTracker tracker) => tracker.TrackEvent(HiddenStrings.Placeholder.Key("UsageTracker.StartUsageTracking"), string.Empty);
 
-        public static void StopUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP tracker) => tracker.EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(HiddenStrings.Placeholder.Key("UsageTracker.StopUsageTracking"), string.Empty);
+        public static void StopUsageTracking(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUsageTracker tracker) => tracker.TrackEvent(HiddenStrings.Placeholder.Key("UsageTracker.StopUsageTracking"), string.Empty);
     }
 }
 
@@ -49,7 +49,7 @@ namespace Melvemex.Platform.Product
     public static class ProductInfoExtensions
     {
         /// <summary>The product's name: the exception-policy name the startup's configurator gives.</summary>
-        public static string GetProductName(this HKOKDCDLCCONNIIEDOJGAPJBEJJMAHBKBLFM.PNCJNMAIJNBILAILPAKNPJECEAEJBCDDAIDJ product) => product.KFAFCKCEFPAMINHIBOKFEPNLEFLBJLDJLOAL();
+        public static string GetProductName(this ServiceConnection.IExceptionPolicyConfigurator product) => product.GetPolicyName();
     }
 }
 
@@ -58,7 +58,7 @@ namespace Melvemex.Platform.Session
     public static class UserDataExtensions
     {
         /// <summary>The secret that goes with the proxy user name in the settings store.</summary>
-        public static SecureString GetTenantId(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO userData) => userData.BJBDOHACOCGIIHOOFGOEJGKDNFDFNOPPKDDK();
+        public static SecureString GetTenantId(this AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore userData) => userData.GetProxyPassword();
     }
 }
 
@@ -79,10 +79,10 @@ namespace Melvemex.ProductLine.Placer.Graphics
         /// The command setup (LLALAFMO….ALALKDNI…); once it succeeded, the storage of the placed elements' product
         /// lines and the add-in's log, which the command hands to its dialogs, are registered beside its services.
         /// </summary>
-        public static Result SetupActor(this GPPOEEJLNBBPEGKPLJKCADBBNIGMJJLIDIDI.LLALAFMOMDJNEELNEMLGEJEKILMIPPGGIFKD setup, ExternalCommandData commandData, UIDocument uiDocument,
-            AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO settings, CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP configuration, bool checkBlocking)
+        public static Result SetupActor(this CommandSetup.CommandServiceInitializer setup, ExternalCommandData commandData, UIDocument uiDocument,
+            AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore settings, CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP configuration, bool checkBlocking)
         {
-            Result result = setup.ALALKDNIHLACENMDDPGDFLLPCCJNNFDOEJJJ(commandData, uiDocument, settings, configuration, checkBlocking);
+            Result result = setup.Initialize(commandData, uiDocument, settings, configuration, checkBlocking);
             if (result == Result.Succeeded)
             {
                 ServiceContainer.Instance().Register(ContainerKeys.Default, typeof(Melvemex.Productline.Generator.ExistingElementStorage), new Melvemex.Productline.Generator.ExistingElementCheckStorage(new global::Storage.ExtendedDataStorage()));
@@ -105,12 +105,12 @@ namespace Melvemex.ProductLine.Commands
     /// opens, the form's catalogue client is the web API client the setup registered, and its placer is built over
     /// the services the setup registered for the document.
     /// </summary>
-    public class DialogManager : OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.DialogBase, IDialogManager
+    public class DialogManager : PlacerContracts.DialogBase, IDialogManager
     {
         private readonly Document document;
         private readonly string language;
 
-        public DialogManager(Document document, CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI windowManager, Melvemex.Productline.Generator.ExistingElementStorage storage, string language)
+        public DialogManager(Document document, CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager windowManager, Melvemex.Productline.Generator.ExistingElementStorage storage, string language)
         {
             this.document = document;
             this.language = language;
@@ -120,12 +120,12 @@ namespace Melvemex.ProductLine.Commands
 
         protected override void PrepareDialog()
         {
-            var webApiClient = Resolve<LFPILCBFEBKHAPAGGBEFMELIPKMCJAIKPHGC.AOEMADDCEGLABHDLHKMPNBNKBKKHEGDONGME>();
+            var webApiClient = Resolve<WebApiClients.IWebApiServiceClient>();
             ServiceContainer.Instance().Register(ContainerKeys.Default, typeof(Melvemex.PlPlacer.UIClient.BL.WebApiClient), webApiClient);
-            var curveTypes = new Melvemex.RevitPLiP.Nodes.NodeCatalog(document, webApiClient, Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP>(), language);
-            ServiceContainer.Instance().Register(ContainerKeys.Default, typeof(OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE), new MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.DGNEODMHAMBBMBENJJMJHDEJENGEMOMIJPEP(document,
-                Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.LLLMGOPNHGBDACBPOLIKNOIDLKIMDJAMOGLC>(), Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.CKOIDAAJDIGKFIIDGLDEMPLEIDFAIGLNJMIN>(),
-                Resolve<MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.ANDFKNKEBIKEFNLEDJNCNLOINKDOMAMHLPAH>(), curveTypes, Resolve<AFDDDJCKDPKKPMGBEABJBFJHKFOAKKDIHMMF.LOGEECEAJMMEOBIFHFLFBIMMFHHFBGPHONBA>()));
+            var curveTypes = new Melvemex.RevitPLiP.Nodes.NodeCatalog(document, webApiClient, Resolve<RevitServices.IPipeTypeFactory>(), language);
+            ServiceContainer.Instance().Register(ContainerKeys.Default, typeof(PlacerContracts.IContentPlacer), new RevitServices.ProductPlacer(document,
+                Resolve<RevitServices.PlacedElementSelector>(), Resolve<RevitServices.IIdlingHandlerRegistry>(),
+                Resolve<RevitServices.ITransitionReplacer>(), curveTypes, Resolve<FamilyTypeCreation.IFamilyTypeCreator>()));
         }
 
         protected override void InitializeDialog()
@@ -134,16 +134,16 @@ namespace Melvemex.ProductLine.Commands
     }
 
     /// <summary>The command's body, run last by the command base: it opens the main form.</summary>
-    public class InitializeProductAssembliesCommand : GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.CFHBLPBKGNIEBGNGLNAHPKABMHCJDDPODEFF
+    public class InitializeProductAssembliesCommand : CommandServices.ICommandBody
     {
         private readonly IDialogManager dialogManager;
 
-        public InitializeProductAssembliesCommand(Document document, MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.LLLMGOPNHGBDACBPOLIKNOIDLKIMDJAMOGLC elementApi, MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.IEDDLLLMLKDJBNNDNBPOIKLBNIKDOLALKJMP familyLoader,
-            MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.OJNBBLINGGLFMHKNPJFBHHPBJGHMFNOEIGNP repository, IDialogManager dialogManager, Melvemex.ILogger logger)
+        public InitializeProductAssembliesCommand(Document document, RevitServices.PlacedElementSelector elementApi, RevitServices.IFamilyFileLoader familyLoader,
+            RevitServices.IPipeTypeFactory repository, IDialogManager dialogManager, Melvemex.ILogger logger)
         {
             this.dialogManager = dialogManager;
         }
 
-        public void OMJMNMLEGOCLEKPECEDLDJHAFICKPHHNNDBC() => dialogManager.ShowDialog();
+        public void Run() => dialogManager.ShowDialog();
     }
 }

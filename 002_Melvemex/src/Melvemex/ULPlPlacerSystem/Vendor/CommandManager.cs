@@ -15,6 +15,6 @@ namespace Melvemex.ULPlPlacerSystem.Vendor
 
         /// <summary>The web service address of the user settings store registered under the default container key.</summary>
         public string GetConnectionString() =>
-            ServiceRegistry.Instance().Resolve<AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO>(ContainerKeys.Default).BKLBADFBFGBONDNJFCOIOPDEEAGLPJAFHKEEF();
+            ServiceRegistry.Instance().Resolve<IUserSettingsStore>(ContainerKeys.Default).BKLBADFBFGBONDNJFCOIOPDEEAGLPJAFHKEEF();
     }
 }

@@ -8,7 +8,7 @@ using Autodesk.Revit.DB.Structure;
 using BrarivoPlPlacer;
 using BrarivoPlPlacer.Exts;
 using BrarivoPlPlacer.Model;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using RevitModelTools;
 using Melvemex.MiriNor.Shared.Revit.BL.Geometry;
 using Melvemex.MiriNor.Shared.Revit.BL.General;
 using Melvemex.MiriNor.Shared.Revit.BL.Platform;

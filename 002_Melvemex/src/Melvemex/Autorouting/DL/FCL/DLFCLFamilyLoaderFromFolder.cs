@@ -12,8 +12,8 @@ namespace Melvemex.Autorouting.DL.FCL
         private readonly string filePath;
         public DLFCLFamilyLoaderFromFolder(string templatesFolderPath, string filePath)
         {
-            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNullOrEmpty(templatesFolderPath, nameof(templatesFolderPath));
-            DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard.NotNullOrEmpty(filePath, nameof(filePath));
+            ArgumentGuards.Guard.NotNullOrEmpty(templatesFolderPath, nameof(templatesFolderPath));
+            ArgumentGuards.Guard.NotNullOrEmpty(filePath, nameof(filePath));
             this.templatesFolderPath = templatesFolderPath;
             this.filePath = filePath;
         }

@@ -62,7 +62,7 @@ namespace Melvemex.PlPlacer.Client.Placement
         /// </summary>
         protected async Task<IDictionary<string, IEnumerable<DTOProperty>>> _getFamilyDataFromServer(string address, int productLineId, string productGroupCode, IDictionary<string, string> parameters, string relativeUrl)
         {
-            CNFCMFEDEKLKCACOPIGKBBPGMBHJEPDMNNEB.PBNAMHPNLGMLKOPBNGDLPCKHLPMMJMGKABNP.OMCBKOPAODCLNPKPNGHBDIHPNKIGFOLBADCE(GetType().Namespace, LogMessages.START_EXECUTING, relativeUrl);
+            CNFCMFEDEKLKCACOPIGKBBPGMBHJEPDMNNEB.PBNAMHPNLGMLKOPBNGDLPCKHLPMMJMGKABNP.Debug(GetType().Namespace, LogMessages.START_EXECUTING, relativeUrl);
             var query = HttpUtility.ParseQueryString(string.Empty);
             foreach (var parameter in parameters)
             {

@@ -12,22 +12,22 @@ namespace Melvemex.PlPlacer.Shared.ErrorHandling {
     public static class ErrorFacility
     {
         /// <summary>
-        /// Holds the <see cref="FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.KCFMKCBOKALPCBCFIPGKLBMEGBKNDKJPGNNH"/> configuration for the application.
+        /// Holds the <see cref="ExceptionHandlingPolicies.ExceptionManager"/> configuration for the application.
         /// </summary>
-        private static FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.KCFMKCBOKALPCBCFIPGKLBMEGBKNDKJPGNNH _configuration;
+        private static ExceptionHandlingPolicies.ExceptionManager _configuration;
 
         /// <summary>
-        /// Hold the <see cref="FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC"/> policies for the application.
+        /// Hold the <see cref="ExceptionHandlingPolicies.ExceptionPolicy"/> policies for the application.
         /// </summary>
-        private static readonly System.Collections.Generic.List<FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC> _policies = new System.Collections.Generic.List<FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC>
+        private static readonly System.Collections.Generic.List<ExceptionHandlingPolicies.ExceptionPolicy> _policies = new System.Collections.Generic.List<ExceptionHandlingPolicies.ExceptionPolicy>
         {
-            new FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC(@"Aussenfassaden", new[]
+            new ExceptionHandlingPolicies.ExceptionPolicy(@"Aussenfassaden", new[]
             {
-                new FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA(typeof(Exception), Melvemex.ErrorHandler.Utils.PostHandlingAction.NotifyRethrow, new BPNMBILDGJGLGEEPKFEJGNFFEGPKLCMLFJEF.DGBAFPDDFCECEMPOCNGDKFIMPCNJLDELANOC[] {new Melvemex.ErrorHandler.MelvemexStandardHandler() }),
+                new ExceptionHandlingPolicies.ExceptionPolicyEntry(typeof(Exception), Melvemex.ErrorHandler.Utils.PostHandlingAction.NotifyRethrow, new ExceptionHandlers.IPolicyExceptionHandler[] {new Melvemex.ErrorHandler.MelvemexStandardHandler() }),
             }),
-            new FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC(@"Innenfassaden", new[]
+            new ExceptionHandlingPolicies.ExceptionPolicy(@"Innenfassaden", new[]
             {
-                new FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.EHDCEIDHMJADFDHNNOPJCPOJKABJDKNPOEEA(typeof(Exception), Melvemex.ErrorHandler.Utils.PostHandlingAction.None, new BPNMBILDGJGLGEEPKFEJGNFFEGPKLCMLFJEF.DGBAFPDDFCECEMPOCNGDKFIMPCNJLDELANOC[] {new Melvemex.ErrorHandler.MelvemexStandardHandler() })
+                new ExceptionHandlingPolicies.ExceptionPolicyEntry(typeof(Exception), Melvemex.ErrorHandler.Utils.PostHandlingAction.None, new ExceptionHandlers.IPolicyExceptionHandler[] {new Melvemex.ErrorHandler.MelvemexStandardHandler() })
             })
         };
 
@@ -38,7 +38,7 @@ namespace Melvemex.PlPlacer.Shared.ErrorHandling {
         static ErrorFacility()
         {
             // Create the configuration from the hard-coded rules defined above.
-            _configuration = new FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.KCFMKCBOKALPCBCFIPGKLBMEGBKNDKJPGNNH(_policies);
+            _configuration = new ExceptionHandlingPolicies.ExceptionManager(_policies);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Melvemex.PlPlacer.Shared.ErrorHandling {
         /// </summary>
         /// <param name="withStartPath">The policy to add.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void AddPolicy(FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.FOGOHPIONPPAOINMDELJIMJFDENECAHJBAPC withStartPath)
+        public static void AddPolicy(ExceptionHandlingPolicies.ExceptionPolicy withStartPath)
         {
             // A null policy would be kept in the list and break every later rebuild, so it is
             // refused first.
@@ -58,7 +58,7 @@ namespace Melvemex.PlPlacer.Shared.ErrorHandling {
             // The list is shared static state, so each added policy stays for the process lifetime
             // and the configuration is rebuilt from the whole list each time.
             _policies.Add(withStartPath);
-            _configuration = new FIBGCDNHDENCKJDNDKEMIAJJBLOLLCEFKCLH.KCFMKCBOKALPCBCFIPGKLBMEGBKNDKJPGNNH(_policies);
+            _configuration = new ExceptionHandlingPolicies.ExceptionManager(_policies);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace Melvemex.PlPlacer.Shared.ErrorHandling {
                 actualException = actualException.InnerException;
             }
             // A null context path falls back to the same policy as the single-argument overload.
-            if (_configuration.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(actualException, contextPath ?? @"Aussenfassaden", out aggregatedException))
+            if (_configuration.HandleException(actualException, contextPath ?? @"Aussenfassaden", out aggregatedException))
             {
                 if (aggregatedException != null)
                 {

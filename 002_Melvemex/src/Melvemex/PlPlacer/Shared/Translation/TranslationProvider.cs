@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG;
+using TextServices;
 
 namespace Melvemex.PlPlacer.Shared.Translation {
     /// <summary>
     /// Provides translated texts by language key.
     /// </summary>
-    public class TranslationProvider : CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP, Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator, Melvemex.UIPlPlacer.Shared.DL.ILanguageResourceService {
+    public class TranslationProvider : ITextTranslator, Melvemex.UIPlPlacer.Client.BL.Translations.ITranslator, Melvemex.UIPlPlacer.Shared.DL.ILanguageResourceService {
         /// <inheritdoc/>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string Translate(string key, string fallbackValue) {
@@ -19,9 +19,9 @@ namespace Melvemex.PlPlacer.Shared.Translation {
             }
             // This runs before the lookup, so whatever it enforces on the fallback applies even
             // when a translation exists.
-            PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP.PMDDDGAMJCJJFKHODEIFDBGKIMAIGLKFDGLH.GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(fallbackValue);
+            TextSettings.SharedSettings.EnsureNotNull(fallbackValue);
             // Only the first ampersand is removed, so a text with two keeps the second one.
-            return RemoveAmpersand(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.BDEJHJPEAPHOHIOJCEDAHILAMBINGMPLCOGG(fallbackValue, key));
+            return RemoveAmpersand(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.GetTextByKey(fallbackValue, key));
         }
 
         /// <inheritdoc/>
@@ -32,7 +32,7 @@ namespace Melvemex.PlPlacer.Shared.Translation {
             if (languageKey <= 0) {
                 throw new ArgumentOutOfRangeException(nameof(languageKey));
             }
-            PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP.PMDDDGAMJCJJFKHODEIFDBGKIMAIGLKFDGLH.GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(fallbackValue);
+            TextSettings.SharedSettings.EnsureNotNull(fallbackValue);
             return RemoveAmpersand(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(fallbackValue, languageKey));
         }
 
@@ -47,14 +47,14 @@ namespace Melvemex.PlPlacer.Shared.Translation {
             if (parameters is null) {
                 throw new ArgumentNullException(nameof(parameters));
             }
-            PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP.PMDDDGAMJCJJFKHODEIFDBGKIMAIGLKFDGLH.GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(fallbackValue);
+            TextSettings.SharedSettings.EnsureNotNull(fallbackValue);
             return RemoveAmpersand(HIDBNBGHBMCFJAFDONAKNDJCEKFEBKNEEIMO.ABMCJMMPKNPIBGONFCKJJELBDJLFCFFOLKAG.FKDELHDIMPFMPBNACNCAHINLBMOLOGIOAGCK(fallbackValue, languageKey, parameters));
         }
 
         /// <inheritdoc/>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string TranslateEnum(Enum value, string fallbackValue) {
-            PGCIBLGAFOGEPEJIPGPJEIANKKHGFKJLAAGP.PMDDDGAMJCJJFKHODEIFDBGKIMAIGLKFDGLH.GBFHDACILPHEMMPCABFLLAEDKELHPCHBGPON(fallbackValue);
+            TextSettings.SharedSettings.EnsureNotNull(fallbackValue);
 
             // Without a TranslateAttribute on the member, the enum member name is returned and the
             // fallback is ignored.

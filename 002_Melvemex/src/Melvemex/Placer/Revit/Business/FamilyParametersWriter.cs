@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Diagnostics;
 using Autodesk.Revit.DB;
-using Guard = DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard;
+using Guard = ArgumentGuards.Guard;
 using Protection;
 using Melvemex.Autorouting.TL;
 using Melvemex.MepSchema.Enums;

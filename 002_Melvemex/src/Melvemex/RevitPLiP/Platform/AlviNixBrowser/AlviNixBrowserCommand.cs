@@ -3,7 +3,7 @@ using System.Net;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM;
+using ServiceLocation;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 
 namespace Melvemex.RevitPLiP.Platform.AlviNixBrowser
@@ -16,7 +16,7 @@ namespace Melvemex.RevitPLiP.Platform.AlviNixBrowser
     /// </summary>
     [Regeneration(RegenerationOption.Manual)]
     [Transaction(TransactionMode.Manual)]
-    public class AlviNixBrowserCommand : GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.PLBMCBPILNEKOJNEAHNMOJPMIKMMHKDOLBOE, IExternalCommand, GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.CFHBLPBKGNIEBGNGLNAHPKABMHCJDDPODEFF
+    public class AlviNixBrowserCommand : CommandServices.GatedCommandBase, IExternalCommand, CommandServices.ICommandBody
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
@@ -27,27 +27,27 @@ namespace Melvemex.RevitPLiP.Platform.AlviNixBrowser
             try
             {
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                var registry = JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD();
+                var registry = ServiceRegistryProvider.GetInstance();
                 string key = OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718);
-                Result setup = new GPPOEEJLNBBPEGKPLJKCADBBNIGMJJLIDIDI.LLALAFMOMDJNEELNEMLGEJEKILMIPPGGIFKD().ALALKDNIHLACENMDDPGDFLLPCCJNNFDOEJJJ(
+                Result setup = new CommandSetup.CommandServiceInitializer().Initialize(
                     commandData,
                     commandData.Application.ActiveUIDocument,
-                    registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO>(key),
-                    registry.CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>(key),
+                    registry.GetService<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore>(key),
+                    registry.GetService<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>(key),
                     true);
                 if (setup != Result.Succeeded)
                     return setup;
                 // The command base runs the command registered under this type last; here that is
                 // this command's own body.
-                registry.HCGJNHDFPLCEMMBCLBJKKCIGEAEJEODLKPNA(key, typeof(GGDFBNJEHCIBIKPDBNHIDJCINNFBBJBJIBNO.CFHBLPBKGNIEBGNGLNAHPKABMHCJDDPODEFF), this);
-                return EALKKEBDBMLNCEEKMOGGKOMAEBKFLBONGFCN() ? Result.Succeeded : Result.Cancelled;
+                registry.Add(key, typeof(CommandServices.ICommandBody), this);
+                return TryRunCommand() ? Result.Succeeded : Result.Cancelled;
             }
             catch (Exception ex)
             {
-                GODMAHOHMBECIBBFIGNBPAJLHDBOAKDCAIEH.NMJEKFAHAMCNEGOHDGHLFGEOGHEBOHEPCKGJ.GAANBHLGICFIAGHEJHPIGDBAJENCPLNMLODK(
-                    JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
-                        .CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<HKOKDCDLCCONNIIEDOJGAPJBEJJMAHBKBLFM.PNCJNMAIJNBILAILPAKNPJECEAEJBCDDAIDJ>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718))
-                        .KFAFCKCEFPAMINHIBOKFEPNLEFLBJLDJLOAL(),
+                ExceptionManagement.ExceptionPolicies.HandleException(
+                    ServiceRegistryProvider.GetInstance()
+                        .GetService<ServiceConnection.IExceptionPolicyConfigurator>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718))
+                        .GetPolicyName(),
                     ex);
                 return Result.Failed;
             }
@@ -58,20 +58,20 @@ namespace Melvemex.RevitPLiP.Platform.AlviNixBrowser
         }
 
         /// <summary>Shows the content browser, or brings the open one to the front.</summary>
-        public void OMJMNMLEGOCLEKPECEDLDJHAFICKPHHNNDBC()
+        public void Run()
         {
-            JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD()
-                .CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718))
+            ServiceRegistryProvider.GetInstance()
+                .GetService<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager>(OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718))
                 .ShowContentBrowser();
         }
 
         // The browser's use is tracked per action by its client service, so the command base's
         // two setup steps have nothing to do here.
-        protected override void JEEDLHKIDFKNBGDFCPODFPCBKFACCHHBDPGI()
+        protected override void EndUsageTracking()
         {
         }
 
-        protected override void AFEEHHFMKINLPKGIKCAFNIOCBODDCOINEIKF()
+        protected override void BeginUsageTracking()
         {
         }
     }

@@ -7,7 +7,7 @@ using Melvemex.Shared.General.Exceptions;
 using Melvemex.Shared.General.Langerr;
 using Melvemex.Shared.General.LanguageSystem;
 using StringProtection;
-using IExceptionInfo = JKMIHECPPGALCBPJICCNPNFFCJKEENFLNBEN.IErrorInfo;
+using IExceptionInfo = ErrorInterop.IErrorInfo;
 namespace Melvemex.Shared.General.Exceptions
 {
     /// <summary>

@@ -55,7 +55,7 @@ namespace Melvemex.PlPlacer.UIClient.UL.Windows
     public class MessageBoxService
     {
         public MessageBoxResult Show(string text, string caption, MessageBoxButton buttons, MessageBoxImage image) =>
-            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG>()
-                .LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(text, caption, buttons, image);
+            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider>()
+                .ShowMessageBox(text, caption, buttons, image);
     }
 }

@@ -20,7 +20,7 @@ namespace Melvemex.PlPlacer.UIClient.BL
     /// </summary>
     public class SettingsManager
     {
-        private readonly AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO _store = ViewModelLocator.Instance.Resolve<AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO>();
+        private readonly IUserSettingsStore _store = ViewModelLocator.Instance.Resolve<IUserSettingsStore>();
 
         public string Language => _store.Language;
 
@@ -28,14 +28,14 @@ namespace Melvemex.PlPlacer.UIClient.BL
 
         public KeyValueSettings AppSettings => KeyValueSettings.GetInstance();
 
-        public void SetLocalization(string localization) => _store.CFLNEKICBKHBCLPGBCAJLMOADJKIEOLLPPAM(localization);
+        public void SetLocalization(string localization) => _store.SetLocalization(localization);
 
         /// <summary>The selection saved when the main form last closed cleanly; null when none was saved.</summary>
         public ProductLinePlacer ReadProductlinePlacer() => ((Melvemex.PlPlacer.Implementation.MyResources)_store).ProductLinePlacer;
 
         public void SaveProductlinePlacer(ProductLinePlacer productLinePlacer) => ((Melvemex.PlPlacer.Implementation.MyResources)_store).ProductLinePlacer = productLinePlacer;
 
-        public void SaveAppSettings() => _store.PIFMGJGPKFNONELBEIIACFIHLGGKNIDDIOFE();
+        public void SaveAppSettings() => _store.WriteSettingsFile();
 
         /// <summary>
         /// Whether manufacturers granted to the user are waiting to be authorised. Neither the
@@ -142,8 +142,8 @@ namespace Melvemex.PlPlacer.UIClient.BL
         /// <summary>Tells a user of the generic product that the function is not open to them.</summary>
         public void ShowMessagesToGeneric(string sentence, string role)
         {
-            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG>()
-                .LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(sentence, string.Empty, MessageBoxButton.OK, MessageBoxImage.Information);
+            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider>()
+                .ShowMessageBox(sentence, string.Empty, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
         /// <summary>Tells the user that the manufacturer needs a subscription (the subscribe-now text).</summary>
@@ -152,8 +152,8 @@ namespace Melvemex.PlPlacer.UIClient.BL
             string language = ViewModelLocator.Instance.Resolve<SettingsManager>().Language;
             string text = ViewModelLocator.Instance.Resolve<TranslationManager>()
                 .GetStringFromDictionary(PPStrings.PP_SUBSCRIPTION_PAGE_ACCESS_TO_MANUFACTURERS_MAIN_MESSAGE, language);
-            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG>()
-                .LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(text, manufacturer, MessageBoxButton.OK, MessageBoxImage.Information);
+            ViewModelLocator.Instance.Resolve<HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider>()
+                .ShowMessageBox(text, manufacturer, MessageBoxButton.OK, MessageBoxImage.Information);
         }
     }
 

@@ -5,7 +5,7 @@ namespace Melvemex.Apps.PresentationFramework.Controls.CircularProgressBar
     /// <summary>
     /// ViewModel class to manage <see cref="CircularProgressBarViewModel"/> features including messages to be shown in the middle of the progress.
     /// </summary>
-    public class ExtendedCircularProgressBarViewModel : CircularProgressBarViewModel, CACFEMLEDKEKJMECOLBODBHOMCKELKKBFJLH.LLDMIOAPHKEMDMFOFJFPPLBCFMNCCEOKNEIM
+    public class ExtendedCircularProgressBarViewModel : CircularProgressBarViewModel, PlacementProgress.IExtendedCircularProgressBarViewModel
     {
         private string _description;
 

@@ -7,7 +7,7 @@ using Melvemex.PlPlacer.Client.Strings;
 using Melvemex.PlPlacer.Client.Branding;
 using Melvemex.PlPlacer.UIClient.UL.Util;
 using GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP;
-using PlacerApplication = MBNKPCBOGLOEFCINLGLOIJKGIPKEDIDOKOLG.JBBKPCGJKCPEGABCCCCJACIDJJHDGKMMOHCH;
+using PlacerApplication = RevitServices.PlacerStartup;
 using System.Drawing;
 
 namespace Melvemex.PlPlacer.Client.BrarivoPlPlacer.UL

@@ -9,7 +9,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 {
     public class AlviNixBrowserViewModel : BaseViewModel
     {
-        private readonly OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.KFLDEDGBKABFNKKPHMAHMGEKAHOLMCBJONJC _alviNixBrowserManager;
+        private readonly PlacerContracts.IContentBrowserService _alviNixBrowserManager;
         private BrowserSettings _browserSettings;
         public RelayCommand PerformActionCommand { get; private set; }
         public RelayCommand ClosingCommand { get; set; }
@@ -27,11 +27,11 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         public AlviNixBrowserViewModel()
         {
             // The manager is resolved once here and kept for the life of this view model.
-            _alviNixBrowserManager = IocContainer.Instance().Resolve<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.KFLDEDGBKABFNKKPHMAHMGEKAHOLMCBJONJC>(IocContainer.ContainerName);
+            _alviNixBrowserManager = IocContainer.Instance().Resolve<PlacerContracts.IContentBrowserService>(IocContainer.ContainerName);
             // The field is assigned directly rather than through the property, so no change
             // notification is raised; the view reads the value when it first binds after
             // construction.
-            _browserSettings = _alviNixBrowserManager.BJMCMAFNIPPAIOAPBOPDIONGPCBMDNAJEHBC();
+            _browserSettings = _alviNixBrowserManager.GetBrowserSettings();
             InitCommands();
         }
 
@@ -39,7 +39,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         {
             // The action and the elements it applies to go to the content-browser client
             // service, which tracks, loads and (for a place action) places them.
-            _alviNixBrowserManager.GEPHDBCPKHKFOBGCMLELCDJLKPKGHNGPGDKL(args.GetActionType(), args.GetElements());
+            _alviNixBrowserManager.HandleAction(args.GetActionType(), args.GetElements());
         }
 
         private void InitCommands()
@@ -55,7 +55,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
         private void Closing()
         {
-            IocContainer.Instance().Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI>(IocContainer.ContainerName).CloseApplicationView();
+            IocContainer.Instance().Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager>(IocContainer.ContainerName).CloseApplicationView();
         }
     }
 }

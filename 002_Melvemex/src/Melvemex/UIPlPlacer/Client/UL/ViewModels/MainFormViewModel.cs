@@ -47,12 +47,12 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         private readonly SettingsManager _settingsManager;
         private readonly SubscriptionService _subscriptionService;
         private readonly string _handledClientExceptionHandling;
-        private readonly CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.EJGDPMBKBCEBHPGAOJHMLBKCPMPJAEBEBKBK _platformService;
+        private readonly CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IHostPlatform _platformService;
         private readonly TranslationManager _translationManager;
         private readonly WebApiClient _webApiClient;
 
         private readonly ProductLinePlacer _productLinePlacient;
-        private readonly OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE _placer;
+        private readonly PlacerContracts.IContentPlacer _placer;
         private ObservableCollection<DTOArticleProvider> _articleProviders;
         private bool _bManufacturerCanBeUsed;
         private bool _bWasShown;
@@ -92,10 +92,10 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             _clientSubscriptionService = ViewModelLocator.Instance.Resolve<ClientSubscriptionService>();
             _settingsManager = ViewModelLocator.Instance.Resolve<SettingsManager>();
             _subscriptionService = ViewModelLocator.Instance.Resolve<SubscriptionService>();
-            _placer = ViewModelLocator.Instance.Resolve<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.AHIPNPFIOCLFAPELDJMFLCPFAOGNAHGJJJIE>();
+            _placer = ViewModelLocator.Instance.Resolve<PlacerContracts.IContentPlacer>();
             // This string is later used as the target of ExceptionToFile for selection errors.
             _handledClientExceptionHandling = ViewModelLocator.Instance.Resolve<ExceptionHandler>().HandleExceptionsWithoutWindows(new ClientException());
-            _platformService = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.EJGDPMBKBCEBHPGAOJHMLBKCPMPJAEBEBKBK>();
+            _platformService = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IHostPlatform>();
             _translationManager = ViewModelLocator.Instance.Resolve<TranslationManager>();
             _webApiClient = ViewModelLocator.Instance.Resolve<WebApiClient>();
 
@@ -883,7 +883,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                 }
 
                 IDictionary<SelectableProperty, IEnumerable<DTOProperty>> dicSelectableProperties = null;
-                ArticleCategoryEnum category = BJOBCGCGOHLHHOCIHIDDOAGKOFLIIOFKFOKB.ArticleCategoryParser.ParseArticleCategory(SelectedProductGroupCode);
+                ArticleCategoryEnum category = ArticleCategoryParsing.ArticleCategoryParser.ParseArticleCategory(SelectedProductGroupCode);
                 // readSelectableProperties false skips the server call, since only the chosen
                 // values are needed for saving.
                 IDictionary<SelectableProperty, string> dicSelectedValues = GetSelectedValues(true, category, ref dicSelectableProperties, false);
@@ -1774,7 +1774,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             }
 
             IDictionary<SelectableProperty, IEnumerable<DTOProperty>> dicSelectableProperties = null;
-            ArticleCategoryEnum category = BJOBCGCGOHLHHOCIHIDDOAGKOFLIIOFKFOKB.ArticleCategoryParser.ParseArticleCategory(SelectedProductGroupCode);
+            ArticleCategoryEnum category = ArticleCategoryParsing.ArticleCategoryParser.ParseArticleCategory(SelectedProductGroupCode);
             IDictionary<SelectableProperty, string> dicSelectedValues = GetSelectedValues(readSelectedValues, category, ref dicSelectableProperties);
             SetSelectorControlViewModels(dicSelectableProperties, dicSelectedValues);
         }
@@ -1978,7 +1978,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                     // FirstOrDefault returns null when the selected id is not in ProductLines, and
                     // the Module access then throws into the setter's catch.
                     ModuleEnum module = ModulesHelper.ParseModuleString(ProductLines.FirstOrDefault(pl => pl.Id == SelectedProductLineId).Module.Name);
-                    IList<DTOSystemType> systemTypes = ViewModelLocator.Instance.Resolve<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.KFIBILMEHKGJMDOMPMKHAAAGCPDLODGKIAJA>().JNPIHEADMLJMKIFNJMBNMPBKFOFOEEFDLLJO(module);
+                    IList<DTOSystemType> systemTypes = ViewModelLocator.Instance.Resolve<PlacerContracts.IMepSystemTypeProvider>().GetSystemTypes(module);
                     SystemTypes = new ObservableCollection<DTOSystemType>(systemTypes);
                     SelectedSystemTypeName = SystemTypes.SingleOrDefault(item => item.Name == selectedSystemType)?.Name ?? SystemTypes[0].Name;
                 }
@@ -1998,7 +1998,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                     // The stored system type name is applied as is, without checking it against
                     // SystemTypes.
                     ModuleEnum module = ModulesHelper.ParseModuleString(ProductLines.FirstOrDefault(pl => pl.Id == SelectedProductLineId).Module.Name);
-                    SystemTypes = new ObservableCollection<DTOSystemType>(ViewModelLocator.Instance.Resolve<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.KFIBILMEHKGJMDOMPMKHAAAGCPDLODGKIAJA>().JNPIHEADMLJMKIFNJMBNMPBKFOFOEEFDLLJO(module));
+                    SystemTypes = new ObservableCollection<DTOSystemType>(ViewModelLocator.Instance.Resolve<PlacerContracts.IMepSystemTypeProvider>().GetSystemTypes(module));
                     SelectedSystemTypeName = ProductLinePlacer.SystemTypeName;
                 }
             }
@@ -2103,7 +2103,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
             bool isTrial = _clientSubscriptionService.GetRole() == SubscriptionType.Trial;
 
-            SchedulesViewModel schedulesViewModel = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI>().SchedulesView(isTrial, manufacturerList);
+            SchedulesViewModel schedulesViewModel = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager>().SchedulesView(isTrial, manufacturerList);
 
             if (schedulesViewModel?.DialogResult == true)
             {
@@ -2134,7 +2134,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                 _clientSubscriptionService.OnStoreEvent -= StoreAction;
             }
 
-            TagsViewModel tagsViewModel = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.DDGPPHEIPIBCBCHMJMBEDJHKFCLCNKODFIKI>().TagsView();
+            TagsViewModel tagsViewModel = ViewModelLocator.Instance.Resolve<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.IAddinWindowManager>().TagsView();
 
             if (tagsViewModel != null && tagsViewModel.DialogResult == true)
             {
@@ -2183,7 +2183,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
                 // _placer receives this view model and reads the selection through
                 // GetSelectedProperty and GetSelectedPropertyItem, so the selector controls must
                 // still hold their values here.
-                _placer.KOHDIADFJPBOGEPDNGPIAGAMAILJCJGJIJIB(this);
+                _placer.PlaceSelectedArticle(this);
             }
             finally
             {

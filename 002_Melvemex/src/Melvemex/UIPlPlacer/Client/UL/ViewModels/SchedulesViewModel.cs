@@ -13,11 +13,11 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
     {
         private readonly bool _hasTrialSubscription;
         private readonly List<string> _availableArticleProviders;
-        private readonly BLGKDEJNFOJIGKIKJCGNDKOGNHHFHIFJLMMO.KKAEFPEFEKHEABFPBCFHNJLAJJHJKIMHFFJF _bendableScheduleParamsSetter;
-        private readonly OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.NPELADFIDCKCEBJOEBBMOANJBLICPFIPLCMJ _scheduleManager;
-        private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO _settingsManager;
-        private readonly PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP _translationManager;
-        private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP _analyticsManager;
+        private readonly BendableScheduleSettings.IBendableScheduleParamsSetter _bendableScheduleParamsSetter;
+        private readonly PlacerContracts.IScheduleManager _scheduleManager;
+        private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore _settingsManager;
+        private readonly TextServices.ITextTranslator _translationManager;
+        private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUsageTracker _analyticsManager;
         private readonly CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP _brandingModel;
 
 		private string _cancelButtonText;
@@ -36,9 +36,9 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 		}
 
 
-		private NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD _cancelCommand;
+		private DialogCommands.DialogCommand _cancelCommand;
 
-		public NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD CancelCommand
+		public DialogCommands.DialogCommand CancelCommand
 		{
 			get
 			{
@@ -68,9 +68,9 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 		}
 
 
-		private NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD _createCommand;
+		private DialogCommands.DialogCommand _createCommand;
 
-		public NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD CreateCommand
+		public DialogCommands.DialogCommand CreateCommand
 		{
 			get
 			{
@@ -208,12 +208,12 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 			// Dependencies are resolved before the null check, so a null argument still triggers
 			// this call and all service lookups before the exception.
 			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
-			this._bendableScheduleParamsSetter = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<BLGKDEJNFOJIGKIKJCGNDKOGNHHFHIFJLMMO.KKAEFPEFEKHEABFPBCFHNJLAJJHJKIMHFFJF>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
-			this._scheduleManager = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<OGCJFOEALLCGJELDDGBBBGBIBJEOPIEDMOKH.NPELADFIDCKCEBJOEBBMOANJBLICPFIPLCMJ>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
-			this._settingsManager = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
-			this._translationManager = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
-			this._analyticsManager = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.NLBGKDJLFHHLPLNBDOKFMIEOJCHFDENBDBGP>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
-			this._brandingModel = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._bendableScheduleParamsSetter = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<BendableScheduleSettings.IBendableScheduleParamsSetter>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._scheduleManager = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<PlacerContracts.IScheduleManager>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._settingsManager = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._translationManager = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<TextServices.ITextTranslator>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._analyticsManager = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUsageTracker>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._brandingModel = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL.KEFCJNGOKCCKGFECEKGPFMJAIKPLJHPGBCMP>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
 
             if (availableArticleProviders == null)
             {
@@ -241,7 +241,7 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         /// </summary>
         private void CheckSchedulesStatus()
         {
-            IsPipingBendableChecked = _scheduleManager.KPOHABGNDACFBBMMLKJBGGIHIIECLDHNFFIG(ScheduleType.BendableSchedule);
+            IsPipingBendableChecked = _scheduleManager.HasScheduleTemplate(ScheduleType.BendableSchedule);
             IsPipingChecked = true;
             IsPipeFittingsChecked = true;
         }
@@ -263,17 +263,17 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
         {
             if (IsPipingChecked)
             {
-                _scheduleManager.MCIBPHKKOHCDCLOCPFHFEJKCKICGPIDAMDFC(ScheduleType.PipingSchedule, 14);
+                _scheduleManager.CreateSchedule(ScheduleType.PipingSchedule, 14);
             }
 
             if (IsPipeFittingsChecked)
             {
-                _scheduleManager.MCIBPHKKOHCDCLOCPFHFEJKCKICGPIDAMDFC(ScheduleType.FittingsSchedule, 12);
+                _scheduleManager.CreateSchedule(ScheduleType.FittingsSchedule, 12);
             }
 
             if (IsPipingBendableChecked)
             {
-                _scheduleManager.MCIBPHKKOHCDCLOCPFHFEJKCKICGPIDAMDFC(ScheduleType.BendableSchedule, 9);
+                _scheduleManager.CreateSchedule(ScheduleType.BendableSchedule, 9);
             }
 
             // Bendable parameters are applied and usage is recorded when any type was created, not
@@ -282,10 +282,10 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             {
                 // This runs after the schedule calls, so it acts on schedules that already exist
                 // in the model.
-                _bendableScheduleParamsSetter.NOPKLGKLMHDIAGDCPEOBGHJJNBEANMAFNNFL(_hasTrialSubscription, _availableArticleProviders);
+                _bendableScheduleParamsSetter.SetFilters(_hasTrialSubscription, _availableArticleProviders);
 
                 // Usage is recorded with an empty second argument.
-                _analyticsManager.EHKBLIJFOOEPIKJLCINGKODMNDFPOBPJNCAM(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5424), string.Empty);
+                _analyticsManager.TrackEvent(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(5424), string.Empty);
             }
             
             DialogResult = true;
@@ -293,9 +293,9 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 
         private void InitCommands()
         {
-            CancelCommand = new NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD(Cancel, null);
+            CancelCommand = new DialogCommands.DialogCommand(Cancel, null);
             // Cancel has no condition and is always enabled; Create is gated by CanCreate.
-            CreateCommand = new NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD(Create, CanCreate);
+            CreateCommand = new DialogCommands.DialogCommand(Create, CanCreate);
         }
 
         private void LoadStrings()

@@ -11,8 +11,8 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
     /// </summary>
     public class TellMeMoreViewModel : Melvemex.Apps.PresentationFramework.MVVM.BaseViewModel
     {
-        private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO _settingsManager;
-        private readonly PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP _translationManager;
+        private readonly AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore _settingsManager;
+        private readonly TextServices.ITextTranslator _translationManager;
 
 		private string _closeButtonText;
 
@@ -61,9 +61,9 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
             }
         }
 
-		private NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD _tellMeMoreCommand;
+		private DialogCommands.DialogCommand _tellMeMoreCommand;
 
-		public NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD TellMeMoreCommand
+		public DialogCommands.DialogCommand TellMeMoreCommand
 		{
 			get
 			{
@@ -87,12 +87,12 @@ namespace Melvemex.UIPlPlacer.Client.UL.ViewModels
 			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
 			// Both services are resolved through the same container call with the same key; the
 			// settings manager must exist before LoadStrings, which reads Language from it.
-			this._settingsManager = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.AOBIHEEBNHLJJMKKBKKPNNKEKBLIDDEHACKO>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
-			this._translationManager = IBKKGGBLGENDJOEBINJGAMNOJEKGGMEKHIEM.JCANBFLLNLENBIOMEBLDFKAFEODDFHKEEOKB.KBLMMEDIFIHELEJMOIOCLPIHHMOPLBIEMHOD().CBJCJDOMCLMBOOBEIJCJDHHACODJEPFNFNPA<PIMFFHBLPFPNCOHGGLLHENGCGIIJFJOKDEOG.CPGHLEMGPINBBCLBCBAENBDHDIDIONIDKCCP>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._settingsManager = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK.IUserSettingsStore>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
+			this._translationManager = ServiceLocation.ServiceRegistryProvider.GetInstance().GetService<TextServices.ITextTranslator>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(1718));
 			// Strings are loaded before the command is created, and the window shows whatever
 			// language was current at construction; later language changes are not picked up.
 			this.LoadStrings();
-            TellMeMoreCommand = new NGHNPOCEDFGEDEKBNIALGLKBOFKDCNNIEPDC.IMEEKMGJFIDOAJJODHGIPBEOIDKGNNEMLFDD(OpenSchedules, null);
+            TellMeMoreCommand = new DialogCommands.DialogCommand(OpenSchedules, null);
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
-using INGHLKADFBGAAFGCMDGBCONDKCNDPMAAGIKK;
-using KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML;
+using ExchangeHandlers;
+using RevitModelTools;
 using MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL;
 using System;
 using System.Collections.Generic;
@@ -17,18 +17,18 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 		/// <summary>
 		/// Static, so one observer list is shared by every command type and every instance.
 		/// </summary>
-		private static List<DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ> _observers;
+		private static List<ICommandObserver> _observers;
 
 		private static bool _bHasAnalyticsObserver;
 
-		protected abstract Result SubCommand(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData mirinorCommandData);
+		protected abstract Result SubCommand(RevitModelTools.MirinorCommandData mirinorCommandData);
 
 		/// <summary>
 		/// Returns false for null or an observer already present, so each observer is notified at
 		/// most once per event.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static bool RegisterObserver(DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ observer)
+		public static bool RegisterObserver(ICommandObserver observer)
 		{
 			if (observer == null)
 			{
@@ -47,7 +47,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 		/// and returns true.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static bool UnregisterObserver(DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ observer)
+		public static bool UnregisterObserver(ICommandObserver observer)
 		{
 			if (observer == null)
 			{
@@ -62,7 +62,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public void MirinorCommandWillStart(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData mirinorCommandData)
+		public void MirinorCommandWillStart(RevitModelTools.MirinorCommandData mirinorCommandData)
 		{
 			MirinorForRevitCommand.WillStartNotifier notifier = new MirinorForRevitCommand.WillStartNotifier();
 			notifier.mirinorCommandData = mirinorCommandData;
@@ -73,11 +73,11 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 			}
 			// Observers run in registration order. One throwing stops the rest and propagates to
 			// the caller.
-			MirinorForRevitCommand._observers.ForEach(new Action<DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ>(notifier.Notify));
+			MirinorForRevitCommand._observers.ForEach(new Action<ICommandObserver>(notifier.Notify));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public void MirinorCommandEnded(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData mirinorCommandData)
+		public void MirinorCommandEnded(RevitModelTools.MirinorCommandData mirinorCommandData)
 		{
 			MirinorForRevitCommand.EndedNotifier notifier = new MirinorForRevitCommand.EndedNotifier();
 			notifier.mirinorCommandData = mirinorCommandData;
@@ -85,7 +85,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 			{
 				return;
 			}
-			MirinorForRevitCommand._observers.ForEach(new Action<DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ>(notifier.Notify));
+			MirinorForRevitCommand._observers.ForEach(new Action<ICommandObserver>(notifier.Notify));
 		}
 
 		/// <summary>
@@ -93,9 +93,9 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 		/// the very first command run.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public Result Command(KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData mirinorCommandData)
+		public Result Command(RevitModelTools.MirinorCommandData mirinorCommandData)
 		{
-			KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData endedCommandData;
+			RevitModelTools.MirinorCommandData endedCommandData;
 			// Runs once per process; the flag is static and is set even if the version could not
 			// be read, in which case the observer gets an empty string.
 			if (!MirinorForRevitCommand._bHasAnalyticsObserver)
@@ -111,7 +111,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 				{
 					version = mirinorCommandData.GetUIControlledApplication().ControlledApplication.VersionName;
 				}
-				MirinorForRevitCommand.RegisterObserver(new IGPIJALKAIFFDKFBFOOBKMCPBGIOFMAMPAFA(version));
+				MirinorForRevitCommand.RegisterObserver(new AnalyticsCommandObserver(version));
 				MirinorForRevitCommand._bHasAnalyticsObserver = true;
 			}
 			this.MirinorCommandWillStart(mirinorCommandData);
@@ -124,11 +124,11 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 			// always has a name.
 			if (string.IsNullOrWhiteSpace(mirinorCommandData.GetCommandName()))
 			{
-				endedCommandData = new KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData(mirinorCommandData.GetUIApplication(), mirinorCommandData.GetUIControlledApplication(), base.GetType().Name, mirinorCommandData.GetImage(), mirinorCommandData.GetProperties() ?? new List<KeyValuePair<string, object>>());
+				endedCommandData = new RevitModelTools.MirinorCommandData(mirinorCommandData.GetUIApplication(), mirinorCommandData.GetUIControlledApplication(), base.GetType().Name, mirinorCommandData.GetImage(), mirinorCommandData.GetProperties() ?? new List<KeyValuePair<string, object>>());
 			}
 			else
 			{
-				endedCommandData = new KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData(mirinorCommandData.GetUIApplication(), mirinorCommandData.GetUIControlledApplication(), mirinorCommandData.GetCommandName(), mirinorCommandData.GetImage(), mirinorCommandData.GetProperties() ?? new List<KeyValuePair<string, object>>());
+				endedCommandData = new RevitModelTools.MirinorCommandData(mirinorCommandData.GetUIApplication(), mirinorCommandData.GetUIControlledApplication(), mirinorCommandData.GetCommandName(), mirinorCommandData.GetImage(), mirinorCommandData.GetProperties() ?? new List<KeyValuePair<string, object>>());
 				// Only an explicitly given name is also added as the first property.
 				endedCommandData.GetProperties().Insert(0, new KeyValuePair<string, object>(MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(251728), mirinorCommandData.GetCommandName()));
 			}
@@ -151,7 +151,7 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 		static MirinorForRevitCommand()
 		{
 			GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO.DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA.HBGDBODGOHNAHJDNKHBDBHOFHCEFHELONJHN();
-			MirinorForRevitCommand._observers = new List<DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ>();
+			MirinorForRevitCommand._observers = new List<ICommandObserver>();
 			MirinorForRevitCommand._bHasAnalyticsObserver = false;
 		}
 
@@ -164,12 +164,12 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal void Notify(DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ observer)
+			internal void Notify(ICommandObserver observer)
 			{
-				observer.JFJGCPLDICDCHKLKOILPKIDJHOGLLDLGJNKI(this.mirinorCommandData);
+				observer.CommandWillStart(this.mirinorCommandData);
 			}
 
-			public KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData mirinorCommandData;
+			public RevitModelTools.MirinorCommandData mirinorCommandData;
 		}
 
 		private sealed class EndedNotifier
@@ -181,12 +181,12 @@ namespace Melvemex.MiriNor.Shared.Revit.BL.General
 			}
 
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-			internal void Notify(DAEBDGCJPKGJLEJAOMKJMKPPAHEFEGFHEFKJ observer)
+			internal void Notify(ICommandObserver observer)
 			{
-				observer.DAOJFGIEEEDMHDPBOBKOHCMFGGLBLKLJNMMN(this.mirinorCommandData);
+				observer.CommandEnded(this.mirinorCommandData);
 			}
 
-			public KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.MirinorCommandData mirinorCommandData;
+			public RevitModelTools.MirinorCommandData mirinorCommandData;
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System.Reflection;
 using Autodesk.Revit.ApplicationServices;
 using System.Runtime.CompilerServices;
 using Melvemex.MiriNor.Shared.Base.BL;
-using Check = DHFNMGBJMFPJENJAMKLNAAHDBOCDPFPBKDOA.Guard;
+using Check = ArgumentGuards.Guard;
 
 namespace Melvemex.MiriNor.Shared.Revit.BL.Platform
 {

@@ -69,9 +69,9 @@ namespace Melvemex.UIPlPlacer.Shared.UL.Controls.ChildWindows
         public void SetSubcategory(string subcategory) => _subcategory = subcategory;
 
         /// <summary>The subcategory of the item's product property (e.g. the profiles).</summary>
-        public string PJPCOACIFJIBGCDDMHJPGLAEKAEKAOJPEJLJ() => _subcategory;
+        public string GetSubcategory() => _subcategory;
 
         /// <summary>The rigidity of the item's product property (3: bendable).</summary>
-        public int? CKIPAONGOBECIBLEAILBKEKBKCMIFPJGEBOD() => _rigidity;
+        public int? GetRigidity() => _rigidity;
     }
 }

@@ -49,7 +49,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
             foreach (ElementId id in uiDocument.Selection.GetElementIds())
             {
                 Element element = uiDocument.Document.GetElement(id);
-                if (element != null && KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(element) != null)
+                if (element != null && RevitModelTools.ElementHelpers.GetConnectorManager(element) != null)
                 {
                     ids.Add(id);
                 }

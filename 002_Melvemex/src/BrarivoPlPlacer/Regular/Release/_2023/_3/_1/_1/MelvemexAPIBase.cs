@@ -15,16 +15,16 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
         protected static class ElementHelper
         {
-            public static ConnectorManager GetConnectorManager(Element element) => KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.BDKIJMOEGMKCDNKPFLBKEBDOEPOHKBIJJMDH(element);
+            public static ConnectorManager GetConnectorManager(Element element) => RevitModelTools.ElementHelpers.GetConnectorManager(element);
 
-            public static Parameter GetParameter(Element element, BuiltInParameter parameter) => KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.ICEGOAOBHLKBCICOIGDBFKNEBJHMNHKLMHEL(element, parameter);
+            public static Parameter GetParameter(Element element, BuiltInParameter parameter) => RevitModelTools.ElementHelpers.GetParameter(element, parameter);
 
-            public static Parameter LookupSharedParameter(Element element, string name) => KOHIDOJNDCFDMMGHKFDHLEECIFBKCDLMGNML.PBMKNDNEPDAEJKFOPABAJLIOIIJJOBPGIBPP.IPEAILCDBCPIJPFCAHCCPGMEDFHBMOMALIEN(element, name);
+            public static Parameter LookupSharedParameter(Element element, string name) => RevitModelTools.ElementHelpers.GetParameterByName(element, name);
         }
 
         protected static class ConnectorHelper
         {
-            public static Connector GetConnectedConnector(Connector connector, ConnectorType connectorType, bool otherOwnerOnly) => MJOCEPGLJJMNDDELJCHJIHPAKHLBDLOOCKJM.MMGEPALNAJNEELEJDENCKAGKDABGKICGJNMH.NFFAOBCHKNJFJJNLLNCPFCGBIKACLEOLBKIB(connector, connectorType, otherOwnerOnly);
+            public static Connector GetConnectedConnector(Connector connector, ConnectorType connectorType, bool otherOwnerOnly) => ConnectorUtilities.ConnectorLookup.GetConnectedConnector(connector, connectorType, otherOwnerOnly);
         }
     }
 

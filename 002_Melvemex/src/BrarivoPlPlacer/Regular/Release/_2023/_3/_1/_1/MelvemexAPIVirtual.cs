@@ -10,10 +10,10 @@ using Autodesk.Revit.UI;
 using Melvemex.NodeSolver.TransferLayer.DTO;
 using Melvemex.NodeSolverCommon.Enums;
 using Melvemex.SDK.Common.Webservices.DoubleLayerExchange.Wrapper;
-using IUIFactory = HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.INFGEGFMFJEJIINMHHNFGNPNOGAINPNECJCG;
-using INodeSolverWrapper = DJOJDFCEKEMOPBAPHLECKLEKPEAPMJJBNNBD.DCIMEIHLLPPAMACDGFPICEBNEJCLKBKHJMKP;
-using NodeSolverWrapper = DJOJDFCEKEMOPBAPHLECKLEKPEAPMJJBNNBD.FGGGEPEJJLMMABCLENOAKIAFBMELFLLBKHDJ;
-using WorksharingUtilsResolver = AIPJDCHBLGCAHNPPHFBPPKJIAEKHIKBFPJCI.INKDEABKDLDKKBPCPLFHHKCPODHIJMOOJCEF;
+using IUIFactory = HGMMGAHGIKLBKKNHBFLADBBLAEKKMGENOIFA.IMessageBoxProvider;
+using INodeSolverWrapper = NodeSolverService.INodeSolverServiceClient;
+using NodeSolverWrapper = NodeSolverService.NodeSolverServiceClient;
+using WorksharingUtilsResolver = NodeSolverPlacement.ElementCheckoutValidator;
 using ALDLXMLSystem.GeneratorSystem;
 using SCUL.SystemComponent.Analytics;
 using SCULGeneral.SystemComponent.Base;
@@ -26,7 +26,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
     /// The MelvemexAPIVirtual class. Invokes requests to the node solver API.
     /// </summary>
     /// <remarks>Extends MelvemexAPIBase.</remarks>
-    public class MelvemexAPIVirtual : MelvemexAPIBase, MEKEFFLFCDHBIJJNCLBPHDFCKKMEJOHFJEDG.JJFOKMIFCDHMBOFCJIMDFALGEAEDFLBMJBFJ
+    public class MelvemexAPIVirtual : MelvemexAPIBase, NodeSolverServices.IVirtualNodeSolver
     {
         #region Private Fields
 
@@ -205,7 +205,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
             // A new wrapper is built for every transfer, from the values stored at construction.
             INodeSolverWrapper transferSolutionRequest = new NodeSolverWrapper(ModulePath, Login, Content, moduleProduct, baseUrl, Module, authentication);
-            transferSolutionRequest.GLKLFJKMDPBPBJMKJGFDGNMNNFIBCLLPHIGO(solution);
+            transferSolutionRequest.SubmitChosenSolution(solution);
         }
 
         /// <summary>
@@ -383,7 +383,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
             // The resolver returns false when any element is held by another user. It then lists
             // those users in listUsers.
-            if (!worksharingUtilsResolver.POHICICOPBCHAAMCINGAEFLEOEKELMFBHPOP(uiDocument.Document, list, out List<string> listUsers))
+            if (!worksharingUtilsResolver.TryCheckoutElements(uiDocument.Document, list, out List<string> listUsers))
             {
                 // The locked node is returned with the IsLocked flag and a readable reason, so it
                 // is never sent to the solver.
@@ -817,7 +817,7 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
 
                 if (lockedResult == null)
                 {
-                    lockedResult = solveVirtualNodesForRevitElementsRequest.OMJMNMLEGOCLEKPECEDLDJHAFICKPHHNNDBC(virtualNodesList).First();
+                    lockedResult = solveVirtualNodesForRevitElementsRequest.Run(virtualNodesList).First();
                 }
 
                 if(callBack != null)
@@ -851,16 +851,16 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
             switch (status)
             {
                 case FilteringSelection.EActionStatus.ActionStatusView3D:
-                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062337), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.ShowMessageBox(ModuleLanguage.GetText(module, 1314062337), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     break;
                 case FilteringSelection.EActionStatus.ActionStatusWrongView:
-                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062338), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.ShowMessageBox(ModuleLanguage.GetText(module, 1314062338), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     break;
                 case FilteringSelection.EActionStatus.ActionStatusNoVirtualNodesSelected:
-                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062339), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.ShowMessageBox(ModuleLanguage.GetText(module, 1314062339), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     break;
                 case FilteringSelection.EActionStatus.ActionStatusTooLargeDistance:
-                    uiFactory.LLHPCKIFFBEOEFDBBDIBMANMHPOBCDFLPLBN(ModuleLanguage.GetText(module, 1314062340), Title, MessageBoxButton.OK, MessageBoxImage.None);
+                    uiFactory.ShowMessageBox(ModuleLanguage.GetText(module, 1314062340), Title, MessageBoxButton.OK, MessageBoxImage.None);
                     // The wrapper passed in is switched off here as well, after the message is
                     // shown.
                     callingWrapper?.Html(value: false);

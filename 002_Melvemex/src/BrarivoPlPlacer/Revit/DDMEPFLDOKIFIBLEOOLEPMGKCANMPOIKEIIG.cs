@@ -1,8 +1,0 @@
-/// <summary>
-/// Ribbon placement as the add-in's startup sees it (JBBKPCGJ….OnStartup): the panel named by a
-/// tab and a panel title, made if it is not there yet. RibbonAPI implements it.
-/// </summary>
-public interface DDMEPFLDOKIFIBLEOOLEPMGKCANMPOIKEIIG
-{
-    Autodesk.Revit.UI.RibbonPanel MBKFLEJAEMONGFBPHONAGEPOHCPDHMLKEGIK(string tabText, string panelText);
-}

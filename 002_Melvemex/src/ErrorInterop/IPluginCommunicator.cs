@@ -1,0 +1,13 @@
+namespace ErrorInterop
+{
+    /// <summary>
+    /// The error channel that native code is handed (GKDNDBMK…), implemented by PluginCommunicator:
+    /// one call reports an error (null clears it), the other takes the pending error and clears it.
+    /// </summary>
+    public interface IPluginCommunicator
+    {
+        void ReportError(IErrorInfo orignalExceptionEx);
+
+        IErrorInfo TakeError();
+    }
+}

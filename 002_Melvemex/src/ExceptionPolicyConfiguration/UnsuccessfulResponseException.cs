@@ -1,0 +1,23 @@
+using System;
+using System.Net;
+
+namespace WebServiceExceptions
+{
+    /// <summary>
+    /// An unsuccessful web-service response: the web API client (IGIEBNDJ…) throws it with the
+    /// response's status code and reads the code back (a NotFound becomes a null result); the
+    /// exception policy (ONKIHCEO…) routes it to its own entry.
+    /// </summary>
+    public class UnsuccessfulResponseException : Exception
+    {
+        private readonly HttpStatusCode statusCode;
+
+        public UnsuccessfulResponseException(string message, HttpStatusCode statusCode) : base(message)
+        {
+            this.statusCode = statusCode;
+        }
+
+        /// <summary>The status code of the response.</summary>
+        public HttpStatusCode GetStatusCode() => statusCode;
+    }
+}

@@ -1,0 +1,13 @@
+namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
+{
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// COM face of StringList (the list BCNKIKPE… hands out); carries the member StringList declares.
+    /// </summary>
+    [ComVisible(true)]
+    public interface IStringList
+    {
+        void Sort();
+    }
+}

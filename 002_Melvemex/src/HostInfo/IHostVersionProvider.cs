@@ -1,0 +1,12 @@
+namespace HostInfo
+{
+    /// <summary>
+    /// Reports the running Revit host's version (implemented by LGNEOGAM…); the startup
+    /// (JBBKPCGJ….OnStartup) reads the version number through it.
+    /// </summary>
+    public interface IHostVersionProvider
+    {
+        /// <summary>The host's version number as the host reports it.</summary>
+        string GetVersionNumber();
+    }
+}

@@ -1,9 +1,0 @@
-namespace Melvemex.Shared.General.DataLayer.ExchangeSystem
-{
-    /// <summary>
-    /// An exporter of model elements into exchange elements (implemented by RevitElementExporter).
-    /// </summary>
-    public interface KGPJIIOBCMOCMCJBAEJMONCEHICPDLBDAALH
-    {
-    }
-}

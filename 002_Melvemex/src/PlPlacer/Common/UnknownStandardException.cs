@@ -1,0 +1,16 @@
+using System;
+
+namespace ExceptionManagement
+{
+    /// <summary>
+    /// Thrown by PlacerDefaults.ValidateStandard for a standard that is not in PlacerDefaults.Standards;
+    /// the message is the rejected value. The exception policy (ONKIHCEO…) routes this type to its own handler.
+    /// </summary>
+    public class UnknownStandardException : Exception
+    {
+        public UnknownStandardException(string standard)
+            : base(standard)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace RibbonManagement
+{
+    /// <summary>
+    /// Arguments of IRibbonManager.CommandRequested.
+    /// </summary>
+    public class CommandRequestedEventArgs : EventArgs
+    {
+    }
+}

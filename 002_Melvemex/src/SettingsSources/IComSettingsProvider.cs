@@ -1,0 +1,10 @@
+namespace SettingsSources
+{
+    /// <summary>
+    /// The settings source handed to COM clients; FFHMIPJE… (the environment-variable default) is
+    /// the one in the tree. No caller reaches a member through this type, so none is declared.
+    /// </summary>
+    public interface IComSettingsProvider
+    {
+    }
+}
