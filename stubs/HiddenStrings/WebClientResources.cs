@@ -1,4 +1,4 @@
-// Stand-ins for the web API client's resource tables (IGIEBNDJ….2.cs): the service's resource and parameter
+// Stand-ins for the web API client's resource tables (WebApiServiceClient.2.cs): the service's resource and parameter
 // names (LEGHBFBH…RAP), the evaluation and exchange resources and the placer's localization resources. Their
 // resource files are not in the tree, so each text is a placeholder built from its name (see Placeholder.cs);
 // the timeouts, which are numbers, are the shared default timeout.

@@ -1,6 +1,6 @@
 // Stand-in for the vendor exchange layers ALDLExchangeSystem / ALDLXMLSystem (not served; outside code that can't
 // be had): the shared GET helper with its stopwatch timeout, and the XML exchanger the web API client serializes
-// position lists with. Only the members the web API client (LFPILCBF…/IGIEBNDJ….2.cs) calls.
+// position lists with. Only the members the web API client (WebApiClients/WebApiServiceClient.2.cs) calls.
 using System;
 using System.IO;
 using System.Net.Http;

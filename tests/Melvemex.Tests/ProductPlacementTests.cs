@@ -16,7 +16,7 @@ namespace Melvemex.Tests
     /// <summary>
     /// Place a product: before the placer inserts an instance of a fitting or type-based content the web service
     /// returned, the family type creator (AutoroutingFamilyPlacer over the family loader, built as the command setup
-    /// LLALAFMO….IFDBHGFL… builds them) finds the content's family in the document of the Revit stand-in or makes it
+    /// CommandServiceInitializer.RegisterPlacementServices builds them) finds the content's family in the document of the Revit stand-in or makes it
     /// from its template and loads it. The placer's own entry and insertion routines take WPF types (the progress ring,
     /// Point3D, the selector view models) and the web API client's constructor a hidden media type, none of which can
     /// be had here, so the tests start from the content and end at the family type; the transition replacer the

@@ -9,13 +9,13 @@ namespace AFGAHJONNMOEDKBCNDMCBFNOAAMLHFCOOFBK
         /// <summary>Records one usage event: its id and a value (callers pass an empty one).</summary>
         void TrackEvent(string eventId, string value);
 
-        /// <summary>Records the placing of a web-service article (placer, DGNEODMH…).</summary>
+        /// <summary>Records the placing of a web-service article (placer, ProductPlacer).</summary>
         void TrackArticlePlacement(Melvemex.PlPlacer.TransferLayer.DTOTrackingInfo trackingInfo);
 
         /// <summary>Records a fitting placed by the node solver.</summary>
         void TrackNodeSolverFitting(Melvemex.NodeSolver.TransferLayer.DTO.DTONodeSolverTrackingInfo trackingInfo);
 
-        /// <summary>Records a content-browser download (HCKLIFNP…).</summary>
+        /// <summary>Records a content-browser download (ContentBrowserService).</summary>
         void TrackContentBrowserDownload(Melvemex.PlPlacer.TransferLayer.DTOMCBTrackingInfo trackingInfo);
     }
 }

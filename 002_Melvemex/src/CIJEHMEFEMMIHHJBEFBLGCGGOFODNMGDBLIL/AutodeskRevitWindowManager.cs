@@ -39,7 +39,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
     }
 
     /// <summary>
-    /// The window manager as the client layer knows it (implemented by AEMDLNKA…). No member of it is
+    /// The window manager as the client layer knows it (implemented by AddInWindowManager). No member of it is
     /// called through this interface in the tree.
     /// </summary>
     public interface IClientWindowManager

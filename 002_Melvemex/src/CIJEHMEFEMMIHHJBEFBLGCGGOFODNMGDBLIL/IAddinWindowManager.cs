@@ -5,7 +5,7 @@ using Melvemex.UIPlPlacer.Client.UL.ViewModels;
 namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 {
     /// <summary>
-    /// The add-in's window manager (implemented by AEMDLNKA…), resolved from the service locator
+    /// The add-in's window manager (implemented by AddInWindowManager), resolved from the service locator
     /// under key 1718. Only the dialog the settings refresher opens is declared here.
     /// </summary>
     public interface IAddinWindowManager

@@ -2,7 +2,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 {
     /// <summary>
     /// The host platform as the client layer asks for it (registered under key 1718 by the command
-    /// setup LLALAFMO…, which builds DNBKBMFJ… from the configured platform).
+    /// setup CommandServiceInitializer, which builds HostPlatform from the configured platform).
     /// </summary>
     public interface IHostPlatform
     {

@@ -5,7 +5,7 @@ using Melvemex.UIPlPlacer.Client.UL.ViewModels;
 
 namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 {
-    // The dialogs the window manager (AEMDLNKA…) shows: their XAML beside this file binds them to
+    // The dialogs the window manager (AddInWindowManager) shows: their XAML beside this file binds them to
     // the view model the manager sets as DataContext; a view model's DialogResult closes the
     // window (WindowBehavior.DialogResult). Window events that the view models take as commands
     // are handed on here.
@@ -67,7 +67,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
         }
     }
 
-    /// <summary>The connection options dialog (ANFKCOBB….LOIBPILL…): OK closes it with a true result.</summary>
+    /// <summary>The connection options dialog (NodeSolverViewModels.ConnectionOptionsViewModel): OK closes it with a true result.</summary>
     public partial class ConnectionOptionsUI : Window
     {
         public ConnectionOptionsUI()
@@ -83,7 +83,7 @@ namespace CIJEHMEFEMMIHHJBEFBLGCGGOFODNMGDBLIL
 namespace NodeSolverViewModels
 {
     /// <summary>
-    /// View model of the connection options dialog (AEMDLNKA….ConnectionOptionView). Nothing in the
+    /// View model of the connection options dialog (AddInWindowManager.ConnectionOptionView). Nothing in the
     /// tree reads a member of it besides the dialog result.
     /// </summary>
     public class ConnectionOptionsViewModel : Melvemex.Apps.PresentationFramework.MVVM.BaseViewModel

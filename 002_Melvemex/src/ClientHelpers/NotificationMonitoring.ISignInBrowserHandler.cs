@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace NotificationMonitoring
 {
     /// <summary>
-    /// Hands a browser control to the sign-in session (implemented by DFIAHOEC….CDFAODNO…, registered
+    /// Hands a browser control to the sign-in session (implemented by ClientHelpers.SessionBrowserHandler, registered
     /// by the loader under key 1718); the same two members as the readable IBrowserHandler beside it.
     /// </summary>
     public interface ISignInBrowserHandler

@@ -1,8 +1,8 @@
 namespace CommandServices
 {
     /// <summary>
-    /// The step the command base (PLBMCBPI…) runs last, after both setup steps (implemented by
-    /// AIPJDCHB….FNIKGEHK…).
+    /// The step the command base (GatedCommandBase) runs last, after both setup steps (implemented by
+    /// NodeSolverPlacement.NodeSolutionHandler).
     /// </summary>
     public interface ICommandBody
     {

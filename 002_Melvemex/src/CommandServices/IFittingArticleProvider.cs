@@ -7,7 +7,7 @@ namespace CommandServices
 {
     /// <summary>
     /// Requests the fitting articles of a product line (implemented by FittingArticleTransition; the
-    /// node-solver solution builder AIPJDCHB….FNIKGEHK… calls it, under the name MHCFGIPC…).
+    /// node-solver solution builder NodeSolverPlacement.NodeSolutionHandler calls it, under the name MHCFGIPC…).
     /// </summary>
     public interface IFittingArticleProvider
     {

@@ -7,8 +7,8 @@ using Melvemex.PlPlacer.TransferLayer;
 namespace CommandServices
 {
     /// <summary>
-    /// Places the fittings of a node's chosen solution (implemented by AIPJDCHB….JCKPENCG…; the
-    /// node solver's body AIPJDCHB….FNIKGEHK… calls it).
+    /// Places the fittings of a node's chosen solution (implemented by NodeSolverPlacement.SolutionFittingPlacer; the
+    /// node solver's body NodeSolverPlacement.NodeSolutionHandler calls it).
     /// </summary>
     public interface ISolutionFittingPlacer
     {

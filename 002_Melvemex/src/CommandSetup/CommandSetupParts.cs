@@ -1,6 +1,6 @@
-// The services the command setup (LLALAFMO…) registers that the tree holds under no other name, written from
+// The services the command setup (CommandServiceInitializer) registers that the tree holds under no other name, written from
 // their registrations and the members their users call: the bendable-schedule parameter setter with its three
-// helpers (PDHEBFEG…), the usage tracker (CJJCAAKJ….JHMLPPKI…) and the pipe-type repository (CMKPDCBO…).
+// helpers (BendableSchedules), the usage tracker (UsageTracking.UsageTracker) and the pipe-type repository (PipeTypeRepository).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +49,7 @@ namespace BendableSchedules
         private readonly IScheduleProvider schedules;
         private readonly string bendableScheduleName;
 
-        /// <summary>The bendable schedule is named as the schedule copier (ILCLOKDB…) names it for the brand's short name.</summary>
+        /// <summary>The bendable schedule is named as the schedule copier (ScheduleCopier) names it for the brand's short name.</summary>
         public BendableScheduleProvider(Document document, IScheduleProvider schedules, string brandShortName)
         {
             this.schedules = schedules;

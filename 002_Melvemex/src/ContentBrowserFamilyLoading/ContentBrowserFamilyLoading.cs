@@ -1,4 +1,4 @@
-// The content browser's family-loading helpers (HCKLIFNP… uses them), written from that caller.
+// The content browser's family-loading helpers (ContentBrowserService uses them), written from that caller.
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;

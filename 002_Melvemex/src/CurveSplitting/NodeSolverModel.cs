@@ -4,7 +4,7 @@ using System.Windows.Media.Media3D;
 using Melvemex.NodeSolverCommon.Enums;
 
 // The node solver's own model of the elements around an open node, as the run splitter
-// (HKKCHINM….HMLGLCJA…) and the node builder (JOHLAMMP….DJCHIOHD…) use it: an element with its
+// (CurveSplitting.CurveSplitter) and the node builder (NodeProviders.DtoNodeBuilder) use it: an element with its
 // connectors, a straight run (curve) between two points, and a connector. The node builder turns
 // them into DTONode / DTONodeLocation / DTONodeConnectorData, which names what the values are.
 namespace NodeSolverModel
@@ -299,14 +299,14 @@ namespace NodeSolverModel
         }
     }
 
-    /// <summary>Splits two crossing runs at their crossing (HKKCHINM….HMLGLCJA… does it).</summary>
+    /// <summary>Splits two crossing runs at their crossing (CurveSplitting.CurveSplitter does it).</summary>
     public interface ICurveSplitter
     {
         List<NSElement> SplitAtIntersection(NSCurve a, NSCurve b);
     }
 
     /// <summary>
-    /// Builds the nodes to solve from the elements around them (JOHLAMMP….DJCHIOHD… does it). No
+    /// Builds the nodes to solve from the elements around them (NodeProviders.DtoNodeBuilder does it). No
     /// caller reaches a member through this type, so none is declared.
     /// </summary>
     public interface INodeBuilder

@@ -4,9 +4,9 @@ using System.Windows;
 namespace ServiceConnection
 {
     /// <summary>
-    /// The exception-policy configurator as the startup sees it (ONKIHCEO…): the loader calls
+    /// The exception-policy configurator as the startup sees it (ExceptionPolicyConfigurator): the loader calls
     /// Configure(revitVersion, hwnd) and registers it under key 1718; catch blocks hand their
-    /// exception to the policy named by KFAFCKCE….
+    /// exception to the policy named by GetPolicyName.
     /// </summary>
     public interface IExceptionPolicyConfigurator
     {

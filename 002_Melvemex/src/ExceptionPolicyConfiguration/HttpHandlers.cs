@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace HttpHandlers
 {
     /// <summary>
-    /// The add-in's HTTP handler chain, always built as KCHBJECO…(EGDDHEIA…(IAHDCLKM…())) (loader,
+    /// The add-in's HTTP handler chain, always built as ProxyErrorHandler(ServiceErrorHandler(InnerNetworkHandler())) (loader,
     /// exception policy, web API client): outermost the proxy-error translation
     /// (PlPlacer.WebProxy.WebProxyHandler).
     /// </summary>
@@ -17,7 +17,7 @@ namespace HttpHandlers
     }
 
     /// <summary>
-    /// The two handlers of MessageHandlers/EGDDHEIA….cs in file order: a 503 becomes
+    /// The two handlers of MessageHandlers/ServiceErrorHandler.cs in file order: a 503 becomes
     /// ServiceUnavailableException, a connection reset without TLS 1.2 becomes Tls12RequiredException.
     /// </summary>
     public class ServiceErrorHandler : global::MessageHandlers.ServiceUnavailableHandler

@@ -1,6 +1,6 @@
 using System;
 
-// Exception types named only by the exception policy (ONKIHCEO…), each routed to its own entry there.
+// Exception types named only by the exception policy (ExceptionPolicyConfigurator), each routed to its own entry there.
 namespace WebServiceExceptions
 {
     /// <summary>A web-service failure (own entry of the exception policy).</summary>

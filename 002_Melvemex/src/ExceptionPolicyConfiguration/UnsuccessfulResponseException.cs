@@ -4,9 +4,9 @@ using System.Net;
 namespace WebServiceExceptions
 {
     /// <summary>
-    /// An unsuccessful web-service response: the web API client (IGIEBNDJ…) throws it with the
+    /// An unsuccessful web-service response: the web API client (WebApiServiceClient) throws it with the
     /// response's status code and reads the code back (a NotFound becomes a null result); the
-    /// exception policy (ONKIHCEO…) routes it to its own entry.
+    /// exception policy (ExceptionPolicyConfigurator) routes it to its own entry.
     /// </summary>
     public class UnsuccessfulResponseException : Exception
     {

@@ -3,7 +3,7 @@ namespace GOHLLIOHHFMFPPCDAFKKAGPLHHFFFELNLJIP
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// COM face of the shared key/value table IADFLMIO…: is-on check, lookup, write, switch on, switch off.
+    /// COM face of the shared key/value table KeyValueTable: is-on check, lookup, write, switch on, switch off.
     /// </summary>
     [ComVisible(true)]
     public interface IKeyValueTable

@@ -1,7 +1,7 @@
 namespace HostReleases
 {
     /// <summary>
-    /// One row of LGNEOGAM…'s table of known host releases: the release's version text, a second
+    /// One row of HostVersionInfo's table of known host releases: the release's version text, a second
     /// text (empty in the later rows) and the build key that is looked for inside the host's build text.
     /// </summary>
     public class HostReleaseEntry
@@ -29,5 +29,5 @@ namespace HostReleases
 
 namespace DDNDGPJFDDLPMCOKMBKKIMDOGMJPNJFPMLML
 {
-    // Named by LGNEOGAM…'s usings; none of its types is used there.
+    // Named by HostVersionInfo's usings; none of its types is used there.
 }

@@ -1,8 +1,8 @@
 namespace HostInfo
 {
     /// <summary>
-    /// Reports the running Revit host's version (implemented by LGNEOGAM…); the startup
-    /// (JBBKPCGJ….OnStartup) reads the version number through it.
+    /// Reports the running Revit host's version (implemented by HostVersionInfo); the startup
+    /// (PlacerStartup.OnStartup) reads the version number through it.
     /// </summary>
     public interface IHostVersionProvider
     {

@@ -5,7 +5,7 @@ using Melvemex.NodeSolver.TransferLayer.DTO;
 namespace NodeSolverService
 {
     /// <summary>
-    /// The node-solver service (implemented by FGGGEPEJ…; MelvemexAPIVirtual calls it): solves
+    /// The node-solver service (implemented by NodeSolverServiceClient; MelvemexAPIVirtual calls it): solves
     /// virtual nodes, and takes back the solution the user chose.
     /// </summary>
     public interface INodeSolverServiceClient

@@ -7,7 +7,7 @@ namespace NodeSolverServices
     /// <summary>
     /// Finds the virtual nodes of the selection, has the node-solver service solve each and hands
     /// every solution to the callback (implemented by MelvemexAPIVirtual; the node solver's body
-    /// AIPJDCHB….FNIKGEHK… calls it).
+    /// NodeSolverPlacement.NodeSolutionHandler calls it).
     /// </summary>
     public interface IVirtualNodeSolver
     {

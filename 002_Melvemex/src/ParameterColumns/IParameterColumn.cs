@@ -5,7 +5,7 @@ namespace DocumentFamilies
 {
     /// <summary>
     /// A parameter column of the transfer layer: one parameter, of the family document
-    /// (OJDMMPFL….FamilyParameterColumn) or of a family type (InstanceParameterColumn), together
+    /// (ParameterColumns.FamilyParameterColumn) or of a family type (InstanceParameterColumn), together
     /// with its transfer-layer definition. Declares the members the two columns mark as inherited.
     /// </summary>
     public interface IParameterColumn

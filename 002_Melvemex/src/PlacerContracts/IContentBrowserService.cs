@@ -4,8 +4,8 @@ using Melvemex.AlviNixBrowser;
 namespace PlacerContracts
 {
     /// <summary>
-    /// The content browser's client service (implemented by HCKLIFNP…, registered by the command
-    /// setup LLALAFMO… when the browser is switched on): the browser's settings, its actions on
+    /// The content browser's client service (implemented by ContentBrowserService, registered by the command
+    /// setup CommandServiceInitializer when the browser is switched on): the browser's settings, its actions on
     /// chosen elements, and the access token its requests carry.
     /// </summary>
     public interface IContentBrowserService

@@ -1,7 +1,7 @@
 namespace PlacerContracts
 {
     /// <summary>
-    /// The placer (implemented by the partial class DGNEODMH… with FamilyInstancePlacer). Only the
+    /// The placer (implemented by the partial class ProductPlacer with FamilyInstancePlacer). Only the
     /// member the main form calls is declared here: placing the article chosen in the main form.
     /// </summary>
     public partial interface IContentPlacer

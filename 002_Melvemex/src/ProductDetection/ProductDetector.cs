@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace ProductDetection
 {
     /// <summary>
-    /// Base of the product detectors, on the scheme of KCAEKJPA….ApplicationDetector: the known
+    /// Base of the product detectors, on the scheme of ApplicationDetection.ApplicationDetector: the known
     /// products (name to id, and name to registry key), the products found installed, and the one
     /// taken as active.
     /// </summary>

@@ -1,8 +1,8 @@
 namespace RevitServices
 {
     /// <summary>
-    /// Makes sure a family from a file is present in the document (implemented by OHKMDMCF…; the
-    /// documentation opener DKGDNGHI… calls it). The member its callers use.
+    /// Makes sure a family from a file is present in the document (implemented by FamilyFileLoader; the
+    /// documentation opener AddInFamilyLoader calls it). The member its callers use.
     /// </summary>
     public interface IFamilyFileLoader
     {

@@ -4,8 +4,8 @@ namespace RevitServices
     using Autodesk.Revit.UI.Events;
 
     /// <summary>
-    /// Attaches and detaches handlers on Revit's Idling event (implemented by KLKIGDGD…, registered by
-    /// the command setup LLALAFMO…); the two members its callers use.
+    /// Attaches and detaches handlers on Revit's Idling event (implemented by IdlingHandlerRegistry, registered by
+    /// the command setup CommandServiceInitializer); the two members its callers use.
     /// </summary>
     public interface IIdlingHandlerRegistry
     {

@@ -4,7 +4,7 @@ namespace RevitServices
 {
     /// <summary>
     /// Selects a just-placed element and posts the follow-up Revit commands on it (implemented by
-    /// LLLMGOPN…; called by the placer after a pipe or fitting is created).
+    /// PlacedElementSelector; called by the placer after a pipe or fitting is created).
     /// </summary>
     public interface IPlacedElementSelector
     {

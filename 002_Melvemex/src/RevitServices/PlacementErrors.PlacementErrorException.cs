@@ -4,7 +4,7 @@ using Melvemex.Shared.General.Exceptions;
 namespace PlacementErrors
 {
     /// <summary>
-    /// The placement layer's coded error (thrown by MACCBMNJ…, FamilyInstancePlacer, DGNEODMH… with an
+    /// The placement layer's coded error (thrown by MepSystemTypeProvider, FamilyInstancePlacer, ProductPlacer with an
     /// error code and its message parameters): an EDaltavoException, which carries exactly that.
     /// </summary>
     [Serializable]

@@ -2,7 +2,7 @@ namespace PlacerContracts
 {
     /// <summary>
     /// Provides the folders the command's helpers read from (registered by the startup under key
-    /// 1718): the schedule template folder (ILCLOKDB…) and the documentation folder (DKGDNGHI…).
+    /// 1718): the schedule template folder (ScheduleCopier) and the documentation folder (AddInFamilyLoader).
     /// </summary>
     public interface IAddInFolderProvider
     {
@@ -14,16 +14,16 @@ namespace PlacerContracts
     }
 
     /// <summary>
-    /// Opens the add-in's documentation files (implemented by DKGDNGHI…, registered by the command
-    /// setup LLALAFMO…). None of its members is called through the interface in the tree.
+    /// Opens the add-in's documentation files (implemented by AddInFamilyLoader, registered by the command
+    /// setup CommandServiceInitializer). None of its members is called through the interface in the tree.
     /// </summary>
     public interface IAddInFamilyLoader
     {
     }
 
     /// <summary>
-    /// Lists the document's MEP system types for a module (implemented by MACCBMNJ…, registered by the
-    /// command setup LLALAFMO…); the main form reads the system types of a product line's module.
+    /// Lists the document's MEP system types for a module (implemented by MepSystemTypeProvider, registered by the
+    /// command setup CommandServiceInitializer); the main form reads the system types of a product line's module.
     /// </summary>
     public interface IMepSystemTypeProvider
     {

@@ -5,7 +5,7 @@ namespace RevitCommands
 {
     /// <summary>
     /// Posts a Revit command, named as Revit names it, to run once the current command has ended
-    /// (used by LLLMGOPN… on the element it has just selected).
+    /// (used by PlacedElementSelector on the element it has just selected).
     /// </summary>
     public class RevitCommandPoster
     {

@@ -1,4 +1,4 @@
-// The shared startup's missing pieces (JBBKPCGJ… registers them), written from that caller.
+// The shared startup's missing pieces (PlacerStartup registers them), written from that caller.
 using System.IO;
 
 namespace RevitServices

@@ -3,7 +3,7 @@ using Autodesk.Revit.DB;
 namespace TransactionHelpers
 {
     /// <summary>
-    /// A Revit transaction on a document, started, committed or rolled back by its user (OHKMDMCF…
+    /// A Revit transaction on a document, started, committed or rolled back by its user (FamilyFileLoader
     /// loads a missing family inside one).
     /// </summary>
     public class RevitTransaction

@@ -1,7 +1,7 @@
 namespace SettingsSources
 {
     /// <summary>
-    /// A read-only source of keyed settings: the XML file source (MCHLHIMM…, slash-style keys) and
+    /// A read-only source of keyed settings: the XML file source (XmlSettingsSource, slash-style keys) and
     /// the empty source (EmptyTextSource) derive from it and answer each lookup in their own way.
     /// </summary>
     public abstract class SettingsSource

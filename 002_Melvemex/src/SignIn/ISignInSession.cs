@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace SignIn
 {
     /// <summary>
-    /// The user's sign-in session (implemented by FNFIEBLO…, registered by the loader under key 1718).
+    /// The user's sign-in session (implemented by SignInSession, registered by the loader under key 1718).
     /// The members its callers use: the access token, the sign-in itself, the handler that puts the
     /// token on HTTP calls, and attaching/detaching a browser control.
     /// </summary>

@@ -20,7 +20,7 @@ namespace SignIn
 
     /// <summary>
     /// The session's access-token source as the browser session and the HTTP handler see it
-    /// (declared by FNFIEBLO…): the same two members as PlPlacer.Authentication.IAccessTokenSource.
+    /// (declared by SignInSession): the same two members as PlPlacer.Authentication.IAccessTokenSource.
     /// </summary>
     public interface ISessionTokenSource
     {
@@ -50,7 +50,7 @@ namespace SignIn
 namespace BRARENO
 {
     /// <summary>
-    /// The OpenID Connect client the sign-in session (FNFIEBLO…) drives: interactive login, token
+    /// The OpenID Connect client the sign-in session (SignInSession) drives: interactive login, token
     /// refresh, logout and the user's claims, each synchronous and asynchronous as the session calls
     /// them (the authenticator OidcAuthenticator in this folder is the one written for it).
     /// </summary>
@@ -155,7 +155,7 @@ namespace SignInExceptions
 
 namespace CNFCMFEDEKLKCACOPIGKBBPGMBHJEPDMNNEB
 {
-    /// <summary>The add-in's log as the sign-in session and the family loader (OHKMDMCF…) write errors to it: Melvemex.Core.Runtime.Log.</summary>
+    /// <summary>The add-in's log as the sign-in session and the family loader (FamilyFileLoader) write errors to it: Melvemex.Core.Runtime.Log.</summary>
     public static class PBNAMHPNLGMLKOPBNGDLPCKHLPMMJMGKABNP
     {
         public static void IEHPJNMODEHINLGPAFLMFLODJIFCLDHFCCED(string source, Melvemex.Logger.LogMessages messageId, string message)

@@ -6,7 +6,7 @@ namespace Validation
 {
     /// <summary>
     /// The argument checks as the callers of Validation.Guard name them; each one is the check of
-    /// DHFNMGBJ….Guard (same exceptions, same messages).
+    /// ArgumentGuards.Guard (same exceptions, same messages).
     /// </summary>
     internal static class Guard
     {

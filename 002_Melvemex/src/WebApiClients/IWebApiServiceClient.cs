@@ -6,7 +6,7 @@ using Melvemex.PlPlacer.TransferLayer;
 namespace WebApiClients
 {
     /// <summary>
-    /// The add-in's web API client (implemented by IGIEBNDJ…), resolved from the service locator
+    /// The add-in's web API client (implemented by WebApiServiceClient), resolved from the service locator
     /// under key 1718. Only the calls its callers in the build make are declared here.
     /// </summary>
     public interface IWebApiServiceClient
@@ -14,7 +14,7 @@ namespace WebApiClients
         /// <summary>The localizations (with their translations) the service offers.</summary>
         IList<DTOLocalizationTranslation> GetTranslations();
 
-        // The fitting-article requests (FittingArticleTransition, DGNEODMH…): the articles of a
+        // The fitting-article requests (FittingArticleTransition, ProductPlacer): the articles of a
         // product line for a fitting type and its diameters.
         Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetBendFamiliesAsync(int productLineId, string type, string diameterIn, string diameterOut);
 
@@ -36,7 +36,7 @@ namespace WebApiClients
 
         Task<DTOContentPlaceholder<TLOFittingFamilyInstanceContent>> GetDTeeFamiliesAsync(int productLineId, string type, string diameterIn, string diameterOut, string diameterBranch, string diameterSecondBranch);
 
-        // The placer's content requests (DGNEODMH…), one per article category, for the product line of the
+        // The placer's content requests (ProductPlacer), one per article category, for the product line of the
         // main form's last selector request.
         Task<DTOContentPlaceholder<DTOFlowpathInfo>> GetFlowpathInfo(string type, string diameter);
 

@@ -1,7 +1,7 @@
-// The web API client's missing part (IGIEBNDJ…, parts .cs–.6), written from its callers: the fields and request
+// The web API client's missing part (WebApiServiceClient, parts .cs–.6), written from its callers: the fields and request
 // helpers the parts use unqualified, the interface members whose bodies the parts hold under other names, the
 // sixteen Get*Info requests of the placer and the catalogue requests of the main form (WebApiClient); then the
-// request-address builder (KIAAPPGO…) and the small helpers the parts call as extension methods.
+// request-address builder (RequestAddressing) and the small helpers the parts call as extension methods.
 using System;
 using System.Collections.Generic;
 using System.Dynamic;

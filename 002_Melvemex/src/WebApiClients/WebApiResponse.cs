@@ -4,7 +4,7 @@ using System.Net;
 namespace WebApiClients
 {
     /// <summary>
-    /// The answer of a web API call (IGIEBNDJ…, IContentService): either the response text with
+    /// The answer of a web API call (WebApiServiceClient, IContentService): either the response text with
     /// its HTTP status, or a downloaded file's content stream with its file name.
     /// </summary>
     public class WebApiResponse

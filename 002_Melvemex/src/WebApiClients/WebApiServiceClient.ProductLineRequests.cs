@@ -1,4 +1,4 @@
-// The two product-line requests of the placer's request closures (DGNEODMH….3.cs) that the client's parts don't
+// The two product-line requests of the placer's request closures (ProductPlacer.3.cs) that the client's parts don't
 // hold: a saddle by its branch diameter and a ball valve by specification and pressure stage, in the address form
 // of the client's other family queries.
 using System.Threading.Tasks;

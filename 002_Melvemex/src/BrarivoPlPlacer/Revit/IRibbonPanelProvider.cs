@@ -1,5 +1,5 @@
 /// <summary>
-/// Ribbon placement as the add-in's startup sees it (JBBKPCGJ….OnStartup): the panel named by a
+/// Ribbon placement as the add-in's startup sees it (PlacerStartup.OnStartup): the panel named by a
 /// tab and a panel title, made if it is not there yet. RibbonAPI implements it.
 /// </summary>
 public interface IRibbonPanelProvider

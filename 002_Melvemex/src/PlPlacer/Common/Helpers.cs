@@ -6,7 +6,7 @@ namespace PlPlacer.Common
     /// <summary>The argument check and number format the curve-type provider uses.</summary>
     internal static class Helpers
     {
-        /// <summary>Null throws ArgumentNullException, an empty text ArgumentException (the check of DHFNMGBJ….Guard).</summary>
+        /// <summary>Null throws ArgumentNullException, an empty text ArgumentException (the check of ArgumentGuards.Guard).</summary>
         public static void EnsureNotNullOrEmpty(string value)
         {
             ArgumentGuards.Guard.NotNullOrEmpty(value, string.Empty);

@@ -4,7 +4,7 @@ namespace ExceptionManagement
 {
     /// <summary>
     /// Thrown by PlacerDefaults.ValidateStandard for a standard that is not in PlacerDefaults.Standards;
-    /// the message is the rejected value. The exception policy (ONKIHCEO…) routes this type to its own handler.
+    /// the message is the rejected value. The exception policy (ExceptionPolicyConfigurator) routes this type to its own handler.
     /// </summary>
     public class UnknownStandardException : Exception
     {

@@ -4,7 +4,7 @@ namespace PlPlacer.Diagnostics
 {
     /// <summary>
     /// The checks ResourceFileSystem and SharedParameterTools make; each is the check of
-    /// DHFNMGBJ….Guard (same exceptions, same messages), False being its True negated.
+    /// ArgumentGuards.Guard (same exceptions, same messages), False being its True negated.
     /// </summary>
     internal static class Check
     {

@@ -15,7 +15,7 @@ namespace PlPlacer.FamilyLoading
 {
     /// <summary>
     /// Base of the loaders RevitFamilyLoader builds (FittingFamilyLoader, the composite loader
-    /// KGKICIFJ….MPIMAEJP…, TypeBasedFamilyLoader): one target document, the replace setting and the four
+    /// CompositeFittings.CompositeFittingFamilyLoader, TypeBasedFamilyLoader): one target document, the replace setting and the four
     /// services, with the steps they share (find, create from template, name, parameter values).
     /// </summary>
     internal abstract class FamilyLoaderBase

@@ -6,7 +6,7 @@ namespace PlPlacer.Settings
 {
     /// <summary>
     /// The add-in's user settings store as the dialogs and list items reach it under the registry
-    /// key (the same store as AFGAHJON….AOBIHEEB…, implemented by Melvemex.PlPlacer.Implementation.MyResources).
+    /// key (the same store as AFGAHJON….IUserSettingsStore, implemented by Melvemex.PlPlacer.Implementation.MyResources).
     /// </summary>
     public interface ISettingsManager
     {

@@ -7,7 +7,7 @@ namespace WorksharingCheckout
     /// <summary>
     /// Checkout helper implemented by PlPlacer.Worksharing.WorksharingManager: a bulk checkout of element ids with
     /// its messages, and the per-element "owned by another user" check that gives the owner's name.
-    /// (AIPJDCHB….INKDEABK… calls these two under their scrambled names.)
+    /// (NodeSolverPlacement.ElementCheckoutValidator calls these two under their scrambled names.)
     /// </summary>
     public interface IElementCheckoutHelper
     {

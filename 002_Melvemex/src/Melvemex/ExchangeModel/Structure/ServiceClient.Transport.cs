@@ -104,7 +104,7 @@ namespace Melvemex.ExchangeModel.Structure
     {
         /// <summary>
         /// A request address relative to the service address: the web API client's request builder
-        /// (KIAAPPGO….KOPKGKLM…) under the names the service client calls.
+        /// (RequestAddressing.RequestUriBuilder) under the names the service client calls.
         /// </summary>
         public class RequestBuilder : RequestAddressing.RequestUriBuilder
         {

@@ -519,7 +519,7 @@ namespace Melvemex.PlPlacer.Implementation
 			this.SaveCustomSettings();
 		}
 
-		#region The settings store as the loader registers it (AOBIHEEB…, ISettingsManager and the other faces its readers take)
+		#region The settings store as the loader registers it (IUserSettingsStore, ISettingsManager and the other faces its readers take)
 
 		public string PluginFolder()
 		{

@@ -1,7 +1,7 @@
 // The placer button's command (ProductLinePlacerCommand) as the tree joins it: its readable names stand for the
 // classes the tree holds under other names (the aliases at the top of the command's file), and what has no twin
-// is written here from the command's calls: the command base's readable hooks over PLBMCBPI…, the setup over
-// LLALAFMO…, the body that opens the main form (≈ DialogBase.ShowDialog), the exception policy, the proxy
+// is written here from the command's calls: the command base's readable hooks over GatedCommandBase, the setup over
+// CommandServiceInitializer, the body that opens the main form (≈ DialogBase.ShowDialog), the exception policy, the proxy
 // credentials and the usage hooks.
 using System;
 using System.Security;
@@ -76,7 +76,7 @@ namespace Melvemex.ProductLine.Placer.Graphics
     public static class CommandSetupExtensions
     {
         /// <summary>
-        /// The command setup (LLALAFMO….ALALKDNI…); once it succeeded, the storage of the placed elements' product
+        /// The command setup (CommandServiceInitializer.Initialize); once it succeeded, the storage of the placed elements' product
         /// lines and the add-in's log, which the command hands to its dialogs, are registered beside its services.
         /// </summary>
         public static Result SetupActor(this CommandSetup.CommandServiceInitializer setup, ExternalCommandData commandData, UIDocument uiDocument,

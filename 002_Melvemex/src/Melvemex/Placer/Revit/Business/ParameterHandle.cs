@@ -6,7 +6,7 @@ namespace FamilyParameterAccess
     /// <summary>
     /// One parameter of a family document together with its transfer-layer definition, as
     /// Melvemex.Placer.Revit.Business.FamilyParametersWriter writes it (the same shape as the
-    /// column OJDMMPFL….FamilyParameterColumn, whose member names are the scrambled ones).
+    /// column ParameterColumns.FamilyParameterColumn, whose member names are the scrambled ones).
     /// </summary>
     public interface ParameterHandle
     {

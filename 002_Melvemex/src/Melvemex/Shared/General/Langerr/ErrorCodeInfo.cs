@@ -9,7 +9,7 @@ namespace Melvemex.Shared.General.Langerr
     /// - A code carries its text module in its top two bytes as two characters (AIMLFJ…/LanguageAssemblyResolver,
     ///   Brarivo/PlPlacer/Core/PlPlacerUtility/LocationCodeUtility.TryDecryptCode), e.g. 0x5256xxxx is "RV".
     /// - The language key of a code is the name of the public field holding that code in the module's table type
-    ///   (FLIENBBN…/LKEDDJNJ….LoadResourceFile: "each field's value is a code and its name is the lookup name");
+    ///   (FLIENBBN…/LanguageResourceFile.LoadResourceFile: "each field's value is a code and its name is the lookup name");
     ///   the tree's tables are the types named module + "Strings" (src/PPStrings.cs, NSStrings.cs, …).
     ///   A code whose module has no table in the tree, or which is not in it, has no key (empty).
     /// - Technical: only partly evidenced. The "AL" module's codes are the ones thrown for internal failures

@@ -15,7 +15,7 @@ namespace Melvemex.PlPlacer.UIClient.BL
 {
     /// <summary>
     /// The user settings as the main form reads and writes them: the store the loader registered
-    /// (AOBIHEEB…, implemented by MyResources) for language, localization and the saved selection,
+    /// (IUserSettingsStore, implemented by MyResources) for language, localization and the saved selection,
     /// and the add-in's key/value settings file for AppSettings.
     /// </summary>
     public class SettingsManager

@@ -7,7 +7,7 @@ namespace Melvemex.PlPlacer.UIClient.BL
     /// The catalogue requests of the main form: manufacturers, product lines and groups of the web
     /// service, and per product group the selectable properties still allowed for the values
     /// chosen so far (keyed by the SelectableProperty name). Only the members the main form calls
-    /// are declared; the web API client of the add-in (IGIEBNDJ…) answers the same routes under
+    /// are declared; the web API client of the add-in (WebApiServiceClient) answers the same routes under
     /// other names.
     /// </summary>
     public interface WebApiClient
