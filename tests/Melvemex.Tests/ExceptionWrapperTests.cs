@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using DaGeneral;
 using DaGeneral.Exceptions;
 using HmWpfExtensions;
@@ -99,13 +103,13 @@ namespace Melvemex.Tests
             Assert.Same(exception, failing.HandleException(exception, Guid.NewGuid()));
         }
 
-        private sealed class ReportService : System.Net.Http.DelegatingHandler
+        private sealed class ReportService : DelegatingHandler
         {
             public byte[] Body;
-            protected override async System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
                 Body = await request.Content.ReadAsByteArrayAsync();
-                return new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.OK);
+                return new HttpResponseMessage(System.Net.HttpStatusCode.OK);
             }
         }
 
@@ -115,7 +119,7 @@ namespace Melvemex.Tests
             var service = new ReportService();
             new Melvemex.ErrorHandler.Handlers.ErrataGardenHandler("App", "1.0", null, null, service).HandleException(new Exception("x"), Guid.NewGuid());
 
-            string body = System.Text.Encoding.GetEncoding(28591).GetString(service.Body);
+            string body = Encoding.GetEncoding(28591).GetString(service.Body);
             string boundary = body.Substring(0, body.IndexOf("\r\n"));
             Assert.Contains("\r\n" + boundary + "\r\nContent-Disposition: form-data; name=\"ERRORREPORT\"; filename=", body);
             // the zip ends with its end record (no comment), then the closing marker on a line of its own

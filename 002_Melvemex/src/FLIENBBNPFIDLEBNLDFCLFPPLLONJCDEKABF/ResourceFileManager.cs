@@ -228,31 +228,28 @@ namespace FLIENBBNPFIDLEBNLDFCLFPPLLONJCDEKABF
 			{
 				if (!resourceFiles.TryGetValue(fileName, out value))
 				{
-					if (!resourceFiles.TryGetValue(fileName, out value))
+					StringBuilder stringBuilder = new StringBuilder(260);
+					IntPtr filePart = default(IntPtr);
+					// SearchPath is given a buffer of 260 characters. Its return value is
+					// ignored, so when the function fails, or when a longer path does not fit,
+					// the buffer stays empty and the folder search below is used instead.
+					SearchPath(null, fileName, null, stringBuilder.Capacity, stringBuilder, out filePart);
+					string text = stringBuilder.ToString();
+					if (string.IsNullOrEmpty(text))
 					{
-						StringBuilder stringBuilder = new StringBuilder(260);
-						IntPtr filePart = default(IntPtr);
-						// SearchPath is given a buffer of 260 characters. Its return value is
-						// ignored, so when the function fails, or when a longer path does not fit,
-						// the buffer stays empty and the folder search below is used instead.
-						SearchPath(null, fileName, null, stringBuilder.Capacity, stringBuilder, out filePart);
-						string text = stringBuilder.ToString();
-						if (string.IsNullOrEmpty(text))
-						{
-							// When running under a hosted web application, the search starts from
-							// a subfolder of the application's physical path. Otherwise it starts
-							// from the folder of the executing assembly.
-							string directory = HostingEnvironment.IsHosted ? Path.Combine(HostingEnvironment.ApplicationPhysicalPath, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222642)) : Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-							text = FindFile(fileName, directory);
-						}
-						// An entry is cached only when the file exists. A name that cannot be
-						// found is searched for again on every call, and this method then returns
-						// null.
-						if (File.Exists(text))
-						{
-							value = new LanguageResourceFile(text);
-							resourceFiles.Add(fileName, value);
-						}
+						// When running under a hosted web application, the search starts from
+						// a subfolder of the application's physical path. Otherwise it starts
+						// from the folder of the executing assembly.
+						string directory = HostingEnvironment.IsHosted ? Path.Combine(HostingEnvironment.ApplicationPhysicalPath, OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(222642)) : Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+						text = FindFile(fileName, directory);
+					}
+					// An entry is cached only when the file exists. A name that cannot be
+					// found is searched for again on every call, and this method then returns
+					// null.
+					if (File.Exists(text))
+					{
+						value = new LanguageResourceFile(text);
+						resourceFiles.Add(fileName, value);
 					}
 				}
 			}

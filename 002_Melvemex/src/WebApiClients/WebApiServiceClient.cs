@@ -162,10 +162,6 @@ namespace WebApiClients
             string type, string diameterIn, string pressureStage) => await GetContentAsync(
             $"api/PlPlacterContent/productlines/{productLineId}/types/{type}/families?diameterIn={diameterIn}&pressureStage={pressureStage}");
 
-        /// <summary>
-        /// This route has the "productlines/" segment after the content prefix, like the other
-        /// family queries.
-        /// </summary>
         public async Task<DTOContentPlaceholder<TLOTypeBasedFamilyContent>> GetCompensatorFamiliesAsync(int productLineId,
             string type, string diameter, string pressureStage) => await GetContentAsync(
             $"api/PlPlacterContent/productlines/{productLineId}/types/{type}/families?diameter={diameter}&pressureStage={pressureStage}");
