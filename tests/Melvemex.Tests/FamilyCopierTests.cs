@@ -192,5 +192,27 @@ namespace Melvemex.Tests
             Assert.Equal(2, messages.Count);
         }
 
+        [Fact]
+        public void FormCopier_CopiesAnExtrusionOnItsOwnSketchPlane_WhenTheHostingIsUnknown()
+        {
+            Document source = FamilyDocument();
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".rfa");
+            source.SaveAs(path);
+            SketchPlane plane = SketchPlane.Create(source, Plane.CreateByNormalAndOrigin(XYZ.BasisZ.Negate(), new XYZ(0, 0, 2)));
+            new Extrusion(source) { Sketch = new Sketch { SketchPlane = plane }, StartOffset = 1, EndOffset = 4 };
+            Document target = FamilyDocument();
+
+            using (var copier = new FamilyFormCopier(new Autodesk.Revit.ApplicationServices.Application(), new System.IO.FileInfo(path), target, false))
+            {
+                copier.Work();
+                Assert.Empty(copier.Errors);
+            }
+
+            Extrusion copy = Assert.Single(ElementQueries.GetElementsOfClass<Extrusion>(target));
+            Assert.True(copy.Sketch.SketchPlane.GetPlane().Normal.IsAlmostEqualTo(plane.GetPlane().Normal));
+            Assert.True(copy.Sketch.SketchPlane.GetPlane().Origin.IsAlmostEqualTo(plane.GetPlane().Origin));
+            Assert.Equal(new[] { 1.0, 4.0 }, new[] { copy.StartOffset, copy.EndOffset });
+            System.IO.File.Delete(path);
+        }
     }
 }

@@ -29,8 +29,9 @@ namespace Melvemex.Tests
             var translator = new TranslationProvider();
 
             // A member without a TranslateAttribute keeps its name; one with it is the text of its key.
-            Assert.Equal("DM_ARTICLE_SADDLE", translator.TranslateEnum(ArticleCategoryEnum.DM_ARTICLE_SADDLE, "en"));
+            Assert.Equal("None", translator.TranslateEnum(ArticleCategoryEnum.None, "en"));
             Assert.Equal(translator.Translate(1347420173, "en"), translator.TranslateEnum(ArticleCategoryEnum.DM_ARTICLE_TEE, "en"));
+            Assert.Equal(translator.Translate(1347420288, "en"), translator.TranslateEnum(ArticleCategoryEnum.DM_ARTICLE_SADDLE, "en"));
         }
 
         [Fact]

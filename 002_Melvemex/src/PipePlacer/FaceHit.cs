@@ -104,10 +104,15 @@ namespace PipePlacer
             bool flag = this.faceFrame == null && this.GetFace() != null && (object)this.GetIntersection() != null;
             if (flag)
             {
-                // The frame is evaluated at the hit's UV parameters on the face, so it needs no
-                // link transform.
+                // The frame is evaluated at the hit's UV parameters on the face, in the face's
+                // own model; a linked model's frame is then mapped into host space, as GetPoint is.
                 Autodesk.Revit.DB.UV uVPoint = this.GetIntersection().UVPoint;
                 this.faceFrame = FaceFrameHelper.Create(this.GetFace(), uVPoint);
+                if ((object)this.GetLinkInstance() != null)
+                {
+                    Autodesk.Revit.DB.Transform transform = this.GetLinkInstance().GetTransform();
+                    this.faceFrame = new FaceFrame(transform.OfPoint(this.faceFrame.Origin), transform.OfVector(this.faceFrame.BasisX), transform.OfVector(this.faceFrame.BasisY), transform.OfVector(this.faceFrame.Normal));
+                }
             }
             return this.faceFrame;
         }

@@ -181,8 +181,8 @@ namespace RevitModelTools
         {
             get
             {
-                // Computed once. If the helper returns null the field stays null and .Value below
-                // throws InvalidOperationException.
+                // Computed once. If the helper returns null the field stays null and the family
+                // counts as not face-hosted.
                 if (_OwnerFamilyIsCurtainPanel == null)
                 {
                     FamilyHostingBehavior? a_FamilyHostingBehavior =
@@ -190,7 +190,7 @@ namespace RevitModelTools
                     if (a_FamilyHostingBehavior != null)
                         _OwnerFamilyIsCurtainPanel = a_FamilyHostingBehavior == FamilyHostingBehavior.Face;
                 }
-                return _OwnerFamilyIsCurtainPanel.Value;
+                return _OwnerFamilyIsCurtainPanel.GetValueOrDefault();
             }
         }
 
@@ -217,7 +217,11 @@ namespace RevitModelTools
                     this.CreateGenericForms();
                     this.CopyModelCurves();
                 }
-
+                catch
+                {
+                    transaction.RollBack();
+                    throw;
+                }
                 finally
                 {
                     FailureHandlingOptions operationSilent = transaction.GetFailureHandlingOptions();
@@ -229,7 +233,8 @@ namespace RevitModelTools
                     // After a rollback, failures are cleared and not reported again to the caller.
                     operationSilent.SetClearAfterRollback(true);
 
-                    transaction.Commit(operationSilent);
+                    if (transaction.GetStatus() == TransactionStatus.Started)
+                        transaction.Commit(operationSilent);
                 }
             }
         }
@@ -419,17 +424,13 @@ namespace RevitModelTools
                 CurveArrArray profiles = extrusion.Sketch.Profile;
 
                 SketchPlane a_SketchPlane = extrusion.Sketch.SketchPlane;
-                // Example: start 1, end 4 gives a depth of 3, and the plane is moved 3 along the
-                // sketch normal.
+                // Example: start 1, end 4 gives a depth of 3.
                 double dOffset = extrusion.EndOffset - extrusion.StartOffset;
-                // The normal is flipped when it points downward, so the new foot plane always has
-                // Z of the normal at or above 0. The origin offset still uses the unflipped
-                // normal.
+                // The foot plane is the source sketch plane itself, so the profile curves lie in
+                // it and the extrusion keeps its direction.
                 Plane a_FootPlane = Plane.CreateByNormalAndOrigin(
-                        a_SketchPlane.GetPlane().Normal.Z >= 0
-                        ? a_SketchPlane.GetPlane().Normal
-                        : a_SketchPlane.GetPlane().Normal.Negate(),
-                        a_SketchPlane.GetPlane().Origin + dOffset * a_SketchPlane.GetPlane().Normal);
+                        a_SketchPlane.GetPlane().Normal,
+                        a_SketchPlane.GetPlane().Origin);
 
                 try
                 {

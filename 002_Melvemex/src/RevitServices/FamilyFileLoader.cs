@@ -166,11 +166,12 @@ namespace RevitServices
             Document doc = null;
             try
             {
-                // The cache is keyed by the exact path string, not by type name. A later call for
-                // the same path gets the category and type name resolved on the first call.
-                if (s_familyFileInfos.ContainsKey(familyPath))
+                // The cache is keyed by the exact path string and the type name asked for, so a
+                // later call for the same path and type name gets what the first call resolved.
+                string cacheKey = familyPath + "|" + typeName;
+                if (s_familyFileInfos.ContainsKey(cacheKey))
                 {
-                    return s_familyFileInfos[familyPath];
+                    return s_familyFileInfos[cacheKey];
                 }
 
                 doc = m_document.Application.OpenDocumentFile(familyPath);
@@ -221,7 +222,7 @@ namespace RevitServices
                     ret.Category = catagory;
                     ret.TypeName = strFamilyTypeName;
                     ret.Name = strFamilyName;
-                    s_familyFileInfos.Add(familyPath, ret);
+                    s_familyFileInfos.Add(cacheKey, ret);
                     return ret;
                 }
                 else

@@ -5,7 +5,7 @@ using System.Linq;
 
 /// <summary>
 /// Adds the stored access token as an authorization header by cancelling each top-level navigation
-/// and reissuing it with the header attached.
+/// to the host the browser first opened and reissuing it with the header attached.
 /// </summary>
 internal class BrowserAuthorizer : IBrowserAuthorizer
 {
@@ -15,12 +15,18 @@ internal class BrowserAuthorizer : IBrowserAuthorizer
     /// carries the header.
     /// </summary>
     private readonly System.Collections.Generic.IDictionary<System.Windows.Forms.WebBrowser, bool> headerAdded;
+    /// <summary>
+    /// Maps each attached browser to the host of its first navigation, the page the add-in opens;
+    /// only that host gets the token.
+    /// </summary>
+    private readonly System.Collections.Generic.IDictionary<System.Windows.Forms.WebBrowser, string> tokenHost;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal BrowserAuthorizer(PlPlacer.Authentication.IAccessTokenSource a)
     {
         Protection.Runtime.Initialize();
         headerAdded = new System.Collections.Generic.Dictionary<System.Windows.Forms.WebBrowser, bool>();
+        tokenHost = new System.Collections.Generic.Dictionary<System.Windows.Forms.WebBrowser, string>();
         if (a == null)
         {
             throw new System.ArgumentNullException(Texts.StringTable.Get(217516));
@@ -49,6 +55,7 @@ internal class BrowserAuthorizer : IBrowserAuthorizer
         }
         a.Navigating -= OnNavigating;
         headerAdded.Remove(a);
+        tokenHost.Remove(a);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -80,9 +87,14 @@ internal class BrowserAuthorizer : IBrowserAuthorizer
         var c = a as System.Windows.Forms.WebBrowser;
         if (c != null)
         {
-            // The flag toggles, so every user navigation produces one cancelled attempt and one
-            // reissued navigation with the header.
-            if (!IsHeaderAdded(c))
+            // The flag toggles, so every user navigation to the add-in's host produces one
+            // cancelled attempt and one reissued navigation with the header; other hosts pass
+            // through without it.
+            if (!tokenHost.ContainsKey(c))
+            {
+                tokenHost[c] = b.Url.Host;
+            }
+            if (!IsHeaderAdded(c) && string.Equals(b.Url.Host, tokenHost[c], System.StringComparison.OrdinalIgnoreCase))
             {
                 b.Cancel = true;
                 string d = string.Format(Texts.StringTable.Get(217550), System.Net.HttpRequestHeader.Authorization.ToString(), Texts.StringTable.Get(217578), tokenStore.GetAccessToken());

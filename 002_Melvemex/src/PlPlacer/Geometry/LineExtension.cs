@@ -21,8 +21,8 @@ namespace PlPlacer.Geometry
             // zero matters.
             Vector3D direction1 = a.GetDirection();
             Vector3D direction2 = b.GetDirection();
-            Point3D point3D1 = new Point3D(a.GetDirection().X, a.GetDirection().Y, a.GetDirection().Z);
-            Point3D point3D2 = new Point3D(b.GetDirection().X, b.GetDirection().Y, b.GetDirection().Z);
+            Point3D point3D1 = new Point3D(a.GetOrigin().X, a.GetOrigin().Y, a.GetOrigin().Z);
+            Point3D point3D2 = new Point3D(b.GetOrigin().X, b.GetOrigin().Y, b.GetOrigin().Z);
             Vector3D vector3D1 = new Vector3D(point3D2.X - point3D1.X, point3D2.Y - point3D1.Y, point3D2.Z - point3D1.Z);
             Vector3D vector3D2 = Vector3D.CrossProduct(direction2, vector3D1);
             Vector3D vector3D3 = Vector3D.CrossProduct(direction2, direction1);

@@ -94,8 +94,8 @@ namespace PlPlacer.Worksharing
           CheckoutMessages c,
           ref bool d)
         {
-            // d reports whether the user was shown a message or question; it is reset so a stale
-            // value from the caller cannot skip the update check.
+            // d reports whether a message or a No answer stopped the checkout; it is reset so a
+            // stale value from the caller cannot skip the update check.
             d = false;
             if (!a.IsWorkshared)
                 return true;
@@ -105,15 +105,13 @@ namespace PlPlacer.Worksharing
                 if (IsOwnedByOtherUser(a, element, out c2))
                 {
                     bool btton = AskOwnedByOtherUser(c, c2);
-                    d = true;
-                    // A Yes answer ends the loop but leaves d true, so the method then returns
-                    // false without checking out; No returns at once.
+                    d = !btton;
+                    // A Yes answer ends the loop and goes on to the update check and checkout;
+                    // No returns at once.
                     if (btton) break;
                     else return false;
                 }
             }
-            // Update checks are skipped once a question was asked, since the result is false
-            // either way.
             if (!d)
             {
                 bool hasChanged = false;
@@ -132,7 +130,7 @@ namespace PlPlacer.Worksharing
                     }
                 }
             }
-            // Checkout happens only when no message or question was shown.
+            // Checkout happens only when no message was shown and no question was answered No.
             return !d && TryCheckoutElements(a, b);
         }
 

@@ -63,15 +63,12 @@ namespace Melvemex.PlPlacer.TransferLayer
         {
             try
             {
-                // The label lists productLineId, type, diameter and pressureStage, but
-                // pressureStage is not part of the request below.
                 string requestMethodIdentification = string.Format($"{GetType()} {nameof(GetFamilyContentForPressureAsync)}({productLineId}, {type}, {diameter}, {pressureStage})");
                 System.Diagnostics.Debug.WriteLine(requestMethodIdentification);
 
-                // Only productLineId, type and diameter reach the service. The three filters after
-                // diameter are always sent as empty strings, so specification and pressureStage
-                // have no effect on the result.
-                WebClientHandler webClientHandler = WebClientHandler.CreateForGetFamilyContentForPressure(productLineId, type, diameter, string.Empty, string.Empty, string.Empty, requestMethodIdentification);
+                // Specification and pressure stage fill the first two filters after diameter; the
+                // third is sent as an empty string.
+                WebClientHandler webClientHandler = WebClientHandler.CreateForGetFamilyContentForPressure(productLineId, type, diameter, specification, pressureStage, string.Empty, requestMethodIdentification);
 
                 // The placeholder type is given explicitly so the handler deserializes the
                 // response into family content.

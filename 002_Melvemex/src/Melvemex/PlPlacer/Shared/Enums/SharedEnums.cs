@@ -40,6 +40,7 @@ namespace Melvemex.PlPlacer.Shared.Enums
         DM_ARTICLE_PIPEEQUIPMENT_VALVE_BALL = 13,
         [Translate(LanguageKey = 1347420172)]
         DM_ARTICLE_REDUCER = 14,
+        [Translate(LanguageKey = 1347420288)]
         DM_ARTICLE_SADDLE = 15,
         [Translate(LanguageKey = 1347420173)]
         DM_ARTICLE_TEE = 16,

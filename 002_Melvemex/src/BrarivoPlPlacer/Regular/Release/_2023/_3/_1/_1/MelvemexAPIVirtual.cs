@@ -562,9 +562,8 @@ namespace BrarivoPlPlacer.Regular.Release._2023._3._1._1
                     curveRegister.StartPoint = GeometryConverter.ToDtoPoint(line.GetEndPoint(0));
                     curveRegister.EndPoint = GeometryConverter.ToDtoPoint(line.GetEndPoint(1));
                 }
-                // The diameter is taken from the curve as Revit reports it, without conversion to
-                // millimeters.
-                curveRegister.Diameter = (element as MEPCurve).Diameter;
+                // The diameter is read in feet and converted to millimeters, as the length is.
+                curveRegister.Diameter = FeetToMillimeter((element as MEPCurve).Diameter);
                 if (line != null)
                 {
                     curveRegister.Direction = GeometryConverter.ToDtoVector(line.Direction);
