@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using ALNativeApi.GJIELMCJMBELBNBENPPNGJKODNDPMBCALKK;
 using Autodesk.Revit.DB;
 using RevitModelTools;
@@ -196,13 +198,13 @@ namespace Melvemex.Tests
         public void FormCopier_CopiesAnExtrusionOnItsOwnSketchPlane_WhenTheHostingIsUnknown()
         {
             Document source = FamilyDocument();
-            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".rfa");
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".rfa");
             source.SaveAs(path);
             SketchPlane plane = SketchPlane.Create(source, Plane.CreateByNormalAndOrigin(XYZ.BasisZ.Negate(), new XYZ(0, 0, 2)));
             new Extrusion(source) { Sketch = new Sketch { SketchPlane = plane }, StartOffset = 1, EndOffset = 4 };
             Document target = FamilyDocument();
 
-            using (var copier = new FamilyFormCopier(new Autodesk.Revit.ApplicationServices.Application(), new System.IO.FileInfo(path), target, false))
+            using (var copier = new FamilyFormCopier(new Autodesk.Revit.ApplicationServices.Application(), new FileInfo(path), target, false))
             {
                 copier.Work();
                 Assert.Empty(copier.Errors);
@@ -212,7 +214,7 @@ namespace Melvemex.Tests
             Assert.True(copy.Sketch.SketchPlane.GetPlane().Normal.IsAlmostEqualTo(plane.GetPlane().Normal));
             Assert.True(copy.Sketch.SketchPlane.GetPlane().Origin.IsAlmostEqualTo(plane.GetPlane().Origin));
             Assert.Equal(new[] { 1.0, 4.0 }, new[] { copy.StartOffset, copy.EndOffset });
-            System.IO.File.Delete(path);
+            File.Delete(path);
         }
     }
 }
